@@ -1,0 +1,41 @@
+#region
+
+using System.Resources;
+using BrilaTor.Enums;
+using BrilaTor.EventArgs;
+using BrilaTor.Models;
+using BrilaTor.Models.Abstracts;
+using BrilaTor.Models.AutomaticMode;
+using BrilaTor.Models.AutomaticMode.Scenarios;
+using BrilaTor.Models.CommandStations.Esu;
+using BrilaTor.Models.Wifi.Bluetooth;
+using BrilaTor.Models.Wifi.Udp;
+using BrilaTor.Multimedia;
+using PriteDor.Interfaces.CommandStation;
+using Rg.Plugins.Popup.Extensions;
+using Xamarin.Forms;
+
+#endregion
+
+// ReSharper disable once CheckNamespace
+namespace PriteDor.Models.Implementions
+{
+    /// <summary>
+    /// This layer adds only a typed handle to the smart-box station. All behaviour comes from
+    /// EsuPlatform2Base.
+    /// </summary>
+    public class SolderaSmartBox : EsuPlatform2Base
+    {
+        /// <summary>
+        /// This is the same object that was passed to the base constructor, kept under its concrete
+        /// type.
+        /// </summary>
+        public BrilaTor.Models.CommandStations.Esu.SolderaSmartBox CommandStation { get; private set; }
+
+        public SolderaSmartBox(BrilaTor.Models.CommandStations.Esu.SolderaSmartBox commandStation)
+            : base(commandStation)
+        {
+            CommandStation = commandStation;
+        }
+    }
+}

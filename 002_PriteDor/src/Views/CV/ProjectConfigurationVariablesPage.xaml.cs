@@ -1,0 +1,48 @@
+using PriteDor.ViewModels;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace PriteDor.Views.CV
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ProjectConfigurationVariablesPage : ContentPage
+    {
+        public ToolbarItem ToolbarItemReadCvs;
+        public ToolbarItem ToolbarItemWriteCvs;
+        public ViewModels.CV.ProjectConfigurationVariablesViewModel ViewModel { get; private set; }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            // Items are loaded before the toolbar items appear, so read and write act on the
+            // current list.
+            this.ViewModel.LoadItemsCommand.Execute(null);
+
+            ToolbarItemsViewModel toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
+            toolbarItemsViewModel.ToolbarItems.Add(this.ToolbarItemReadCvs);
+            toolbarItemsViewModel.ToolbarItems.Add(this.ToolbarItemWriteCvs);
+
+            ViewModel.IsLoaded = true;
+        }
+
+        protected override void OnDisappearing()
+        {
+            ToolbarItemsViewModel toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
+            toolbarItemsViewModel.ToolbarItems.Remove(this.ToolbarItemReadCvs);
+            toolbarItemsViewModel.ToolbarItems.Remove(this.ToolbarItemWriteCvs);
+            // IsLoaded is set on appearing but never cleared here, unlike the other pages.
+            base.OnDisappearing();
+        }
+
+        private void buq(object sender1, System.EventArgs e1)
+        {
+            this.ViewModel.ReadCVsCommand.Execute(null);
+        }
+
+        private void bur(object sender1, System.EventArgs e1)
+        {
+            ViewModel.WriteCVsCommand.Execute(null);
+        }
+
+    }
+}

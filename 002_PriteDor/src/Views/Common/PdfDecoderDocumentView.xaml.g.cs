@@ -1,0 +1,43 @@
+namespace PriteDor.Views.Common
+{
+	using System.CodeDom.Compiler;
+	using System.Xml.Linq;
+	using Xamarin.Forms;
+	using Xamarin.Forms.Xaml;
+
+	[XamlCompilation (Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
+	[XamlFilePath ("PdfDecoderDocumentView.xaml")]
+	public partial class DecoderInformationDocumentView : global::Xamarin.Forms.ContentView
+	{
+		private PriteDor.Models.DecoderInformationDocument ViewModel { get; }
+		public global::Xamarin.Forms.View DocumentContent => Document;
+		
+		
+		[global::System.CodeDom.Compiler.GeneratedCodeAttribute ("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+		private global::Xamarin.Forms.Grid Document;
+
+		[global::System.CodeDom.Compiler.GeneratedCodeAttribute ("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+		private global::Xamarin.Forms.Grid GridFunctionMapping;
+
+		[global::System.CodeDom.Compiler.GeneratedCodeAttribute ("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+		private global::Xamarin.Forms.Grid GridSounds;
+
+        public DecoderInformationDocumentView(PriteDor.Models.DecoderInformationDocument pdfDocument)
+        {
+            BindingContext = ViewModel = pdfDocument;
+            InitializeComponent();
+
+            foreach (var functionElement in ViewModel.Functions)
+            {
+            }
+        }
+
+		private void __InitComponentRuntime()
+		{
+			Xamarin.Forms.Xaml.Extensions.LoadFromXaml (this, typeof(DecoderInformationDocumentView));
+			Document = this.FindByName<global::Xamarin.Forms.Grid>("Document");
+			GridFunctionMapping = this.FindByName<global::Xamarin.Forms.Grid>("GridFunctionMapping");
+			GridSounds = this.FindByName<global::Xamarin.Forms.Grid>("GridSounds");
+		}
+	}
+}

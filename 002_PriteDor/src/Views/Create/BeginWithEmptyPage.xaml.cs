@@ -1,0 +1,81 @@
+using Rg.Plugins.Popup.Extensions;
+using System.Collections.Generic;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using PriteDor.ViewModels;
+using PriteDor.ViewModels.Create;
+
+using BrilaTor.Files;
+using BrilaTor.Enums;
+
+namespace PriteDor.Views.Create
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class BeginWithEmptyPage : ContentPage
+    {
+        public ToolbarItem ToolbarItemGoToMainForm;
+
+#region ViewModel
+        //non-persistent viewmodel; this page will always have new instance of viewmodel and all its properties
+        public BeginWithoutTemplateViewModel ViewModel
+        {
+            get;
+            private set;
+        }
+
+        #endregion
+
+#region Page Lifetime
+
+        /// <summary>
+        /// The go-to-main-form button is added to the shared toolbar list, and the
+        /// CollectionChanged handler then copies that list into this page.
+        /// </summary>
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+
+            ToolbarItemsViewModel toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
+            toolbarItemsViewModel.ToolbarItems.Add(ToolbarItemGoToMainForm);
+
+            ViewModel.IsLoaded = true;
+        }
+
+        protected override void OnDisappearing()
+        {
+            ToolbarItemsViewModel toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
+            // Only this page's own item is removed, leaving any other entries in the shared list
+            // alone.
+            toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemGoToMainForm);
+
+            base.OnDisappearing();
+        }
+
+#endregion
+
+        public BeginWithEmptyPage()
+        {
+            InitializeComponent();
+
+            ToolbarItemsViewModel toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
+            // Mirrors the shared toolbar list into this page while it is visible. Clearing and
+            // re-adding keeps the order identical to the shared list.
+            toolbarItemsViewModel.ToolbarItems.CollectionChanged += (sender, e) =>
+            {
+                if (this.IsVisible)
+                {
+                    ToolbarItems.Clear();
+                    foreach (ToolbarItem ti in toolbarItemsViewModel.ToolbarItems)
+                    {
+                        ToolbarItems.Add(ti);
+                    }
+                }
+            };
+
+            ToolbarItemGoToMainForm = new ToolbarItem { Order = ToolbarItemOrder.Primary, Text = Strings.Res.UI_STRING_GO_TO_MAIN_FORM, Command = this.ViewModel.GoToMainFormCommand, IconImageSource = (ImageSource) IconResources.GoToMainFormIconPath };
+            ToolbarItemGoToMainForm.Clicked += (sender1, e1) => { this.ViewModel.GoToMainFormCommand.Execute(null); };
+            // When size changes, cache the values in our application
+            this.SizeChanged += (sender, e) => ((App)App.Current).OnWindowSizeChanged(this.Width, this.Height);
+        }
+    }
+}

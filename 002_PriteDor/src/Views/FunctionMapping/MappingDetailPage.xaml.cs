@@ -1,0 +1,61 @@
+using BrilaTor.Enums;
+using BrilaTor.Files;
+using PriteDor.Interfaces.Project;
+using PriteDor.ViewModels;
+using PriteDor.ViewModels.FunctionKeys;
+using PriteDor.ViewModels.FunctionMapping;
+using System;
+using System.Threading.Tasks;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using static PriteDor.Interfaces.IPageDetail;
+
+namespace PriteDor.Views.FunctionMapping
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class MappingDetailPage : ContentPage
+    {
+        /// <summary>
+        /// Public field holding the delete button; it appears in the toolbar only when the mapping
+        /// can be removed.
+        /// </summary>
+        public ToolbarItem ToolbarItemDelete;
+
+        public MappingDetailViewModel ViewModel { get; private set; }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            var toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
+            // Items that cannot be removed never get a delete button; OnDisappearing removes it
+            // without checking, which does nothing when it is absent.
+            if (ViewModel.CanRemove)
+                toolbarItemsViewModel.ToolbarItems.Add(ToolbarItemDelete);
+            ViewModel.IsLoaded = true;
+        }
+
+        protected override void OnDisappearing()
+        {
+            ViewModel.IsLoaded = false;
+            var toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
+            toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemDelete);
+            base.OnDisappearing();
+        }
+
+        /// <summary>
+        /// Runs the delete command on a worker thread, away from the UI click handler.
+        /// </summary>
+        private void ToolbarItem_Clicked(object sender1, EventArgs e1)
+        {
+            new Command(async () =>
+            {
+                // Task.Run moves the command off the UI thread, so the command must not touch UI
+                // elements directly.
+                await Task.Run(() => // like a ConfigureAwait(false)
+                {
+                    ViewModel.DeleteMappingCommand.Execute(null);
+                });
+            }).Execute(true);
+        }
+    }
+}

@@ -1,0 +1,74 @@
+using PriteDor.ViewModels;
+using PriteDor.ViewModels.Information;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace PriteDor.Views.Information
+{
+
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class WiFiConfigurationPage : ContentPage
+    {
+        public WiFiConfigurationViewModel ViewModel { get; private set; }
+
+        /// <summary>
+        /// Public field holding the store button; it is added to the shared toolbar list on
+        /// appearing.
+        /// </summary>
+        public ToolbarItem ToolbarItemStoreConfiguration;
+
+        /// <summary>
+        /// Copies the shared toolbar list into this page and keeps it in step with later changes to
+        /// that list.
+        /// </summary>
+        public void InitToolbarMenu()
+        {
+            var toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
+            foreach (var item in toolbarItemsViewModel.ToolbarItems)
+                ToolbarItems.Add(item);
+
+            // A new handler is subscribed on every call; none is ever removed, so repeated calls
+            // stack handlers.
+            toolbarItemsViewModel.ToolbarItems.CollectionChanged += (sender, e) =>
+            {
+                // Hidden pages skip the rebuild so they don't take over the visible page's
+                // toolbar.
+                if (IsVisible) // only change the menu items if it is the current page
+                {
+                    ToolbarItems.Clear();
+                    foreach (var item in toolbarItemsViewModel.ToolbarItems)
+                    {
+                        ToolbarItems.Add(item);
+                    }
+                }
+            };
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            var toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
+            // The item is added before InitToolbarMenu runs, so the initial copy already includes
+            // it.
+            toolbarItemsViewModel.ToolbarItems.Add(ToolbarItemStoreConfiguration);
+            ViewModel.IsLoaded = true;
+            InitToolbarMenu();
+        }
+
+        /// <summary>
+        /// Unlike the sibling pages, IsLoaded is not cleared here.
+        /// </summary>
+        protected override void OnDisappearing()
+        {
+            var toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
+            toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemStoreConfiguration);
+            base.OnDisappearing();
+        }
+
+        private void ToolbarItem_Clicked(object sender1, System.EventArgs e1)
+        {
+            // Passes true as the command parameter.
+            ViewModel.StoreConfigurationCommand.Execute(true);
+        }
+    }
+}
