@@ -1,0 +1,7 @@
+namespace BrilaTor.Interfaces
+{
+    public interface ILogger
+    {
+        void Log(string message, bool hasTimestamp = false);
+    }
+}
