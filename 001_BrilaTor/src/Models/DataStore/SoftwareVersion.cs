@@ -23,6 +23,7 @@ namespace BrilaTor.Models.DataStore
         public string ReleaseNotesText { get; set; }
 
         [Ignore]
+        [JsonProperty(ObjectCreationHandling = ObjectCreationHandling.Replace)]
         public TranslationDictionary ReleaseNotes
         {
             get
