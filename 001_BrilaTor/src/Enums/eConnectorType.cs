@@ -1,0 +1,7 @@
+namespace BrilaTor.Enums
+{
+    public enum eConnectorType
+    {
+        Output
+    }
+}

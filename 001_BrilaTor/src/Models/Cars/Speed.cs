@@ -1,0 +1,24 @@
+using BrilaTor.Enums;
+
+namespace BrilaTor.Models.Cars
+{
+    /// <summary>
+    /// A speed step and a direction.
+    /// </summary>
+    public class Speed
+    {
+        public Speed(byte step) : this(step, eDirections.Forward)
+        {
+        }
+
+        public Speed(byte step, eDirections direction)
+        {
+            Step = step;
+            Direction = direction;
+        }
+
+        public byte Step { get; }
+
+        public eDirections Direction { get; }
+    }
+}
