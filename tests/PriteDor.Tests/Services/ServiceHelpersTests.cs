@@ -30,6 +30,16 @@ namespace PriteDor.Tests.Services
         }
 
         [Fact]
+        public void IconPathsPointAtShippedImages()
+        {
+            Assert.True(File.Exists(MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.Communication, "notifications_none")));
+            Assert.Equal(MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.Navigation, "replay", BrilaTor.Enums.eIconColor.Gray),
+                MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.navigation, "replay", BrilaTor.Enums.eIconColor.Grey));
+            Assert.True(File.Exists(MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.NOTIFICATION, "flash_on", BrilaTor.Enums.eIconColor.WHITE)));
+            Assert.True(File.Exists(SolderaFunctionSymbol.GetSolderaFunctionSymbolIconPath(3, true, BrilaTor.Enums.eIconColor.White)));
+        }
+
+        [Fact]
         public async Task RiffWaveAudioSplitsChunks()
         {
             var file = Path.GetTempFileName();
