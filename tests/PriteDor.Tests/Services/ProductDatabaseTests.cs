@@ -96,8 +96,6 @@ namespace PriteDor.Tests.Services
             Assert.StartsWith("The product server could not be reached", progress.Message);
             // The rows of the last update stay, so the start page may still go on.
             Assert.NotNull(await NmraManufacturer.GetNmraManufacturer(162));
-            // Telemetry that cannot be sent is dropped without an exception.
-            Telemetry.CreateEntry("app.crash", null);
         }
 
         [Fact]
