@@ -18,6 +18,7 @@ namespace PriteDor.Tests.Services
     {
         private readonly ProductServer.Server server = new ProductServer.Server();
         private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        private readonly string formerFolder = App.ProgramDataPath;
 
         public ProductDatabaseTests()
         {
@@ -29,7 +30,7 @@ namespace PriteDor.Tests.Services
         public void Dispose()
         {
             server.Stop();
-            App.ProgramDataPath = Path.GetTempPath();
+            App.ProgramDataPath = formerFolder;
             Directory.Delete(folder, true);
         }
 
