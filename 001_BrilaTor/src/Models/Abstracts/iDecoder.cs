@@ -4,8 +4,11 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using BrilaTor.Enums;
+using BrilaTor.Enums.RailCom;
 using BrilaTor.EventArgs;
+using BrilaTor.Models.DataStore;
 using BrilaTor.Models.Decoders;
+using BrilaTor.Translation;
 
 namespace BrilaTor.Models.Abstracts
 {
@@ -29,6 +32,12 @@ namespace BrilaTor.Models.Abstracts
                 car.Decoder = this;
             }
 
+            // F0 (the light) to the last supported function.
+            for (uint number = 0; number < NumberOfSupportedFunctions; number++)
+            {
+                Functions.Add(new Function(this, (byte)number, new TranslationDictionary("F" + number), number == 0 ? eFunctionIcon.FunctionLight : eFunctionIcon.F, false, false));
+            }
+
             // Known values of another decoder's CVs become this decoder's values.
             foreach (ConfigurationVariable configurationVariable in configurationVariables ?? new ConfigurationVariable[0])
             {
@@ -47,6 +56,8 @@ namespace BrilaTor.Models.Abstracts
         public virtual uint NumberOfSupportedFunctions { get; }
 
         public string Name { get; set; }
+
+        public DecoderModel Model { get; set; }
 
         public string FirmwareVersion { get; set; }
 

@@ -1,18 +1,31 @@
 using BrilaTor.Enums.RailCom;
 using BrilaTor.Models.Abstracts;
+using BrilaTor.Translation;
 
 namespace BrilaTor.Models.Decoders
 {
     /// <summary>
     /// A function key of a decoder. Switching it sends it through the car's command station.
     /// </summary>
-    public partial class Function
+    public class Function
     {
         private bool state;
+
+        public Function(iDecoder decoder, byte number, TranslationDictionary name, eFunctionIcon railcomIcon, bool isMoment, bool isInverse)
+        {
+            Decoder = decoder;
+            Number = number;
+            Name = name;
+            RailcomIcon = railcomIcon;
+            IsMoment = isMoment;
+            IsInverse = isInverse;
+        }
 
         public iDecoder Decoder { get; }
 
         public byte Number { get; }
+
+        public TranslationDictionary Name { get; set; }
 
         public eFunctionIcon RailcomIcon { get; set; }
 
