@@ -1,0 +1,7 @@
+namespace BrilaTor.Models.CommandStations.SolderaSmartProgrammer.Enums
+{
+    public enum eSolderaSmartProgrammerExtensions
+    {
+        SolderaSmartTester = 1,
+    }
+}

@@ -1,0 +1,8 @@
+namespace BrilaTor.Models.CommandStations.SolderaSmartProgrammer.Enums
+{
+    public enum eSolderaSmartProgrammerSequence
+    {
+        ReminderPowerA = 0,
+        ReminderPowerC = 1,
+    }
+}

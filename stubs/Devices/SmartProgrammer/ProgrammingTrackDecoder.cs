@@ -1,0 +1,94 @@
+// Stands in for the decoder on the SmartProgrammer's track: its CV memory (CV31/CV32 select the
+// page of CV257-512, as NMRA's indexed CVs do), its RailCom answer and its firmware flash.
+using System.Collections.Generic;
+
+namespace Devices.SmartProgrammer
+{
+    public class ProgrammingTrackDecoder
+    {
+        private readonly Dictionary<int, byte> cvs = new Dictionary<int, byte>();
+        private readonly Dictionary<int, byte> pagedCvs = new Dictionary<int, byte>();
+
+        public bool IsSupportingRailCom { get; set; } = true;
+
+        /// <summary>The decoder's application image, as the last rail update left it.</summary>
+        public byte[] Firmware { get; set; }
+
+        /// <summary>The SUSI module's image, as the last SUSI update left it.</summary>
+        public byte[] SusiFirmware { get; set; }
+
+        /// <summary>True from a rail update until the programmer starts the application.</summary>
+        public bool IsInBootloader { get; set; }
+
+        /// <summary>A SOLDERA decoder (manufacturer 162) with an 8 pole plug and a SUSI module.</summary>
+        public ProgrammingTrackDecoder()
+        {
+            Set(1, 3); Set(7, 4); Set(8, 162); Set(17, 192); Set(18, 100); Set(29, 0x06);
+            Set(31, 0); Set(32, 255);
+            // SUSI: CV900 the module's manufacturer, CV980 no second module, CV1021 bank.
+            Set(900, 162); Set(980, 0); Set(1021, 0);
+            // Page 0/255: manufacturer and product (database key), serial, build date, version.
+            SetPaged(0, 255, 257, 0xA2, 0x00, 0x00, 0x00, 0x38, 0x0C, 0x3C, 0x29);
+            SetPaged(0, 255, 265, 0x78, 0x56, 0x34, 0x12, 0x00, 0x65, 0xCD, 0x1D);
+            SetPaged(0, 255, 273, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 4, 1, 12);
+            SetPaged(0, 255, 314, 0, 12, 34, 56, 0, 1, 0);
+            // Page 255/9: plug data, CV274 sound, CV275 plug code, CV276 0x33 when valid.
+            SetPaged(0xFF, 9, 273, 0x00, 0x00, 0x01, 0x33);
+        }
+
+        public ushort Address => (ushort)(((cvs[29] & 0x20) == 0) ? cvs[1] : ((cvs[17] - 192) << 8) + cvs[18]);
+
+        public void Set(int cv, byte value)
+        {
+            cvs[cv] = value;
+        }
+
+        public void SetPaged(byte cv31, byte cv32, int firstCv, params byte[] values)
+        {
+            for (int i = 0; i < values.Length; i++)
+            {
+                pagedCvs[PageKey(cv31, cv32, firstCv + i)] = values[i];
+            }
+        }
+
+        /// <summary>False when the decoder holds no such CV and so gives no acknowledge.</summary>
+        public bool TryRead(int cv, out byte value)
+        {
+            if (cv >= 257 && cv <= 512)
+            {
+                return pagedCvs.TryGetValue(PageKey(cvs[31], cvs[32], cv), out value);
+            }
+
+            return cvs.TryGetValue(cv, out value);
+        }
+
+        public bool TryReadPaged(byte cv31, byte cv32, int cv, out byte value)
+        {
+            return pagedCvs.TryGetValue(PageKey(cv31, cv32, cv), out value);
+        }
+
+        public bool Write(int cv, byte value)
+        {
+            if (cv < 1 || cv > 1024)
+            {
+                return false;
+            }
+
+            if (cv >= 257 && cv <= 512)
+            {
+                pagedCvs[PageKey(cvs[31], cvs[32], cv)] = value;
+            }
+            else
+            {
+                cvs[cv] = value;
+            }
+
+            return true;
+        }
+
+        private static int PageKey(byte cv31, byte cv32, int cv)
+        {
+            return (cv31 << 16) | (cv32 << 8) | (cv - 257);
+        }
+    }
+}

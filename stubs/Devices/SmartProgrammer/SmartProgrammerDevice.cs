@@ -1,0 +1,299 @@
+// Stands in for the SOLDERA SmartProgrammer that BrilaTor's SolderaSmartProgrammer station talks
+// to: a TCP server on 127.0.0.1, one request line and one reply line ("OK ..." or "ERR ...").
+// It keeps the power mode, the decoder on its track, its sensors and the firmware transfers.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace Devices.SmartProgrammer
+{
+    public class SmartProgrammerDevice
+    {
+        // Power modes, as the station numbers them.
+        public const int ModeOff = 0, ModeRailOperation = 2, ModeProgMain = 3, ModeProgTrack = 4, ModeRailProgBoost = 5, ModePowerOff = 6, ModeSusiExtCommand = 7, ModeUpdateOverTrackV2 = 8;
+
+        private readonly object sync = new object();
+        private TcpListener listener;
+        private CancellationTokenSource running;
+
+        private string transferTarget;
+        private int transferLength;
+        private MemoryStream transfer;
+
+        public SmartProgrammerDevice(int port = 0)
+        {
+            listener = new TcpListener(IPAddress.Loopback, port);
+        }
+
+        public int Port => ((IPEndPoint)listener.LocalEndpoint).Port;
+        public string Address => "127.0.0.1:" + Port;
+
+        public Version FirmwareVersion { get; set; } = new Version(1, 4, 0);
+        public bool IsTesterAttached { get; set; } = true;
+        public int Mode { get; private set; }
+        public int? RailUpdateV2Mode { get; private set; }
+        public int SusiDevice { get; private set; }
+        public List<int> PlayedSequences { get; } = new List<int>();
+        public bool[] Sensors { get; } = new bool[8];
+        public ProgrammingTrackDecoder Decoder { get; set; } = new ProgrammingTrackDecoder();
+
+        public SmartProgrammerDevice Start()
+        {
+            running = new CancellationTokenSource();
+            listener.Start();
+            Task.Run(AcceptLoop);
+            return this;
+        }
+
+        public void Stop()
+        {
+            running.Cancel();
+            listener.Stop();
+        }
+
+        public void SetSensor(int sensor, bool state)
+        {
+            lock (sync)
+            {
+                Sensors[sensor] = state;
+            }
+        }
+
+        private async Task AcceptLoop()
+        {
+            while (!running.IsCancellationRequested)
+            {
+                TcpClient client;
+                try
+                {
+                    client = await listener.AcceptTcpClientAsync();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+
+                _ = Task.Run(() => Serve(client));
+            }
+        }
+
+        private async Task Serve(TcpClient client)
+        {
+            using (client)
+            using (var reader = new StreamReader(client.GetStream()))
+            using (var writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\n" })
+            {
+                try
+                {
+                    string line;
+                    while ((line = await reader.ReadLineAsync()) != null)
+                    {
+                        string reply;
+                        lock (sync)
+                        {
+                            reply = Handle(line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+                        }
+
+                        await writer.WriteLineAsync(reply);
+                    }
+                }
+                catch (IOException)
+                {
+                }
+            }
+        }
+
+        private string Handle(string[] request)
+        {
+            try
+            {
+                switch (request.Length == 0 ? string.Empty : request[0])
+                {
+                    case "INFO":
+                        return "OK SolderaSmartProgrammer " + FirmwareVersion + " " + (IsTesterAttached ? "1" : "-");
+                    case "MODE":
+                        if (request.Length > 1)
+                        {
+                            Mode = int.Parse(request[1]);
+                            RailUpdateV2Mode = null;
+                            transfer = null;
+                        }
+                        return "OK " + Mode;
+                    case "PROG":
+                        return Programming(request);
+                    case "POM":
+                    case "XPOM":
+                        return OperationsMode(request);
+                    case "SENSORS":
+                        return "OK " + string.Join(" ", Sensors.Select(s => s ? "1" : "0"));
+                    case "RAILV2MODE":
+                        if (Mode != ModeUpdateOverTrackV2 && Mode != ModeRailProgBoost)
+                        {
+                            return "ERR not in an update mode";
+                        }
+                        RailUpdateV2Mode = int.Parse(request[1]);
+                        return "OK";
+                    case "SUSIDEVICE":
+                        SusiDevice = int.Parse(request[1]);
+                        return "OK";
+                    case "SEQUENCE":
+                        PlayedSequences.Add(int.Parse(request[1]));
+                        return "OK";
+                    case "FIRMWARE":
+                        return Firmware(request);
+                }
+
+                return "ERR unknown command";
+            }
+            catch (Exception ex) when (ex is FormatException || ex is IndexOutOfRangeException || ex is OverflowException)
+            {
+                return "ERR bad request";
+            }
+        }
+
+        private string Programming(string[] request)
+        {
+            if (Mode != ModeProgTrack)
+            {
+                return "ERR programming track off";
+            }
+
+            int cv = int.Parse(request[2]);
+            if (request[1] == "WRITE")
+            {
+                return Decoder.Write(cv, byte.Parse(request[3])) ? "OK" : "ERR no acknowledge";
+            }
+
+            return Decoder.TryRead(cv, out byte value) ? "OK " + value : "ERR no acknowledge";
+        }
+
+        private string OperationsMode(string[] request)
+        {
+            if (Mode != ModeProgMain && Mode != ModeRailOperation)
+            {
+                return "ERR main track off";
+            }
+
+            // Address 0 is the broadcast address: the one decoder on the track answers it.
+            int address = int.Parse(request[2]);
+            if (address != 0 && address != Decoder.Address)
+            {
+                return "ERR no answer";
+            }
+
+            if (request[1] == "WRITE")
+            {
+                return Decoder.Write(int.Parse(request[3]), byte.Parse(request[4])) ? "OK" : "ERR no acknowledge";
+            }
+
+            if (!Decoder.IsSupportingRailCom)
+            {
+                return "ERR no answer";
+            }
+
+            if (request[0] == "POM")
+            {
+                return Decoder.TryRead(int.Parse(request[3]), out byte value) ? "OK " + value : "ERR no answer";
+            }
+
+            // XPOM: CV31, CV32 and the offset of the first of four CVs from CV257.
+            byte cv31 = byte.Parse(request[3]), cv32 = byte.Parse(request[4]);
+            int first = 257 + (int.Parse(request[5]) & 0xFC);
+            var values = new List<string>();
+            for (int cv = first; cv < first + 4; cv++)
+            {
+                if (!Decoder.TryReadPaged(cv31, cv32, cv, out byte value))
+                {
+                    return "ERR no answer";
+                }
+                values.Add(value.ToString());
+            }
+
+            return "OK " + string.Join(" ", values);
+        }
+
+        /// <summary>
+        /// FIRMWARE BEGIN target length, FIRMWARE DATA offset hex (answers the bytes received so far),
+        /// FIRMWARE END checksum (sum of the bytes modulo 65536), FIRMWARE START; targets V1, V2, SUSI.
+        /// </summary>
+        private string Firmware(string[] request)
+        {
+            switch (request[1])
+            {
+                case "BEGIN":
+                    string refusal = CheckTarget(request[2]);
+                    if (refusal != null)
+                    {
+                        return "ERR " + refusal;
+                    }
+                    transferTarget = request[2];
+                    transferLength = int.Parse(request[3]);
+                    transfer = new MemoryStream();
+                    return "OK 0";
+                case "DATA":
+                    if (transfer == null || int.Parse(request[2]) != transfer.Length)
+                    {
+                        return "ERR no transfer at this offset";
+                    }
+                    byte[] block = Enumerable.Range(0, request[3].Length / 2).Select(i => byte.Parse(request[3].Substring(2 * i, 2), NumberStyles.HexNumber)).ToArray();
+                    transfer.Write(block, 0, block.Length);
+                    return "OK " + transfer.Length;
+                case "END":
+                    if (transfer == null || transfer.Length != transferLength)
+                    {
+                        return "ERR transfer incomplete";
+                    }
+                    byte[] image = transfer.ToArray();
+                    transfer = null;
+                    if (image.Sum(b => b) % 65536 != int.Parse(request[2]))
+                    {
+                        return "ERR checksum";
+                    }
+                    if (transferTarget == "SUSI")
+                    {
+                        Decoder.SusiFirmware = image;
+                    }
+                    else
+                    {
+                        Decoder.Firmware = image;
+                        Decoder.IsInBootloader = true;
+                    }
+                    return "OK " + image.Length;
+                case "START":
+                    Decoder.IsInBootloader = false;
+                    return "OK";
+            }
+
+            return "ERR unknown command";
+        }
+
+        private string CheckTarget(string target)
+        {
+            switch (target)
+            {
+                case "V1":
+                    return Mode == ModeRailOperation ? null : "track not in operation";
+                case "V2":
+                    return (Mode == ModeUpdateOverTrackV2 || Mode == ModeRailProgBoost) && RailUpdateV2Mode.HasValue ? null : "no update mode";
+                case "SUSI":
+                    if (Mode != ModeSusiExtCommand)
+                    {
+                        return "SUSI not selected";
+                    }
+                    if (SusiDevice == 1 && !IsTesterAttached)
+                    {
+                        return "no tester attached";
+                    }
+                    return Decoder.TryRead(900, out byte susi) && susi != 0 ? null : "no SUSI module";
+            }
+
+            return "unknown target";
+        }
+    }
+}
