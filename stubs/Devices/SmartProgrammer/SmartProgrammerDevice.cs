@@ -43,6 +43,9 @@ namespace Devices.SmartProgrammer
         public bool[] Sensors { get; } = new bool[8];
         public ProgrammingTrackDecoder Decoder { get; set; } = new ProgrammingTrackDecoder();
 
+        /// <summary>What the track carries for each address driven: speed step, forward, switched-on functions.</summary>
+        public Dictionary<int, (int Step, bool Forward, HashSet<int> Functions)> Driven { get; } = new Dictionary<int, (int, bool, HashSet<int>)>();
+
         public SmartProgrammerDevice Start()
         {
             running = new CancellationTokenSource();
@@ -130,6 +133,9 @@ namespace Devices.SmartProgrammer
                     case "POM":
                     case "XPOM":
                         return OperationsMode(request);
+                    case "DRIVE":
+                    case "FUNCTION":
+                        return Drive(request);
                     case "SENSORS":
                         return "OK " + string.Join(" ", Sensors.Select(s => s ? "1" : "0"));
                     case "RAILV2MODE":
@@ -216,6 +222,36 @@ namespace Devices.SmartProgrammer
             }
 
             return "OK " + string.Join(" ", values);
+        }
+
+        private string Drive(string[] request)
+        {
+            if (Mode != ModeProgMain && Mode != ModeRailOperation)
+            {
+                return "ERR main track off";
+            }
+
+            int address = int.Parse(request[1]);
+            if (!Driven.TryGetValue(address, out var state))
+            {
+                state = (0, true, new HashSet<int>());
+            }
+
+            if (request[0] == "DRIVE")
+            {
+                state = (int.Parse(request[2]), request[3] == "1", state.Functions);
+            }
+            else if (request[3] == "1")
+            {
+                state.Functions.Add(int.Parse(request[2]));
+            }
+            else
+            {
+                state.Functions.Remove(int.Parse(request[2]));
+            }
+
+            Driven[address] = state;
+            return "OK";
         }
 
         /// <summary>

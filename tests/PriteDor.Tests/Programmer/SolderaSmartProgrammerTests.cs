@@ -2,7 +2,10 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using BrilaTor.Enums;
 using BrilaTor.Models;
+using BrilaTor.Models.Abstracts;
+using BrilaTor.Models.Cars;
 using BrilaTor.Models.CommandStations.SolderaSmartProgrammer.Enums;
 using Devices.SmartProgrammer;
 using Xunit;
@@ -11,7 +14,7 @@ using Station = BrilaTor.Models.CommandStations.SolderaSmartProgrammer.SolderaSm
 namespace PriteDor.Tests.Programmer
 {
     /// <summary>The SmartProgrammer station against its stand-in, called as PriteDor's SolderaSmartProgrammer and FirmwareUpdateDirectViewModel call it.</summary>
-    [Collection("App settings")]
+    [Collection("ProgramData")]
     public class SolderaSmartProgrammerTests : IAsyncLifetime
     {
         private readonly SmartProgrammerDevice device = new SmartProgrammerDevice().Start();
@@ -32,7 +35,8 @@ namespace PriteDor.Tests.Programmer
         [Fact]
         public async Task DiscoveryFindsTheProgrammersNamedInTheSettings()
         {
-            App.ProgramDataPath = Path.Combine(Path.GetTempPath(), "PriteDor.Tests." + Guid.NewGuid());
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            App.ProgramDataPath = folder;
             var unused = new SmartProgrammerDevice().Start();
             int unusedPort = unused.Port;
             unused.Stop();
@@ -55,6 +59,8 @@ namespace PriteDor.Tests.Programmer
             finally
             {
                 Station.SolderaSmartProgrammerFound -= onFound;
+                App.ProgramDataPath = Path.GetTempPath();
+                Directory.Delete(folder, true);
             }
         }
 
@@ -87,6 +93,37 @@ namespace PriteDor.Tests.Programmer
             Assert.Equal(42, (await station.DccConfigurationVariablePomModeRead(42, 1)).Value);
             device.Decoder.IsSupportingRailCom = false;
             await Assert.ThrowsAsync<InvalidOperationException>(() => station.DccConfigurationVariablePomModeRead(0, 29));
+        }
+
+        [Fact]
+        public void ReadsAndWritesTheDecodersCvsAsItsCar()
+        {
+            // As PriteDor's ReadDecoderDetail: POM first, paged CVs through CV31/CV32.
+            iCar car = new Locomotive(station, null, null);
+            station.Mode = eSolderaSmartProgrammerPowerMode.ProgMain;
+            car.Decoder.AutomaticReadConfigurationVariable = true;
+            car.Decoder.Address = (ushort)car.Decoder.GetConfigurationVariable(0, 0, 1, eConfigurationVariableType.Address).Value.GetValueOrDefault();
+            Assert.Equal(3, car.Decoder.Address);
+            Assert.Equal((byte?)0xA2, car.Decoder.GetConfigurationVariable(0, 255, 257, eConfigurationVariableType.Byte).Value);
+            Assert.Equal((byte?)0x12, car.Decoder.GetConfigurationVariable(0, 255, 268, eConfigurationVariableType.Byte).Value);
+
+            station.Mode = eSolderaSmartProgrammerPowerMode.ProgTrack;
+            Assert.Equal((byte?)0x33, car.Decoder.GetConfigurationVariable(0xFF, 9, 276, eConfigurationVariableType.Byte).Value);
+            car.Decoder.AutomaticWriteConfigurationVariable = true;
+            car.Decoder.GetConfigurationVariable(1, 1, 257, eConfigurationVariableType.Byte).Value = 7;
+            Assert.True(device.Decoder.TryReadPaged(1, 1, 257, out byte written));
+            Assert.Equal(7, written);
+            Assert.Null(car.Decoder.GetConfigurationVariable(0, 0, 200, eConfigurationVariableType.Byte).Value);
+
+            // Driving (PowerMode 2, as the throttle pages set it).
+            ((iCommandStation)station).PowerMode = 2;
+            Assert.Equal(eSolderaSmartProgrammerPowerMode.RailOperation, station.Mode);
+            ((Locomotive)car).Speed = new Speed(10, eDirections.Backward);
+            for (int i = 0; i < 50 && !device.Driven.ContainsKey(3); i++)
+            {
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.Equal((10, false), (device.Driven[3].Step, device.Driven[3].Forward));
         }
 
         [Fact]

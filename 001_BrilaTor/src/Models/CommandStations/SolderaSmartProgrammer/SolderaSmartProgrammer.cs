@@ -4,6 +4,9 @@ using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
+using BrilaTor.Enums;
+using BrilaTor.Models.Abstracts;
+using BrilaTor.Models.Cars;
 using BrilaTor.Models.CommandStations.SolderaSmartProgrammer.Enums;
 
 namespace BrilaTor.Models.CommandStations.SolderaSmartProgrammer
@@ -12,7 +15,7 @@ namespace BrilaTor.Models.CommandStations.SolderaSmartProgrammer
     /// The SOLDERA SmartProgrammer, reached over TCP at host:port: one request line, one reply
     /// line, "OK values..." or "ERR reason". A refused request throws InvalidOperationException.
     /// </summary>
-    public partial class SolderaSmartProgrammer
+    public partial class SolderaSmartProgrammer : iCommandStation
     {
         #region Fields
 
@@ -30,6 +33,7 @@ namespace BrilaTor.Models.CommandStations.SolderaSmartProgrammer
         public SolderaSmartProgrammer(string address)
         {
             this.HostAndPort = address;
+            this.Name = "SOLDERA SmartProgrammer";
         }
 
         #endregion
@@ -49,6 +53,23 @@ namespace BrilaTor.Models.CommandStations.SolderaSmartProgrammer
             set { this.RequestSync("MODE {0}", (ushort)value); }
         }
 
+        /// <summary>The power mode's number (0 off, 1 analog track, 2 driving, ...).</summary>
+        public override ushort PowerMode
+        {
+            get { return (ushort)this.Mode; }
+            set { this.Mode = (eSolderaSmartProgrammerPowerMode)value; }
+        }
+
+        /// <summary>CVs go by POM while the main track is on, else over the programming track.</summary>
+        public override bool IsProgrammingOnMain
+        {
+            get
+            {
+                var mode = this.Mode;
+                return mode == eSolderaSmartProgrammerPowerMode.ProgMain || mode == eSolderaSmartProgrammerPowerMode.RailOperation;
+            }
+        }
+
         public eSolderaSmartProgrammerSusiPowerDevice SusiDevice
         {
             set { this.RequestSync("SUSIDEVICE {0}", (int)value); }
@@ -66,7 +87,7 @@ namespace BrilaTor.Models.CommandStations.SolderaSmartProgrammer
         #region Connection
 
         /// <summary>Opens the connection, reads the programmer's firmware and extensions and starts watching its sensors.</summary>
-        public async Task<bool> Connect()
+        public override async Task<bool> Connect()
         {
             if (!await this.Open())
             {
@@ -79,7 +100,7 @@ namespace BrilaTor.Models.CommandStations.SolderaSmartProgrammer
             return true;
         }
 
-        public Task Disconnect()
+        public override Task Disconnect()
         {
             this.sensorPolling?.Cancel();
             this.Close();
@@ -219,6 +240,55 @@ namespace BrilaTor.Models.CommandStations.SolderaSmartProgrammer
         public async Task<SolderaSmartProgrammerResponse<byte[]>> DccConfigurationVariableXPomModeRead(ushort address, byte cv31, byte cv32, byte cv)
         {
             return new SolderaSmartProgrammerResponse<byte[]>((await this.Request("XPOM READ {0} {1} {2} {3}", address, cv31, cv32, cv).ConfigureAwait(false)).Select(byte.Parse).ToArray());
+        }
+
+        public override async Task<byte?> ReadConfigurationVariableProgrammingTrack(ushort index)
+        {
+            return await this.Refused(async () => (byte?)(await this.DccConfigurationVariableProgModeRead(index).ConfigureAwait(false)).Value, null).ConfigureAwait(false);
+        }
+
+        public override Task<bool> WriteConfigurationVariableProgrammingTrack(ushort index, byte value)
+        {
+            return this.Refused(async () => { await this.DccConfigurationVariableProgModeWrite(index, value).ConfigureAwait(false); return true; }, false);
+        }
+
+        public override async Task<byte?> ReadConfigurationVariablePom(ushort address, ushort index)
+        {
+            return await this.Refused(async () => (byte?)(await this.DccConfigurationVariablePomModeRead(address, index).ConfigureAwait(false)).Value, null).ConfigureAwait(false);
+        }
+
+        public override Task<bool> WriteConfigurationVariablePom(ushort address, ushort index, byte value)
+        {
+            return this.Refused(async () => { await this.Request("POM WRITE {0} {1} {2}", address, index, value).ConfigureAwait(false); return true; }, false);
+        }
+
+        /// <summary>Runs a request and gives refusedResult when the programmer refuses it.</summary>
+        private async Task<T> Refused<T>(Func<Task<T>> request, T refusedResult)
+        {
+            try
+            {
+                return await request().ConfigureAwait(false);
+            }
+            catch (InvalidOperationException)
+            {
+                return refusedResult;
+            }
+        }
+
+        #endregion
+
+        #region Driving
+
+        public override Task SetSpeed(iCar car, Speed speed)
+        {
+            bool backward = speed.Direction == eDirections.Backward || speed.Direction == eDirections.BACKWARD || speed.Direction == eDirections.backward || speed.Direction == eDirections.Backwards
+                || speed.Direction == eDirections.Reverse || speed.Direction == eDirections.Down || speed.Direction == eDirections.AnyRuckwarts;
+            return this.Request("DRIVE {0} {1} {2}", car.Decoder.Address, speed.Step, backward ? 0 : 1);
+        }
+
+        public override Task SetFunction(iCar car, byte number, bool state)
+        {
+            return this.Request("FUNCTION {0} {1} {2}", car.Decoder.Address, number, state ? 1 : 0);
         }
 
         #endregion
