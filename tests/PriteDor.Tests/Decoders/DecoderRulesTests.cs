@@ -87,5 +87,18 @@ namespace PriteDor.Tests.Decoders
             eConnectorName[] names = new eConnectorLogical[] { eConnectorLogical.ABV1 };
             Assert.Contains(eConnectorLogical.ABV1, names);
         }
+
+        [Fact]
+        public async Task EmergencyDecoderAddsLogicalOutputsForItsPlugAndRefusesUpdatesOffTheProgrammer()
+        {
+            SolderaSmartDecoderEmergency decoder = new SolderaSmartDecoderEmergency(new Locomotive(new VirtualCommandStation(), "3"), new DecoderModel { Socket = "65822", FirmwareId = "none" });
+
+            Assert.NotNull(decoder.GetConnectorByName(eConnectorLogical.AUX7_P2));
+            Assert.Null(decoder.GetConnectorByName(eConnectorLogical.AUX8_P2));
+            Assert.Equal(68, decoder.Functions.Count);
+            // Completes with false; nothing is thrown on the update thread.
+            Assert.False(await decoder.UpdateFirmware());
+            await Task.Delay(100);
+        }
     }
 }

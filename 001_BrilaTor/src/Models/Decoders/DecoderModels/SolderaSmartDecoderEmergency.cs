@@ -12,7 +12,7 @@ using BrilaTor.Models.Decoders.DecoderModels.Abstracts;
 
 namespace BrilaTor.Models.Decoders.DecoderModels
 {
-    public class SolderaSmartDecoderEmergency : iDecoder
+    public class SolderaSmartDecoderEmergency : SolderaDecoder
     {
         #region Field
 
@@ -28,7 +28,7 @@ namespace BrilaTor.Models.Decoders.DecoderModels
 
         #region Constructor
 
-        public SolderaSmartDecoderEmergency(iCar car, DecoderModel model, ConfigurationVariable[] configurationVariables = null) : base(car, configurationVariables)
+        public SolderaSmartDecoderEmergency(iCar car, DecoderModel model, ConfigurationVariable[] configurationVariables = null) : base(car, model, configurationVariables)
         {
             this.Name = "SOLDERA SmartDecoder -Emergency-";
             this.Model = model;
@@ -112,7 +112,7 @@ namespace BrilaTor.Models.Decoders.DecoderModels
 
             // The work runs on a separate thread and this method returns at once. Callers observe
             // the outcome only through the returned task, which every branch completes with
-            // SetResult before it returns or throws.
+            // SetResult before it returns.
             Thread updateThread = new Thread(async () =>
             {
                 if (this.Car.CommandStation is SolderaSmartProgrammer)
@@ -209,7 +209,7 @@ namespace BrilaTor.Models.Decoders.DecoderModels
                             {
                                 this.AuroRefreshFunctionMappings = true;
                                 response.SetResult(false);
-                                throw new Exception("Current firmware could not be loaded.");
+                                return;
                             }
                         }
                         else
@@ -223,15 +223,14 @@ namespace BrilaTor.Models.Decoders.DecoderModels
                     else
                     {
                         response.SetResult(false);
-                        throw new Exception("No matching firmware found.");
+                        return;
                     }
                 }
                 else
                 {
-                    // The result is set before the throw, so the returned task completes with
-                    // false instead of faulting. The same holds for the other two throws.
+                    // Updates can only be installed over SOLDERA SmartProgrammer.
                     response.SetResult(false);
-                    throw new Exception("Updates can only be installed over SOLDERA SmartProgrammer.");
+                    return;
                 }
             });
 
