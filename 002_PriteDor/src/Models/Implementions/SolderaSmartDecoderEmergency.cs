@@ -95,7 +95,7 @@ namespace PriteDor.Models.Implementions
                 }
             }
 
-            public ConfigurationVariable EffectAConfigurationVariable
+            public BrilaTor.Models.Decoders.ConfigurationVariable EffectAConfigurationVariable
             {
                 get
                 {
@@ -110,7 +110,7 @@ namespace PriteDor.Models.Implementions
                 }
             }
 
-            public ConfigurationVariable PwmAConfigurationVariable
+            public BrilaTor.Models.Decoders.ConfigurationVariable PwmAConfigurationVariable
             {
                 get
                 {
@@ -123,7 +123,7 @@ namespace PriteDor.Models.Implementions
                 }
             }
 
-            public ConfigurationVariable FlagsAConfigurationVariable
+            public BrilaTor.Models.Decoders.ConfigurationVariable FlagsAConfigurationVariable
             {
                 get
                 {
@@ -136,7 +136,7 @@ namespace PriteDor.Models.Implementions
                 }
             }
 
-            public ConfigurationVariable Param1AConfigurationVariable
+            public BrilaTor.Models.Decoders.ConfigurationVariable Param1AConfigurationVariable
             {
                 get
                 {
@@ -149,7 +149,7 @@ namespace PriteDor.Models.Implementions
                 }
             }
 
-            public ConfigurationVariable Param2AConfigurationVariable
+            public BrilaTor.Models.Decoders.ConfigurationVariable Param2AConfigurationVariable
             {
                 get
                 {
@@ -162,7 +162,7 @@ namespace PriteDor.Models.Implementions
                 }
             }
 
-            public ConfigurationVariable EffectBConfigurationVariable
+            public BrilaTor.Models.Decoders.ConfigurationVariable EffectBConfigurationVariable
             {
                 get
                 {
@@ -176,7 +176,7 @@ namespace PriteDor.Models.Implementions
                 }
             }
 
-            public ConfigurationVariable PwmBConfigurationVariable
+            public BrilaTor.Models.Decoders.ConfigurationVariable PwmBConfigurationVariable
             {
                 get
                 {
@@ -189,7 +189,7 @@ namespace PriteDor.Models.Implementions
                 }
             }
 
-            public ConfigurationVariable FlagsBConfigurationVariable
+            public BrilaTor.Models.Decoders.ConfigurationVariable FlagsBConfigurationVariable
             {
                 get
                 {
@@ -202,7 +202,7 @@ namespace PriteDor.Models.Implementions
                 }
             }
 
-            public ConfigurationVariable Param1BConfigurationVariable
+            public BrilaTor.Models.Decoders.ConfigurationVariable Param1BConfigurationVariable
             {
                 get
                 {
@@ -215,7 +215,7 @@ namespace PriteDor.Models.Implementions
                 }
             }
 
-            public ConfigurationVariable Param2BConfigurationVariable
+            public BrilaTor.Models.Decoders.ConfigurationVariable Param2BConfigurationVariable
             {
                 get
                 {
@@ -228,7 +228,7 @@ namespace PriteDor.Models.Implementions
                 }
             }
 
-            public ConfigurationVariable CouplingConfigurationVariable
+            public BrilaTor.Models.Decoders.ConfigurationVariable CouplingConfigurationVariable
             {
                 get
                 {
@@ -542,7 +542,7 @@ namespace PriteDor.Models.Implementions
 
             public override bool HasAutoOff { get { return true; } }
 
-            public ConfigurationVariable AutoOffTimeConfigurationVariable
+            public BrilaTor.Models.Decoders.ConfigurationVariable AutoOffTimeConfigurationVariable
             {
                 get
                 {
@@ -667,12 +667,12 @@ namespace PriteDor.Models.Implementions
             /// category bits 5 and 6 and the moment bit 7. The icon CV sits at index + 1.
             /// </summary>
             private ushort railCoimFunctionIndex;
-            private ConfigurationVariable functionRailComType5ConfigurationVariable;
-            private ConfigurationVariable functionRailComType6ConfigurationVariable;
-            private ConfigurationVariable functionRailComIconConfigurationVariable;
-            private ConfigurationVariable isFunctionMomentConfigurationVariable;
-            private ConfigurationVariable isFunctionInverseConfigurationVariable;
-            private ConfigurationVariable enabledAtDirectCurrentConfigurationVariable;
+            private BrilaTor.Models.Decoders.ConfigurationVariable functionRailComType5ConfigurationVariable;
+            private BrilaTor.Models.Decoders.ConfigurationVariable functionRailComType6ConfigurationVariable;
+            private BrilaTor.Models.Decoders.ConfigurationVariable functionRailComIconConfigurationVariable;
+            private BrilaTor.Models.Decoders.ConfigurationVariable isFunctionMomentConfigurationVariable;
+            private BrilaTor.Models.Decoders.ConfigurationVariable isFunctionInverseConfigurationVariable;
+            private BrilaTor.Models.Decoders.ConfigurationVariable enabledAtDirectCurrentConfigurationVariable;
 
             #endregion
 
@@ -682,9 +682,9 @@ namespace PriteDor.Models.Implementions
             /// mfxFunctionIndex is the first of the three mfx icon CVs for this key.
             /// </summary>
             private ushort mfxFunctionIndex;
-            private ConfigurationVariable functionMfxIcon1ConfigurationVariable;
-            private ConfigurationVariable functionMfxIcon2ConfigurationVariable;
-            private ConfigurationVariable functionMfxIcon3ConfigurationVariable;
+            private BrilaTor.Models.Decoders.ConfigurationVariable functionMfxIcon1ConfigurationVariable;
+            private BrilaTor.Models.Decoders.ConfigurationVariable functionMfxIcon2ConfigurationVariable;
+            private BrilaTor.Models.Decoders.ConfigurationVariable functionMfxIcon3ConfigurationVariable;
 
             #endregion
             public SmartDecoderEmergencyFunctionKey(Function function) : base(function)
@@ -733,7 +733,7 @@ namespace PriteDor.Models.Implementions
 
             public bool HasRailcomFunction { get { return true; } }
 
-            private ConfigurationVariable FunctionRailComType5ConfigurationVariable
+            private BrilaTor.Models.Decoders.ConfigurationVariable FunctionRailComType5ConfigurationVariable
             {
                 get
                 {
@@ -748,7 +748,7 @@ namespace PriteDor.Models.Implementions
                 }
             }
 
-            private ConfigurationVariable FunctionRailComType6ConfigurationVariable
+            private BrilaTor.Models.Decoders.ConfigurationVariable FunctionRailComType6ConfigurationVariable
             {
                 get
                 {
@@ -817,7 +817,7 @@ namespace PriteDor.Models.Implementions
                 }
             }
 
-            private ConfigurationVariable FunctionRailComIconConfigurationVariable
+            private BrilaTor.Models.Decoders.ConfigurationVariable FunctionRailComIconConfigurationVariable
             {
                 get
                 {
@@ -867,7 +867,7 @@ namespace PriteDor.Models.Implementions
                 Function.RailcomIcon = ((IRailcomFunction)this).FunctionRailComIcon;
             }
 
-            private ConfigurationVariable IsFunctionMomentConfigurationVariable
+            private BrilaTor.Models.Decoders.ConfigurationVariable IsFunctionMomentConfigurationVariable
             {
                 get
                 {
