@@ -7,6 +7,7 @@ namespace BrilaTor.Enums
     /// one list or array of connector names holds all three kinds. Each value keeps its kind and
     /// its number; two names are equal when both match.
     /// </summary>
+    [Newtonsoft.Json.JsonConverter(typeof(eConnectorNameJsonConverter))]
     public abstract class eConnectorName : IEquatable<eConnectorName>
     {
         private readonly string name;

@@ -86,6 +86,12 @@ namespace PriteDor.Tests.Decoders
             Assert.True((eConnectorName)eConnectorPhysical.AUX1 != eConnectorLogical.AUX1_P2);
             eConnectorName[] names = new eConnectorLogical[] { eConnectorLogical.ABV1 };
             Assert.Contains(eConnectorLogical.ABV1, names);
+
+            // Project files keep them by name.
+            string json = Newtonsoft.Json.JsonConvert.SerializeObject(new eConnectorName[] { eConnectorPhysical.AUX4, eConnectorLogical.Mute, eConnectorServo.Servo2 });
+            Assert.Equal("[\"AUX4\",\"Mute\",\"Servo2\"]", json);
+            Assert.Equal(new eConnectorName[] { eConnectorPhysical.AUX4, eConnectorLogical.Mute, eConnectorServo.Servo2 }, Newtonsoft.Json.JsonConvert.DeserializeObject<eConnectorName[]>(json));
+            Assert.Same(eConnectorPhysical.AUX4, Newtonsoft.Json.JsonConvert.DeserializeObject<eConnectorPhysical>("\"AUX4\""));
         }
 
         [Fact]
