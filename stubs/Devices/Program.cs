@@ -7,7 +7,10 @@ namespace Devices
     {
         public static void Main(string[] args)
         {
-            Console.WriteLine("Device stand-ins: none started.");
+            if (Array.IndexOf(args, "MeasureCar") >= 0) Console.WriteLine("MeasureCar (300 mm/s) on " + new MeasureCar.MeasureCarDevice(300).PortName);
+            if (Array.IndexOf(args, "BatchTester") >= 0) Console.WriteLine("BatchTester (4 slots) on " + new BatchTester.BatchTesterDevice(4).PortName);
+            Console.WriteLine("Device stand-ins started; press Enter to stop.");
+            Console.ReadLine();
         }
     }
 }

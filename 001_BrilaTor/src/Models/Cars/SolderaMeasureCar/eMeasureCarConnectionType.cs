@@ -1,0 +1,7 @@
+namespace BrilaTor.Models.Cars.SolderaMeasureCar
+{
+    public enum eMeasureCarConnectionType
+    {
+        Serial
+    }
+}
