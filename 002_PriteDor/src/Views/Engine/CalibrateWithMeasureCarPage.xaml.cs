@@ -1,4 +1,5 @@
 using BrilaTor.Models.Cars;
+using SolderaMeasureCar = BrilaTor.Models.Cars.SolderaMeasureCar;
 
 using PriteDor.ViewModels;
 using PriteDor.ViewModels.Engine;

@@ -1,5 +1,4 @@
 using BrilaTor.Models.Cars.SolderaMeasureCar;
-using PriteDor.WPF.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
