@@ -13,6 +13,8 @@ namespace Devices
                 string[] nameAndPort = arg.Split(':');
                 int port = nameAndPort.Length > 1 ? int.Parse(nameAndPort[1]) : 0;
                 if (nameAndPort[0] == "SmartProgrammer") Console.WriteLine("SmartProgrammer on " + new SmartProgrammer.SmartProgrammerDevice(port).Start().Address);
+                if (nameAndPort[0] == "MeasureCar") Console.WriteLine("MeasureCar (300 mm/s) on " + new MeasureCar.MeasureCarDevice(300).PortName);
+                if (nameAndPort[0] == "BatchTester") Console.WriteLine("BatchTester (4 slots) on " + new BatchTester.BatchTesterDevice(4).PortName);
             }
 
             Console.WriteLine("Press Enter to stop.");
