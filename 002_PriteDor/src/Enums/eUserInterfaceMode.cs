@@ -1,0 +1,8 @@
+namespace PriteDor.Enums
+{
+    public enum eUserInterfaceMode
+    {
+        Standard,
+        Expert
+    }
+}

@@ -1,0 +1,23 @@
+using System.CodeDom.Compiler;
+using Xamarin.Forms;
+
+namespace PriteDor.Views.Common
+{
+    public partial class SettingsPage
+    {
+        public SettingsPage()
+        {
+            InitializeComponent();
+            BindingContext = ViewModel = new ViewModels.Common.SettingsViewModel();
+
+            ToolbarItemNext = new ToolbarItem { Text = BrilaTor.Translation.Translation.GetTranslation("toolbar.next") };
+            ToolbarItemNext.Clicked += ToolbarItemNext_Clicked;
+            ViewModels.ToolbarItemsViewModel.GetInstance().ToolbarItems.CollectionChanged += ToolbarItems_CollectionChanged;
+        }
+
+        private void InitializeComponent()
+        {
+            __InitComponentRuntime();
+        }
+    }
+}
