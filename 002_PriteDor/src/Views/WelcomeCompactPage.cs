@@ -7,7 +7,7 @@ using Xamarin.Forms;
 namespace PriteDor.Views {
     [global::Xamarin.Forms.Xaml.XamlFilePathAttribute("Views\\WelcomeCompactPage.xaml")]
     [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-    public class WelcomeCompactPage : global::Xamarin.Forms.ContentPage {
+    public partial class WelcomeCompactPage : global::Xamarin.Forms.ContentPage {
         private Xamarin.Forms.ToolbarItem ToolbarItemSettings;
         private Xamarin.Forms.ToolbarItem ToolbarItemNotification;
         private Xamarin.Forms.ToolbarItem ToolbarItemInformation;

@@ -1,5 +1,6 @@
-using System.CodeDom.Compiler;
 using Xamarin.Forms;
+
+[assembly: Xamarin.Forms.Xaml.XamlResourceId("PriteDor.src.Views.Common.SettingsPage.xaml", "src/Views/Common/SettingsPage.xaml", typeof(PriteDor.Views.Common.SettingsPage))]
 
 namespace PriteDor.Views.Common
 {

@@ -1,3 +1,5 @@
+[assembly: Xamarin.Forms.Xaml.XamlResourceId("PriteDor.src.Views.Common.TextPopupPage.xaml", "src/Views/Common/TextPopupPage.xaml", typeof(PriteDor.Views.Common.TextPopupPage))]
+
 namespace PriteDor.Views.Common
 {
     public partial class TextPopupPage

@@ -77,8 +77,8 @@ namespace PriteDor.Views.Common
         {
             InitializeComponent();
             this.ViewModel = this.BindingContext as UpdatingDatabaseViewModel;
-
-
+            ToolbarItemNext = new ToolbarItem { Text = BrilaTor.Translation.Translation.GetTranslation("toolbar.next") };
+            ToolbarItemRefresh = new ToolbarItem { Text = BrilaTor.Translation.Translation.GetTranslation("toolbar.refresh") };
 
 
 

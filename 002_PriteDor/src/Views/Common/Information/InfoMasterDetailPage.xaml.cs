@@ -79,6 +79,9 @@ namespace PriteDor.Views.Common.Information
         public InfoMasterDetailPage()
         {
             InitializeComponent();
+            MasterPage.ListView.ItemSelected += ListView_ItemSelected;
+            PropertyChanged += ViewModel_PropertyChanged;
+            CurrentPage = new AboutSolderaPage();
         }
 
         private void MasterDetailPage_SizeChanged(object sender, EventArgs e)

@@ -1,4 +1,3 @@
-using Models;
 using BrilaTor.Translation;
 using PriteDor.Enums;
 using PriteDor.Models;
@@ -6,7 +5,6 @@ using PriteDor.ViewModels;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using TranslationResources;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -46,7 +44,7 @@ namespace PriteDor.Views.Common.Information
                 // is built; a later mode change does not add or remove it.
                 if (Datastore.ApplicationUserInterfaceMode == eUserInterfaceMode.Expert)
                 {
-                    MenuItems.Add(new InfoMasterDetailPageMenuItem { Title = Translation.GetTranslation("menu.tools", false), TargetType = typeof(ToolsPage) });
+                    MenuItems.Add(new InfoMasterDetailPageMenuItem { Title = Translation.GetTranslation("menu.tools", false), TargetType = System.Type.GetType("PriteDor.Views.Common.Information.ToolsPage") });
                 }
                 Title = Translation.GetTranslation("toolbar.information", false);
             }

@@ -1,6 +1,4 @@
-using Models;
 using PriteDor.ViewModels;
-using PriteDor.Views.WebViews;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
