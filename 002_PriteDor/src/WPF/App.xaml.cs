@@ -20,7 +20,7 @@ namespace PriteDor.WPF
         /// </summary>
         public string[] StartupArguments { get; private set; } = new string[0];
 
-        private void App_DispatcherUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)
+        internal void App_DispatcherUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)
         {
             if (e.Exception != null)
             {
