@@ -2,7 +2,7 @@
 // Disappearing as pages come and go) and prints each page that comes up: its title, toolbar items
 // and texts. A line on standard input clicks the toolbar item of that text (waiting until it is
 // shown), "back" goes back; alerts take the next line as their answer. Ends when standard input
-// closes and the screen has been still for a while.
+// closes and the screen has been still for a while. Arguments: see Main.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -27,7 +27,22 @@ namespace HeadlessStart
             var answers = new AnswerReader();
             Console.SetIn(answers);
 
+            // Arguments Key=Value: ProgramDataPath=folder chooses the program-data folder, any
+            // other key is stored in the settings first (ProductServerAddress=http://127.0.0.1:5080).
+            foreach (var arg in args.OrderBy(a => a.StartsWith("ProgramDataPath=") ? 0 : 1))
+            {
+                int equals = arg.IndexOf('=');
+                if (equals <= 0)
+                    continue;
+                string key = arg.Substring(0, equals), value = arg.Substring(equals + 1);
+                if (key == "ProgramDataPath")
+                    BrilaTor.Models.App.ProgramDataPath = value;
+                else
+                    BrilaTor.Models.App.SetSetting(key, value);
+            }
+
             Forms.Init();
+            Console.WriteLine("Program data: " + BrilaTor.Models.App.ProgramDataPath);
             Console.WriteLine("Product server: " + BrilaTor.Models.App.GetSetting("ProductServerAddress"));
             OnMain(() =>
             {
@@ -108,9 +123,11 @@ namespace HeadlessStart
 
         static bool Act(string line)
         {
+            Refresh();
             var page = TopPage();
             if (line.Equals("back", StringComparison.OrdinalIgnoreCase))
             {
+                Console.WriteLine("> back");
                 if (app.MainPage.Navigation.ModalStack.Count > 0)
                     app.MainPage.Navigation.PopModalAsync();
                 else
@@ -133,6 +150,9 @@ namespace HeadlessStart
         {
             if (app == null)
                 return;
+            Enable(app.MainPage);
+            foreach (var modal in app.MainPage.Navigation.ModalStack)
+                Enable(modal);
             var page = TopPage();
             if (page != shownPage)
             {
@@ -149,13 +169,38 @@ namespace HeadlessStart
             }
         }
 
+        /// <summary>
+        /// Marks the page and the pages it holds as shown by the platform, which lets them show
+        /// alerts.
+        /// </summary>
+        static void Enable(Page page)
+        {
+            if (page == null)
+                return;
+            if (!page.IsPlatformEnabled)
+                page.IsPlatformEnabled = true;
+            if (page is NavigationPage navigationPage)
+                foreach (var child in navigationPage.Navigation.NavigationStack)
+                    Enable(child);
+            if (page is MasterDetailPage masterDetailPage)
+            {
+                Enable(masterDetailPage.Master);
+                Enable(masterDetailPage.Detail);
+            }
+        }
+
         static string Describe(Page page)
         {
             var text = new StringBuilder();
             text.AppendLine($"== {page.GetType().Name}: {page.Title}");
-            if (page is MasterDetailPage masterDetailPage && masterDetailPage.Detail != null)
-                text.AppendLine($"   detail: {masterDetailPage.Detail.GetType().Name}: {masterDetailPage.Detail.Title}");
             text.AppendLine("   toolbar: " + string.Join(" | ", page.ToolbarItems.Select(t => t.Text)));
+            if (page is MasterDetailPage masterDetailPage)
+            {
+                foreach (var label in Texts(masterDetailPage.Master))
+                    text.AppendLine("   menu " + label);
+                page = masterDetailPage.Detail;
+                text.AppendLine($"   detail: {page.GetType().Name}: {page.Title}");
+            }
             foreach (var label in Texts(page))
                 text.AppendLine("   " + label);
             return text.ToString().TrimEnd();
@@ -163,10 +208,17 @@ namespace HeadlessStart
 
         static IEnumerable<string> Texts(Element element)
         {
-            if (element is Label label && label.IsVisible && !string.IsNullOrEmpty(label.Text))
-                yield return label.Text;
-            if (element is MasterDetailPage)
+            if (element is VisualElement visual && !visual.IsVisible)
                 yield break;
+            if (element is Label label && !string.IsNullOrEmpty(label.Text))
+                yield return label.Text;
+            if (element is Switch toggle)
+                yield return toggle.IsToggled ? "(on)" : "(off)";
+            if (element is Entry entry)
+                yield return $"[{entry.Text}]";
+            if (element is ListView list && list.ItemsSource != null)
+                foreach (var item in list.ItemsSource)
+                    yield return "- " + (item.GetType().GetProperty("Title")?.GetValue(item) ?? item);
             foreach (var child in ((IElementController)element).LogicalChildren)
                 foreach (var text in Texts(child))
                     yield return text;

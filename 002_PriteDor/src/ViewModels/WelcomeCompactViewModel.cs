@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Input;
+using BrilaTor.Files;
 using BrilaTor.Models.DataStore;
 using BrilaTor.Translation;
 using PriteDor.Enums;
@@ -14,7 +15,7 @@ namespace PriteDor.ViewModels
     public class WelcomeCompactViewModel : BaseViewModel
     {
         private string toolbarItemNotificationText = Translation.GetTranslation("toolbar.notification");
-        private string toolbarItemNotificationIcon = string.Empty;
+        private string toolbarItemNotificationIcon = MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.Communication, "notifications_none");
 
         public WelcomeCompactViewModel()
         {
@@ -51,7 +52,16 @@ namespace PriteDor.ViewModels
         private async void Notification_Refreshed(object sender, EventArgs e)
         {
             Notification[] notifications = await Notification.GetUnReadedNotifications();
-            ToolbarItemNotificationText = notifications.Length == 0 ? Translation.GetTranslation("toolbar.notification") : $"- {notifications.Length} -";
+            if (notifications.Length == 0)
+            {
+                ToolbarItemNotificationIcon = MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.Communication, "notifications_none");
+                ToolbarItemNotificationText = Translation.GetTranslation("toolbar.notification");
+            }
+            else
+            {
+                ToolbarItemNotificationIcon = MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.Communication, "notifications_active");
+                ToolbarItemNotificationText = $"- {notifications.Length} -";
+            }
         }
     }
 }
