@@ -1,0 +1,169 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using BrilaTor.EventArgs;
+using PriteDor.Models;
+using PriteDor.Views;
+using PriteDor.Views.Common;
+using Xamarin.Forms;
+using Xunit;
+
+namespace PriteDor.Tests.Start
+{
+    /// <summary>
+    /// The start: PriteDor.App on the headless platform, the product database updated from the
+    /// product server stand-in, in a program-data folder of its own.
+    /// </summary>
+    [Collection("ProgramData")]
+    public class StartTests : IDisposable
+    {
+        private readonly ProductServer.Server server = new ProductServer.Server();
+        private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+
+        public StartTests()
+        {
+            Forms.Init();
+            BrilaTor.Models.App.ProgramDataPath = folder;
+            server.Start();
+            BrilaTor.Models.App.SetSetting("ProductServerAddress", server.Address);
+        }
+
+        public void Dispose()
+        {
+            server.Stop();
+            BrilaTor.Models.App.ProgramDataPath = Path.GetTempPath();
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public async Task StartLeadsToSettingsOnFirstRunAndToWelcomeAfter()
+        {
+            var app = await Start();
+            var updating = Assert.IsType<UpdatingDatabasePage>(Top(app));
+            await Until(() => updating.ToolbarItems.Contains(updating.ToolbarItemNext));
+            Assert.True(updating.ViewModel.IsFinished);
+            await OnMain(() => Click(updating.ToolbarItemNext));
+            var settings = Assert.IsType<SettingsPage>(Top(app));
+
+            // Next on the settings page asks whether to show them again: no.
+            var input = Console.In;
+            Console.SetIn(new StringReader("n\n"));
+            try
+            {
+                await OnMain(() => { app.MainPage.IsPlatformEnabled = true; return Click(settings.ToolbarItemNext); });
+                await Until(() => Top(app) is WelcomeCompactPage);
+            }
+            finally
+            {
+                Console.SetIn(input);
+            }
+            Assert.False(Datastore.ApplicationShowSettings);
+
+            app = await Start();
+            updating = (UpdatingDatabasePage)Top(app);
+            await Until(() => updating.ToolbarItems.Contains(updating.ToolbarItemNext));
+            await OnMain(() => Click(updating.ToolbarItemNext));
+            var welcome = Assert.IsType<WelcomeCompactPage>(Top(app));
+            welcome.ViewModel.ToggleApplicationMode.Execute(null);
+            Assert.Equal(Enums.eUserInterfaceMode.Expert, Datastore.ApplicationUserInterfaceMode);
+        }
+
+        [Fact]
+        public async Task UpdateErrorOffersNextOnlyWithLocalData()
+        {
+            server.Stop();
+            var app = await Start();
+            var updating = (UpdatingDatabasePage)Top(app);
+            await Until(() => updating.ToolbarItems.Contains(updating.ToolbarItemRefresh));
+            Assert.True(updating.ViewModel.IsError);
+            Assert.StartsWith("The product server could not be reached", updating.ViewModel.Message);
+            await Task.Delay(500);
+            Assert.DoesNotContain(updating.ToolbarItemNext, updating.ToolbarItems);
+
+            // Refresh once the server is back: the update finishes and fills the database.
+            server.Start();
+            BrilaTor.Models.App.SetSetting("ProductServerAddress", server.Address);
+            await OnMain(() => Click(updating.ToolbarItemRefresh));
+            await Until(() => updating.ToolbarItems.Contains(updating.ToolbarItemNext));
+
+            // Server gone again: the update fails, but the local data lets the user go on.
+            server.Stop();
+            app = await Start();
+            updating = (UpdatingDatabasePage)Top(app);
+            await Until(() => updating.ToolbarItems.Contains(updating.ToolbarItemNext));
+            Assert.True(updating.ViewModel.IsError);
+        }
+
+        [Fact]
+        public async Task HudShowsThePopupOfItsTypeAndRemovesIt()
+        {
+            var app = await OnMain(() => new App());
+            var popups = new (ShowHudEventArgs.eHudType, Type)[]
+            {
+                (ShowHudEventArgs.eHudType.Indeterminate, typeof(ActivityIndicatorPopupPage)),
+                (ShowHudEventArgs.eHudType.InfiniteProgressAndMessage, typeof(ActivityProgressPopupPage)),
+                (ShowHudEventArgs.eHudType.TextIndeterminate, typeof(TextPopupPage)),
+            };
+            foreach (var (hudType, pageType) in popups)
+            {
+                BrilaTor.Models.App.OnShowHud(this, new ShowHudEventArgs { HudType = hudType, Message = "working" });
+                // A new HUD replaces the one shown.
+                await Until(() => app.MainPage.Navigation.ModalStack.Count == 1 && app.MainPage.Navigation.ModalStack[0].GetType() == pageType);
+            }
+            BrilaTor.Models.App.OnRemoveHud(this, EventArgs.Empty);
+            await Until(() => app.MainPage.Navigation.ModalStack.Count == 0);
+        }
+
+        private static async Task<App> Start()
+        {
+            return await OnMain(() =>
+            {
+                var app = new App();
+                ((IPageController)app.MainPage).SendAppearing();
+                return app;
+            });
+        }
+
+        private static Page Top(App app)
+        {
+            return ((NavigationPage)app.MainPage).CurrentPage;
+        }
+
+        private static bool Click(ToolbarItem item)
+        {
+            ((IMenuItemController)item).Activate();
+            return true;
+        }
+
+        private static Task<T> OnMain<T>(Func<T> action)
+        {
+            var result = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
+            Device.BeginInvokeOnMainThread(() =>
+            {
+                try
+                {
+                    result.SetResult(action());
+                }
+                catch (Exception e)
+                {
+                    result.SetException(e);
+                }
+            });
+            return result.Task;
+        }
+
+        private static async Task Until(Func<bool> condition)
+        {
+            for (int i = 0; i < 200; i++)
+            {
+                if (await OnMain(condition))
+                {
+                    return;
+                }
+                await Task.Delay(50);
+            }
+            throw new TimeoutException();
+        }
+    }
+}
