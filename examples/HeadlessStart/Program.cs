@@ -69,6 +69,8 @@ namespace HeadlessStart
                 {
                     if (answers.IsWaiting)
                     {
+                        if (Console.IsInputRedirected)
+                            Console.WriteLine(line);
                         answers.Answer(line);
                         break;
                     }
