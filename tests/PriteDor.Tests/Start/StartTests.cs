@@ -20,6 +20,7 @@ namespace PriteDor.Tests.Start
     {
         private readonly ProductServer.Server server = new ProductServer.Server();
         private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        private readonly string formerFolder = BrilaTor.Models.App.ProgramDataPath;
 
         public StartTests()
         {
@@ -32,7 +33,7 @@ namespace PriteDor.Tests.Start
         public void Dispose()
         {
             server.Stop();
-            BrilaTor.Models.App.ProgramDataPath = Path.GetTempPath();
+            BrilaTor.Models.App.ProgramDataPath = formerFolder;
             Directory.Delete(folder, true);
         }
 
