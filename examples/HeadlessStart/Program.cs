@@ -1,0 +1,261 @@
+// The start on a console: does the WPF host's part (Forms.Init, the application, Appearing and
+// Disappearing as pages come and go) and prints each page that comes up: its title, toolbar items
+// and texts. A line on standard input clicks the toolbar item of that text (waiting until it is
+// shown), "back" goes back; alerts take the next line as their answer. Ends when standard input
+// closes and the screen has been still for a while. Arguments: see Main.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using Xamarin.Forms;
+
+namespace HeadlessStart
+{
+    public static class Program
+    {
+        static Application app;
+        static Page shownPage;
+        static string shownText = string.Empty;
+        static DateTime shownChanged = DateTime.Now;
+
+        public static void Main(string[] args)
+        {
+            var input = Console.In;
+            var answers = new AnswerReader();
+            Console.SetIn(answers);
+
+            // Arguments Key=Value: ProgramDataPath=folder chooses the program-data folder, any
+            // other key is stored in the settings first (ProductServerAddress=http://127.0.0.1:5080).
+            foreach (var arg in args.OrderBy(a => a.StartsWith("ProgramDataPath=") ? 0 : 1))
+            {
+                int equals = arg.IndexOf('=');
+                if (equals <= 0)
+                    continue;
+                string key = arg.Substring(0, equals), value = arg.Substring(equals + 1);
+                if (key == "ProgramDataPath")
+                    BrilaTor.Models.App.ProgramDataPath = value;
+                else
+                    BrilaTor.Models.App.SetSetting(key, value);
+            }
+
+            Forms.Init();
+            Console.WriteLine("Program data: " + BrilaTor.Models.App.ProgramDataPath);
+            Console.WriteLine("Product server: " + BrilaTor.Models.App.GetSetting("ProductServerAddress"));
+            OnMain(() =>
+            {
+                app = new PriteDor.App();
+                Refresh();
+                return true;
+            }, Timeout.Infinite);
+
+            int refreshing = 0;
+            var screen = new Timer(_ =>
+            {
+                if (Interlocked.Exchange(ref refreshing, 1) == 0)
+                    Device.BeginInvokeOnMainThread(() => { Refresh(); refreshing = 0; });
+            }, null, 100, 200);
+
+            string line;
+            while ((line = input.ReadLine()) != null)
+            {
+                line = line.Trim();
+                if (line.Length == 0)
+                    continue;
+                var until = DateTime.Now.AddSeconds(60);
+                while (DateTime.Now < until)
+                {
+                    if (answers.IsWaiting)
+                    {
+                        if (Console.IsInputRedirected)
+                            Console.WriteLine(line);
+                        answers.Answer(line);
+                        break;
+                    }
+                    if (OnMain(() => Act(line), 200))
+                        break;
+                    Thread.Sleep(100);
+                }
+                if (DateTime.Now >= until)
+                    Console.WriteLine($"[no '{line}' on this page]");
+                // Let the page that comes up be shown before the next line.
+                Thread.Sleep(500);
+            }
+            answers.Close();
+
+            // Standard input is closed: end once the screen has been still for 3 seconds.
+            while (DateTime.Now - shownChanged < TimeSpan.FromSeconds(3))
+                Thread.Sleep(200);
+            screen.Dispose();
+        }
+
+        /// <summary>
+        /// Runs the action on the Forms main thread if it gets there within the time (an alert may
+        /// hold it), and returns its result; false if it did not run.
+        /// </summary>
+        static bool OnMain(Func<bool> action, int milliseconds)
+        {
+            int state = 0; // 0 waiting, 1 running, 2 given up
+            bool result = false;
+            var done = new ManualResetEventSlim();
+            Device.BeginInvokeOnMainThread(() =>
+            {
+                if (Interlocked.CompareExchange(ref state, 1, 0) != 0)
+                    return;
+                try { result = action(); }
+                catch (Exception ex) { Console.WriteLine("[error] " + ex.Message); }
+                done.Set();
+            });
+            if (done.Wait(milliseconds))
+                return result;
+            // Still running (waiting for an alert's answer, say): it found what it was after.
+            return Interlocked.CompareExchange(ref state, 2, 0) != 0;
+        }
+
+        static Page TopPage()
+        {
+            var modals = app.MainPage.Navigation.ModalStack;
+            Page page = modals.Count > 0 ? modals[modals.Count - 1] : app.MainPage;
+            while (page is NavigationPage navigationPage)
+                page = navigationPage.CurrentPage;
+            return page;
+        }
+
+        static bool Act(string line)
+        {
+            Refresh();
+            var page = TopPage();
+            if (line.Equals("back", StringComparison.OrdinalIgnoreCase))
+            {
+                Console.WriteLine("> back");
+                if (app.MainPage.Navigation.ModalStack.Count > 0)
+                    app.MainPage.Navigation.PopModalAsync();
+                else
+                    app.MainPage.Navigation.PopAsync();
+                return true;
+            }
+            var item = page.ToolbarItems.FirstOrDefault(t => string.Equals(t.Text, line, StringComparison.OrdinalIgnoreCase));
+            if (item == null)
+                return false;
+            Console.WriteLine($"> {item.Text}");
+            ((IMenuItemController)item).Activate();
+            return true;
+        }
+
+        /// <summary>
+        /// Sends Disappearing and Appearing when the page on top changes, as the platform does,
+        /// and prints the page on top when what it shows changes.
+        /// </summary>
+        static void Refresh()
+        {
+            if (app == null)
+                return;
+            Enable(app.MainPage);
+            foreach (var modal in app.MainPage.Navigation.ModalStack)
+                Enable(modal);
+            var page = TopPage();
+            if (page != shownPage)
+            {
+                (shownPage as IPageController)?.SendDisappearing();
+                shownPage = page;
+                ((IPageController)page).SendAppearing();
+            }
+            var text = Describe(page);
+            if (text != shownText)
+            {
+                shownText = text;
+                shownChanged = DateTime.Now;
+                Console.WriteLine(text);
+            }
+        }
+
+        /// <summary>
+        /// Marks the page and the pages it holds as shown by the platform, which lets them show
+        /// alerts.
+        /// </summary>
+        static void Enable(Page page)
+        {
+            if (page == null)
+                return;
+            if (!page.IsPlatformEnabled)
+                page.IsPlatformEnabled = true;
+            if (page is NavigationPage navigationPage)
+                foreach (var child in navigationPage.Navigation.NavigationStack)
+                    Enable(child);
+            if (page is MasterDetailPage masterDetailPage)
+            {
+                Enable(masterDetailPage.Master);
+                Enable(masterDetailPage.Detail);
+            }
+        }
+
+        static string Describe(Page page)
+        {
+            var text = new StringBuilder();
+            text.AppendLine($"== {page.GetType().Name}: {page.Title}");
+            text.AppendLine("   toolbar: " + string.Join(" | ", page.ToolbarItems.Select(t => t.Text)));
+            if (page is MasterDetailPage masterDetailPage)
+            {
+                foreach (var label in Texts(masterDetailPage.Master))
+                    text.AppendLine("   menu " + label);
+                page = masterDetailPage.Detail;
+                text.AppendLine($"   detail: {page.GetType().Name}: {page.Title}");
+            }
+            foreach (var label in Texts(page))
+                text.AppendLine("   " + label);
+            return text.ToString().TrimEnd();
+        }
+
+        static IEnumerable<string> Texts(Element element)
+        {
+            if (element is VisualElement visual && !visual.IsVisible)
+                yield break;
+            if (element is Label label && !string.IsNullOrEmpty(label.Text))
+                yield return label.Text;
+            if (element is Switch toggle)
+                yield return toggle.IsToggled ? "(on)" : "(off)";
+            if (element is Entry entry)
+                yield return $"[{entry.Text}]";
+            if (element is ListView list && list.ItemsSource != null)
+                foreach (var item in list.ItemsSource)
+                    yield return "- " + (item.GetType().GetProperty("Title")?.GetValue(item) ?? item);
+            foreach (var child in ((IElementController)element).LogicalChildren)
+                foreach (var text in Texts(child))
+                    yield return text;
+        }
+
+        /// <summary>
+        /// Standard input as the alerts see it: each line they ask for is the next line typed.
+        /// </summary>
+        class AnswerReader : TextReader
+        {
+            readonly BlockingCollection<string> lines = new BlockingCollection<string>();
+            int waiting;
+
+            public bool IsWaiting => Volatile.Read(ref waiting) > 0;
+
+            public void Answer(string line) => lines.Add(line);
+
+            public override void Close() => lines.CompleteAdding();
+
+            public override string ReadLine()
+            {
+                Interlocked.Increment(ref waiting);
+                try
+                {
+                    return lines.TryTake(out string line, Timeout.Infinite) ? line : null;
+                }
+                catch (InvalidOperationException)
+                {
+                    return null;
+                }
+                finally
+                {
+                    Interlocked.Decrement(ref waiting);
+                }
+            }
+        }
+    }
+}
