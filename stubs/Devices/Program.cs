@@ -5,9 +5,20 @@ namespace Devices
 {
     public static class Program
     {
+        /// <summary>Arguments: device names, each optionally with ":port" (else a free port).</summary>
         public static void Main(string[] args)
         {
-            Console.WriteLine("Device stand-ins: none started.");
+            foreach (string arg in args)
+            {
+                string[] nameAndPort = arg.Split(':');
+                int port = nameAndPort.Length > 1 ? int.Parse(nameAndPort[1]) : 0;
+                if (nameAndPort[0] == "SmartBox" || nameAndPort[0] == "ECoS2") Console.WriteLine(nameAndPort[0] + " on " + new EsuPlatform2.EsuPlatform2Device(nameAndPort[0]).Start(port).Address);
+                if (nameAndPort[0] == "ProgrammerBoard") Console.WriteLine("ProgrammerBoard on " + new ProgrammerBoard.ProgrammerBoardDevice().Start(port).Address);
+                if (nameAndPort[0] == "NetworkDeviceConnector") Console.WriteLine("NetworkDeviceConnector on " + new NetworkDeviceConnector.NetworkDeviceConnectorDevice("NetworkDeviceConnector", System.IO.File.ReadAllBytes(System.IO.Path.Combine(AppContext.BaseDirectory, "NetworkDeviceConnector", "picture.png"))).Start(port).Address);
+            }
+
+            Console.WriteLine("Press Enter to stop.");
+            Console.ReadLine();
         }
     }
 }

@@ -25,12 +25,13 @@ namespace Devices
         /// <summary>
         /// Starts listening; port 0 takes a free port.
         /// </summary>
-        public void Start(int port = 0)
+        public TcpLineDevice Start(int port = 0)
         {
             listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
             Task.Run(AcceptLoop);
+            return this;
         }
 
         public void Dispose()

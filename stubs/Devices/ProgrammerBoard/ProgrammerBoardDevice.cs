@@ -1,9 +1,12 @@
 // Stands in for the SOLDERA ProgrammerBoard on the network, with one decoder on its track. One
-// request line, one reply line: INFO, POWER n, RAILCOM 0|1, READ cv, WRITE cv value; answers are
-// "OK [value]" or "ERR text". The decoder keeps its CV memory; CV 257-512 are paged by CV 31 and
-// CV 32 as NMRA's indexed CVs are. Without RailCom, reads and writes go over the programming
-// track; with RailCom they go over the main track and need its power (POWER above 0).
+// request line, one reply line: INFO, POWER n (0 off, 1 and 2 on), READ cv and WRITE cv value on
+// the programming track, POMREAD address cv (answered over RailCom) and POMWRITE address cv value
+// on the main track, which needs its power and the decoder's address. Answers are "OK [value]" or
+// "ERR text". The decoder keeps its CV memory; CV 257-512 are paged by CV 31 and CV 32 as NMRA's
+// indexed CVs are.
+using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Devices.ProgrammerBoard
 {
@@ -12,7 +15,6 @@ namespace Devices.ProgrammerBoard
         private readonly object sync = new object();
         private readonly Dictionary<int, byte> memory = new Dictionary<int, byte>();
         private int power;
-        private bool railcom;
 
         public ProgrammerBoardDevice()
         {
@@ -46,36 +48,50 @@ namespace Devices.ProgrammerBoard
 
         protected override string Answer(int session, string line)
         {
-            string[] parts = line.Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
+            string[] parts = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            ushort[] numbers = parts.Skip(1).Select(p => ushort.TryParse(p, out ushort n) ? n : (ushort)0).ToArray();
+            bool pom = parts[0].StartsWith("POM", StringComparison.OrdinalIgnoreCase);
+            int cv = numbers.Length > (pom ? 1 : 0) ? numbers[pom ? 1 : 0] : 0;
             lock (sync)
             {
                 switch (parts[0].ToUpperInvariant())
                 {
-                    case "INFO":
+                    case "INFO" when numbers.Length == 0:
                         return "OK SolderaProgrammerBoard 1.0";
-                    case "POWER" when parts.Length == 2 && int.TryParse(parts[1], out int mode) && mode >= 0 && mode <= 2:
-                        power = mode;
+                    case "POWER" when numbers.Length == 1 && parts[1] == numbers[0].ToString() && numbers[0] <= 2:
+                        power = numbers[0];
                         return "OK";
-                    case "RAILCOM" when parts.Length == 2 && (parts[1] == "0" || parts[1] == "1"):
-                        railcom = parts[1] == "1";
-                        return "OK";
-                    case "READ" when parts.Length == 2 && ushort.TryParse(parts[1], out ushort cv) && cv >= 1 && cv <= 1024:
-                        if (railcom && power == 0)
+                    case "READ" when numbers.Length == 1:
+                    case "POMREAD" when numbers.Length == 2:
+                    case "WRITE" when numbers.Length == 2 && numbers[1] <= 255:
+                    case "POMWRITE" when numbers.Length == 3 && numbers[2] <= 255:
+                        if (cv < 1 || cv > 1024)
                         {
-                            return "ERR no track power";
+                            return "ERR wrong value";
+                        }
+                        if (pom && (power == 0 || numbers[0] != DecoderAddress()))
+                        {
+                            return "ERR no answer";
+                        }
+                        if (parts[0].ToUpperInvariant().EndsWith("WRITE"))
+                        {
+                            memory[Key(cv)] = (byte)numbers[numbers.Length - 1];
+                            return "OK";
                         }
                         return memory.TryGetValue(Key(cv), out byte value) ? "OK " + value : "ERR no answer";
-                    case "WRITE" when parts.Length == 3 && ushort.TryParse(parts[1], out ushort cv) && cv >= 1 && cv <= 1024 && byte.TryParse(parts[2], out byte written):
-                        if (railcom && power == 0)
-                        {
-                            return "ERR no track power";
-                        }
-                        memory[Key(cv)] = written;
-                        return "OK";
                     default:
                         return "ERR unknown command";
                 }
             }
+        }
+
+        /// <summary>
+        /// CV 29 bit 5 chooses the long address in CV 17/18 over the short one in CV 1.
+        /// </summary>
+        private int DecoderAddress()
+        {
+            byte Cv(int index) => memory.TryGetValue(index, out byte value) ? value : (byte)0;
+            return (Cv(29) & 0x20) != 0 ? ((Cv(17) - 192) << 8) + Cv(18) : Cv(1);
         }
     }
 }
