@@ -1,6 +1,7 @@
 // Shared part of the TCP device stand-ins (ESU platform 2, ProgrammerBoard, NetworkDeviceConnector):
 // listens on 127.0.0.1, reads one request line at a time and writes the device's answer back.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -12,6 +13,7 @@ namespace Devices
 {
     public abstract class TcpLineDevice : IDisposable
     {
+        private readonly List<TcpClient> clients = new List<TcpClient>();
         private TcpListener listener;
         private int nextSession;
 
@@ -34,9 +36,16 @@ namespace Devices
             return this;
         }
 
+        /// <summary>
+        /// Stops listening and closes the open connections.
+        /// </summary>
         public void Dispose()
         {
             listener?.Stop();
+            lock (clients)
+            {
+                clients.ForEach(client => client.Close());
+            }
         }
 
         /// <summary>
@@ -62,7 +71,12 @@ namespace Devices
                     return;
                 }
                 int session = Interlocked.Increment(ref nextSession);
-                _ = Task.Run(() => Serve(client, session));
+                lock (clients)
+                {
+                    clients.Add(client);
+                }
+                // A thread of its own, as the connection blocks it while waiting for the next line.
+                new Thread(() => Serve(client, session)) { IsBackground = true }.Start();
             }
         }
 
@@ -84,11 +98,15 @@ namespace Devices
                     }
                 }
             }
-            catch (IOException)
+            catch (Exception e) when (e is IOException || e is ObjectDisposedException)
             {
             }
             finally
             {
+                lock (clients)
+                {
+                    clients.Remove(client);
+                }
                 SessionClosed(session);
             }
         }

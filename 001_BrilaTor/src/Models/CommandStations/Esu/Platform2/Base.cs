@@ -1,0 +1,102 @@
+using System;
+using System.Threading.Tasks;
+using BrilaTor.Enums;
+using BrilaTor.Models.Abstracts;
+
+namespace BrilaTor.Models.CommandStations.Esu.Platform2
+{
+    /// <summary>
+    /// An ESU platform-2 station (SmartBox, ECoS 2) on the network. It speaks ESU's text protocol
+    /// over TCP: a command line "verb(destination, parameters)" is answered by a block from
+    /// "&lt;REPLY ...&gt;" to "&lt;END n (text)&gt;".
+    /// </summary>
+    public abstract class Base : iCommandStation
+    {
+        private const string NoCvAccess = "This station's text protocol has no CV access.";
+
+        private readonly TextLineConnection connection;
+
+        protected Base(string address)
+        {
+            connection = new TextLineConnection(address);
+        }
+
+        /// <summary>
+        /// Sends "verb(destination)" or "verb(destination, parameters)"; the verb is the
+        /// command's name starting in lower case, none for None.
+        /// </summary>
+        public Task<iResponseMessage> SendCommand(eEsuPlatform2Commands command, string destination, string parameters)
+        {
+            string name = command.ToString();
+            string verb = command == eEsuPlatform2Commands.None ? string.Empty : char.ToLowerInvariant(name[0]) + name.Substring(1);
+            string line = verb + "(" + destination + (parameters == null ? string.Empty : ", " + parameters) + ")";
+            return Task.Run(() => (iResponseMessage)new ResponseMessage(Send(line)));
+        }
+
+        public override Task<byte?> ReadConfigurationVariableProgrammingTrack(ushort index)
+        {
+            throw new NotSupportedException(NoCvAccess);
+        }
+
+        public override Task<bool> WriteConfigurationVariableProgrammingTrack(ushort index, byte value)
+        {
+            throw new NotSupportedException(NoCvAccess);
+        }
+
+        public override Task<byte?> ReadConfigurationVariablePom(ushort address, ushort index)
+        {
+            throw new NotSupportedException(NoCvAccess);
+        }
+
+        public override Task<bool> WriteConfigurationVariablePom(ushort address, ushort index, byte value)
+        {
+            throw new NotSupportedException(NoCvAccess);
+        }
+
+        internal string Send(string line)
+        {
+            return connection.Send(line, received => received.StartsWith("<END "));
+        }
+
+        /// <summary>
+        /// Asks each address in the setting "SolderaSmartBoxAddresses" for its base object's info
+        /// and raises SolderaSmartBox.SolderaSmartBoxFound for each one that is a SmartBox.
+        /// </summary>
+        public static void DiscoverSolderaSmartBoxes()
+        {
+            foreach (string address in TextLineConnection.GetAddresses("SolderaSmartBoxAddresses"))
+            {
+                Task.Run(() =>
+                {
+                    var box = new SolderaSmartBox(address);
+                    try
+                    {
+                        // The info's first line names the model: "1 SmartBox".
+                        string[] reply = box.Send("get(1, info)").Split('\n');
+                        if (reply.Length > 2 && reply[1] == "1 SmartBox")
+                        {
+                            box.Name = "SmartBox " + address;
+                            SolderaSmartBox.OnSolderaSmartBoxFound(box);
+                            return;
+                        }
+                    }
+                    catch (Exception)
+                    {
+                        // No station at this address.
+                    }
+                    box.connection.Close();
+                });
+            }
+        }
+
+        private class ResponseMessage : iResponseMessage
+        {
+            public string Message { get; }
+
+            public ResponseMessage(string message)
+            {
+                Message = message;
+            }
+        }
+    }
+}

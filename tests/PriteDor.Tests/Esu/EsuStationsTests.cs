@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
+using BrilaTor.Enums;
+using BrilaTor.EventArgs;
+using BrilaTor.Models;
+using BrilaTor.Models.Abstracts;
+using BrilaTor.Models.Cars;
+using BrilaTor.Models.CommandStations.Esu;
+using BrilaTor.Models.CommandStations.NetworkDeviceConnector;
+using BrilaTor.Models.CommandStations.SolderaProgrammerBoard;
+using Devices.EsuPlatform2;
+using Devices.NetworkDeviceConnector;
+using Devices.ProgrammerBoard;
+using Xunit;
+
+namespace PriteDor.Tests.Esu
+{
+    /// <summary>
+    /// The SmartBox, ProgrammerBoard and NetworkDeviceConnector stations against their stand-ins,
+    /// in a program-data folder of their own.
+    /// </summary>
+    [Collection("ProgramData")]
+    public class EsuStationsTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+
+        public EsuStationsTests()
+        {
+            App.ProgramDataPath = folder;
+        }
+
+        public void Dispose()
+        {
+            App.ProgramDataPath = Path.GetTempPath();
+            if (Directory.Exists(folder))
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void DiscoveryRaisesFoundForEachDeviceInTheSettingsThatAnswers()
+        {
+            var boxes = new BlockingCollection<SolderaSmartBox>();
+            var boards = new BlockingCollection<SolderaProgrammerBoard>();
+            var connectors = new BlockingCollection<NetworkDeviceConnectorClient>();
+            EventHandler<SolderaSmartBoxFoundEventArgs> boxFound = (s, e) => boxes.Add(e.SolderaSmartBox);
+            EventHandler<SolderaProgrammerBoardFoundEventArgs> boardFound = (s, e) => boards.Add(e.SolderaProgrammerBoard);
+            EventHandler<NetworkDeviceConnectorFoundEventArgs> connectorFound = (s, e) => connectors.Add(e.NetworkDeviceConnectorClient);
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            string silent = "127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            using (var box = new EsuPlatform2Device("SmartBox").Start())
+            using (var ecos = new EsuPlatform2Device("ECoS2").Start())
+            using (var board = new ProgrammerBoardDevice().Start())
+            using (var connector = new NetworkDeviceConnectorDevice("Layout 2", new byte[] { 137, 80, 78, 71 }).Start())
+            {
+                // An ECoS 2, a closed port and a SmartBox in the board list are not reported.
+                App.SetSetting("SolderaSmartBoxAddresses", ecos.Address + ";" + silent + ";" + box.Address);
+                App.SetSetting("SolderaProgrammerBoardAddresses", box.Address + ";" + board.Address);
+                App.SetSetting("NetworkDeviceConnectorAddresses", connector.Address);
+                SolderaSmartBox.SolderaSmartBoxFound += boxFound;
+                SolderaProgrammerBoard.SolderaProgrammerBoardFound += boardFound;
+                NetworkDeviceConnectorClient.NetworkDeviceConnectorFound += connectorFound;
+                try
+                {
+                    BrilaTor.Models.CommandStations.Esu.Platform2.Base.DiscoverSolderaSmartBoxes();
+                    SolderaProgrammerBoard.DiscoverSolderaProgrammerBoards();
+                    NetworkDeviceConnectorClient.DiscoverNetworkDeviceConnectors();
+
+                    Assert.True(boxes.TryTake(out SolderaSmartBox foundBox, 5000));
+                    Assert.Equal("SmartBox " + box.Address, foundBox.Name);
+                    Assert.True(boards.TryTake(out _, 5000));
+                    Assert.True(connectors.TryTake(out NetworkDeviceConnectorClient client, 5000));
+                    Assert.Equal("Layout 2", client.Name);
+                    Assert.Equal(new byte[] { 137, 80, 78, 71 }, new BinaryReader(client.Picture).ReadBytes(10));
+                    Assert.Equal(4, client.Picture.Length);
+                    Assert.False(boxes.TryTake(out _, 2500) || boards.TryTake(out _, 0));
+                }
+                finally
+                {
+                    SolderaSmartBox.SolderaSmartBoxFound -= boxFound;
+                    SolderaProgrammerBoard.SolderaProgrammerBoardFound -= boardFound;
+                    NetworkDeviceConnectorClient.NetworkDeviceConnectorFound -= connectorFound;
+                }
+            }
+        }
+
+        [Fact]
+        public async Task SmartBoxCommandsCreateAndQueryObjects()
+        {
+            using (var device = new EsuPlatform2Device("SmartBox").Start())
+            {
+                var box = new SolderaSmartBox(device.Address);
+
+                Assert.Equal("<REPLY create(10, addr[3], name[\"BR 01\"], append)>\n10 id[1000]\n<END 0 (OK)>",
+                    (await box.SendCommand(eEsuPlatform2Commands.Create, "10", "addr[3], name[\"BR 01\"], append")).Message);
+                Assert.Equal("<REPLY queryObjects(10, addr, name)>\n1000 addr[3] name[\"BR 01\"]\n<END 0 (OK)>",
+                    (await box.SendCommand(eEsuPlatform2Commands.QueryObjects, "10", "addr, name")).Message);
+                // Without parameters only the destination goes in; None sends no verb.
+                Assert.Equal("<REPLY queryObjects(10)>\n1000\n<END 0 (OK)>", (await box.SendCommand(eEsuPlatform2Commands.QueryObjects, "10", null)).Message);
+                Assert.Equal("<REPLY (10)>\n<END 10 (unknown command)>", (await box.SendCommand(eEsuPlatform2Commands.None, "10", null)).Message);
+            }
+        }
+
+        [Fact]
+        public void ProgrammerBoardReadsTheDecoderIdentityAsReadDecoderDetailDoes()
+        {
+            using (var device = new ProgrammerBoardDevice())
+            {
+                device.Start();
+                device.SetConfigurationVariable(8, 162);
+                device.SetConfigurationVariable(261, 4, 0, 255);
+                device.SetConfigurationVariable(261, 9, 0, 0);
+                device.SetConfigurationVariable(268, 0x12, 0, 255);
+                var board = new SolderaProgrammerBoard(device.Address);
+                iCar car = new Locomotive(board, "3", null);
+                car.Decoder.AutomaticReadConfigurationVariable = true;
+                board.IsUsingRailcom = false;
+                ((iCommandStation)board).PowerMode = 0;
+                byte? Read(ushort index) => car.Decoder.GetConfigurationVariable(0, 255, index, eConfigurationVariableType.Cv, null, null, 0).Value;
+
+                // Page 0, bank 255 of CV 261 goes out through CV 31/32; a CV not held reads null.
+                Assert.Equal(new byte?[] { 162, 4, 0x12, null }, new ushort[] { 8, 261, 268, 300 }.Select(Read).ToArray());
+                // With RailCom the reads go on the main track, at the decoder's address and with power.
+                board.IsUsingRailcom = true;
+                Assert.Null(Read(1));
+                board.PowerMode = 2;
+                Assert.Equal((byte?)3, Read(1));
+            }
+        }
+    }
+}
