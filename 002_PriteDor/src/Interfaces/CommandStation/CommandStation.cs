@@ -1,0 +1,77 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using BrilaTor.Models.Abstracts;
+
+namespace PriteDor.Interfaces.CommandStation
+{
+    public interface ICommandStation
+    {
+        bool TrackPowerState { get; set; }
+        Task Disconnect();
+        event EventHandler ShortCircuitOccurred;
+    }
+
+    /// <summary>
+    /// A car run through a command station.
+    /// </summary>
+    public interface ICar
+    {
+        iCar Locomotive { get; }
+    }
+
+    public interface IDecoderDetails
+    {
+        /// <summary>
+        /// Reads the identity of the decoder on the track; completes with null when none answers.
+        /// </summary>
+        Task<IDecoderDetail> ReadDecoderDetail(string data, CancellationTokenSource cancellationTokenSource = null);
+    }
+
+    public interface ITester
+    {
+        bool IsTesterEnabled { get; set; }
+    }
+
+    /// <summary>
+    /// Marks a station with a programming track.
+    /// </summary>
+    public interface IProgramingTrack
+    {
+    }
+
+    /// <summary>
+    /// Marks a station with an analog track output.
+    /// </summary>
+    public interface IAnalogTrack
+    {
+    }
+
+    /// <summary>
+    /// Marks a station whose CVs can be read and written one by one.
+    /// </summary>
+    public interface IConfigurationVariable
+    {
+    }
+
+    /// <summary>
+    /// Marks a station that reports its live state (voltage, current, temperature).
+    /// </summary>
+    public interface ICurrentStateInformation
+    {
+    }
+
+    /// <summary>
+    /// Marks a station with a WiFi configuration.
+    /// </summary>
+    public interface IWiFiConfiguration
+    {
+    }
+
+    /// <summary>
+    /// Marks a station with a beeper.
+    /// </summary>
+    public interface IBeep
+    {
+    }
+}
