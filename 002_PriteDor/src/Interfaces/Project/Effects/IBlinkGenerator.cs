@@ -1,7 +1,5 @@
 using BrilaTor.Enums;
-using PriteDor.Helper;
 using PriteDor.Models.Implementions;
-using static PriteDor.Models.Implementions.SolderaSmartDecoderEmergency;
 
 namespace PriteDor.Interfaces.Project.Effects
 {

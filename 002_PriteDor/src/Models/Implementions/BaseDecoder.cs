@@ -1,0 +1,257 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using BrilaTor.Enums;
+using BrilaTor.Enums.RailCom;
+using BrilaTor.Helpers;
+using BrilaTor.Models.Abstracts;
+using BrilaTor.Models.DataStore;
+using BrilaTor.Models.Decoders;
+using BrilaTor.Translation;
+using PriteDor.Interfaces.Project;
+using PriteDor.Interfaces.Project.Sound;
+using SolderaLocoProcessor;
+
+namespace PriteDor.Models.Implementions
+{
+    /// <summary>
+    /// Base of the decoder models: wraps the library decoder and holds its function keys, its
+    /// function mappings and whether changed CVs still wait to be stored.
+    /// </summary>
+    public abstract class BaseDecoder : IDecoder, IFunctionKeys, IFunctionMappings, INotifyPropertyChanged
+    {
+        private readonly List<IFunctionKey> functionKeys = new List<IFunctionKey>();
+        private readonly List<IFunctionMapping> functionMappings = new List<IFunctionMapping>();
+        private bool isComplexMappingEnabled;
+        private bool storeChangesState;
+
+        protected BaseDecoder(iDecoder decoder)
+        {
+            Decoder = decoder;
+            LocoProcessor = new LocoProcessor(this);
+            Decoder.ConfigurationVariableValueChanged += (sender, e) =>
+            {
+                if (e.IsTemporary)
+                    StoreChangesState = true;
+            };
+        }
+
+        public iDecoder Decoder { get; private set; }
+
+        public LocoProcessor LocoProcessor { get; private set; }
+
+        #region INotifyPropertyChanged
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected void OnPropertyChanged([CallerMemberName] string propertyName = "")
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+
+        #endregion
+
+        #region IDecoder
+
+        public event EventHandler StoreChangesStateChanged;
+
+        /// <summary>
+        /// Storing is offered only while CVs are not written at once.
+        /// </summary>
+        public virtual bool HasStoreChangesState => !Decoder.AutomaticWriteConfigurationVariable;
+
+        /// <summary>
+        /// True while changed CVs wait to be written to the decoder.
+        /// </summary>
+        public bool StoreChangesState
+        {
+            get => storeChangesState;
+            set
+            {
+                if (storeChangesState == value)
+                    return;
+                storeChangesState = value;
+                OnPropertyChanged();
+                StoreChangesStateChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public virtual async Task OnStoreChangesCommand()
+        {
+            await Decoder.WriteChangedConfigurationVariables();
+            StoreChangesState = false;
+        }
+
+        #endregion
+
+        #region Decoder details
+
+        public virtual string ManufacturerId => Decoder.Model?.Manufacturer == null ? string.Empty : Convert.ToInt32(Decoder.Model.Manufacturer.Substring(0, 2), 16).ToString();
+
+        public virtual string ManufacturerName
+        {
+            get
+            {
+                if (!int.TryParse(ManufacturerId, out int id))
+                    return string.Empty;
+                return AsyncHelpers.RunSync(() => NmraManufacturer.GetNmraManufacturer(id))?.Name ?? string.Empty;
+            }
+        }
+
+        #endregion
+
+        #region IFunctionKeys
+
+        /// <summary>
+        /// The keys of the decoder's functions, ordered by number; each function keeps one key object.
+        /// </summary>
+        public virtual IFunctionKey[] GetFunctionKeys()
+        {
+            foreach (var function in Decoder.Functions.ToArray())
+            {
+                if (!functionKeys.Any(key => key.Number == function.Number))
+                    functionKeys.Add(CreateFunctionKey(function));
+            }
+
+            return functionKeys.OrderBy(key => key.Number).ToArray();
+        }
+
+        public virtual IFunctionKey GetFunctionKey(byte number)
+        {
+            return GetFunctionKeys().FirstOrDefault(key => key.Number == number);
+        }
+
+        /// <summary>
+        /// Returns the key with this number, adding the function to the decoder when the number is
+        /// below NumberOfSupportedFunctions; null for a number the decoder does not support.
+        /// </summary>
+        public virtual IFunctionKey AddFunctionKey(byte number)
+        {
+            var functionKey = GetFunctionKey(number);
+            if (functionKey == null && number < Decoder.NumberOfSupportedFunctions)
+            {
+                Decoder.Functions.Add(new Function(Decoder, number, new TranslationDictionary(), eFunctionIcon.F, false, false));
+                functionKey = GetFunctionKey(number);
+            }
+
+            return functionKey;
+        }
+
+        protected virtual IFunctionKey CreateFunctionKey(Function function)
+        {
+            return new BaseDecoderFunctionKey(function);
+        }
+
+        #endregion
+
+        #region IFunctionMappings
+
+        public virtual bool HasFunctionMapping => false;
+
+        public virtual bool IsComplexMappingSupported => false;
+
+        public virtual bool IsComplexMappingEnabled
+        {
+            get => isComplexMappingEnabled;
+            set
+            {
+                isComplexMappingEnabled = value;
+                OnPropertyChanged();
+            }
+        }
+
+        public virtual IFunctionMapping[] GetFunctionMappings()
+        {
+            return functionMappings.ToArray();
+        }
+
+        /// <summary>
+        /// Adds a new, empty mapping; null when the decoder has no room for one.
+        /// </summary>
+        public virtual IFunctionMapping AddFunctionMapping()
+        {
+            var functionMapping = CreateFunctionMapping();
+            if (functionMapping != null)
+                functionMappings.Add(functionMapping);
+            return functionMapping;
+        }
+
+        /// <summary>
+        /// Removes the mapping from the list and clears it in the decoder.
+        /// </summary>
+        public virtual void RemoveFunctionMapping(IFunctionMapping functionMapping)
+        {
+            if (functionMappings.Remove(functionMapping))
+                functionMapping.Remove();
+        }
+
+        /// <summary>
+        /// Builds an empty mapping of the decoder's kind; null where the decoder has none.
+        /// </summary>
+        protected virtual IFunctionMapping CreateFunctionMapping()
+        {
+            return null;
+        }
+
+        public virtual Task<bool> ConvertSimpleMappingToComplexMapping()
+        {
+            return Task.FromResult(IsComplexMappingEnabled);
+        }
+
+        #endregion
+
+        #region Print
+
+        /// <summary>
+        /// Fills the decoder sheet from the decoder's name, address, outputs, mappings and sound slots.
+        /// </summary>
+        internal virtual DecoderInformationDocument PreparePdfDocument()
+        {
+            var document = new DecoderInformationDocument
+            {
+                Name = Decoder.Name ?? string.Empty,
+                Address = Decoder.Address,
+                IsComplexFunctionMapping = IsComplexMappingEnabled
+            };
+
+            foreach (var connector in Decoder.Connectors)
+            {
+                if (connector.Name is eConnectorPhysical physical)
+                    document.Connectors.Add(new PdfDecoderDocument.PdfDocumentConnector { Name = physical });
+            }
+
+            foreach (var functionMapping in GetFunctionMappings())
+            {
+                var function = new PdfDecoderDocument.PdfDocumentFunctions
+                {
+                    Name = functionMapping.Name,
+                    IsDriving = functionMapping.HasDriving ? functionMapping.Driving : null,
+                    IsDirection = functionMapping.HasDirection ? functionMapping.Direction : null
+                };
+                function.KeysOn.AddRange(functionMapping.Ons.GetList());
+                if (functionMapping.HasOffs && functionMapping.Offs != null)
+                    function.KeysOff.AddRange(functionMapping.Offs.GetList());
+                if (functionMapping.OutsPhysical != null)
+                    function.Connectors.AddRange(functionMapping.OutsPhysical.GetList().OfType<eConnectorPhysical>());
+                if (functionMapping.OutsLogical != null)
+                    function.Logics.AddRange(functionMapping.OutsLogical.GetList().OfType<eConnectorLogical>());
+                if (functionMapping.OutsSound != null)
+                    function.Sounds.AddRange(functionMapping.OutsSound.GetList());
+                document.Functions.Add(function);
+            }
+
+            if (this is ISounds sounds)
+            {
+                foreach (var soundslot in sounds.GetSoundslots())
+                    document.Soundslots.Add(new PdfDecoderDocument.PdfDocumentSoundslot { Number = soundslot.Id });
+            }
+
+            return document;
+        }
+
+        #endregion
+    }
+}
