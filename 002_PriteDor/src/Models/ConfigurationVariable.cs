@@ -169,11 +169,11 @@ namespace PriteDor.Models
 
             if (asFullByte)
             {
-                // The page prefix appears only from index 256 up. It uses CV 31 and CV 32 when
+                // The page prefix appears only above index 256. It uses CV 31 and CV 32 when
                 // Cv31 is set and CV 1021 otherwise. For example, index 300, Cv31 0, Cv32 1 and
                 // ValueFull 12 give "(CV 31: 0, CV 32: 1) CV 300: 12".
                 return string.Format(
-                    (Index < 256 ? "" : "(" + (Cv31 is not null ? "CV 31: {0}, CV 32: {1}" : "CV 1021: {2}") + ") ")
+                    (Index <= 256 ? "" : "(" + (Cv31 is not null ? "CV 31: {0}, CV 32: {1}" : "CV 1021: {2}") + ") ")
                     + "CV {3}"
                     + (Value is not null ? ": {4}" : "")
                     + "{5}"
@@ -184,7 +184,7 @@ namespace PriteDor.Models
                 // Index 29, bit 5, Value 1, ValueFull 37 and ValueOld "*" give "CV 29.5: 1 (CV =
                 // 37*)". Without ValueFull, the mark follows the value directly.
                 return string.Format(
-                    (Index < 256 ? "" : "(" + (Cv31 is not null ? "CV 31: {0}, CV 32: {1}" : "CV 1021: {2}") + ") ")
+                    (Index <= 256 ? "" : "(" + (Cv31 is not null ? "CV 31: {0}, CV 32: {1}" : "CV 1021: {2}") + ") ")
                     + "CV {3}"
                     + (IndexBit is not null and >= 0 and <= 7
                         ? ".{4}"

@@ -14,6 +14,7 @@ using PriteDor.Models.Implementions.SmartDecoderServiceTool.MappingLines;
 using BrilaTor;
 using PriteDor.Models.Implementions.SmartDecoderServiceTool.MappingBlocks;
 using PriteDor.Interfaces.Project.BrakeControl;
+using PriteDor.Interfaces.Project;
 
 namespace PriteDor.Models.Implementions
 {

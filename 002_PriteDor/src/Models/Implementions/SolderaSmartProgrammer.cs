@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using PriteDor.Interfaces.CommandStation;
 using System;
 using BrilaTor.Enums;
-using EsuPlatform2Base.Enums;
 using System.Linq;
 using BrilaTor.Models.DataStore;
 using BrilaTor.Models;
@@ -15,7 +14,7 @@ using BrilaTor.Models.Cars;
 using BrilaTor.Models.CommandStations;
 using BrilaTor.Models.CommandStations.SolderaSmartProgrammer;
 using BrilaTor.Models.CommandStations.SolderaSmartProgrammer.Enums;
-using EsuPlatform2Base;
+using static PriteDor.Models.Implementions.EsuPlatform2Base;
 
 namespace PriteDor.Models.Implementions
 {
