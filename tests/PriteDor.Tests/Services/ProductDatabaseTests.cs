@@ -9,6 +9,8 @@ using Xunit;
 
 namespace PriteDor.Tests.Services
 {
+    using App = BrilaTor.Models.App;
+
     /// <summary>
     /// The product database updated from the product server stand-in, in a program-data folder
     /// of its own.

@@ -106,10 +106,17 @@ namespace PriteDor.Models.Implementions
         #region IFunctionKeys
 
         /// <summary>
-        /// The keys of the decoder's functions, ordered by number; each function keeps one key object.
+        /// One key for each function of the decoder, ordered by number. Each number below
+        /// NumberOfSupportedFunctions gets its function in the library decoder first.
         /// </summary>
         public virtual IFunctionKey[] GetFunctionKeys()
         {
+            for (uint number = 0; number < Decoder.NumberOfSupportedFunctions && number <= byte.MaxValue; number++)
+            {
+                if (!Decoder.Functions.Any(function => function.Number == number))
+                    Decoder.Functions.Add(new Function(Decoder, (byte)number, new TranslationDictionary(), eFunctionIcon.F, false, false));
+            }
+
             foreach (var function in Decoder.Functions.ToArray())
             {
                 if (!functionKeys.Any(key => key.Number == function.Number))
@@ -119,25 +126,17 @@ namespace PriteDor.Models.Implementions
             return functionKeys.OrderBy(key => key.Number).ToArray();
         }
 
+        /// <summary>
+        /// The key with this number; null for a number the decoder does not support.
+        /// </summary>
         public virtual IFunctionKey GetFunctionKey(byte number)
         {
             return GetFunctionKeys().FirstOrDefault(key => key.Number == number);
         }
 
-        /// <summary>
-        /// Returns the key with this number, adding the function to the decoder when the number is
-        /// below NumberOfSupportedFunctions; null for a number the decoder does not support.
-        /// </summary>
         public virtual IFunctionKey AddFunctionKey(byte number)
         {
-            var functionKey = GetFunctionKey(number);
-            if (functionKey == null && number < Decoder.NumberOfSupportedFunctions)
-            {
-                Decoder.Functions.Add(new Function(Decoder, number, new TranslationDictionary(), eFunctionIcon.F, false, false));
-                functionKey = GetFunctionKey(number);
-            }
-
-            return functionKey;
+            return GetFunctionKey(number);
         }
 
         protected virtual IFunctionKey CreateFunctionKey(Function function)
