@@ -1,9 +1,9 @@
 // Stands in for the SOLDERA ProgrammerBoard on the network, with one decoder on its track. One
-// request line, one reply line: INFO, POWER n (0 off, 1 and 2 on), READ cv and WRITE cv value on
-// the programming track, POMREAD address cv (answered over RailCom) and POMWRITE address cv value
-// on the main track, which needs its power and the decoder's address. Answers are "OK [value]" or
-// "ERR text". The decoder keeps its CV memory; CV 257-512 are paged by CV 31 and CV 32 as NMRA's
-// indexed CVs are.
+// request line, one reply line: INFO; POWER n (0 off, 1 and 2 main track on, 3 programming track
+// only); READ cv and WRITE cv value on the programming track; POMREAD address cv (answered over
+// RailCom) and POMWRITE address cv value on the main track, which need its power and the
+// decoder's address. Answers are "OK [value]" or "ERR text". The decoder keeps its CV memory;
+// CV 257-512 are paged by CV 31 and CV 32 as NMRA's indexed CVs are.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -58,7 +58,7 @@ namespace Devices.ProgrammerBoard
                 {
                     case "INFO" when numbers.Length == 0:
                         return "OK SolderaProgrammerBoard 1.0";
-                    case "POWER" when numbers.Length == 1 && parts[1] == numbers[0].ToString() && numbers[0] <= 2:
+                    case "POWER" when numbers.Length == 1 && parts[1] == numbers[0].ToString() && numbers[0] <= 3:
                         power = numbers[0];
                         return "OK";
                     case "READ" when numbers.Length == 1:
@@ -69,7 +69,7 @@ namespace Devices.ProgrammerBoard
                         {
                             return "ERR wrong value";
                         }
-                        if (pom && (power == 0 || numbers[0] != DecoderAddress()))
+                        if (pom && (power == 0 || power == 3 || numbers[0] != DecoderAddress()))
                         {
                             return "ERR no answer";
                         }

@@ -65,6 +65,29 @@ namespace BrilaTor.Models.CommandStations
             }
         }
 
+        /// <summary>
+        /// Opens the connection unless it is open; false when the station does not take it.
+        /// </summary>
+        public bool Connect()
+        {
+            lock (sync)
+            {
+                try
+                {
+                    if (client == null)
+                    {
+                        Open();
+                    }
+                    return true;
+                }
+                catch (Exception)
+                {
+                    Close();
+                    return false;
+                }
+            }
+        }
+
         public void Close()
         {
             lock (sync)

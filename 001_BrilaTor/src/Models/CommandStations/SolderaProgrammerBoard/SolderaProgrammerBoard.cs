@@ -31,6 +31,17 @@ namespace BrilaTor.Models.CommandStations.SolderaProgrammerBoard
 
         public override bool IsProgrammingOnMain => IsUsingRailcom;
 
+        public override Task<bool> Connect()
+        {
+            return Task.Run(() => connection.Connect());
+        }
+
+        public override Task Disconnect()
+        {
+            connection.Close();
+            return Task.CompletedTask;
+        }
+
         public override ushort PowerMode
         {
             get

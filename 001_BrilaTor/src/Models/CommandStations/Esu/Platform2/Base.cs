@@ -15,10 +15,38 @@ namespace BrilaTor.Models.CommandStations.Esu.Platform2
         private const string NoCvAccess = "This station's text protocol has no CV access.";
 
         private readonly TextLineConnection connection;
+        private ushort powerMode;
 
         protected Base(string address)
         {
             connection = new TextLineConnection(address);
+        }
+
+        public override Task<bool> Connect()
+        {
+            return Task.Run(() => connection.Connect());
+        }
+
+        public override Task Disconnect()
+        {
+            connection.Close();
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// 0 stops the station (set(1, stop)); any other mode lets it go (set(1, go)).
+        /// </summary>
+        public override ushort PowerMode
+        {
+            get
+            {
+                return powerMode;
+            }
+            set
+            {
+                Send(value == 0 ? "set(1, stop)" : "set(1, go)");
+                powerMode = value;
+            }
         }
 
         /// <summary>
