@@ -20,6 +20,8 @@ using Xunit;
 
 namespace PriteDor.Tests.Esu
 {
+    using App = BrilaTor.Models.App;
+
     /// <summary>
     /// The SmartBox, ProgrammerBoard and NetworkDeviceConnector stations against their stand-ins,
     /// in a program-data folder of their own.
