@@ -2,11 +2,12 @@ using System.IO;
 using System.Net.Sockets;
 using System.Threading.Tasks;
 using Devices.EsuPlatform2;
+using Devices.ProgrammerBoard;
 using Xunit;
 
 namespace PriteDor.Tests.Models
 {
-    public class BaseCommandStationTests
+    public class StationModelsTests
     {
         [Fact]
         public async Task TrackPowerStopsAndStartsTheStation()
@@ -25,6 +26,26 @@ namespace PriteDor.Tests.Models
 
                 await station.Disconnect();
                 Assert.False(station.IsConnected);
+            }
+        }
+
+        [Fact]
+        public async Task ProgrammerBoardReadsTheDecoderDetail()
+        {
+            using (var device = new ProgrammerBoardDevice())
+            {
+                device.Start();
+                device.SetConfigurationVariable(7, 5);
+                device.SetConfigurationVariable(8, 162);
+                device.SetConfigurationVariable(257, 0xA2, 0, 255);
+                for (byte i = 0; i < 4; i++)
+                    device.SetConfigurationVariable((ushort)(265 + i), (byte)(0x78 - 0x22 * i), 0, 255);
+                var board = new PriteDor.Models.Implementions.SolderaProgrammerBoard(new BrilaTor.Models.CommandStations.SolderaProgrammerBoard.SolderaProgrammerBoard(device.Address));
+
+                var detail = await board.ReadDecoderDetail("3");
+
+                Assert.Equal(new[] { "162", "5", "A2", "12345678" }, new[] { detail.ManufacturerId, detail.Model, detail.ManufacturerName, detail.Serial });
+                Assert.Equal(new System.DateTime(2000, 1, 1).ToLongDateString(), detail.AssembledDate);
             }
         }
 
