@@ -7,7 +7,6 @@ using System.Net.Sockets;
 using System.Threading.Tasks;
 using BrilaTor.Enums;
 using BrilaTor.EventArgs;
-using BrilaTor.Models;
 using BrilaTor.Models.Abstracts;
 using BrilaTor.Models.Cars;
 using BrilaTor.Models.CommandStations.Esu;
@@ -16,10 +15,13 @@ using BrilaTor.Models.CommandStations.SolderaProgrammerBoard;
 using Devices.EsuPlatform2;
 using Devices.NetworkDeviceConnector;
 using Devices.ProgrammerBoard;
+using PriteDor.ViewModels;
 using Xunit;
 
 namespace PriteDor.Tests.Esu
 {
+    using App = BrilaTor.Models.App;
+
     /// <summary>
     /// The SmartBox, ProgrammerBoard and NetworkDeviceConnector stations against their stand-ins,
     /// in a program-data folder of their own.
@@ -44,18 +46,15 @@ namespace PriteDor.Tests.Esu
         }
 
         [Fact]
-        public void DiscoveryRaisesFoundForEachDeviceInTheSettingsThatAnswers()
+        public void DiscoveryFindsEachDeviceInTheSettingsThatAnswers()
         {
-            var boxes = new BlockingCollection<SolderaSmartBox>();
-            var boards = new BlockingCollection<SolderaProgrammerBoard>();
-            var connectors = new BlockingCollection<NetworkDeviceConnectorClient>();
-            EventHandler<SolderaSmartBoxFoundEventArgs> boxFound = (s, e) => boxes.Add(e.SolderaSmartBox);
-            EventHandler<SolderaProgrammerBoardFoundEventArgs> boardFound = (s, e) => boards.Add(e.SolderaProgrammerBoard);
-            EventHandler<NetworkDeviceConnectorFoundEventArgs> connectorFound = (s, e) => connectors.Add(e.NetworkDeviceConnectorClient);
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             string silent = "127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
+            var stations = new BlockingCollection<iCommandStation>();
+            var connectors = new BlockingCollection<NetworkDeviceConnectorClient>();
+            EventHandler<NetworkDeviceConnectorFoundEventArgs> connectorFound = (s, e) => connectors.Add(e.NetworkDeviceConnectorClient);
             using (var box = new EsuPlatform2Device("SmartBox").Start())
             using (var ecos = new EsuPlatform2Device("ECoS2").Start())
             using (var board = new ProgrammerBoardDevice().Start())
@@ -65,28 +64,25 @@ namespace PriteDor.Tests.Esu
                 App.SetSetting("SolderaSmartBoxAddresses", ecos.Address + ";" + silent + ";" + box.Address);
                 App.SetSetting("SolderaProgrammerBoardAddresses", box.Address + ";" + board.Address);
                 App.SetSetting("NetworkDeviceConnectorAddresses", connector.Address);
-                SolderaSmartBox.SolderaSmartBoxFound += boxFound;
-                SolderaProgrammerBoard.SolderaProgrammerBoardFound += boardFound;
+                var viewModel = new InitViewModel();
+                viewModel.CommandStations.CollectionChanged += (s, e) => e.NewItems.Cast<iCommandStation>().ToList().ForEach(stations.Add);
                 NetworkDeviceConnectorClient.NetworkDeviceConnectorFound += connectorFound;
                 try
                 {
-                    BrilaTor.Models.CommandStations.Esu.Platform2.Base.DiscoverSolderaSmartBoxes();
-                    SolderaProgrammerBoard.DiscoverSolderaProgrammerBoards();
+                    viewModel.DiscoverCommandStations();
                     NetworkDeviceConnectorClient.DiscoverNetworkDeviceConnectors();
 
-                    Assert.True(boxes.TryTake(out SolderaSmartBox foundBox, 5000));
-                    Assert.Equal("SmartBox " + box.Address, foundBox.Name);
-                    Assert.True(boards.TryTake(out _, 5000));
+                    Assert.True(stations.TryTake(out iCommandStation first, 5000) & stations.TryTake(out iCommandStation second, 5000));
+                    Assert.Equal("SmartBox " + box.Address, new[] { first, second }.OfType<SolderaSmartBox>().Single().Name);
+                    Assert.Single(new[] { first, second }.OfType<SolderaProgrammerBoard>());
                     Assert.True(connectors.TryTake(out NetworkDeviceConnectorClient client, 5000));
                     Assert.Equal("Layout 2", client.Name);
                     Assert.Equal(new byte[] { 137, 80, 78, 71 }, new BinaryReader(client.Picture).ReadBytes(10));
                     Assert.Equal(4, client.Picture.Length);
-                    Assert.False(boxes.TryTake(out _, 2500) || boards.TryTake(out _, 0));
+                    Assert.False(stations.TryTake(out _, 2500));
                 }
                 finally
                 {
-                    SolderaSmartBox.SolderaSmartBoxFound -= boxFound;
-                    SolderaProgrammerBoard.SolderaProgrammerBoardFound -= boardFound;
                     NetworkDeviceConnectorClient.NetworkDeviceConnectorFound -= connectorFound;
                 }
             }
