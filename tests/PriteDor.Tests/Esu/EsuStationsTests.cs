@@ -45,13 +45,18 @@ namespace PriteDor.Tests.Esu
             }
         }
 
-        [Fact]
-        public void DiscoveryFindsEachDeviceInTheSettingsThatAnswers()
+        private static string ClosedAddress()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
-            string silent = "127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
+            return "127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
+        }
+
+        [Fact]
+        public void DiscoveryFindsEachDeviceInTheSettingsThatAnswers()
+        {
+            string silent = ClosedAddress();
             var stations = new BlockingCollection<iCommandStation>();
             var connectors = new BlockingCollection<NetworkDeviceConnectorClient>();
             EventHandler<NetworkDeviceConnectorFoundEventArgs> connectorFound = (s, e) => connectors.Add(e.NetworkDeviceConnectorClient);
@@ -94,6 +99,8 @@ namespace PriteDor.Tests.Esu
             using (var device = new EsuPlatform2Device("SmartBox").Start())
             {
                 var box = new SolderaSmartBox(device.Address);
+                Assert.True(await new PriteDor.Models.Implementions.SolderaSmartBox(box).Connect());
+                Assert.False(await new PriteDor.Models.Implementions.SolderaSmartBox(new SolderaSmartBox(ClosedAddress())).Connect());
 
                 Assert.Equal("<REPLY create(10, addr[3], name[\"BR 01\"], append)>\n10 id[1000]\n<END 0 (OK)>",
                     (await box.SendCommand(eEsuPlatform2Commands.Create, "10", "addr[3], name[\"BR 01\"], append")).Message);
