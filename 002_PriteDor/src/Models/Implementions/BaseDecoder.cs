@@ -12,7 +12,6 @@ using BrilaTor.Models.DataStore;
 using BrilaTor.Models.Decoders;
 using BrilaTor.Translation;
 using PriteDor.Interfaces.Project;
-using PriteDor.Interfaces.Project.Sound;
 using SolderaLocoProcessor;
 
 namespace PriteDor.Models.Implementions

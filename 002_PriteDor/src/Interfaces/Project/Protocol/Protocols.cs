@@ -1,5 +1,4 @@
 using BrilaTor.Enums;
-using BrilaTor.Enums.RailCom;
 
 namespace PriteDor.Interfaces.Project.Protocol
 {
