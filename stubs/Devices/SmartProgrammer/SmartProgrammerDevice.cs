@@ -16,7 +16,7 @@ namespace Devices.SmartProgrammer
     public class SmartProgrammerDevice
     {
         // Power modes, as the station numbers them.
-        public const int ModeOff = 0, ModeRailOperation = 2, ModeProgMain = 3, ModeProgTrack = 4, ModeRailProgBoost = 5, ModePowerOff = 6, ModeSusiExtCommand = 7, ModeUpdateOverTrackV2 = 8;
+        public const int ModeOff = 0, ModeProgMain = 1, ModeRailOperation = 2, ModeProgTrack = 3, ModeRailProgBoost = 4, ModePowerOff = 5, ModeSusiExtCommand = 6, ModeUpdateOverTrackV2 = 7;
 
         private readonly object sync = new object();
         private TcpListener listener;

@@ -53,7 +53,7 @@ namespace BrilaTor.Models.CommandStations.SolderaSmartProgrammer
             set { this.RequestSync("MODE {0}", (ushort)value); }
         }
 
-        /// <summary>The power mode's number (0 off, 1 analog track, 2 driving, ...).</summary>
+        /// <summary>The power mode's number (see eSolderaSmartProgrammerPowerMode).</summary>
         public override ushort PowerMode
         {
             get { return (ushort)this.Mode; }

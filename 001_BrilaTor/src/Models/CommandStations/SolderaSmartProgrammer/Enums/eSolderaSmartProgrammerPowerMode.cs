@@ -2,17 +2,17 @@ namespace BrilaTor.Models.CommandStations.SolderaSmartProgrammer.Enums
 {
     /// <summary>
     /// Track power modes of the SmartProgrammer. The number is what iCommandStation.PowerMode
-    /// holds: 0 off, 1 the analog track, 2 driving.
+    /// holds: 0 off, 1 programming on the main, 2 driving, 3 the programming track.
     /// </summary>
     public enum eSolderaSmartProgrammerPowerMode : ushort
     {
         Off = 0,
+        ProgMain = 1,
         RailOperation = 2,
-        ProgMain = 3,
-        ProgTrack = 4,
-        RailProgBoost = 5,
-        PowerOff = 6,
-        SusiExtCommand = 7,
-        UpdateOverTrackV2 = 8,
+        ProgTrack = 3,
+        RailProgBoost = 4,
+        PowerOff = 5,
+        SusiExtCommand = 6,
+        UpdateOverTrackV2 = 7,
     }
 }
