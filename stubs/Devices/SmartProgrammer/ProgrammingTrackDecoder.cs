@@ -11,6 +11,9 @@ namespace Devices.SmartProgrammer
 
         public bool IsSupportingRailCom { get; set; } = true;
 
+        /// <summary>The strength of its RailCom answer, as a calibration measures it.</summary>
+        public int RailComLevel { get; set; } = 40;
+
         /// <summary>The decoder's application image, as the last rail update left it.</summary>
         public byte[] Firmware { get; set; }
 

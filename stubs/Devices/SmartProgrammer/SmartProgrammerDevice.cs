@@ -46,6 +46,31 @@ namespace Devices.SmartProgrammer
         /// <summary>What the track carries for each address driven: speed step, forward, switched-on functions.</summary>
         public Dictionary<int, (int Step, bool Forward, HashSet<int> Functions)> Driven { get; } = new Dictionary<int, (int, bool, HashSet<int>)>();
 
+        public Dictionary<int, int> Accessories { get; } = new Dictionary<int, int>();
+
+        /// <summary>Stored cars, accessories, scenarios and sensors: kind, then id, then the app's text.</summary>
+        public Dictionary<string, Dictionary<string, string>> Stored { get; } = new Dictionary<string, Dictionary<string, string>>();
+
+        public byte[] RunningScenario { get; private set; }
+        public int Beeps { get; private set; }
+        private bool calibrating;
+
+        /// <summary>The settings, with the range a numeric one accepts (null: 0 or 1; text when the range is empty).</summary>
+        public Dictionary<string, string> Configuration { get; } = new Dictionary<string, string>
+        {
+            { "IsProtocolDccEnabled", "1" }, { "IsProtocolRailcomEnabled", "1" }, { "IsProtocolRailcomPlusEnabled", "0" }, { "IsProtocolMfxEnabled", "0" },
+            { "TrackDigitalVoltageMinimum", "12" }, { "TrackDigitalVoltageMaximum", "18" }, { "IsTrackDigitalVoltageAuto", "1" },
+            { "TrackDirectCurrentVoltageMinimum", "0" }, { "TrackDirectCurrentVoltageMaximum", "12" }, { "TrackCurrentMaximum", "1.5" },
+            { "RailComCalibrationValue", "0" }, { "IsTesterEnabled", "0" }, { "WiFiSsid", string.Empty }, { "WiFiPassword", string.Empty },
+        };
+
+        private static readonly Dictionary<string, (double Minimum, double Maximum)> ranges = new Dictionary<string, (double, double)>
+        {
+            { "TrackDigitalVoltageMinimum", (8, 24) }, { "TrackDigitalVoltageMaximum", (8, 24) }, { "TrackDirectCurrentVoltageMinimum", (0, 18) },
+            { "TrackDirectCurrentVoltageMaximum", (0, 18) }, { "TrackCurrentMaximum", (0.1, 3) }, { "RailComCalibrationValue", (0, 255) },
+            { "WiFiSsid", (0, 0) }, { "WiFiPassword", (0, 0) },
+        };
+
         public SmartProgrammerDevice Start()
         {
             running = new CancellationTokenSource();
@@ -136,6 +161,41 @@ namespace Devices.SmartProgrammer
                     case "DRIVE":
                     case "FUNCTION":
                         return Drive(request);
+                    case "ACCESSORY":
+                        if (!IsMainTrackOn)
+                        {
+                            return "ERR main track off";
+                        }
+                        Accessories[int.Parse(request[1])] = int.Parse(request[2]);
+                        return "OK";
+                    case "AUTOMATIC":
+                        if (request[1] == "STOP")
+                        {
+                            RunningScenario = null;
+                            return "OK";
+                        }
+                        if (!IsMainTrackOn)
+                        {
+                            return "ERR main track off";
+                        }
+                        RunningScenario = Hex(request[2]);
+                        return "OK";
+                    case "STORED":
+                        return "OK " + string.Join(" ", StoredOf(request[1]).Select(r => Uri.EscapeDataString(r.Key) + "=" + Uri.EscapeDataString(r.Value)));
+                    case "STORE":
+                        StoredOf(request[1])[Uri.UnescapeDataString(request[2])] = request.Length > 3 ? Uri.UnescapeDataString(request[3]) : string.Empty;
+                        return "OK";
+                    case "UNSTORE":
+                        return StoredOf(request[1]).Remove(Uri.UnescapeDataString(request[2])) ? "OK" : "ERR not stored";
+                    case "CONFIG":
+                        return Config(request);
+                    case "CALIBRATION":
+                        return Calibration(request[1]);
+                    case "BEEP":
+                        Beeps++;
+                        return "OK";
+                    case "STATE":
+                        return string.Format(CultureInfo.InvariantCulture, "OK {0} {1}", TrackVoltage, TrackCurrent);
                     case "SENSORS":
                         return "OK " + string.Join(" ", Sensors.Select(s => s ? "1" : "0"));
                     case "RAILV2MODE":
@@ -161,6 +221,87 @@ namespace Devices.SmartProgrammer
             {
                 return "ERR bad request";
             }
+        }
+
+        private bool IsMainTrackOn => Mode == ModeProgMain || Mode == ModeRailOperation;
+
+        private double TrackVoltage => Mode == ModeOff || Mode == ModePowerOff ? 0 : double.Parse(Configuration["TrackDigitalVoltageMaximum"], CultureInfo.InvariantCulture);
+
+        /// <summary>The decoder's idle current and 2 mA per speed step of each car driven, while the track is on.</summary>
+        private double TrackCurrent => TrackVoltage == 0 ? 0 : 0.01 + (IsMainTrackOn ? Driven.Values.Sum(d => d.Step) * 0.002 : 0);
+
+        private Dictionary<string, string> StoredOf(string kind)
+        {
+            if (!Stored.TryGetValue(kind, out var records))
+            {
+                Stored[kind] = records = new Dictionary<string, string>();
+            }
+            return records;
+        }
+
+        private static byte[] Hex(string hex)
+        {
+            return Enumerable.Range(0, hex.Length / 2).Select(i => byte.Parse(hex.Substring(2 * i, 2), NumberStyles.HexNumber)).ToArray();
+        }
+
+        private string Config(string[] request)
+        {
+            string key = request[2];
+            if (!Configuration.ContainsKey(key))
+            {
+                return "ERR unknown setting";
+            }
+
+            if (request[1] == "GET")
+            {
+                return "OK " + Uri.EscapeDataString(Configuration[key]);
+            }
+
+            string value = request.Length > 3 ? Uri.UnescapeDataString(request[3]) : string.Empty;
+            if (!ranges.TryGetValue(key, out var range))
+            {
+                if (value != "0" && value != "1")
+                {
+                    return "ERR not 0 or 1";
+                }
+                if (key == "IsTesterEnabled" && value == "1" && !IsTesterAttached)
+                {
+                    return "ERR no tester attached";
+                }
+            }
+            else if (range.Maximum > 0)
+            {
+                double number = double.Parse(value, CultureInfo.InvariantCulture);
+                if (number < range.Minimum || number > range.Maximum)
+                {
+                    return "ERR out of range";
+                }
+            }
+
+            Configuration[key] = value;
+            return "OK";
+        }
+
+        /// <summary>START needs the main track on; STOP answers 1 and keeps the decoder's RailCom level when it answered, else 0.</summary>
+        private string Calibration(string step)
+        {
+            if (step == "START")
+            {
+                if (!IsMainTrackOn)
+                {
+                    return "ERR main track off";
+                }
+                calibrating = true;
+                return "OK";
+            }
+
+            bool measured = calibrating && IsMainTrackOn && Decoder.IsSupportingRailCom && Configuration["IsProtocolRailcomEnabled"] == "1";
+            calibrating = false;
+            if (measured)
+            {
+                Configuration["RailComCalibrationValue"] = Decoder.RailComLevel.ToString();
+            }
+            return measured ? "OK 1" : "OK 0";
         }
 
         private string Programming(string[] request)
@@ -198,7 +339,7 @@ namespace Devices.SmartProgrammer
                 return Decoder.Write(int.Parse(request[3]), byte.Parse(request[4])) ? "OK" : "ERR no acknowledge";
             }
 
-            if (!Decoder.IsSupportingRailCom)
+            if (!Decoder.IsSupportingRailCom || Configuration["IsProtocolRailcomEnabled"] != "1")
             {
                 return "ERR no answer";
             }
@@ -277,7 +418,7 @@ namespace Devices.SmartProgrammer
                     {
                         return "ERR no transfer at this offset";
                     }
-                    byte[] block = Enumerable.Range(0, request[3].Length / 2).Select(i => byte.Parse(request[3].Substring(2 * i, 2), NumberStyles.HexNumber)).ToArray();
+                    byte[] block = Hex(request[3]);
                     transfer.Write(block, 0, block.Length);
                     return "OK " + transfer.Length;
                 case "END":

@@ -7,6 +7,7 @@ using BrilaTor.Models;
 using BrilaTor.Models.Abstracts;
 using BrilaTor.Models.Cars;
 using BrilaTor.Models.CommandStations.SolderaSmartProgrammer.Enums;
+using BrilaTor.Models.CommandStations.SolderaSmartProgrammer;
 using Devices.SmartProgrammer;
 using Xunit;
 using Station = BrilaTor.Models.CommandStations.SolderaSmartProgrammer.SolderaSmartProgrammer;
@@ -144,6 +145,58 @@ namespace PriteDor.Tests.Programmer
             var e = await changed.Task;
             Assert.Equal(2, e.Sensor);
             Assert.True(e.State);
+        }
+
+        [Fact]
+        public async Task KeepsStoredObjectsAndSwitchesAccessoriesAndScenarios()
+        {
+            await station.Store("car", "3", "{\"name\": \"BR 01\"}");
+            await station.Store("accessory", "12", "Turnout 1=left");
+            await station.Store("car", "4", string.Empty);
+            await station.RemoveStored("car", "4");
+            Assert.Equal("{\"name\": \"BR 01\"}", (await station.GetStored("car")).Single(c => c.Key == "3").Value);
+            Assert.Equal("Turnout 1=left", (await station.GetStored("accessory"))["12"]);
+            Assert.Empty(await station.GetStored("scenario"));
+
+            var accessory = new SolderaSmartProgrammerAccessory(station, 12);
+            Assert.Throws<InvalidOperationException>(() => accessory.ToogleState());
+            station.Mode = eSolderaSmartProgrammerPowerMode.RailOperation;
+            Assert.Equal(1, accessory.ToogleState());
+            Assert.Equal(1, device.Accessories[12]);
+
+            await station.StartAutomaticMode(new byte[] { 1, 2, 0xFF });
+            Assert.Equal(new byte[] { 1, 2, 0xFF }, device.RunningScenario);
+            await station.StopAutomaticMode();
+            Assert.Null(device.RunningScenario);
+        }
+
+        [Fact]
+        public async Task KeepsTheProgrammersSettingsAndReportsItsState()
+        {
+            await station.SetConfiguration("TrackDigitalVoltageMaximum", "16.5");
+            await Assert.ThrowsAsync<InvalidOperationException>(() => station.SetConfiguration("TrackDigitalVoltageMaximum", "30"));
+            await station.SetConfiguration("WiFiSsid", "Railway room");
+            await station.SetConfiguration("IsTesterEnabled", "1");
+            device.IsTesterAttached = false;
+            await Assert.ThrowsAsync<InvalidOperationException>(() => station.SetConfiguration("IsTesterEnabled", "1"));
+            Assert.Equal("Railway room", await station.GetConfiguration("WiFiSsid"));
+            Assert.Equal(string.Empty, await station.GetConfiguration("WiFiPassword"));
+
+            Assert.Equal(0, (await station.GetCurrentState()).TrackVoltage);
+            station.Mode = eSolderaSmartProgrammerPowerMode.ProgMain;
+            Assert.Equal(16.5, (await station.GetCurrentState()).TrackVoltage);
+
+            await station.StartRailComCalibration();
+            Assert.True(await station.StopRailComCalibration());
+            Assert.Equal("40", await station.GetConfiguration("RailComCalibrationValue"));
+            // Without RailCom the decoder gives no answer to calibrate on or to read by POM.
+            await station.SetConfiguration("IsProtocolRailcomEnabled", "0");
+            await station.StartRailComCalibration();
+            Assert.False(await station.StopRailComCalibration());
+            await Assert.ThrowsAsync<InvalidOperationException>(() => station.DccConfigurationVariablePomModeRead(0, 29));
+
+            await station.Beep();
+            Assert.Equal(1, device.Beeps);
         }
 
         [Fact]
