@@ -23,17 +23,17 @@ namespace Devices.SmartProgrammer
         /// <summary>True from a rail update until the programmer starts the application.</summary>
         public bool IsInBootloader { get; set; }
 
-        /// <summary>A SOLDERA decoder (manufacturer 162) with an 8 pole plug and a SUSI module.</summary>
+        /// <summary>A SOLDERA SmartDecoder XP 5.1 PluX22 (manufacturer 162, firmware 5.1.12) with a SUSI module.</summary>
         public ProgrammingTrackDecoder()
         {
-            Set(1, 3); Set(7, 4); Set(8, 162); Set(17, 192); Set(18, 100); Set(29, 0x06);
+            Set(1, 3); Set(7, 5); Set(8, 162); Set(17, 192); Set(18, 100); Set(29, 0x06);
             Set(31, 0); Set(32, 255);
             // SUSI: CV900 the module's manufacturer, CV980 no second module, CV1021 bank.
             Set(900, 162); Set(980, 0); Set(1021, 0);
             // Page 0/255: manufacturer and product (database key), serial, build date, version.
-            SetPaged(0, 255, 257, 0xA2, 0x00, 0x00, 0x00, 0x38, 0x0C, 0x3C, 0x29);
+            SetPaged(0, 255, 257, 0xA2, 0x00, 0x00, 0x00, 0x2A, 0x11, 0x0C, 0x29);
             SetPaged(0, 255, 265, 0x78, 0x56, 0x34, 0x12, 0x00, 0x65, 0xCD, 0x1D);
-            SetPaged(0, 255, 273, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 4, 1, 12);
+            SetPaged(0, 255, 273, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 5, 1, 12);
             SetPaged(0, 255, 314, 0, 12, 34, 56, 0, 1, 0);
             // Page 255/9: plug data, CV274 sound, CV275 plug code, CV276 0x33 when valid.
             SetPaged(0xFF, 9, 273, 0x00, 0x00, 0x01, 0x33);
