@@ -18,6 +18,8 @@ namespace Devices
                 if (nameAndPort[0] == "NetworkDeviceConnector") Console.WriteLine("NetworkDeviceConnector on " + new NetworkDeviceConnector.NetworkDeviceConnectorDevice("NetworkDeviceConnector", System.IO.File.ReadAllBytes(System.IO.Path.Combine(AppContext.BaseDirectory, "NetworkDeviceConnector", "picture.png"))).Start(port).Address);
             }
 
+            if (Array.IndexOf(args, "MeasureCar") >= 0) Console.WriteLine("MeasureCar (300 mm/s) on " + new MeasureCar.MeasureCarDevice(300).PortName);
+            if (Array.IndexOf(args, "BatchTester") >= 0) Console.WriteLine("BatchTester (4 slots) on " + new BatchTester.BatchTesterDevice(4).PortName);
             Console.WriteLine("Press Enter to stop.");
             Console.ReadLine();
         }
