@@ -9,9 +9,7 @@ using System.Threading.Tasks;
 using BrilaTor.Enums;
 using BrilaTor.EventArgs;
 using BrilaTor.Models.Abstracts;
-using BrilaTor.Models.AutomaticMode;
 using BrilaTor.Models.CommandStations.SolderaProgrammerBoard;
-using BrilaTor.Models.Wifi.Bluetooth;
 
 #endregion
 
