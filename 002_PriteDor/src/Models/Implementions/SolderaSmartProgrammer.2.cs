@@ -9,12 +9,9 @@ using BrilaTor.Models.CommandStations;
 using BrilaTor.Models.CommandStations.SolderaSmartProgrammer;
 using BrilaTor.Models.Decoders;
 using BrilaTor.Models.SolderaProductDatabase;
-using BrilaTor.Models.Projects;
 using BrilaTor.Translation;
-using PriteDor.Exceptions;
 using PriteDor.Interfaces.CommandStation;
 using PriteDor.Interfaces.Project;
-using PriteDor.Models.EventArgs;
 
 namespace PriteDor.Models.Implementions
 {
@@ -111,6 +108,7 @@ namespace PriteDor.Models.Implementions
 
             public void StoreChanges()
             {
+                Apply();
                 ShowSaveIcon = false;
             }
 
@@ -473,9 +471,9 @@ namespace PriteDor.Models.Implementions
 
             public void DismissChanges()
             {
-                name1 = string.Empty;
-                name2 = string.Empty;
-                name3 = string.Empty;
+                name1 = Accessory.Name1;
+                name2 = Accessory.Name2;
+                name3 = Accessory.Name3;
                 symbolIndex = null;
                 address = null;
             }
@@ -514,6 +512,8 @@ namespace PriteDor.Models.Implementions
                     Accessory.Symbol = (eEsuAccessoryIcon) symbolIndex.Value;
                     symbolIndex = null;
                 }
+
+                AsyncHelpers.RunSync(() => SolderaSmartProgrammer.StoreSolderaSmartProgrammerDetails());
             }
 
             public byte ToggleState()

@@ -9,7 +9,6 @@ using BrilaTor.Models;
 using System.Globalization;
 using BrilaTor.Models.Abstracts;
 using System.Collections.Generic;
-using BrilaTor.Extensions.Connectivity;
 using BrilaTor.Models.Cars;
 using BrilaTor.Models.CommandStations;
 using BrilaTor.Models.CommandStations.SolderaSmartProgrammer;
@@ -30,8 +29,7 @@ namespace PriteDor.Models.Implementions
         public Task<IDecoderDetail> ReadDecoderDetail(string data, CancellationTokenSource cancellationTokenSource = null)
         {
             // The result is delivered through this completion source and not through the Task.Run
-            // task, so early exits can complete it with null while the worker keeps running its
-            // cleanup at the end.
+            // task, so early exits can complete it with null.
             TaskCompletionSource<IDecoderDetail> response = new TaskCompletionSource<IDecoderDetail>();
 
             // The worker task is never awaited or observed. Every path inside it must complete the
@@ -40,6 +38,7 @@ namespace PriteDor.Models.Implementions
             {
                 // create a generic car object
                 iCar car = new Locomotive((iCommandStation)this.CommandStation, data, null);
+                ((iCommandStation)this.CommandStation).Cars.Remove(car);
 
                 // Zero doubles as the "nothing read" marker. A decoder whose CV29 really is zero
                 // is read a second time on the programming track.
@@ -204,10 +203,10 @@ namespace PriteDor.Models.Implementions
                         // catch then returns null.
                         decoderDetail.ConnectorPlug = (eConnectorPlug)Int32.Parse(defaultDecoderModel.Socket);
                         // The first two hex digits of Manufacturer become the decimal id. For
-                        // example, "A2000000" gives "A2", which is 162. The name is set to the
-                        // same number.
+                        // example, "A2000000" gives "A2", which is 162. The name is that
+                        // manufacturer's in the NMRA table.
                         decoderDetail.ManufacturerId = int.Parse(defaultDecoderModel.Manufacturer.Substring(0, 2), System.Globalization.NumberStyles.HexNumber).ToString();
-                        decoderDetail.ManufacturerName = int.Parse(defaultDecoderModel.Manufacturer.Substring(0, 2), System.Globalization.NumberStyles.HexNumber).ToString();
+                        decoderDetail.ManufacturerName = (await NmraManufacturer.GetNmraManufacturer(int.Parse(defaultDecoderModel.Manufacturer.Substring(0, 2), System.Globalization.NumberStyles.HexNumber)))?.Name;
                         decoderDetail.Product = defaultDecoderModel.Name;
 
                         // The result is set before the power goes off, so the caller may resume
@@ -489,7 +488,7 @@ namespace PriteDor.Models.Implementions
                         // A Manufacturer shorter than two characters throws here and makes the
                         // whole read return null.
                         decoderDetail.ManufacturerId = int.Parse(decoderModel.Manufacturer.Substring(0, 2), NumberStyles.HexNumber).ToString();
-                        decoderDetail.ManufacturerName = int.Parse(decoderModel.Manufacturer.Substring(0, 2), NumberStyles.HexNumber).ToString();
+                        decoderDetail.ManufacturerName = (await NmraManufacturer.GetNmraManufacturer(int.Parse(decoderModel.Manufacturer.Substring(0, 2), NumberStyles.HexNumber)))?.Name;
 
                         decoderDetail.Product = decoderModel.Name;
 
@@ -645,8 +644,6 @@ namespace PriteDor.Models.Implementions
 
                     response.SetResult(null);
                 }
-
-                ((iCommandStation)this.CommandStation).Cars.Remove(car);
             });
 
             return response.Task;
