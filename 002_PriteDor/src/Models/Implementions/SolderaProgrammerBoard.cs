@@ -61,7 +61,7 @@ namespace PriteDor.Models.Implementions
                     {
                         // A missing read gives 0 through GetValueOrDefault, so a silent decoder
                         // yields zeros rather than an error. Product bytes 261 to 264 are joined
-                        // in decimal with no padding, so bytes 1, 23, 0, 4 give "12304". Serial
+                        // as two hex digits each, so bytes 1, 23, 0, 4 give "01170004". Serial
                         // bytes are taken from 268 down to 265 as two hex digits each, most
                         // significant first, so 0x12, 0x34, 0x56, 0x78 give "12345678".
                         var decoderDetail = new EsuPlatform2Base.DecoderDetail
@@ -113,7 +113,7 @@ namespace PriteDor.Models.Implementions
                                               0
                                           )
                                           .Value.GetValueOrDefault()
-                                          .ToString() + car.Decoder
+                                          .ToString("X2") + car.Decoder
                                           .GetConfigurationVariable(
                                               0,
                                               255,
@@ -124,7 +124,7 @@ namespace PriteDor.Models.Implementions
                                               0
                                           )
                                           .Value.GetValueOrDefault()
-                                          .ToString() + car.Decoder
+                                          .ToString("X2") + car.Decoder
                                           .GetConfigurationVariable(
                                               0,
                                               255,
@@ -135,7 +135,7 @@ namespace PriteDor.Models.Implementions
                                               0
                                           )
                                           .Value.GetValueOrDefault()
-                                          .ToString() + car.Decoder
+                                          .ToString("X2") + car.Decoder
                                           .GetConfigurationVariable(
                                               0,
                                               255,
@@ -146,7 +146,7 @@ namespace PriteDor.Models.Implementions
                                               0
                                           )
                                           .Value.GetValueOrDefault()
-                                          .ToString(),
+                                          .ToString("X2"),
                             Serial = car.Decoder
                                          .GetConfigurationVariable(
                                              0,
@@ -193,9 +193,8 @@ namespace PriteDor.Models.Implementions
                                          .Value.GetValueOrDefault()
                                          .ToString("X2")
                         };
-                        // The four article-number bytes are joined in decimal and then '0' is
-                        // trimmed from both ends, which also drops real zeros at the end: 1, 2, 3,
-                        // 0 gives "123".
+                        // The four article-number bytes are joined as two decimal digits each and
+                        // leading zeros are trimmed: 1, 2, 3, 0 gives "1020300".
                         decoderDetail.SolderaArticleNumber = (car.Decoder
                                                               .GetConfigurationVariable(
                                                                   0,
@@ -207,7 +206,7 @@ namespace PriteDor.Models.Implementions
                                                                   0
                                                               )
                                                               .Value.GetValueOrDefault()
-                                                              .ToString() + car.Decoder
+                                                              .ToString("D2") + car.Decoder
                                                               .GetConfigurationVariable(
                                                                   0,
                                                                   255,
@@ -218,7 +217,7 @@ namespace PriteDor.Models.Implementions
                                                                   0
                                                               )
                                                               .Value.GetValueOrDefault()
-                                                              .ToString() + car.Decoder
+                                                              .ToString("D2") + car.Decoder
                                                .GetConfigurationVariable(
                                                    0,
                                                    255,
@@ -229,7 +228,7 @@ namespace PriteDor.Models.Implementions
                                                    0
                                                )
                                                .Value.GetValueOrDefault()
-                                               .ToString() + car.Decoder
+                                               .ToString("D2") + car.Decoder
                                                .GetConfigurationVariable(
                                                    0,
                                                    255,
@@ -239,7 +238,7 @@ namespace PriteDor.Models.Implementions
                                                    null,
                                                    0
                                                )
-                                               .Value.GetValueOrDefault().ToString()).Trim(
+                                               .Value.GetValueOrDefault().ToString("D2")).TrimStart(
                             new char[1] { '0' }
                         );
                         // Bytes 319 and 320 form a 16-bit value with 319 as the high byte, so 1
