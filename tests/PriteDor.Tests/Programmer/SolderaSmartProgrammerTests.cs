@@ -7,7 +7,10 @@ using BrilaTor.Models;
 using BrilaTor.Models.Abstracts;
 using BrilaTor.Models.Cars;
 using BrilaTor.Models.CommandStations.SolderaSmartProgrammer.Enums;
+using BrilaTor.Files;
 using BrilaTor.Models.CommandStations.SolderaSmartProgrammer;
+using BrilaTor.Models.DataStore;
+using BrilaTor.Models.Decoders.DecoderModels;
 using Devices.SmartProgrammer;
 using Xunit;
 using Station = BrilaTor.Models.CommandStations.SolderaSmartProgrammer.SolderaSmartProgrammer;
@@ -19,10 +22,12 @@ namespace PriteDor.Tests.Programmer
     public class SolderaSmartProgrammerTests : IAsyncLifetime
     {
         private readonly SmartProgrammerDevice device = new SmartProgrammerDevice().Start();
+        private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
         private Station station;
 
         public async Task InitializeAsync()
         {
+            App.ProgramDataPath = folder;
             station = new Station(device.Address);
             Assert.True(await station.Connect());
         }
@@ -31,13 +36,16 @@ namespace PriteDor.Tests.Programmer
         {
             await station.Disconnect();
             device.Stop();
+            App.ProgramDataPath = Path.GetTempPath();
+            if (Directory.Exists(folder))
+            {
+                Directory.Delete(folder, true);
+            }
         }
 
         [Fact]
         public async Task DiscoveryFindsTheProgrammersNamedInTheSettings()
         {
-            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            App.ProgramDataPath = folder;
             var unused = new SmartProgrammerDevice().Start();
             int unusedPort = unused.Port;
             unused.Stop();
@@ -60,8 +68,6 @@ namespace PriteDor.Tests.Programmer
             finally
             {
                 Station.SolderaSmartProgrammerFound -= onFound;
-                App.ProgramDataPath = Path.GetTempPath();
-                Directory.Delete(folder, true);
             }
         }
 
@@ -217,14 +223,22 @@ namespace PriteDor.Tests.Programmer
             Assert.Equal(image, device.Decoder.Firmware);
             station.Mode = eSolderaSmartProgrammerPowerMode.Off;
 
-            // Emergency decoder (SolderaSmartDecoderEmergency): update V2 with decoder data, then start the application.
-            station.Mode = eSolderaSmartProgrammerPowerMode.PowerOff;
-            station.Mode = eSolderaSmartProgrammerPowerMode.UpdateOverTrackV2;
-            await station.UpdateRailV2Mode(eSolderaSmartProgrammerRailUpdateV2Mode.DecoderData);
-            Assert.True(await station.UpdateRailV2UpdateDecoderFirmware(image.Reverse().ToArray(), 0, null));
-            Assert.True(device.Decoder.IsInBootloader);
-            await station.UpdateRailStartApplication();
-            Assert.False(device.Decoder.IsInBootloader);
+            // Emergency decoder: its own UpdateFirmware (update V2 with decoder data, then start the application).
+            var server = new ProductServer.Server();
+            server.Start();
+            try
+            {
+                App.SetSetting("ProductServerAddress", server.Address);
+                await ProductDatabase.Update();
+                var decoder = new SolderaSmartDecoderEmergency(new Locomotive(station, "3"), await DecoderModel.GetDecoderModel("A2000000", "2A110C29")) { FirmwareVersion = "5.1.0" };
+                Assert.True(await decoder.UpdateFirmware(progress));
+                Assert.Equal(SolderaDecoderFirmwareFile.Load(await (await SoftwareVersion.GetSoftwareVersion("XP5_1")).GetData()).FileData, device.Decoder.Firmware);
+                Assert.False(device.Decoder.IsInBootloader);
+            }
+            finally
+            {
+                server.Stop();
+            }
 
             // IntelliDrive 2: update V1 in rail operation.
             station.Mode = eSolderaSmartProgrammerPowerMode.RailOperation;
