@@ -24,6 +24,7 @@ namespace BrilaTor.Models.CommandStations.SolderaSmartProgrammer
         private StreamReader reader;
         private StreamWriter writer;
         private CancellationTokenSource sensorPolling;
+        private Task sensorPollingTask = Task.CompletedTask;
         private bool[] sensorStates = new bool[0];
 
         #endregion
@@ -96,15 +97,15 @@ namespace BrilaTor.Models.CommandStations.SolderaSmartProgrammer
 
             this.sensorPolling = new CancellationTokenSource();
             var token = this.sensorPolling.Token;
-            var pollTask = Task.Run(() => this.PollSensors(token));
+            this.sensorPollingTask = Task.Run(() => this.PollSensors(token));
             return true;
         }
 
-        public override Task Disconnect()
+        public override async Task Disconnect()
         {
             this.sensorPolling?.Cancel();
+            await this.sensorPollingTask.ConfigureAwait(false);
             this.Close();
-            return Task.CompletedTask;
         }
 
         private async Task<bool> Open()
@@ -157,7 +158,13 @@ namespace BrilaTor.Models.CommandStations.SolderaSmartProgrammer
                     // The next poll tries again.
                 }
 
-                await Task.Delay(250).ConfigureAwait(false);
+                try
+                {
+                    await Task.Delay(250, token).ConfigureAwait(false);
+                }
+                catch (OperationCanceledException)
+                {
+                }
             }
         }
 
