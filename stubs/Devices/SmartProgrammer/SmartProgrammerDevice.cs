@@ -85,6 +85,18 @@ namespace Devices.SmartProgrammer
             listener.Stop();
         }
 
+        /// <summary>A short on the track: the programmer switches the track off and reports it once.</summary>
+        public void ShortCircuit()
+        {
+            lock (sync)
+            {
+                Mode = ModeOff;
+                shortCircuitReported = false;
+            }
+        }
+
+        private bool? shortCircuitReported;
+
         public void SetSensor(int sensor, bool state)
         {
             lock (sync)
@@ -196,8 +208,11 @@ namespace Devices.SmartProgrammer
                         return "OK";
                     case "STATE":
                         return string.Format(CultureInfo.InvariantCulture, "OK {0} {1}", TrackVoltage, TrackCurrent);
-                    case "SENSORS":
-                        return "OK " + string.Join(" ", Sensors.Select(s => s ? "1" : "0"));
+                    case "WATCH":
+                        // A short not yet reported, then the sensor states.
+                        string shortCircuit = shortCircuitReported == false ? "1" : "0";
+                        shortCircuitReported = null;
+                        return "OK " + shortCircuit + " " + string.Join(" ", Sensors.Select(s => s ? "1" : "0"));
                     case "RAILV2MODE":
                         if (Mode != ModeUpdateOverTrackV2 && Mode != ModeRailProgBoost)
                         {

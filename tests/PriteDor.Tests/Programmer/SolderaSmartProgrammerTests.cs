@@ -51,7 +51,7 @@ namespace PriteDor.Tests.Programmer
             unused.Stop();
             App.SetSetting("SolderaSmartProgrammerAddresses", "127.0.0.1:" + unusedPort + ";" + device.Address);
             var found = new TaskCompletionSource<Station>();
-            EventHandler<BrilaTor.Models.CommandStations.SolderaSmartProgrammer.SolderaSmartProgrammerFoundEventArgs> onFound = (sender, e) => found.TrySetResult(e.SolderaSmartProgrammer);
+            EventHandler<SolderaSmartProgrammerFoundEventArgs> onFound = (sender, e) => found.TrySetResult(e.SolderaSmartProgrammer);
             Station.SolderaSmartProgrammerFound += onFound;
             try
             {
@@ -142,15 +142,27 @@ namespace PriteDor.Tests.Programmer
         }
 
         [Fact]
-        public async Task ReportsSensorChanges()
+        public async Task ReportsSensorChangesAndShortCircuits()
         {
-            var changed = new TaskCompletionSource<BrilaTor.Models.CommandStations.SolderaSmartProgrammer.SensorStateChangedEventArgs>();
+            var changed = new TaskCompletionSource<SensorStateChangedEventArgs>();
             station.SensorStateChanged += (sender, e) => changed.TrySetResult(e);
+            int shorts = 0;
+            station.ShortCircuitOccurred += (sender, e) => shorts++;
             device.SetSensor(2, true);
             Assert.Same(changed.Task, await Task.WhenAny(changed.Task, Task.Delay(3000)));
             var e = await changed.Task;
             Assert.Equal(2, e.Sensor);
             Assert.True(e.State);
+
+            station.Mode = eSolderaSmartProgrammerPowerMode.RailOperation;
+            device.ShortCircuit();
+            for (int i = 0; i < 100 && shorts == 0; i++)
+            {
+                await Task.Delay(20);
+            }
+            await Task.Delay(600);
+            Assert.Equal(1, shorts);
+            Assert.Equal(eSolderaSmartProgrammerPowerMode.Off, station.Mode);
         }
 
         [Fact]

@@ -83,11 +83,14 @@ namespace BrilaTor.Models.CommandStations.SolderaSmartProgrammer
         /// <summary>Raised for each sensor whose state the programmer reports changed.</summary>
         public event EventHandler<SensorStateChangedEventArgs> SensorStateChanged;
 
+        /// <summary>Raised when the programmer reports a short on the track (it then switches the track off).</summary>
+        public event EventHandler ShortCircuitOccurred;
+
         #endregion
 
         #region Connection
 
-        /// <summary>Opens the connection, reads the programmer's firmware and extensions and starts watching its sensors.</summary>
+        /// <summary>Opens the connection, reads the programmer's firmware and extensions and starts watching its sensors and track.</summary>
         public override async Task<bool> Connect()
         {
             if (!await this.Open())
@@ -142,7 +145,14 @@ namespace BrilaTor.Models.CommandStations.SolderaSmartProgrammer
             {
                 try
                 {
-                    bool[] states = (await this.Request("SENSORS").ConfigureAwait(false)).Select(s => s == "1").ToArray();
+                    // A short circuit not reported before, then the sensor states.
+                    bool[] watched = (await this.Request("WATCH").ConfigureAwait(false)).Select(s => s == "1").ToArray();
+                    if (watched[0])
+                    {
+                        this.ShortCircuitOccurred?.Invoke(this, System.EventArgs.Empty);
+                    }
+
+                    bool[] states = watched.Skip(1).ToArray();
                     for (int i = 0; i < states.Length; i++)
                     {
                         if (states[i] != (i < this.sensorStates.Length && this.sensorStates[i]))
