@@ -61,7 +61,7 @@ namespace Devices.SmartProgrammer
             { "IsProtocolDccEnabled", "1" }, { "IsProtocolRailcomEnabled", "1" }, { "IsProtocolRailcomPlusEnabled", "0" }, { "IsProtocolMfxEnabled", "0" },
             { "TrackDigitalVoltageMinimum", "12" }, { "TrackDigitalVoltageMaximum", "18" }, { "IsTrackDigitalVoltageAuto", "1" },
             { "TrackDirectCurrentVoltageMinimum", "0" }, { "TrackDirectCurrentVoltageMaximum", "12" }, { "TrackCurrentMaximum", "1.5" },
-            { "RailComCalibrationValue", "0" }, { "IsTesterEnabled", "0" }, { "WiFiSsid", string.Empty }, { "WiFiPassword", string.Empty },
+            { "RailComCalibrationValue", "0" }, { "IsTesterEnabled", "0" }, { "IsTesterNem651Enabled", "0" }, { "IsAnalogTrackEnabled", "0" }, { "WiFiSsid", string.Empty }, { "WiFiPassword", string.Empty },
         };
 
         private static readonly Dictionary<string, (double Minimum, double Maximum)> ranges = new Dictionary<string, (double, double)>
@@ -279,7 +279,7 @@ namespace Devices.SmartProgrammer
                 {
                     return "ERR not 0 or 1";
                 }
-                if (key == "IsTesterEnabled" && value == "1" && !IsTesterAttached)
+                if (key.StartsWith("IsTester") && value == "1" && !IsTesterAttached)
                 {
                     return "ERR no tester attached";
                 }

@@ -10,7 +10,7 @@ namespace BrilaTor.Models.CommandStations.SolderaSmartProgrammer
         /// IsProtocolRailcomPlusEnabled, IsProtocolMfxEnabled (0/1), TrackDigitalVoltageMinimum,
         /// TrackDigitalVoltageMaximum, IsTrackDigitalVoltageAuto, TrackDirectCurrentVoltageMinimum,
         /// TrackDirectCurrentVoltageMaximum, TrackCurrentMaximum, RailComCalibrationValue,
-        /// IsTesterEnabled, WiFiSsid, WiFiPassword. Unknown keys and values out of range are refused.
+        /// IsTesterEnabled, IsTesterNem651Enabled, IsAnalogTrackEnabled (0/1), WiFiSsid, WiFiPassword. Unknown keys and values out of range are refused.
         /// </summary>
         public async Task<string> GetConfiguration(string key)
         {
