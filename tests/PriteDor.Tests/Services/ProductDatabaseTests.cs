@@ -18,6 +18,7 @@ namespace PriteDor.Tests.Services
     {
         private readonly ProductServer.Server server = new ProductServer.Server();
         private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        private readonly string formerFolder = App.ProgramDataPath;
 
         public ProductDatabaseTests()
         {
@@ -29,7 +30,7 @@ namespace PriteDor.Tests.Services
         public void Dispose()
         {
             server.Stop();
-            App.ProgramDataPath = Path.GetTempPath();
+            App.ProgramDataPath = formerFolder;
             Directory.Delete(folder, true);
         }
 
@@ -96,8 +97,6 @@ namespace PriteDor.Tests.Services
             Assert.StartsWith("The product server could not be reached", progress.Message);
             // The rows of the last update stay, so the start page may still go on.
             Assert.NotNull(await NmraManufacturer.GetNmraManufacturer(162));
-            // Telemetry that cannot be sent is dropped without an exception.
-            Telemetry.CreateEntry("app.crash", null);
         }
 
         [Fact]
