@@ -128,6 +128,8 @@ namespace PriteDor.Tests.Stations
         {
             var programmer = await Connect();
             programmer.PowerMode = SmartProgrammerDevice.ModeRailOperation;
+            var shortCircuit = new TaskCompletionSource<bool>();
+            programmer.ShortCircuitOccurred += (sender, e) => shortCircuit.TrySetResult(true);
             IManagedAccessory accessory = programmer.AddManagedAccessory(12);
             accessory.Name1 = "Weiche 12";
             accessory.StoreChanges();
@@ -148,6 +150,10 @@ namespace PriteDor.Tests.Stations
             IManagedAccessory read = Assert.Single((await Connect()).GetManagedAccessories());
             Assert.Equal("Weiche 12", read.Name1);
             Assert.Equal(12, read.Address);
+
+            // A short on the track reaches the page's handler.
+            device.ShortCircuit();
+            Assert.Same(shortCircuit.Task, await Task.WhenAny(shortCircuit.Task, Task.Delay(5000)));
         }
 
         [Fact]

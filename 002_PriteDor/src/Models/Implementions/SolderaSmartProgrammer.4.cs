@@ -29,6 +29,7 @@ namespace PriteDor.Models.Implementions
             : base(commandStation)
         {
             CommandStation = commandStation;
+            commandStation.ShortCircuitOccurred += (sender, e) => OnShortCircuitOccurred();
         }
 
         public new BrilaTor.Models.CommandStations.SolderaSmartProgrammer.SolderaSmartProgrammer CommandStation { get; }
