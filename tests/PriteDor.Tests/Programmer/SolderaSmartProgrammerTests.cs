@@ -7,6 +7,10 @@ using BrilaTor.Models;
 using BrilaTor.Models.Abstracts;
 using BrilaTor.Models.Cars;
 using BrilaTor.Models.CommandStations.SolderaSmartProgrammer.Enums;
+using BrilaTor.Files;
+using BrilaTor.Models.CommandStations.SolderaSmartProgrammer;
+using BrilaTor.Models.DataStore;
+using BrilaTor.Models.Decoders.DecoderModels;
 using Devices.SmartProgrammer;
 using Xunit;
 using Station = BrilaTor.Models.CommandStations.SolderaSmartProgrammer.SolderaSmartProgrammer;
@@ -20,10 +24,12 @@ namespace PriteDor.Tests.Programmer
     public class SolderaSmartProgrammerTests : IAsyncLifetime
     {
         private readonly SmartProgrammerDevice device = new SmartProgrammerDevice().Start();
+        private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
         private Station station;
 
         public async Task InitializeAsync()
         {
+            App.ProgramDataPath = folder;
             station = new Station(device.Address);
             Assert.True(await station.Connect());
         }
@@ -32,19 +38,22 @@ namespace PriteDor.Tests.Programmer
         {
             await station.Disconnect();
             device.Stop();
+            App.ProgramDataPath = Path.GetTempPath();
+            if (Directory.Exists(folder))
+            {
+                Directory.Delete(folder, true);
+            }
         }
 
         [Fact]
         public async Task DiscoveryFindsTheProgrammersNamedInTheSettings()
         {
-            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            App.ProgramDataPath = folder;
             var unused = new SmartProgrammerDevice().Start();
             int unusedPort = unused.Port;
             unused.Stop();
             App.SetSetting("SolderaSmartProgrammerAddresses", "127.0.0.1:" + unusedPort + ";" + device.Address);
             var found = new TaskCompletionSource<Station>();
-            EventHandler<BrilaTor.Models.CommandStations.SolderaSmartProgrammer.SolderaSmartProgrammerFoundEventArgs> onFound = (sender, e) => found.TrySetResult(e.SolderaSmartProgrammer);
+            EventHandler<SolderaSmartProgrammerFoundEventArgs> onFound = (sender, e) => found.TrySetResult(e.SolderaSmartProgrammer);
             Station.SolderaSmartProgrammerFound += onFound;
             try
             {
@@ -61,8 +70,6 @@ namespace PriteDor.Tests.Programmer
             finally
             {
                 Station.SolderaSmartProgrammerFound -= onFound;
-                App.ProgramDataPath = Path.GetTempPath();
-                Directory.Delete(folder, true);
             }
         }
 
@@ -137,15 +144,79 @@ namespace PriteDor.Tests.Programmer
         }
 
         [Fact]
-        public async Task ReportsSensorChanges()
+        public async Task ReportsSensorChangesAndShortCircuits()
         {
-            var changed = new TaskCompletionSource<BrilaTor.Models.CommandStations.SolderaSmartProgrammer.SensorStateChangedEventArgs>();
+            var changed = new TaskCompletionSource<SensorStateChangedEventArgs>();
             station.SensorStateChanged += (sender, e) => changed.TrySetResult(e);
+            int shorts = 0;
+            station.ShortCircuitOccurred += (sender, e) => shorts++;
             device.SetSensor(2, true);
             Assert.Same(changed.Task, await Task.WhenAny(changed.Task, Task.Delay(3000)));
             var e = await changed.Task;
             Assert.Equal(2, e.Sensor);
             Assert.True(e.State);
+
+            station.Mode = eSolderaSmartProgrammerPowerMode.RailOperation;
+            device.ShortCircuit();
+            for (int i = 0; i < 100 && shorts == 0; i++)
+            {
+                await Task.Delay(20);
+            }
+            await Task.Delay(600);
+            Assert.Equal(1, shorts);
+            Assert.Equal(eSolderaSmartProgrammerPowerMode.Off, station.Mode);
+        }
+
+        [Fact]
+        public async Task KeepsStoredObjectsAndSwitchesAccessoriesAndScenarios()
+        {
+            await station.Store("car", "3", "{\"name\": \"BR 01\"}");
+            await station.Store("accessory", "12", "Turnout 1=left");
+            await station.Store("car", "4", string.Empty);
+            await station.RemoveStored("car", "4");
+            Assert.Equal("{\"name\": \"BR 01\"}", (await station.GetStored("car")).Single(c => c.Key == "3").Value);
+            Assert.Equal("Turnout 1=left", (await station.GetStored("accessory"))["12"]);
+            Assert.Empty(await station.GetStored("scenario"));
+
+            var accessory = new SolderaSmartProgrammerAccessory(station, 12);
+            Assert.Throws<InvalidOperationException>(() => accessory.ToogleState());
+            station.Mode = eSolderaSmartProgrammerPowerMode.RailOperation;
+            Assert.Equal(1, accessory.ToogleState());
+            Assert.Equal(1, device.Accessories[12]);
+
+            await station.StartAutomaticMode(new byte[] { 1, 2, 0xFF });
+            Assert.Equal(new byte[] { 1, 2, 0xFF }, device.RunningScenario);
+            await station.StopAutomaticMode();
+            Assert.Null(device.RunningScenario);
+        }
+
+        [Fact]
+        public async Task KeepsTheProgrammersSettingsAndReportsItsState()
+        {
+            await station.SetConfiguration("TrackDigitalVoltageMaximum", "16.5");
+            await Assert.ThrowsAsync<InvalidOperationException>(() => station.SetConfiguration("TrackDigitalVoltageMaximum", "30"));
+            await station.SetConfiguration("WiFiSsid", "Railway room");
+            await station.SetConfiguration("IsTesterEnabled", "1");
+            device.IsTesterAttached = false;
+            await Assert.ThrowsAsync<InvalidOperationException>(() => station.SetConfiguration("IsTesterEnabled", "1"));
+            Assert.Equal("Railway room", await station.GetConfiguration("WiFiSsid"));
+            Assert.Equal(string.Empty, await station.GetConfiguration("WiFiPassword"));
+
+            Assert.Equal(0, (await station.GetCurrentState()).TrackVoltage);
+            station.Mode = eSolderaSmartProgrammerPowerMode.ProgMain;
+            Assert.Equal(16.5, (await station.GetCurrentState()).TrackVoltage);
+
+            await station.StartRailComCalibration();
+            Assert.True(await station.StopRailComCalibration());
+            Assert.Equal("40", await station.GetConfiguration("RailComCalibrationValue"));
+            // Without RailCom the decoder gives no answer to calibrate on or to read by POM.
+            await station.SetConfiguration("IsProtocolRailcomEnabled", "0");
+            await station.StartRailComCalibration();
+            Assert.False(await station.StopRailComCalibration());
+            await Assert.ThrowsAsync<InvalidOperationException>(() => station.DccConfigurationVariablePomModeRead(0, 29));
+
+            await station.Beep();
+            Assert.Equal(1, device.Beeps);
         }
 
         [Fact]
@@ -166,14 +237,22 @@ namespace PriteDor.Tests.Programmer
             Assert.Equal(image, device.Decoder.Firmware);
             station.Mode = eSolderaSmartProgrammerPowerMode.Off;
 
-            // Emergency decoder (SolderaSmartDecoderEmergency): update V2 with decoder data, then start the application.
-            station.Mode = eSolderaSmartProgrammerPowerMode.PowerOff;
-            station.Mode = eSolderaSmartProgrammerPowerMode.UpdateOverTrackV2;
-            await station.UpdateRailV2Mode(eSolderaSmartProgrammerRailUpdateV2Mode.DecoderData);
-            Assert.True(await station.UpdateRailV2UpdateDecoderFirmware(image.Reverse().ToArray(), 0, null));
-            Assert.True(device.Decoder.IsInBootloader);
-            await station.UpdateRailStartApplication();
-            Assert.False(device.Decoder.IsInBootloader);
+            // Emergency decoder: its own UpdateFirmware (update V2 with decoder data, then start the application).
+            var server = new ProductServer.Server();
+            server.Start();
+            try
+            {
+                App.SetSetting("ProductServerAddress", server.Address);
+                await ProductDatabase.Update();
+                var decoder = new SolderaSmartDecoderEmergency(new Locomotive(station, "3"), await DecoderModel.GetDecoderModel("A2000000", "2A110C29")) { FirmwareVersion = "5.1.0" };
+                Assert.True(await decoder.UpdateFirmware(progress));
+                Assert.Equal(SolderaDecoderFirmwareFile.Load(await (await SoftwareVersion.GetSoftwareVersion("XP5_1")).GetData()).FileData, device.Decoder.Firmware);
+                Assert.False(device.Decoder.IsInBootloader);
+            }
+            finally
+            {
+                server.Stop();
+            }
 
             // IntelliDrive 2: update V1 in rail operation.
             station.Mode = eSolderaSmartProgrammerPowerMode.RailOperation;

@@ -24,6 +24,7 @@ namespace BrilaTor.Models.CommandStations.SolderaSmartProgrammer
         private StreamReader reader;
         private StreamWriter writer;
         private CancellationTokenSource sensorPolling;
+        private Task sensorPollingTask = Task.CompletedTask;
         private bool[] sensorStates = new bool[0];
 
         #endregion
@@ -53,7 +54,7 @@ namespace BrilaTor.Models.CommandStations.SolderaSmartProgrammer
             set { this.RequestSync("MODE {0}", (ushort)value); }
         }
 
-        /// <summary>The power mode's number (0 off, 1 analog track, 2 driving, ...).</summary>
+        /// <summary>The power mode's number (see eSolderaSmartProgrammerPowerMode).</summary>
         public override ushort PowerMode
         {
             get { return (ushort)this.Mode; }
@@ -82,11 +83,14 @@ namespace BrilaTor.Models.CommandStations.SolderaSmartProgrammer
         /// <summary>Raised for each sensor whose state the programmer reports changed.</summary>
         public event EventHandler<SensorStateChangedEventArgs> SensorStateChanged;
 
+        /// <summary>Raised when the programmer reports a short on the track (it then switches the track off).</summary>
+        public event EventHandler ShortCircuitOccurred;
+
         #endregion
 
         #region Connection
 
-        /// <summary>Opens the connection, reads the programmer's firmware and extensions and starts watching its sensors.</summary>
+        /// <summary>Opens the connection, reads the programmer's firmware and extensions and starts watching its sensors and track.</summary>
         public override async Task<bool> Connect()
         {
             if (!await this.Open())
@@ -96,15 +100,15 @@ namespace BrilaTor.Models.CommandStations.SolderaSmartProgrammer
 
             this.sensorPolling = new CancellationTokenSource();
             var token = this.sensorPolling.Token;
-            var pollTask = Task.Run(() => this.PollSensors(token));
+            this.sensorPollingTask = Task.Run(() => this.PollSensors(token));
             return true;
         }
 
-        public override Task Disconnect()
+        public override async Task Disconnect()
         {
             this.sensorPolling?.Cancel();
+            await this.sensorPollingTask.ConfigureAwait(false);
             this.Close();
-            return Task.CompletedTask;
         }
 
         private async Task<bool> Open()
@@ -141,7 +145,14 @@ namespace BrilaTor.Models.CommandStations.SolderaSmartProgrammer
             {
                 try
                 {
-                    bool[] states = (await this.Request("SENSORS").ConfigureAwait(false)).Select(s => s == "1").ToArray();
+                    // A short circuit not reported before, then the sensor states.
+                    bool[] watched = (await this.Request("WATCH").ConfigureAwait(false)).Select(s => s == "1").ToArray();
+                    if (watched[0])
+                    {
+                        this.ShortCircuitOccurred?.Invoke(this, System.EventArgs.Empty);
+                    }
+
+                    bool[] states = watched.Skip(1).ToArray();
                     for (int i = 0; i < states.Length; i++)
                     {
                         if (states[i] != (i < this.sensorStates.Length && this.sensorStates[i]))
@@ -157,7 +168,13 @@ namespace BrilaTor.Models.CommandStations.SolderaSmartProgrammer
                     // The next poll tries again.
                 }
 
-                await Task.Delay(250).ConfigureAwait(false);
+                try
+                {
+                    await Task.Delay(250, token).ConfigureAwait(false);
+                }
+                catch (OperationCanceledException)
+                {
+                }
             }
         }
 
