@@ -26,6 +26,7 @@ namespace PriteDor.WPF
             DependencyService.Register<BrilaTor.Interfaces.IFileAccess, DependencyImplementation.FileAccess>();
             DependencyService.Register<BrilaTor.Interfaces.IAudioRecording, DependencyImplementation.AudioRecording>();
             DependencyService.Register<BrilaTor.Interfaces.ILogger, Models.Logger>();
+            DependencyService.Register<BrilaTor.Files.ILocomotiveProgrammingFileManager, DependencyImplementation.LocomotiveProgrammingFileManager>();
 
             LoadApplication(new PriteDor.App());
         }

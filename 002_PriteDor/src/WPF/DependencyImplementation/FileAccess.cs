@@ -58,6 +58,8 @@ namespace PriteDor.WPF.DependencyImplementation
                     {
                         await fs.WriteAsync(data, 0, data.Length);
                     }
+                    if (options == FilePickerOptions.ProjectFileOpen)
+                        LocomotiveProgrammingFileManager.AddFile(saveFileDialog.FileName);
                     return true;
                 }
                 return false;
@@ -154,6 +156,8 @@ namespace PriteDor.WPF.DependencyImplementation
                         if (openFileDialog.ShowDialog() == true)
                         {
                             task.SetResult(File.Open(openFileDialog.FileName, FileMode.Open));
+                            if (options == FilePickerOptions.ProjectFileOpen)
+                                LocomotiveProgrammingFileManager.AddFile(openFileDialog.FileName);
                         }
                         else
                         {
