@@ -3,13 +3,10 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Text;
-using BrilaTor.HardwareItems.Sensors;
 using BrilaTor.Helpers;
 using BrilaTor.Models;
 using BrilaTor.Models.Abstracts;
 using BrilaTor.Models.Decoders.DecoderModels;
-using BrilaTor.Models.Decoders.DecoderModels.SolderaSmartDecoder4_1StateClasses;
-using BrilaTor.Models.Wifi.Bluetooth;
 
 #endregion
 

@@ -1,14 +1,10 @@
 using BrilaTor.Enums;
-using BrilaTor.Helper;
-using PriteDor.Architecture;
-using PriteDor.Helper;
 using PriteDor.Interfaces;
 using PriteDor.Interfaces.Project;
 using PriteDor.Interfaces.Project.BrakeControl;
 using PriteDor.Interfaces.Project.Effects;
 using PriteDor.Interfaces.Project.Protocol;
 using PriteDor.Interfaces.Project.Sound;
-using PriteDor.Models.Implementions.Reports;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

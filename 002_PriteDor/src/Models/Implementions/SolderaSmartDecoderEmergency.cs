@@ -1,26 +1,13 @@
-using MahApps.Metro.Controls.Dialogs;
 using BrilaTor.Enums;
-using BrilaTor.Enums.ColorSchemes;
-using BrilaTor.Enums.Configuration;
-using BrilaTor.Enums.Effects;
-using BrilaTor.Enums.Effects.Ducking;
-using BrilaTor.Enums.Engine;
-using BrilaTor.Enums.FlickeringLight;
-using BrilaTor.Enums.Light.Csp;
 using BrilaTor.Enums.RailCom;
 using BrilaTor.Models.Abstracts;
 using BrilaTor.Models.Decoders;
-using BrilaTor.Models.Decoders.Configurations;
-using BrilaTor.Models.Decoders.Configurations.FlikeringLight;
-using BrilaTor.Models.Decoders.Effects;
-using BrilaTor.Tools;
 using BrilaTor.Translation;
 using PriteDor.Interfaces.Project;
 using PriteDor.Interfaces.Project.BrakeControl;
 using PriteDor.Interfaces.Project.Effects;
 using PriteDor.Interfaces.Project.Protocol;
 using PriteDor.Interfaces.Project.Sound;
-using PriteDor.Models.Translation;
 using System;
 using System.Text;
 

@@ -4,15 +4,11 @@ using PriteDor.Interfaces.Project.Effects;
 using PriteDor.Interfaces.Project.MotorControlTheory;
 using PriteDor.Interfaces.Project.Protocol;
 using PriteDor.Interfaces.Project.Sound;
-using PriteDor.Models.Implementions.SmartDecoderServiceTool;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using BrilaTor.DAL;
-using PriteDor.Models.Implementions.SmartDecoderServiceTool.MappingLines;
 using BrilaTor;
-using PriteDor.Models.Implementions.SmartDecoderServiceTool.MappingBlocks;
 using PriteDor.Interfaces.Project.BrakeControl;
 using PriteDor.Interfaces.Project;
 

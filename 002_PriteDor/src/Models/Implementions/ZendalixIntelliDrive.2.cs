@@ -4,8 +4,6 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
 using BrilaTor.Enums;
-using BrilaTor.Extensions;
-using PriteDor.Extensions;
 using PriteDor.Interfaces.CommandStation;
 using PriteDor.Interfaces.Project;
 using PriteDor.Interfaces.Project.BrakeControl;
@@ -267,7 +265,6 @@ namespace PriteDor.Models.Implementions
                             }
                             else
                                 StagingConfigurationVariable.Value = 1;
-                            break;
                         }
 
 

@@ -1,27 +1,12 @@
 using BrilaTor.Enums;
-using BrilaTor.Helper.Numbers;
 using BrilaTor.Models.Abstracts;
 using BrilaTor.Models.Decoders;
-using BrilaTor.Models.Nmra.Std.Configs.ConfigVar;
-using PriteDor.Helpers;
-using PriteDor.Helpers.Extenders;
-using PriteDor.Helpers.Views;
 using PriteDor.Interfaces.CommandStation;
 using PriteDor.Interfaces.Project;
 using PriteDor.Interfaces.Project.BrakeControl;
 using PriteDor.Interfaces.Project.Effects;
 using PriteDor.Interfaces.Project.MotorControlTheory;
-using PriteDor.Interfaces.Project.Options.Infos;
-using PriteDor.Interfaces.Project.Options.SourceDependent;
 using PriteDor.Interfaces.Project.Protocol;
-using PriteDor.Interfaces.Project.SX1;
-using PriteDor.Interfaces.Project.SX2;
-using PriteDor.Models.Connections;
-using PriteDor.Models.Decoders;
-using PriteDor.Properties;
-using PriteDor.Views.Project.SX1;
-using PriteDor.Views.Project.SX2;
-using PriteDor.Views.Project.ZendalixIntelliDriveDetails;
 using System;
 using System.ComponentModel;
 using System.Linq;
@@ -70,7 +55,7 @@ namespace PriteDor.Models.Implementions
 
                 if ((FunctionComplexMappingLine.DirectionForwardConfigurationVariable.Value ?? FunctionComplexMappingLine.DirectionForwardConfigurationVariable.DefaultValue) == 1)
                 {
-                    direction = eDirections.Forward;
+                    direction = eDirections.Forwards;
                 }
 
                 // Stop runs after go on purpose, so a stop flag always overrides a go flag on the
@@ -84,7 +69,7 @@ namespace PriteDor.Models.Implementions
                 // Backward.
                 if ((FunctionComplexMappingLine.DirectionBackwardConfigurationVariable.Value ?? FunctionComplexMappingLine.DirectionBackwardConfigurationVariable.DefaultValue) == 1)
                 {
-                    direction = eDirections.Backward;
+                    direction = eDirections.Backwards;
                 }
 
                 // F0 to F28 are read in ascending order, so Ons lists the keys in key-number

@@ -11,9 +11,6 @@ using PriteDor.Interfaces.Project.MotorControlTheory;
 using PriteDor.Interfaces.CommandStation;
 using BrilaTor.Enums;
 using BrilaTor.Models;
-using BrilaTor.Models.CommandStationDatastores;
-using BrilaTor.Models.Implementions;
-using BrilaTor.Models.Implementions.AccessoryCommands;
 using BrilaTor.Models.Abstracts;
 
 namespace PriteDor.Models.Implementions

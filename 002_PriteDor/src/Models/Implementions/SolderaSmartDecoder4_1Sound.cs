@@ -1,0 +1,75 @@
+using System.Collections.Generic;
+using System.Linq;
+using PriteDor.Interfaces.Project;
+using PriteDor.Interfaces.Project.Sound;
+
+namespace PriteDor.Models.Implementions
+{
+    /// <summary>
+    /// The SmartDecoder 4.1 with sound: each sound slot, mute and the volume control are switched
+    /// by a key (the CVs of the IntelliDrive sound mapping).
+    /// </summary>
+    public partial class SolderaSmartDecoder4_1Sound : SolderaSmartDecoder4_1, ISounds, ISoundVolumeControl, ISoundFader
+    {
+        private readonly List<ISoundfile> soundfiles = new List<ISoundfile>();
+
+        public SolderaSmartDecoder4_1Sound(BrilaTor.Models.Decoders.DecoderModels.SolderaSmartDecoder4_1Sound decoder) : base(decoder)
+        {
+        }
+
+        public IFunctionKey FunctionKeyForVolumeControl
+        {
+            get => GetFunctionKey(new SolderaSmartDecoder4_1SoundFunctionMapping(this, null).VolumeRegulationConfigurationVariable.Value ?? 0xFF);
+            set
+            {
+                new SolderaSmartDecoder4_1SoundFunctionMapping(this, null).VolumeRegulationConfigurationVariable.Value = value?.Number ?? 0xFF;
+                OnPropertyChanged();
+            }
+        }
+
+        public IFunctionKey FunctionKeyForSoundFader
+        {
+            get => GetFunctionKey(new SolderaSmartDecoder4_1SoundFunctionMapping(this, null).VolumeMuteConfigurationVariable.Value ?? 0xFF);
+            set
+            {
+                new SolderaSmartDecoder4_1SoundFunctionMapping(this, null).VolumeMuteConfigurationVariable.Value = value?.Number ?? 0xFF;
+                OnPropertyChanged();
+            }
+        }
+
+        public ISoundfile[] GetSoundfiles()
+        {
+            return soundfiles.ToArray();
+        }
+
+        public ISoundfile AddSoundfile(byte id)
+        {
+            return DecoderSoundfile.Add(soundfiles, id);
+        }
+
+        /// <summary>
+        /// The decoder's sound slots with the key that plays each.
+        /// </summary>
+        public ISoundslot[] GetSoundslots()
+        {
+            var soundMapping = new SolderaSmartDecoder4_1SoundFunctionMapping(this, null);
+            return DecoderSoundslot.GetSoundslots(Decoder).Select(soundslot => (ISoundslot)new Soundslot(soundslot.Id, soundMapping.GetSoundslotConfigurationVariable(soundslot.Id).Value ?? 0xFF)).ToArray();
+        }
+
+        public class Soundslot : ISoundslot
+        {
+            public Soundslot(byte id, byte function)
+            {
+                Id = id;
+                Function = function;
+            }
+
+            public byte Id { get; private set; }
+
+            /// <summary>
+            /// The key that plays the slot, 255 for none.
+            /// </summary>
+            public byte Function { get; private set; }
+        }
+    }
+}
