@@ -1,7 +1,5 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Text;
 using BrilaTor.Enums;
 using BrilaTor.Interfaces.Decoder;
@@ -17,12 +15,6 @@ namespace BrilaTor.Files
     /// </summary>
     public class LocomotiveProgrammingFile
     {
-        /// <summary>
-        /// The serializer for the file and its setting values; connector names are written as
-        /// "kind.name", e.g. "eConnectorPhysical.AUX1".
-        /// </summary>
-        public static JsonSerializer Serializer { get; } = JsonSerializer.Create(new JsonSerializerSettings { Converters = { new ConnectorNameConverter() } });
-
         public eDecoderModel DecoderType { get; set; }
 
         public eConnectorPlug ConnectorPlug { get; set; }
@@ -58,7 +50,7 @@ namespace BrilaTor.Files
             {
                 using (var reader = new JsonTextReader(new StreamReader(stream, Encoding.UTF8, true, 4096, true)))
                 {
-                    return Serializer.Deserialize<LocomotiveProgrammingFile>(reader);
+                    return JsonSerializer.CreateDefault().Deserialize<LocomotiveProgrammingFile>(reader);
                 }
             }
             catch (JsonException)
@@ -73,7 +65,7 @@ namespace BrilaTor.Files
             {
                 using (var writer = new StreamWriter(stream, new UTF8Encoding(false)))
                 {
-                    Serializer.Serialize(writer, this);
+                    JsonSerializer.CreateDefault().Serialize(writer, this);
                 }
                 return stream.ToArray();
             }
@@ -148,28 +140,6 @@ namespace BrilaTor.Files
             public iSoundSlot ToSoundslot(ISoundDecoder decoder)
             {
                 return new Soundslot { Id = Id, Name = Name, Soundfiles = new List<byte>(Soundfiles) };
-            }
-        }
-
-        private class ConnectorNameConverter : JsonConverter
-        {
-            public override bool CanConvert(Type objectType)
-            {
-                return typeof(eConnectorName).IsAssignableFrom(objectType);
-            }
-
-            public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
-            {
-                writer.WriteValue(value.GetType().Name + "." + value);
-            }
-
-            public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
-            {
-                if (reader.TokenType == JsonToken.Null)
-                    return null;
-                var parts = ((string)reader.Value).Split('.');
-                var type = typeof(eConnectorName).Assembly.GetType(typeof(eConnectorName).Namespace + "." + parts[0]);
-                return type.GetField(parts[1], BindingFlags.Public | BindingFlags.Static).GetValue(null);
             }
         }
     }

@@ -5,7 +5,6 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Xml.Serialization;
 using PriteDor.Interfaces.Project;
-using BrilaTor.FileHandling;
 using System.IO;
 using System.Runtime.CompilerServices;
 using PriteDor.Interfaces.Project.Sound;
@@ -17,7 +16,6 @@ using BrilaTor.Models.CommandStations;
 using BrilaTor.Models.Abstracts;
 using BrilaTor.Enums;
 using PriteDor.Interfaces.Project.BrakeControl;
-using BrilaTor.Static;
 using BrilaTor.Interfaces.Decoder;
 using PriteDor.Interfaces.Project.MotorControlTheory;
 using static PriteDor.Models.Implementions.ProjectFile;
@@ -1275,12 +1273,10 @@ namespace PriteDor.Models.Implementions
                     ((IServo1)decoderInternal).Servo1MappedToFunctionKey = Servo1MappedToFunctionKey;
 
                 ((IServo1)decoderInternal).IsServo1ValueByConnectorStateEnabled = IsServo1ValueByConnectorStateEnabled;
-                // When the RailCom source is on, its flag is written into the connector-state
-                // property, which replaces the value set just above. The same happens for every
-                // servo below.
+                // The RailCom flag and value are copied only when on, like the DCC analog channel below.
                 if(IsServo1ValueByRailComConsumptionEnabled)
                 {
-                    ((IServo1)decoderInternal).IsServo1ValueByConnectorStateEnabled = IsServo1ValueByRailComConsumptionEnabled;
+                    ((IServo1)decoderInternal).IsServo1ValueByRailComConsumptionEnabled = IsServo1ValueByRailComConsumptionEnabled;
                     ((IServo1)decoderInternal).Servo1ValueByRailComConsumption = Servo1ValueByRailComConsumption;
                 }
 
@@ -1309,7 +1305,7 @@ namespace PriteDor.Models.Implementions
                 ((IServo2)decoderInternal).IsServo2ValueByConnectorStateEnabled = IsServo2ValueByConnectorStateEnabled;
                 if (IsServo2ValueByRailComConsumptionEnabled)
                 {
-                    ((IServo2)decoderInternal).IsServo2ValueByConnectorStateEnabled = IsServo2ValueByRailComConsumptionEnabled;
+                    ((IServo2)decoderInternal).IsServo2ValueByRailComConsumptionEnabled = IsServo2ValueByRailComConsumptionEnabled;
                     ((IServo2)decoderInternal).Servo2ValueByRailComConsumption = Servo2ValueByRailComConsumption;
                 }
 
@@ -1336,7 +1332,7 @@ namespace PriteDor.Models.Implementions
                 ((IServo3)decoderInternal).IsServo3ValueByConnectorStateEnabled = IsServo3ValueByConnectorStateEnabled;
                 if (IsServo3ValueByRailComConsumptionEnabled)
                 {
-                    ((IServo3)decoderInternal).IsServo3ValueByConnectorStateEnabled = IsServo3ValueByRailComConsumptionEnabled;
+                    ((IServo3)decoderInternal).IsServo3ValueByRailComConsumptionEnabled = IsServo3ValueByRailComConsumptionEnabled;
                     ((IServo3)decoderInternal).Servo3ValueByRailComConsumption = Servo3ValueByRailComConsumption;
                 }
                 if (IsServo3ValueByDccAnalogChannelEnabled)
@@ -1362,7 +1358,7 @@ namespace PriteDor.Models.Implementions
                 ((IServo4)decoderInternal).IsServo4ValueByConnectorStateEnabled = IsServo4ValueByConnectorStateEnabled;
                 if (IsServo4ValueByRailComConsumptionEnabled)
                 {
-                    ((IServo4)decoderInternal).IsServo4ValueByConnectorStateEnabled = IsServo4ValueByRailComConsumptionEnabled;
+                    ((IServo4)decoderInternal).IsServo4ValueByRailComConsumptionEnabled = IsServo4ValueByRailComConsumptionEnabled;
                     ((IServo4)decoderInternal).Servo4ValueByRailComConsumption = Servo4ValueByRailComConsumption;
                 }
 
@@ -1389,7 +1385,7 @@ namespace PriteDor.Models.Implementions
                 ((IServo5)decoderInternal).IsServo5ValueByConnectorStateEnabled = IsServo5ValueByConnectorStateEnabled;
                 if (IsServo5ValueByRailComConsumptionEnabled)
                 {
-                    ((IServo5)decoderInternal).IsServo5ValueByConnectorStateEnabled = IsServo5ValueByRailComConsumptionEnabled;
+                    ((IServo5)decoderInternal).IsServo5ValueByRailComConsumptionEnabled = IsServo5ValueByRailComConsumptionEnabled;
                     ((IServo5)decoderInternal).Servo5ValueByRailComConsumption = Servo5ValueByRailComConsumption;
                 }
                 if (IsServo5ValueByDccAnalogChannelEnabled)
@@ -1415,7 +1411,7 @@ namespace PriteDor.Models.Implementions
                 ((IServo6)decoderInternal).IsServo6ValueByConnectorStateEnabled = IsServo6ValueByConnectorStateEnabled;
                 if (IsServo6ValueByRailComConsumptionEnabled)
                 {
-                    ((IServo6)decoderInternal).IsServo6ValueByConnectorStateEnabled = IsServo6ValueByRailComConsumptionEnabled;
+                    ((IServo6)decoderInternal).IsServo6ValueByRailComConsumptionEnabled = IsServo6ValueByRailComConsumptionEnabled;
                     ((IServo6)decoderInternal).Servo6ValueByRailComConsumption = Servo6ValueByRailComConsumption;
                 }
 
