@@ -5,13 +5,18 @@ using System.Text;
 using System.Threading.Tasks;
 using BrilaTor.Enums;
 using BrilaTor.Files;
+using BrilaTor.Interfaces;
+using BrilaTor.Models;
 using BrilaTor.Models.DataStore;
 using PriteDor.Interfaces.Project;
 using PriteDor.Models.Implementions;
+using Xamarin.Forms;
 using Xunit;
 
 namespace PriteDor.Tests.Project
 {
+    using App = BrilaTor.Models.App;
+
     /// <summary>
     /// A project saved to bytes and opened again, in a program-data folder of its own (the
     /// decoder model search reads the product database there).
@@ -20,23 +25,43 @@ namespace PriteDor.Tests.Project
     public class ProjectFileTests : IDisposable
     {
         private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-        private readonly string formerFolder = BrilaTor.Models.App.ProgramDataPath;
+        private readonly string formerFolder = App.ProgramDataPath;
 
         public ProjectFileTests()
         {
-            BrilaTor.Models.App.ProgramDataPath = folder;
+            App.ProgramDataPath = folder;
         }
 
         public void Dispose()
         {
-            BrilaTor.Models.App.ProgramDataPath = formerFolder;
+            App.ProgramDataPath = formerFolder;
             Directory.Delete(folder, true);
+        }
+
+        /// <summary>
+        /// The platform's save dialog, answered with the data kept.
+        /// </summary>
+        private class SavedFile : IFileAccess
+        {
+            public static byte[] Data;
+
+            public bool HasFileAccess => true;
+
+            public Task<bool> SaveDataToFile(FilePickerOptions options, byte[] data, string name = null)
+            {
+                Data = data;
+                return Task.FromResult(options == FilePickerOptions.ProjectFileOpen && name == "BR 01");
+            }
+
+            public Task<byte[]> OpenFileAndGetData(FilePickerOptions options) => throw new NotSupportedException();
+
+            public Task<Stream> OpenFileAndGetStream(FilePickerOptions options) => throw new NotSupportedException();
         }
 
         [Fact]
         public async Task SettingsKeysAndMappingsSurviveSaveAndOpenAndReachTheDecoder()
         {
-            await BrilaTor.Models.App.Database.InsertAsync(new DecoderModel { Manufacturer = "A2000000", Model = "380C3C29", Class = "XP5_1", Socket = "652", HasFeatureSolderaSound = true });
+            await App.Database.InsertAsync(new DecoderModel { Manufacturer = "A2000000", Model = "380C3C29", Class = "XP5_1", Socket = "652", HasFeatureSolderaSound = true });
             var project = new ProjectFile(new LocomotiveProgrammingFile { DecoderType = eDecoderModel.SolderaSmartDecoderXP5_1, ConnectorPlug = eConnectorPlug._8_Pin_Quick_Dismantling });
             project.ShortDccAddress = 5;
             project.IsAbcEnabled = true;
@@ -55,7 +80,13 @@ namespace PriteDor.Tests.Project
             mapping.Direction = eDirections.Backward;
             project.AddSoundfile(2).Data = new byte[] { 1, 2, 3 };
 
-            var opened = new ProjectFile(LocomotiveProgrammingFile.LoadFromSteam(new MemoryStream(project.File.Save())));
+            Assert.False(project.FileSaveState);
+            Forms.Init();
+            DependencyService.Register<IFileAccess, SavedFile>();
+            await project.OnFileSaveCommand();
+            Assert.True(project.FileSaveState);
+
+            var opened = new ProjectFile(LocomotiveProgrammingFile.LoadFromSteam(new MemoryStream(SavedFile.Data)));
 
             Assert.True(opened.FileSaveState);
             Assert.IsType<SolderaSmartDecoderXP5_1>(opened.DecoderInternal);
