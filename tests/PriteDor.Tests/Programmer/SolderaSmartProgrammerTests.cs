@@ -17,6 +17,8 @@ using Station = BrilaTor.Models.CommandStations.SolderaSmartProgrammer.SolderaSm
 
 namespace PriteDor.Tests.Programmer
 {
+    using App = BrilaTor.Models.App;
+
     /// <summary>The SmartProgrammer station against its stand-in, called as PriteDor's SolderaSmartProgrammer and FirmwareUpdateDirectViewModel call it.</summary>
     [Collection("ProgramData")]
     public class SolderaSmartProgrammerTests : IAsyncLifetime
