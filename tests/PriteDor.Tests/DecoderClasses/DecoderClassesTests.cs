@@ -55,6 +55,10 @@ namespace PriteDor.Tests.DecoderClasses
             var decoder = Read(new SolderaSmartDecoder4_1(new Library.SolderaSmartDecoder4_1(new Locomotive(station, "3", null), model)));
             var simple = decoder.GetFunctionMappings().Single(mapping => mapping.Index == 1);
             Assert.Equal(new eConnectorName[] { eConnectorPhysical.AUX0_FRONT, eConnectorPhysical.AUX1 }, simple.OutsPhysical.GetList());
+            // An output taken out of the simple mapping is cleared in its CV.
+            simple.OutsPhysical.Remove(eConnectorPhysical.AUX1);
+            Assert.Equal((byte)0b1, decoder.Decoder.GetConfigurationVariable(0, 0, 35, eConfigurationVariableType.Byte).Value);
+            simple.OutsPhysical.Add(eConnectorPhysical.AUX1);
 
             Assert.True(await decoder.ConvertSimpleMappingToComplexMapping());
             await decoder.OnStoreChangesCommand();

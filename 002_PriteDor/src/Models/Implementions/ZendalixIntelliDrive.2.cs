@@ -130,12 +130,12 @@ namespace PriteDor.Models.Implementions
             }
             /// <summary>
             /// Writes the lists back into the configuration values. Only changes that carry
-            /// NewItems do this. A Remove or Reset, which includes Clear, has null NewItems and
+            /// NewItems or OldItems (Add, Remove, Replace) do this. A Reset, which includes Clear,
             /// leaves the values untouched.
             /// </summary>
             private void Outs_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
             {
-                if (e.NewItems != null)
+                if (e.NewItems != null || e.OldItems != null)
                 {
                     // Every flag value is cleared first and then set again from the full list. An
                     // output that is no longer listed therefore ends up as 0.
