@@ -1,5 +1,4 @@
 using BrilaTor.Enums;
-using BrilaTor.Enums.RailCom;
 using PriteDor.Interfaces.Project;
 using PriteDor.Interfaces.Project.BrakeControl;
 using PriteDor.Interfaces.Project.Effects;
