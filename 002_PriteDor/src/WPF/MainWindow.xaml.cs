@@ -28,6 +28,7 @@ namespace PriteDor.WPF
             DependencyService.Register<BrilaTor.Interfaces.ILogger, Models.Logger>();
             DependencyService.Register<BrilaTor.Models.Cars.SolderaMeasureCar.IMeasureCarConnectionHandler, DependencyImplementation.SolderaSmartMeasureCarDiscoverOverUsb>();
             DependencyService.Register<BrilaTor.Models.CommandStations.SolderaBatchTester.ISolderaBatchTesterDiscover, DependencyImplementation.SolderaBatchTesterDiscoverOverUsb>();
+            DependencyService.Register<BrilaTor.Files.ILocomotiveProgrammingFileManager, DependencyImplementation.LocomotiveProgrammingFileManager>();
 
             LoadApplication(new PriteDor.App());
         }
