@@ -147,13 +147,13 @@ namespace PriteDor.Tests.Stations
             Assert.Equal(12, accessory.Address);
             Assert.False(accessory.ShowSaveIcon);
 
+            // A short on the track reaches the page's handler (before a second connection could take it).
+            device.ShortCircuit();
+            Assert.Same(shortCircuit.Task, await Task.WhenAny(shortCircuit.Task, Task.Delay(5000)));
+
             IManagedAccessory read = Assert.Single((await Connect()).GetManagedAccessories());
             Assert.Equal("Weiche 12", read.Name1);
             Assert.Equal(12, read.Address);
-
-            // A short on the track reaches the page's handler.
-            device.ShortCircuit();
-            Assert.Same(shortCircuit.Task, await Task.WhenAny(shortCircuit.Task, Task.Delay(5000)));
         }
 
         [Fact]
