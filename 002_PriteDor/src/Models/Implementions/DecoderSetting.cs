@@ -93,10 +93,5 @@ namespace PriteDor.Models.Implementions
             for (int i = 0; i < Length; i++)
                 Get(decoder, i).Value = i < bytes.Length ? bytes[i] : (byte)0;
         }
-
-        public Models.ConfigurationVariable[] GetCv(iDecoder decoder)
-        {
-            return Enumerable.Range(0, Type == eConfigurationVariableType.Byte ? Length : 1).Select(i => new Models.ConfigurationVariable(Get(decoder, i), true)).ToArray();
-        }
     }
 }
