@@ -141,6 +141,11 @@ namespace PriteDor.Tests.DecoderClasses
             // Removing the long block frees both its slots.
             decoder.RemoveFunctionMapping(longBlock);
             Assert.Equal(1, decoder.GetUnusedFunctionMappingSlot(true).Index);
+
+            // A decoder read again finds the blocks in its slots.
+            var again = Read(new SolderaSmartDecoderXP5_1(new Library.SolderaSmartDecoderXP5_1(new Locomotive(station, "3", null), model)));
+            Assert.Equal(new[] { "3 AUX1 Forwards", "8 2 " }, again.GetFunctionMappings().Select(block =>
+                $"{string.Join(",", block.Ons.GetList())} {string.Join(",", block.OutsPhysical.GetList().Select(output => output.ToString()).Concat(block.OutsSound.GetList().Select(id => id.ToString())))} {block.Direction}"));
         }
     }
 }

@@ -23,6 +23,8 @@ namespace PriteDor.Models.Implementions
         private const byte FunctionMappingSlotCount = 64;
 
         private readonly List<ISoundfile> soundfiles = new List<ISoundfile>();
+        private readonly List<IFunctionMapping> functionMappingsRead = new List<IFunctionMapping>();
+        private bool isFunctionMappingRead;
 
         public SolderaSmartDecoderXP5_1(BrilaTor.Models.Decoders.DecoderModels.SolderaSmartDecoderXP5_1 decoder) : base(decoder)
         {
@@ -48,6 +50,37 @@ namespace PriteDor.Models.Implementions
             set
             {
             }
+        }
+
+        /// <summary>
+        /// The blocks in the slots, read once, and the mappings added since.
+        /// </summary>
+        public override IFunctionMapping[] GetFunctionMappings()
+        {
+            var added = base.GetFunctionMappings();
+            if (!isFunctionMappingRead)
+            {
+                isFunctionMappingRead = true;
+                var held = added.OfType<SmartDecoderXP5_1FunctionMappingComplexBlock>().Select(block => block.Index).ToArray();
+                for (int index = 0; index < FunctionMappingSlotCount; index++)
+                {
+                    var slot = GetFunctionMappingSlot((byte)index);
+                    if (slot.BlockType != eFunctionMappingComplexBlockType.None && !held.Contains(index))
+                        functionMappingsRead.Add(new SmartDecoderXP5_1FunctionMappingComplexBlock(this, slot));
+                    if (IsLongBlock(slot.BlockType))
+                        index++;
+                }
+            }
+
+            return functionMappingsRead.Concat(added).ToArray();
+        }
+
+        public override void RemoveFunctionMapping(IFunctionMapping functionMapping)
+        {
+            if (functionMappingsRead.Remove(functionMapping))
+                functionMapping.Remove();
+            else
+                base.RemoveFunctionMapping(functionMapping);
         }
 
         protected override IFunctionMapping CreateFunctionMapping()
@@ -201,13 +234,37 @@ namespace PriteDor.Models.Implementions
                 eConnectorPhysical.ExtendedAUX2, eConnectorPhysical.ExtendedAUX3, eConnectorPhysical.ExtendedAUX4, eConnectorPhysical.ExtendedAUX5
             };
 
+            /// <summary>
+            /// Where Validate puts each part of a block, by type: the keys, the output bits, the
+            /// extended output bits, the sound slots and the sound flags. Positions 0 to 7 are the
+            /// CVs of the first slot, 8 to 15 those of the second.
+            /// </summary>
+            private static readonly Dictionary<eFunctionMappingComplexBlockType, int[][]> Layouts = new Dictionary<eFunctionMappingComplexBlockType, int[][]>
+            {
+                { eFunctionMappingComplexBlockType.ExtendedAux, new[] { new[] { 1, 2, 3 }, new[] { 5, 6, 7 }, new[] { 4 }, new int[0], new int[0] } },
+                { eFunctionMappingComplexBlockType.AuxShort, new[] { new[] { 1, 2, 3 }, new[] { 4, 5, 6, 7 }, new int[0], new int[0], new int[0] } },
+                { eFunctionMappingComplexBlockType.AuxLong, new[] { new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11 }, new[] { 12, 13, 14, 15 }, new int[0], new int[0], new int[0] } },
+                { eFunctionMappingComplexBlockType.SoundShort, new[] { new[] { 1, 2 }, new int[0], new int[0], new[] { 3, 4, 5, 6 }, new[] { 7 } } },
+                { eFunctionMappingComplexBlockType.SoundLong, new[] { new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10 }, new int[0], new int[0], new[] { 11, 12, 13, 14 }, new[] { 15 } } },
+                { eFunctionMappingComplexBlockType.AuxSound, new[] { new[] { 1, 2, 3, 4, 5, 6 }, new[] { 7, 8, 9, 10 }, new int[0], new[] { 11, 12, 13, 14 }, new[] { 15 } } },
+            };
+
             private string name;
             private eDirections? direction;
 
-            public SmartDecoderXP5_1FunctionMappingComplexBlock(SolderaSmartDecoderXP5_1 decoder)
+            public SmartDecoderXP5_1FunctionMappingComplexBlock(SolderaSmartDecoderXP5_1 decoder) : this(decoder, null)
+            {
+            }
+
+            /// <summary>
+            /// A block read from the slot where it starts.
+            /// </summary>
+            internal SmartDecoderXP5_1FunctionMappingComplexBlock(SolderaSmartDecoderXP5_1 decoder, SmartDecoderXP5_1FunctionMappingSlot slot)
             {
                 Decoder = decoder;
                 PossibleSwitchingFunctions = decoder.GetFunctionKeys();
+                if (slot != null)
+                    Read(slot);
                 Ons.CollectionChanged += Mapping_CollectionChanged;
                 Offs.CollectionChanged += Mapping_CollectionChanged;
                 OutsPhysical.CollectionChanged += Mapping_CollectionChanged;
@@ -347,6 +404,46 @@ namespace PriteDor.Models.Implementions
             public bool UseLocoMappingLines()
             {
                 return OutsPhysical.Any(connector => Decoder.LocoProcessor.GetFunctionMappingForConnector(connector) != null);
+            }
+
+            private void Read(SmartDecoderXP5_1FunctionMappingSlot slot)
+            {
+                FunctionMappingSlot1 = slot;
+                BlockType = slot.BlockType;
+                if (IsLongBlock(BlockType))
+                    FunctionMappingSlot2 = Decoder.GetFunctionMappingSlot((byte)(slot.Index + 1));
+                var information = slot.ConfigurationVariable0.Value ?? 0;
+                direction = (information & 1) != 0 ? eDirections.Forwards : (information & 2) != 0 ? eDirections.Backwards : (eDirections?)null;
+
+                var layout = Layouts[BlockType];
+                foreach (var value in layout[0].Select(GetValue).Where(value => value != 0xFF))
+                {
+                    var functionKey = Decoder.GetFunctionKey((byte)(value & 0x7F));
+                    if (functionKey != null)
+                        ((value & 0x80) == 0 ? (IList<IFunctionKey>)Ons : Offs).Add(functionKey);
+                }
+                ReadFlags(AuxOutputs, layout[1]);
+                ReadFlags(ExtendedAuxOutputs, layout[2]);
+                foreach (var value in layout[3].Select(GetValue).Where(value => value != 0xFF))
+                    OutsSound.Add(new DecoderSoundslot(value));
+                OutSoundFlags = layout[4].Select(GetValue).FirstOrDefault();
+            }
+
+            private void ReadFlags(eConnectorName[] outputs, int[] positions)
+            {
+                var flags = positions.Select(GetValue).ToArray();
+                for (int i = 0; i < outputs.Length && i / 8 < flags.Length; i++)
+                {
+                    if ((flags[i / 8] & (1 << (i % 8))) != 0)
+                        (outputs[i] is eConnectorLogical ? (IList<eConnectorName>)OutsLogical : OutsPhysical).Add(outputs[i]);
+                }
+            }
+
+            private byte GetValue(int position)
+            {
+                var slot = position < 8 ? FunctionMappingSlot1 : FunctionMappingSlot2;
+                var configurationVariable = new[] { slot.ConfigurationVariable0, slot.ConfigurationVariable1, slot.ConfigurationVariable2, slot.ConfigurationVariable3, slot.ConfigurationVariable4, slot.ConfigurationVariable5, slot.ConfigurationVariable6, slot.ConfigurationVariable7 }[position % 8];
+                return configurationVariable.Value ?? 0;
             }
 
             private void Mapping_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
