@@ -80,6 +80,25 @@ namespace PriteDor.Tests.DecoderClasses
         }
 
         [Fact]
+        public async Task SoundDecoderKeepsAKeysSoundSlotsAndMuteWithItsMapping()
+        {
+            var decoder = Read(new SolderaSmartDecoder4_1Sound(new Library.SolderaSmartDecoder4_1Sound(new Locomotive(station, "3", null), model)));
+            decoder.IsComplexMappingEnabled = true;
+            var mapping = decoder.AddFunctionMapping();
+            mapping.Ons.Add(decoder.GetFunctionKey(5));
+            mapping.OutsLogical.Add(eConnectorLogical.Mute);
+            mapping.OutsSound.Add(decoder.GetSoundslots()[1]);
+            Assert.Equal(5, decoder.FunctionKeyForSoundFader.Number);
+            await decoder.OnStoreChangesCommand();
+
+            var again = Read(new SolderaSmartDecoder4_1Sound(new Library.SolderaSmartDecoder4_1Sound(new Locomotive(station, "3", null), model)));
+            var read = Assert.Single(again.GetFunctionMappings());
+            Assert.Equal(new byte[] { 5 }, read.Ons.GetList());
+            Assert.Equal(new eConnectorName[] { eConnectorLogical.Mute }, read.OutsLogical.GetList());
+            Assert.Equal(new byte[] { 2 }, read.OutsSound.GetList());
+        }
+
+        [Fact]
         public void EmergencyConnectorEffectAndFunctionKeyIconsAreWrittenToTheirCvs()
         {
             var decoder = Read(new SolderaSmartDecoderEmergency(new Library.SolderaSmartDecoderEmergency(new Locomotive(station, "3", null), model)), true);

@@ -48,12 +48,12 @@ namespace PriteDor.Models.Implementions
         }
 
         /// <summary>
-        /// The decoder's sound slots with the key that plays each.
+        /// The decoder's 32 sound slots with the key that plays each.
         /// </summary>
         public ISoundslot[] GetSoundslots()
         {
             var soundMapping = new SolderaSmartDecoder4_1SoundFunctionMapping(this, null);
-            return DecoderSoundslot.GetSoundslots(Decoder).Select(soundslot => (ISoundslot)new Soundslot(soundslot.Id, soundMapping.GetSoundslotConfigurationVariable(soundslot.Id).Value ?? 0xFF)).ToArray();
+            return Enumerable.Range(1, 32).Select(id => (ISoundslot)new Soundslot((byte)id, soundMapping.GetSoundslotConfigurationVariable(id).Value ?? 0xFF)).ToArray();
         }
 
         public class Soundslot : ISoundslot

@@ -51,7 +51,7 @@ namespace PriteDor.Models.Implementions
 
         /// <summary>
         /// Simple mapping: one entry for each of CV33 to CV46 (F0 forwards and backwards, F1 to F12).
-        /// Complex mapping: the lines in use, read once, and the mappings added since.
+        /// Complex mapping: the lines and sound keys in use, read once, and the mappings added since.
         /// </summary>
         public override IFunctionMapping[] GetFunctionMappings()
         {
@@ -66,11 +66,37 @@ namespace PriteDor.Models.Implementions
             if (!isComplexMappingRead)
             {
                 isComplexMappingRead = true;
+                var held = added.OfType<ZendalixIntelliDriveFunctionComplexMapping>().ToArray();
+                var soundKeys = new List<byte>(held.Where(mapping => mapping.FunctionSoundMappingLine?.FunctionKey != null).Select(mapping => mapping.FunctionSoundMappingLine.FunctionKey.Number));
                 for (byte i = 1; i <= 32; i++)
                 {
                     var line = new ZendalixIntelliDriveFunctionComplexMappingLine(this, i);
-                    if (line.IsUsed && !added.OfType<ZendalixIntelliDriveFunctionComplexMapping>().Any(mapping => mapping.FunctionComplexMappingLine?.Index == i))
-                        complexMappingsRead.Add(new ZendalixIntelliDriveFunctionComplexMapping(this, line, null, null));
+                    if (!line.IsUsed || held.Any(mapping => mapping.FunctionComplexMappingLine?.Index == i))
+                        continue;
+
+                    // A line of one key alone also takes that key's sounds, mute and volume control.
+                    var mapping = new ZendalixIntelliDriveFunctionComplexMapping(this, line, null, null);
+                    if (this is ISounds && mapping.Ons.Count == 1 && mapping.Offs.Count == 0 && mapping.Driving == null && mapping.Direction == null && !soundKeys.Contains(mapping.Ons[0].Number))
+                    {
+                        var soundMapping = new SolderaSmartDecoder4_1SoundFunctionMapping(this, mapping.Ons[0]);
+                        if (soundMapping.IsUsed)
+                        {
+                            soundKeys.Add(mapping.Ons[0].Number);
+                            mapping = new ZendalixIntelliDriveFunctionComplexMapping(this, line, soundMapping, null);
+                        }
+                    }
+                    complexMappingsRead.Add(mapping);
+                }
+
+                // A sound decoder also switches sound slots, mute and volume control by keys of no line.
+                if (this is ISounds)
+                {
+                    foreach (var functionKey in GetFunctionKeys().Where(key => key.Number <= 28 && !soundKeys.Contains(key.Number)))
+                    {
+                        var soundMapping = new SolderaSmartDecoder4_1SoundFunctionMapping(this, functionKey);
+                        if (soundMapping.IsUsed)
+                            complexMappingsRead.Add(new ZendalixIntelliDriveFunctionComplexMapping(this, null, soundMapping, null));
+                    }
                 }
             }
 
