@@ -53,6 +53,8 @@ namespace PriteDor.Tests.DecoderClasses
             device.Decoder.Set(113, 0);
             device.Decoder.Set(114, 0b10);
             var decoder = Read(new SolderaSmartDecoder4_1(new Library.SolderaSmartDecoder4_1(new Locomotive(station, "3", null), model)));
+            // The identity comes from the decoder's CVs (serial CV268 to CV265, version CV7) and its database row.
+            Assert.Equal(new[] { "162", "12345678", "5" }, new[] { decoder.ManufacturerId, decoder.Serial, decoder.Firmware });
             var simple = decoder.GetFunctionMappings().Single(mapping => mapping.Index == 1);
             Assert.Equal(new eConnectorName[] { eConnectorPhysical.AUX0_FRONT, eConnectorPhysical.AUX1 }, simple.OutsPhysical.GetList());
             // An output taken out of the simple mapping is cleared in its CV.
