@@ -61,7 +61,7 @@ namespace Devices.SmartProgrammer
             { "IsProtocolDccEnabled", "1" }, { "IsProtocolRailcomEnabled", "1" }, { "IsProtocolRailcomPlusEnabled", "0" }, { "IsProtocolMfxEnabled", "0" },
             { "TrackDigitalVoltageMinimum", "12" }, { "TrackDigitalVoltageMaximum", "18" }, { "IsTrackDigitalVoltageAuto", "1" },
             { "TrackDirectCurrentVoltageMinimum", "0" }, { "TrackDirectCurrentVoltageMaximum", "12" }, { "TrackCurrentMaximum", "1.5" },
-            { "RailComCalibrationValue", "0" }, { "IsTesterEnabled", "0" }, { "WiFiSsid", string.Empty }, { "WiFiPassword", string.Empty },
+            { "RailComCalibrationValue", "0" }, { "IsTesterEnabled", "0" }, { "IsTesterNem651Enabled", "0" }, { "IsAnalogTrackEnabled", "0" }, { "WiFiSsid", string.Empty }, { "WiFiPassword", string.Empty },
         };
 
         private static readonly Dictionary<string, (double Minimum, double Maximum)> ranges = new Dictionary<string, (double, double)>
@@ -84,6 +84,18 @@ namespace Devices.SmartProgrammer
             running.Cancel();
             listener.Stop();
         }
+
+        /// <summary>A short on the track: the programmer switches the track off and reports it once.</summary>
+        public void ShortCircuit()
+        {
+            lock (sync)
+            {
+                Mode = ModeOff;
+                shortCircuitReported = false;
+            }
+        }
+
+        private bool? shortCircuitReported;
 
         public void SetSensor(int sensor, bool state)
         {
@@ -196,8 +208,11 @@ namespace Devices.SmartProgrammer
                         return "OK";
                     case "STATE":
                         return string.Format(CultureInfo.InvariantCulture, "OK {0} {1}", TrackVoltage, TrackCurrent);
-                    case "SENSORS":
-                        return "OK " + string.Join(" ", Sensors.Select(s => s ? "1" : "0"));
+                    case "WATCH":
+                        // A short not yet reported, then the sensor states.
+                        string shortCircuit = shortCircuitReported == false ? "1" : "0";
+                        shortCircuitReported = null;
+                        return "OK " + shortCircuit + " " + string.Join(" ", Sensors.Select(s => s ? "1" : "0"));
                     case "RAILV2MODE":
                         if (Mode != ModeUpdateOverTrackV2 && Mode != ModeRailProgBoost)
                         {
@@ -264,7 +279,7 @@ namespace Devices.SmartProgrammer
                 {
                     return "ERR not 0 or 1";
                 }
-                if (key == "IsTesterEnabled" && value == "1" && !IsTesterAttached)
+                if (key.StartsWith("IsTester") && value == "1" && !IsTesterAttached)
                 {
                     return "ERR no tester attached";
                 }
