@@ -1,16 +1,12 @@
 using System.Collections.Generic;
 using BrilaTor.Enums;
-using BrilaTor.Enums.RailCom;
-using PriteDor.Interfaces.Project;
 
 namespace PriteDor.Models.Implementions
 {
     public partial class SolderaSmartDecoder4_1Sound
     {
         /// <summary>
-        /// The CVs of the settings below: NMRA's numbers for the standard ones (CV27 brakes, CV28
-        /// RailCom, CV29 configuration, CV65 kick start); the others on their own page, one flag
-        /// per bit.
+        /// The CVs of the settings below, on page 9 (CV31), one flag per bit.
         /// </summary>
         private static readonly Dictionary<string, DecoderSetting> Settings = DecoderSetting.Table(
             new DecoderSetting(nameof(VolumeDefault), 257, eConfigurationVariableType.Byte, page: 9, bank: 0),

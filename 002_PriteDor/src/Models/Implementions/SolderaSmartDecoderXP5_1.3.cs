@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using BrilaTor.Enums;
-using BrilaTor.Enums.RailCom;
 using PriteDor.Interfaces.Project;
 
 namespace PriteDor.Models.Implementions
@@ -9,7 +8,7 @@ namespace PriteDor.Models.Implementions
     {
         /// <summary>
         /// The CVs of the settings below: NMRA's numbers for the standard ones (CV27 brakes, CV28
-        /// RailCom, CV29 configuration, CV65 kick start); the others on their own page, one flag
+        /// RailCom, CV29 configuration, CV65 kick start); the others on page 8 (CV31), one flag
         /// per bit.
         /// </summary>
         private static readonly Dictionary<string, DecoderSetting> Settings = DecoderSetting.Table(
