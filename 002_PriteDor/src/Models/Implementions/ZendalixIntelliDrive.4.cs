@@ -45,7 +45,7 @@ namespace PriteDor.Models.Implementions
                 // The driving and direction flags share two fields, and the checks run in a fixed
                 // order: go, forward, stop, backward. A later flag overwrites an earlier one. When
                 // both go and stop are set, driving ends up false. When both forward and backward
-                // are set, direction ends up Backward. When neither flag of a pair is set, the
+                // are set, direction ends up Backwards. When neither flag of a pair is set, the
                 // field keeps whatever value it had before this call. Reordering these four blocks
                 // changes the result for rows that set both flags of a pair.
                 if ((FunctionComplexMappingLine.DrivingGoConfigurationVariable.Value ?? FunctionComplexMappingLine.DrivingGoConfigurationVariable.DefaultValue) == 1)
@@ -66,7 +66,7 @@ namespace PriteDor.Models.Implementions
                 }
 
                 // Backward runs after forward, so a row with both direction flags set resolves to
-                // Backward.
+                // Backwards.
                 if ((FunctionComplexMappingLine.DirectionBackwardConfigurationVariable.Value ?? FunctionComplexMappingLine.DirectionBackwardConfigurationVariable.DefaultValue) == 1)
                 {
                     direction = eDirections.Backwards;
