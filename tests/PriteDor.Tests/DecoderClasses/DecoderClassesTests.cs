@@ -53,6 +53,8 @@ namespace PriteDor.Tests.DecoderClasses
             device.Decoder.Set(113, 0);
             device.Decoder.Set(114, 0b10);
             var decoder = Read(new SolderaSmartDecoder4_1(new Library.SolderaSmartDecoder4_1(new Locomotive(station, "3", null), model)));
+            // The identity comes from the decoder's CVs (serial CV268 to CV265, version CV7) and its database row.
+            Assert.Equal(new[] { "162", "12345678", "5" }, new[] { decoder.ManufacturerId, decoder.Serial, decoder.Firmware });
             var simple = decoder.GetFunctionMappings().Single(mapping => mapping.Index == 1);
             Assert.Equal(new eConnectorName[] { eConnectorPhysical.AUX0_FRONT, eConnectorPhysical.AUX1 }, simple.OutsPhysical.GetList());
             // An output taken out of the simple mapping is cleared in its CV.
@@ -77,6 +79,25 @@ namespace PriteDor.Tests.DecoderClasses
             again.RemoveFunctionMapping(mappings[1]);
             await again.OnStoreChangesCommand();
             Assert.Single(Read(new SolderaSmartDecoder4_1(new Library.SolderaSmartDecoder4_1(new Locomotive(station, "3", null), model))).GetFunctionMappings());
+        }
+
+        [Fact]
+        public async Task SoundDecoderKeepsAKeysSoundSlotsAndMuteWithItsMapping()
+        {
+            var decoder = Read(new SolderaSmartDecoder4_1Sound(new Library.SolderaSmartDecoder4_1Sound(new Locomotive(station, "3", null), model)));
+            decoder.IsComplexMappingEnabled = true;
+            var mapping = decoder.AddFunctionMapping();
+            mapping.Ons.Add(decoder.GetFunctionKey(5));
+            mapping.OutsLogical.Add(eConnectorLogical.Mute);
+            mapping.OutsSound.Add(decoder.GetSoundslots()[1]);
+            Assert.Equal(5, decoder.FunctionKeyForSoundFader.Number);
+            await decoder.OnStoreChangesCommand();
+
+            var again = Read(new SolderaSmartDecoder4_1Sound(new Library.SolderaSmartDecoder4_1Sound(new Locomotive(station, "3", null), model)));
+            var read = Assert.Single(again.GetFunctionMappings());
+            Assert.Equal(new byte[] { 5 }, read.Ons.GetList());
+            Assert.Equal(new eConnectorName[] { eConnectorLogical.Mute }, read.OutsLogical.GetList());
+            Assert.Equal(new byte[] { 2 }, read.OutsSound.GetList());
         }
 
         [Fact]
@@ -141,6 +162,11 @@ namespace PriteDor.Tests.DecoderClasses
             // Removing the long block frees both its slots.
             decoder.RemoveFunctionMapping(longBlock);
             Assert.Equal(1, decoder.GetUnusedFunctionMappingSlot(true).Index);
+
+            // A decoder read again finds the blocks in its slots.
+            var again = Read(new SolderaSmartDecoderXP5_1(new Library.SolderaSmartDecoderXP5_1(new Locomotive(station, "3", null), model)));
+            Assert.Equal(new[] { "3 AUX1 Forwards", "8 2 " }, again.GetFunctionMappings().Select(block =>
+                $"{string.Join(",", block.Ons.GetList())} {string.Join(",", block.OutsPhysical.GetList().Select(output => output.ToString()).Concat(block.OutsSound.GetList().Select(id => id.ToString())))} {block.Direction}"));
         }
     }
 }
