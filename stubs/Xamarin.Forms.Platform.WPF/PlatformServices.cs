@@ -26,6 +26,9 @@ namespace Xamarin.Forms.Platform.WPF
         {
             mainThread = new Thread(() =>
             {
+                // As a UI dispatcher does: awaits on the main thread resume there, and an
+                // exception thrown out of an async void handler lands in the loop below.
+                SynchronizationContext.SetSynchronizationContext(new MainQueueSynchronizationContext(this));
                 foreach (var action in mainQueue.GetConsumingEnumerable())
                 {
                     try { action(); }
@@ -98,6 +101,31 @@ namespace Xamarin.Forms.Platform.WPF
                 else
                     timer.Change(interval, Timeout.InfiniteTimeSpan);
             }), null, interval, Timeout.InfiniteTimeSpan);
+        }
+
+        class MainQueueSynchronizationContext : SynchronizationContext
+        {
+            readonly HeadlessPlatformServices services;
+
+            public MainQueueSynchronizationContext(HeadlessPlatformServices services) { this.services = services; }
+
+            public override void Post(SendOrPostCallback d, object state) => services.BeginInvokeOnMainThread(() => d(state));
+
+            public override void Send(SendOrPostCallback d, object state)
+            {
+                if (!services.IsInvokeRequired)
+                {
+                    d(state);
+                    return;
+                }
+                using (var done = new ManualResetEventSlim())
+                {
+                    services.BeginInvokeOnMainThread(() => { try { d(state); } finally { done.Set(); } });
+                    done.Wait();
+                }
+            }
+
+            public override SynchronizationContext CreateCopy() => this;
         }
 
         class QueueTicker : Ticker
