@@ -126,10 +126,8 @@ namespace PriteDor.Tests.Programmer
             ((iCommandStation)station).PowerMode = 2;
             Assert.Equal(eSolderaSmartProgrammerPowerMode.RailOperation, station.Mode);
             ((Locomotive)car).Speed = new Speed(10, eDirections.Backward);
-            for (int i = 0; i < 50 && !device.Driven.ContainsKey(3); i++)
-            {
-                System.Threading.Thread.Sleep(20);
-            }
+            // The next request waits for the one the speed sent.
+            Assert.Equal(eSolderaSmartProgrammerPowerMode.RailOperation, station.Mode);
             Assert.Equal((10, false), (device.Driven[3].Step, device.Driven[3].Forward));
         }
 
