@@ -255,6 +255,9 @@ namespace PriteDor.Models.Implementions
 
         #region Managed cars, accessories, sensors and scenarios
 
+        /// <summary>Whether the app works with the cars the programmer keeps; switched off for a firmware update.</summary>
+        public bool UseManagedCars { get; set; } = true;
+
         /// <summary>The cars the programmer keeps, read from it the first time.</summary>
         public IManagedCar[] GetManagedCars()
         {

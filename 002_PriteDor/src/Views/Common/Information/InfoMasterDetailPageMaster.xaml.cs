@@ -44,7 +44,7 @@ namespace PriteDor.Views.Common.Information
                 // is built; a later mode change does not add or remove it.
                 if (Datastore.ApplicationUserInterfaceMode == eUserInterfaceMode.Expert)
                 {
-                    MenuItems.Add(new InfoMasterDetailPageMenuItem { Title = Translation.GetTranslation("menu.tools", false), TargetType = System.Type.GetType("PriteDor.Views.Common.Information.ToolsPage") });
+                    MenuItems.Add(new InfoMasterDetailPageMenuItem { Title = Translation.GetTranslation("menu.tools", false), TargetType = typeof(ToolsPage) });
                 }
                 Title = Translation.GetTranslation("toolbar.information", false);
             }
