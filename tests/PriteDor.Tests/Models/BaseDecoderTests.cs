@@ -45,12 +45,12 @@ namespace PriteDor.Tests.Models
 
             library.GetConfigurationVariable(0, 0, 3, eConfigurationVariableType.Byte).Value = 12;
             Assert.True(decoder.HasStoreChangesState);
-            Assert.True(decoder.StoreChangesState);
+            Assert.False(decoder.StoreChangesState);
             Assert.Null(await station.ReadConfigurationVariableProgrammingTrack(3));
 
             await decoder.OnStoreChangesCommand();
             Assert.Equal((byte)12, await station.ReadConfigurationVariableProgrammingTrack(3));
-            Assert.False(decoder.StoreChangesState);
+            Assert.True(decoder.StoreChangesState);
             Assert.Equal(2, raised);
         }
 

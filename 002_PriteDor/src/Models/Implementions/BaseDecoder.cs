@@ -25,7 +25,7 @@ namespace PriteDor.Models.Implementions
         private readonly List<IFunctionKey> functionKeys = new List<IFunctionKey>();
         private readonly List<IFunctionMapping> functionMappings = new List<IFunctionMapping>();
         private bool isComplexMappingEnabled;
-        private bool storeChangesState;
+        private bool storeChangesState = true;
 
         protected BaseDecoder(iDecoder decoder)
         {
@@ -34,7 +34,7 @@ namespace PriteDor.Models.Implementions
             Decoder.ConfigurationVariableValueChanged += (sender, e) =>
             {
                 if (e.IsTemporary)
-                    StoreChangesState = true;
+                    StoreChangesState = false;
             };
         }
 
@@ -63,7 +63,7 @@ namespace PriteDor.Models.Implementions
         public virtual bool HasStoreChangesState => !Decoder.AutomaticWriteConfigurationVariable;
 
         /// <summary>
-        /// True while changed CVs wait to be written to the decoder.
+        /// False while changed CVs wait to be written to the decoder, as the pages read it.
         /// </summary>
         public bool StoreChangesState
         {
@@ -81,7 +81,7 @@ namespace PriteDor.Models.Implementions
         public virtual async Task OnStoreChangesCommand()
         {
             await Decoder.WriteChangedConfigurationVariables();
-            StoreChangesState = false;
+            StoreChangesState = true;
         }
 
         #endregion
