@@ -53,6 +53,30 @@ namespace PriteDor.Models.Implementions
 
         #endregion
 
+        #region Settings
+
+        /// <summary>
+        /// The entry of a property in the settings table of the decoder class; a class with a table
+        /// looks there first, then in its base class's.
+        /// </summary>
+        internal virtual DecoderSetting GetSetting(string name)
+        {
+            throw new KeyNotFoundException(name);
+        }
+
+        protected T Get<T>([CallerMemberName] string name = null)
+        {
+            return GetSetting(name).Get<T>(Decoder);
+        }
+
+        protected void Set<T>(T value, [CallerMemberName] string name = null)
+        {
+            GetSetting(name).Set(Decoder, value);
+            OnPropertyChanged(name);
+        }
+
+        #endregion
+
         #region IDecoder
 
         public event EventHandler StoreChangesStateChanged;

@@ -42,39 +42,51 @@ namespace PriteDor.Models.Implementions
             return decoder.GetConfigurationVariable(Page, Bank, (ushort)(Index + offset), offset == 0 ? Type : eConfigurationVariableType.Byte, Name, null, offset == 0 ? DefaultValue : (byte)0);
         }
 
-        public byte GetByte(iDecoder decoder)
+        /// <summary>
+        /// The value as the property's type: a bool is a flag, a ushort a word, a string a text,
+        /// anything else a byte.
+        /// </summary>
+        public T Get<T>(iDecoder decoder)
+        {
+            if (typeof(T) == typeof(bool))
+                return (T)(object)(GetByte(decoder) == 1);
+            if (typeof(T) == typeof(ushort))
+                return (T)(object)(ushort)((GetByte(decoder) << 8) | (Get(decoder, 1).Value ?? 0));
+            if (typeof(T) == typeof(string))
+                return (T)(object)GetText(decoder);
+            return (T)(object)GetByte(decoder);
+        }
+
+        public void Set<T>(iDecoder decoder, T value)
+        {
+            if (value is bool flag)
+            {
+                Get(decoder).Value = (byte)(flag ? 1 : 0);
+            }
+            else if (value is ushort word)
+            {
+                Get(decoder).Value = (byte)(word >> 8);
+                Get(decoder, 1).Value = (byte)word;
+            }
+            else if (typeof(T) == typeof(string))
+            {
+                var bytes = Encoding.ASCII.GetBytes((string)(object)value ?? string.Empty);
+                for (int i = 0; i < Length; i++)
+                    Get(decoder, i).Value = i < bytes.Length ? bytes[i] : (byte)0;
+            }
+            else
+            {
+                Get(decoder).Value = (byte)(object)value;
+            }
+        }
+
+        private byte GetByte(iDecoder decoder)
         {
             var configurationVariable = Get(decoder);
             return configurationVariable.Value ?? configurationVariable.DefaultValue;
         }
 
-        public void SetByte(iDecoder decoder, byte value)
-        {
-            Get(decoder).Value = value;
-        }
-
-        public bool GetBool(iDecoder decoder)
-        {
-            return GetByte(decoder) == 1;
-        }
-
-        public void SetBool(iDecoder decoder, bool value)
-        {
-            SetByte(decoder, (byte)(value ? 1 : 0));
-        }
-
-        public ushort GetWord(iDecoder decoder)
-        {
-            return (ushort)((GetByte(decoder) << 8) | (Get(decoder, 1).Value ?? 0));
-        }
-
-        public void SetWord(iDecoder decoder, ushort value)
-        {
-            SetByte(decoder, (byte)(value >> 8));
-            Get(decoder, 1).Value = (byte)value;
-        }
-
-        public string GetText(iDecoder decoder)
+        private string GetText(iDecoder decoder)
         {
             var text = new StringBuilder();
             for (int i = 0; i < Length; i++)
@@ -85,13 +97,6 @@ namespace PriteDor.Models.Implementions
                 text.Append((char)character);
             }
             return text.ToString();
-        }
-
-        public void SetText(iDecoder decoder, string value)
-        {
-            var bytes = Encoding.ASCII.GetBytes(value ?? string.Empty);
-            for (int i = 0; i < Length; i++)
-                Get(decoder, i).Value = i < bytes.Length ? bytes[i] : (byte)0;
         }
     }
 }

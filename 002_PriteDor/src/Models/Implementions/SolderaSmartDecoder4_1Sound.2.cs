@@ -26,23 +26,28 @@ namespace PriteDor.Models.Implementions
             new DecoderSetting(nameof(VolumeControlStep3), 265, eConfigurationVariableType.Byte, page: 9, bank: 0),
             new DecoderSetting(nameof(IsVolumeControlByPotentiometer), 260, eConfigurationVariableType.Bit7, page: 9, bank: 0));
 
+        internal override DecoderSetting GetSetting(string name)
+        {
+            return Settings.TryGetValue(name, out var setting) ? setting : base.GetSetting(name);
+        }
+
         public bool HasSound => true;
-        public byte VolumeDefault { get => Settings[nameof(VolumeDefault)].GetByte(Decoder); set { Settings[nameof(VolumeDefault)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte MaxVolumeDefault { get => Settings[nameof(MaxVolumeDefault)].GetByte(Decoder); set { Settings[nameof(MaxVolumeDefault)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte VolumeMute { get => Settings[nameof(VolumeMute)].GetByte(Decoder); set { Settings[nameof(VolumeMute)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSoundSettingDriveLockEnabled { get => Settings[nameof(IsSoundSettingDriveLockEnabled)].GetBool(Decoder); set { Settings[nameof(IsSoundSettingDriveLockEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSoundSettingDriveStopEnabled { get => Settings[nameof(IsSoundSettingDriveStopEnabled)].GetBool(Decoder); set { Settings[nameof(IsSoundSettingDriveStopEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSoundSettingDriveHoldEnabled { get => Settings[nameof(IsSoundSettingDriveHoldEnabled)].GetBool(Decoder); set { Settings[nameof(IsSoundSettingDriveHoldEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSoundSettingDriveSlowEnabled { get => Settings[nameof(IsSoundSettingDriveSlowEnabled)].GetBool(Decoder); set { Settings[nameof(IsSoundSettingDriveSlowEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSoundSettingDriveLockAnalogEnabled { get => Settings[nameof(IsSoundSettingDriveLockAnalogEnabled)].GetBool(Decoder); set { Settings[nameof(IsSoundSettingDriveLockAnalogEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSoundSettingCouplingEnabled { get => Settings[nameof(IsSoundSettingCouplingEnabled)].GetBool(Decoder); set { Settings[nameof(IsSoundSettingCouplingEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSoundSettingUseWheelSensor { get => Settings[nameof(IsSoundSettingUseWheelSensor)].GetBool(Decoder); set { Settings[nameof(IsSoundSettingUseWheelSensor)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSettingsCountGears { get => Settings[nameof(SoundSettingsCountGears)].GetByte(Decoder); set { Settings[nameof(SoundSettingsCountGears)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSettingsCountCylinders { get => Settings[nameof(SoundSettingsCountCylinders)].GetByte(Decoder); set { Settings[nameof(SoundSettingsCountCylinders)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte VolumeControlStep1 { get => Settings[nameof(VolumeControlStep1)].GetByte(Decoder); set { Settings[nameof(VolumeControlStep1)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte VolumeControlStep2 { get => Settings[nameof(VolumeControlStep2)].GetByte(Decoder); set { Settings[nameof(VolumeControlStep2)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte VolumeControlStep3 { get => Settings[nameof(VolumeControlStep3)].GetByte(Decoder); set { Settings[nameof(VolumeControlStep3)].SetByte(Decoder, value); OnPropertyChanged(); } }
+        public byte VolumeDefault { get => Get<byte>(); set => Set(value); }
+        public byte MaxVolumeDefault { get => Get<byte>(); set => Set(value); }
+        public byte VolumeMute { get => Get<byte>(); set => Set(value); }
+        public bool IsSoundSettingDriveLockEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsSoundSettingDriveStopEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsSoundSettingDriveHoldEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsSoundSettingDriveSlowEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsSoundSettingDriveLockAnalogEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsSoundSettingCouplingEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsSoundSettingUseWheelSensor { get => Get<bool>(); set => Set(value); }
+        public byte SoundSettingsCountGears { get => Get<byte>(); set => Set(value); }
+        public byte SoundSettingsCountCylinders { get => Get<byte>(); set => Set(value); }
+        public byte VolumeControlStep1 { get => Get<byte>(); set => Set(value); }
+        public byte VolumeControlStep2 { get => Get<byte>(); set => Set(value); }
+        public byte VolumeControlStep3 { get => Get<byte>(); set => Set(value); }
         public bool HasVolumeControlByPotentiometer => true;
-        public bool IsVolumeControlByPotentiometer { get => Settings[nameof(IsVolumeControlByPotentiometer)].GetBool(Decoder); set { Settings[nameof(IsVolumeControlByPotentiometer)].SetBool(Decoder, value); OnPropertyChanged(); } }
+        public bool IsVolumeControlByPotentiometer { get => Get<bool>(); set => Set(value); }
     }
 }

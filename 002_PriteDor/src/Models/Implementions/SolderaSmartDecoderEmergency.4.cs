@@ -103,98 +103,103 @@ namespace PriteDor.Models.Implementions
             new DecoderSetting(nameof(WatchdogEngineCurrent), 346, eConfigurationVariableType.Byte, page: 8, bank: 0),
             new DecoderSetting(nameof(WatchdogTemperature), 347, eConfigurationVariableType.Byte, page: 8, bank: 0));
 
-        public byte AbcBrakeSpeed { get => Settings[nameof(AbcBrakeSpeed)].GetByte(Decoder); set { Settings[nameof(AbcBrakeSpeed)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte AbcBrakeVoltageDifference { get => Settings[nameof(AbcBrakeVoltageDifference)].GetByte(Decoder); set { Settings[nameof(AbcBrakeVoltageDifference)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool AbcUseAbv { get => Settings[nameof(AbcUseAbv)].GetBool(Decoder); set { Settings[nameof(AbcUseAbv)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte AbcWaitTimeOnDirectionChange { get => Settings[nameof(AbcWaitTimeOnDirectionChange)].GetByte(Decoder); set { Settings[nameof(AbcWaitTimeOnDirectionChange)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcBrakeControlInDirectionEnabled { get => Settings[nameof(IsAbcBrakeControlInDirectionEnabled)].GetBool(Decoder); set { Settings[nameof(IsAbcBrakeControlInDirectionEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcDisabledAgainstDirectionOfTravel { get => Settings[nameof(IsAbcDisabledAgainstDirectionOfTravel)].GetBool(Decoder); set { Settings[nameof(IsAbcDisabledAgainstDirectionOfTravel)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcDisabledInDirectionOfTravel { get => Settings[nameof(IsAbcDisabledInDirectionOfTravel)].GetBool(Decoder); set { Settings[nameof(IsAbcDisabledInDirectionOfTravel)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcDriveSlowAtStopTrack { get => Settings[nameof(IsAbcDriveSlowAtStopTrack)].GetBool(Decoder); set { Settings[nameof(IsAbcDriveSlowAtStopTrack)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcEnabled { get => Settings[nameof(IsAbcEnabled)].GetBool(Decoder); set { Settings[nameof(IsAbcEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcLeftTrackPositiv { get => Settings[nameof(IsAbcLeftTrackPositiv)].GetBool(Decoder); set { Settings[nameof(IsAbcLeftTrackPositiv)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcRightTrackPositiv { get => Settings[nameof(IsAbcRightTrackPositiv)].GetBool(Decoder); set { Settings[nameof(IsAbcRightTrackPositiv)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcShuttleTrainControlEnabled { get => Settings[nameof(IsAbcShuttleTrainControlEnabled)].GetBool(Decoder); set { Settings[nameof(IsAbcShuttleTrainControlEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcSlowSpeedLeftTrackPositiv { get => Settings[nameof(IsAbcSlowSpeedLeftTrackPositiv)].GetBool(Decoder); set { Settings[nameof(IsAbcSlowSpeedLeftTrackPositiv)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcSlowSpeedRightTrackPositiv { get => Settings[nameof(IsAbcSlowSpeedRightTrackPositiv)].GetBool(Decoder); set { Settings[nameof(IsAbcSlowSpeedRightTrackPositiv)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte AutoOffEffectSpeed { get => Settings[nameof(AutoOffEffectSpeed)].GetByte(Decoder); set { Settings[nameof(AutoOffEffectSpeed)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte AutoOffEffectTime { get => Settings[nameof(AutoOffEffectTime)].GetByte(Decoder); set { Settings[nameof(AutoOffEffectTime)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte CouplingCurrentHolding { get => Settings[nameof(CouplingCurrentHolding)].GetByte(Decoder); set { Settings[nameof(CouplingCurrentHolding)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte CouplingPwmActivating { get => Settings[nameof(CouplingPwmActivating)].GetByte(Decoder); set { Settings[nameof(CouplingPwmActivating)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte CouplingPwmHolding { get => Settings[nameof(CouplingPwmHolding)].GetByte(Decoder); set { Settings[nameof(CouplingPwmHolding)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte CouplingRepeat { get => Settings[nameof(CouplingRepeat)].GetByte(Decoder); set { Settings[nameof(CouplingRepeat)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte CouplingTimeActivating { get => Settings[nameof(CouplingTimeActivating)].GetByte(Decoder); set { Settings[nameof(CouplingTimeActivating)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte CouplingTimeBreak { get => Settings[nameof(CouplingTimeBreak)].GetByte(Decoder); set { Settings[nameof(CouplingTimeBreak)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte CouplingTimeHolding { get => Settings[nameof(CouplingTimeHolding)].GetByte(Decoder); set { Settings[nameof(CouplingTimeHolding)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsCouplingInterchanged { get => Settings[nameof(IsCouplingInterchanged)].GetBool(Decoder); set { Settings[nameof(IsCouplingInterchanged)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte EnergySavingLampEffectBrightness { get => Settings[nameof(EnergySavingLampEffectBrightness)].GetByte(Decoder); set { Settings[nameof(EnergySavingLampEffectBrightness)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte EnergySavingLampEffectOnTime { get => Settings[nameof(EnergySavingLampEffectOnTime)].GetByte(Decoder); set { Settings[nameof(EnergySavingLampEffectOnTime)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SpeedRateAcceleration2 { get => Settings[nameof(SpeedRateAcceleration2)].GetByte(Decoder); set { Settings[nameof(SpeedRateAcceleration2)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SpeedRateDeceleration2 { get => Settings[nameof(SpeedRateDeceleration2)].GetByte(Decoder); set { Settings[nameof(SpeedRateDeceleration2)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SpeedRateAcceleration3 { get => Settings[nameof(SpeedRateAcceleration3)].GetByte(Decoder); set { Settings[nameof(SpeedRateAcceleration3)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SpeedRateDeceleration3 { get => Settings[nameof(SpeedRateDeceleration3)].GetByte(Decoder); set { Settings[nameof(SpeedRateDeceleration3)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte FadeEffectOutTime { get => Settings[nameof(FadeEffectOutTime)].GetByte(Decoder); set { Settings[nameof(FadeEffectOutTime)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte FadeEffectTime { get => Settings[nameof(FadeEffectTime)].GetByte(Decoder); set { Settings[nameof(FadeEffectTime)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsLoadControlEnabled { get => Settings[nameof(IsLoadControlEnabled)].GetBool(Decoder); set { Settings[nameof(IsLoadControlEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte LoadControlConfiguration { get => Settings[nameof(LoadControlConfiguration)].GetByte(Decoder); set { Settings[nameof(LoadControlConfiguration)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte LoadControlPeakLoadThreshold { get => Settings[nameof(LoadControlPeakLoadThreshold)].GetByte(Decoder); set { Settings[nameof(LoadControlPeakLoadThreshold)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte LoadControlPeakLoadTime { get => Settings[nameof(LoadControlPeakLoadTime)].GetByte(Decoder); set { Settings[nameof(LoadControlPeakLoadTime)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte LoadControlSensitivityGradient { get => Settings[nameof(LoadControlSensitivityGradient)].GetByte(Decoder); set { Settings[nameof(LoadControlSensitivityGradient)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte LoadControlZeroHysteresis { get => Settings[nameof(LoadControlZeroHysteresis)].GetByte(Decoder); set { Settings[nameof(LoadControlZeroHysteresis)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte LoadControlZeroOffsetFast { get => Settings[nameof(LoadControlZeroOffsetFast)].GetByte(Decoder); set { Settings[nameof(LoadControlZeroOffsetFast)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte LoadControlZeroOffsetSlow { get => Settings[nameof(LoadControlZeroOffsetSlow)].GetByte(Decoder); set { Settings[nameof(LoadControlZeroOffsetSlow)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsMotorolaAddress2Enabled { get => Settings[nameof(IsMotorolaAddress2Enabled)].GetBool(Decoder); set { Settings[nameof(IsMotorolaAddress2Enabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsMotorolaAddress3Enabled { get => Settings[nameof(IsMotorolaAddress3Enabled)].GetBool(Decoder); set { Settings[nameof(IsMotorolaAddress3Enabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsMotorolaAddress4Enabled { get => Settings[nameof(IsMotorolaAddress4Enabled)].GetBool(Decoder); set { Settings[nameof(IsMotorolaAddress4Enabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsMotorolaEnabled { get => Settings[nameof(IsMotorolaEnabled)].GetBool(Decoder); set { Settings[nameof(IsMotorolaEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte MotorolaAddress2 { get => Settings[nameof(MotorolaAddress2)].GetByte(Decoder); set { Settings[nameof(MotorolaAddress2)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte MotorolaAddress3 { get => Settings[nameof(MotorolaAddress3)].GetByte(Decoder); set { Settings[nameof(MotorolaAddress3)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte MotorolaAddress4 { get => Settings[nameof(MotorolaAddress4)].GetByte(Decoder); set { Settings[nameof(MotorolaAddress4)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsMfxEnabled { get => Settings[nameof(IsMfxEnabled)].GetBool(Decoder); set { Settings[nameof(IsMfxEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte MfxLocomotiveIcon { get => Settings[nameof(MfxLocomotiveIcon)].GetByte(Decoder); set { Settings[nameof(MfxLocomotiveIcon)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public string MfxLocomotiveName { get => Settings[nameof(MfxLocomotiveName)].GetText(Decoder); set { Settings[nameof(MfxLocomotiveName)].SetText(Decoder, value); OnPropertyChanged(); } }
-        public byte NeonLightFlashCount { get => Settings[nameof(NeonLightFlashCount)].GetByte(Decoder); set { Settings[nameof(NeonLightFlashCount)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte NeonLightFlashTime { get => Settings[nameof(NeonLightFlashTime)].GetByte(Decoder); set { Settings[nameof(NeonLightFlashTime)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsRailcomChannel1AutoOffEnabled { get => Settings[nameof(IsRailcomChannel1AutoOffEnabled)].GetBool(Decoder); set { Settings[nameof(IsRailcomChannel1AutoOffEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsRailcomChannel1Enabled { get => Settings[nameof(IsRailcomChannel1Enabled)].GetBool(Decoder); set { Settings[nameof(IsRailcomChannel1Enabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsRailcomChannel2Enabled { get => Settings[nameof(IsRailcomChannel2Enabled)].GetBool(Decoder); set { Settings[nameof(IsRailcomChannel2Enabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsRailcomEnabled { get => Settings[nameof(IsRailcomEnabled)].GetBool(Decoder); set { Settings[nameof(IsRailcomEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsRailcomPlusEnabled { get => Settings[nameof(IsRailcomPlusEnabled)].GetBool(Decoder); set { Settings[nameof(IsRailcomPlusEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte RailComLocomotiveIcon { get => Settings[nameof(RailComLocomotiveIcon)].GetByte(Decoder); set { Settings[nameof(RailComLocomotiveIcon)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public string RailComLocomotiveName { get => Settings[nameof(RailComLocomotiveName)].GetText(Decoder); set { Settings[nameof(RailComLocomotiveName)].SetText(Decoder, value); OnPropertyChanged(); } }
-        public eEsuLocoType RailComLocomotiveType { get => (eEsuLocoType)Settings[nameof(RailComLocomotiveType)].GetByte(Decoder); set { Settings[nameof(RailComLocomotiveType)].SetByte(Decoder, (byte)value); OnPropertyChanged(); } }
-        public byte RailcomRealSpeedFactor { get => Settings[nameof(RailcomRealSpeedFactor)].GetByte(Decoder); set { Settings[nameof(RailcomRealSpeedFactor)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSelectrixEnabled { get => Settings[nameof(IsSelectrixEnabled)].GetBool(Decoder); set { Settings[nameof(IsSelectrixEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsShuntingTangoEnabled { get => Settings[nameof(IsShuntingTangoEnabled)].GetBool(Decoder); set { Settings[nameof(IsShuntingTangoEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte ShuntingTangoSpeed { get => Settings[nameof(ShuntingTangoSpeed)].GetByte(Decoder); set { Settings[nameof(ShuntingTangoSpeed)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte ShuntingTangoTimePull { get => Settings[nameof(ShuntingTangoTimePull)].GetByte(Decoder); set { Settings[nameof(ShuntingTangoTimePull)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte ShuntingTangoTimePullConnect { get => Settings[nameof(ShuntingTangoTimePullConnect)].GetByte(Decoder); set { Settings[nameof(ShuntingTangoTimePullConnect)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte ShuntingTangoTimePullDisconnect { get => Settings[nameof(ShuntingTangoTimePullDisconnect)].GetByte(Decoder); set { Settings[nameof(ShuntingTangoTimePullDisconnect)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte ShuntingTangoTimePush { get => Settings[nameof(ShuntingTangoTimePush)].GetByte(Decoder); set { Settings[nameof(ShuntingTangoTimePush)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundDuckingAttack { get => Settings[nameof(SoundDuckingAttack)].GetByte(Decoder); set { Settings[nameof(SoundDuckingAttack)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundDuckingRelease { get => Settings[nameof(SoundDuckingRelease)].GetByte(Decoder); set { Settings[nameof(SoundDuckingRelease)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public IFunctionKey FunctionKeyForVolumeControl { get => GetFunctionKey(Settings[nameof(FunctionKeyForVolumeControl)].GetByte(Decoder)); set { Settings[nameof(FunctionKeyForVolumeControl)].SetByte(Decoder, value?.Number ?? 255); OnPropertyChanged(); } }
+        internal override DecoderSetting GetSetting(string name)
+        {
+            return Settings.TryGetValue(name, out var setting) ? setting : base.GetSetting(name);
+        }
+
+        public byte AbcBrakeSpeed { get => Get<byte>(); set => Set(value); }
+        public byte AbcBrakeVoltageDifference { get => Get<byte>(); set => Set(value); }
+        public bool AbcUseAbv { get => Get<bool>(); set => Set(value); }
+        public byte AbcWaitTimeOnDirectionChange { get => Get<byte>(); set => Set(value); }
+        public bool IsAbcBrakeControlInDirectionEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsAbcDisabledAgainstDirectionOfTravel { get => Get<bool>(); set => Set(value); }
+        public bool IsAbcDisabledInDirectionOfTravel { get => Get<bool>(); set => Set(value); }
+        public bool IsAbcDriveSlowAtStopTrack { get => Get<bool>(); set => Set(value); }
+        public bool IsAbcEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsAbcLeftTrackPositiv { get => Get<bool>(); set => Set(value); }
+        public bool IsAbcRightTrackPositiv { get => Get<bool>(); set => Set(value); }
+        public bool IsAbcShuttleTrainControlEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsAbcSlowSpeedLeftTrackPositiv { get => Get<bool>(); set => Set(value); }
+        public bool IsAbcSlowSpeedRightTrackPositiv { get => Get<bool>(); set => Set(value); }
+        public byte AutoOffEffectSpeed { get => Get<byte>(); set => Set(value); }
+        public byte AutoOffEffectTime { get => Get<byte>(); set => Set(value); }
+        public byte CouplingCurrentHolding { get => Get<byte>(); set => Set(value); }
+        public byte CouplingPwmActivating { get => Get<byte>(); set => Set(value); }
+        public byte CouplingPwmHolding { get => Get<byte>(); set => Set(value); }
+        public byte CouplingRepeat { get => Get<byte>(); set => Set(value); }
+        public byte CouplingTimeActivating { get => Get<byte>(); set => Set(value); }
+        public byte CouplingTimeBreak { get => Get<byte>(); set => Set(value); }
+        public byte CouplingTimeHolding { get => Get<byte>(); set => Set(value); }
+        public bool IsCouplingInterchanged { get => Get<bool>(); set => Set(value); }
+        public byte EnergySavingLampEffectBrightness { get => Get<byte>(); set => Set(value); }
+        public byte EnergySavingLampEffectOnTime { get => Get<byte>(); set => Set(value); }
+        public byte SpeedRateAcceleration2 { get => Get<byte>(); set => Set(value); }
+        public byte SpeedRateDeceleration2 { get => Get<byte>(); set => Set(value); }
+        public byte SpeedRateAcceleration3 { get => Get<byte>(); set => Set(value); }
+        public byte SpeedRateDeceleration3 { get => Get<byte>(); set => Set(value); }
+        public byte FadeEffectOutTime { get => Get<byte>(); set => Set(value); }
+        public byte FadeEffectTime { get => Get<byte>(); set => Set(value); }
+        public bool IsLoadControlEnabled { get => Get<bool>(); set => Set(value); }
+        public byte LoadControlConfiguration { get => Get<byte>(); set => Set(value); }
+        public byte LoadControlPeakLoadThreshold { get => Get<byte>(); set => Set(value); }
+        public byte LoadControlPeakLoadTime { get => Get<byte>(); set => Set(value); }
+        public byte LoadControlSensitivityGradient { get => Get<byte>(); set => Set(value); }
+        public byte LoadControlZeroHysteresis { get => Get<byte>(); set => Set(value); }
+        public byte LoadControlZeroOffsetFast { get => Get<byte>(); set => Set(value); }
+        public byte LoadControlZeroOffsetSlow { get => Get<byte>(); set => Set(value); }
+        public bool IsMotorolaAddress2Enabled { get => Get<bool>(); set => Set(value); }
+        public bool IsMotorolaAddress3Enabled { get => Get<bool>(); set => Set(value); }
+        public bool IsMotorolaAddress4Enabled { get => Get<bool>(); set => Set(value); }
+        public bool IsMotorolaEnabled { get => Get<bool>(); set => Set(value); }
+        public byte MotorolaAddress2 { get => Get<byte>(); set => Set(value); }
+        public byte MotorolaAddress3 { get => Get<byte>(); set => Set(value); }
+        public byte MotorolaAddress4 { get => Get<byte>(); set => Set(value); }
+        public bool IsMfxEnabled { get => Get<bool>(); set => Set(value); }
+        public byte MfxLocomotiveIcon { get => Get<byte>(); set => Set(value); }
+        public string MfxLocomotiveName { get => Get<string>(); set => Set(value); }
+        public byte NeonLightFlashCount { get => Get<byte>(); set => Set(value); }
+        public byte NeonLightFlashTime { get => Get<byte>(); set => Set(value); }
+        public bool IsRailcomChannel1AutoOffEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsRailcomChannel1Enabled { get => Get<bool>(); set => Set(value); }
+        public bool IsRailcomChannel2Enabled { get => Get<bool>(); set => Set(value); }
+        public bool IsRailcomEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsRailcomPlusEnabled { get => Get<bool>(); set => Set(value); }
+        public byte RailComLocomotiveIcon { get => Get<byte>(); set => Set(value); }
+        public string RailComLocomotiveName { get => Get<string>(); set => Set(value); }
+        public eEsuLocoType RailComLocomotiveType { get => (eEsuLocoType)Get<byte>(); set => Set((byte)value); }
+        public byte RailcomRealSpeedFactor { get => Get<byte>(); set => Set(value); }
+        public bool IsSelectrixEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsShuntingTangoEnabled { get => Get<bool>(); set => Set(value); }
+        public byte ShuntingTangoSpeed { get => Get<byte>(); set => Set(value); }
+        public byte ShuntingTangoTimePull { get => Get<byte>(); set => Set(value); }
+        public byte ShuntingTangoTimePullConnect { get => Get<byte>(); set => Set(value); }
+        public byte ShuntingTangoTimePullDisconnect { get => Get<byte>(); set => Set(value); }
+        public byte ShuntingTangoTimePush { get => Get<byte>(); set => Set(value); }
+        public byte SoundDuckingAttack { get => Get<byte>(); set => Set(value); }
+        public byte SoundDuckingRelease { get => Get<byte>(); set => Set(value); }
+        public IFunctionKey FunctionKeyForVolumeControl { get => GetFunctionKey(Get<byte>()); set => Set(value?.Number ?? 255); }
         public bool HasVolumeControlByPotentiometer => true;
-        public bool IsVolumeControlByPotentiometer { get => Settings[nameof(IsVolumeControlByPotentiometer)].GetBool(Decoder); set { Settings[nameof(IsVolumeControlByPotentiometer)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte VolumeControlStep1 { get => Settings[nameof(VolumeControlStep1)].GetByte(Decoder); set { Settings[nameof(VolumeControlStep1)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte VolumeControlStep2 { get => Settings[nameof(VolumeControlStep2)].GetByte(Decoder); set { Settings[nameof(VolumeControlStep2)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte VolumeControlStep3 { get => Settings[nameof(VolumeControlStep3)].GetByte(Decoder); set { Settings[nameof(VolumeControlStep3)].SetByte(Decoder, value); OnPropertyChanged(); } }
+        public bool IsVolumeControlByPotentiometer { get => Get<bool>(); set => Set(value); }
+        public byte VolumeControlStep1 { get => Get<byte>(); set => Set(value); }
+        public byte VolumeControlStep2 { get => Get<byte>(); set => Set(value); }
+        public byte VolumeControlStep3 { get => Get<byte>(); set => Set(value); }
         public bool HasSound => true;
-        public bool IsSoundSettingCouplingEnabled { get => Settings[nameof(IsSoundSettingCouplingEnabled)].GetBool(Decoder); set { Settings[nameof(IsSoundSettingCouplingEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSoundSettingDriveHoldEnabled { get => Settings[nameof(IsSoundSettingDriveHoldEnabled)].GetBool(Decoder); set { Settings[nameof(IsSoundSettingDriveHoldEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSoundSettingDriveLockAnalogEnabled { get => Settings[nameof(IsSoundSettingDriveLockAnalogEnabled)].GetBool(Decoder); set { Settings[nameof(IsSoundSettingDriveLockAnalogEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSoundSettingDriveLockEnabled { get => Settings[nameof(IsSoundSettingDriveLockEnabled)].GetBool(Decoder); set { Settings[nameof(IsSoundSettingDriveLockEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSoundSettingDriveSlowEnabled { get => Settings[nameof(IsSoundSettingDriveSlowEnabled)].GetBool(Decoder); set { Settings[nameof(IsSoundSettingDriveSlowEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSoundSettingDriveStopEnabled { get => Settings[nameof(IsSoundSettingDriveStopEnabled)].GetBool(Decoder); set { Settings[nameof(IsSoundSettingDriveStopEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSoundSettingUseWheelSensor { get => Settings[nameof(IsSoundSettingUseWheelSensor)].GetBool(Decoder); set { Settings[nameof(IsSoundSettingUseWheelSensor)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte MaxVolumeDefault { get => Settings[nameof(MaxVolumeDefault)].GetByte(Decoder); set { Settings[nameof(MaxVolumeDefault)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSettingsCountCylinders { get => Settings[nameof(SoundSettingsCountCylinders)].GetByte(Decoder); set { Settings[nameof(SoundSettingsCountCylinders)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSettingsCountGears { get => Settings[nameof(SoundSettingsCountGears)].GetByte(Decoder); set { Settings[nameof(SoundSettingsCountGears)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte VolumeDefault { get => Settings[nameof(VolumeDefault)].GetByte(Decoder); set { Settings[nameof(VolumeDefault)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte VolumeMute { get => Settings[nameof(VolumeMute)].GetByte(Decoder); set { Settings[nameof(VolumeMute)].SetByte(Decoder, value); OnPropertyChanged(); } }
+        public bool IsSoundSettingCouplingEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsSoundSettingDriveHoldEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsSoundSettingDriveLockAnalogEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsSoundSettingDriveLockEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsSoundSettingDriveSlowEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsSoundSettingDriveStopEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsSoundSettingUseWheelSensor { get => Get<bool>(); set => Set(value); }
+        public byte MaxVolumeDefault { get => Get<byte>(); set => Set(value); }
+        public byte SoundSettingsCountCylinders { get => Get<byte>(); set => Set(value); }
+        public byte SoundSettingsCountGears { get => Get<byte>(); set => Set(value); }
+        public byte VolumeDefault { get => Get<byte>(); set => Set(value); }
+        public byte VolumeMute { get => Get<byte>(); set => Set(value); }
         public bool HasWatchdog => true;
-        public byte WatchdogAuxiliaryCurrent { get => Settings[nameof(WatchdogAuxiliaryCurrent)].GetByte(Decoder); set { Settings[nameof(WatchdogAuxiliaryCurrent)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte WatchdogEngineCurrent { get => Settings[nameof(WatchdogEngineCurrent)].GetByte(Decoder); set { Settings[nameof(WatchdogEngineCurrent)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte WatchdogTemperature { get => Settings[nameof(WatchdogTemperature)].GetByte(Decoder); set { Settings[nameof(WatchdogTemperature)].SetByte(Decoder, value); OnPropertyChanged(); } }
+        public byte WatchdogAuxiliaryCurrent { get => Get<byte>(); set => Set(value); }
+        public byte WatchdogEngineCurrent { get => Get<byte>(); set => Set(value); }
+        public byte WatchdogTemperature { get => Get<byte>(); set => Set(value); }
     }
 }

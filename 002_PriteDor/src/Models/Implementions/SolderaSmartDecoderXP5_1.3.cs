@@ -304,111 +304,116 @@ namespace PriteDor.Models.Implementions
             new DecoderSetting(nameof(WatchdogEngineCurrent), 493, eConfigurationVariableType.Byte, page: 8, bank: 0),
             new DecoderSetting(nameof(WatchdogTemperature), 494, eConfigurationVariableType.Byte, page: 8, bank: 0));
 
-        public byte AbcBrakeSpeed { get => Settings[nameof(AbcBrakeSpeed)].GetByte(Decoder); set { Settings[nameof(AbcBrakeSpeed)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte AbcBrakeVoltageDifference { get => Settings[nameof(AbcBrakeVoltageDifference)].GetByte(Decoder); set { Settings[nameof(AbcBrakeVoltageDifference)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool AbcUseAbv { get => Settings[nameof(AbcUseAbv)].GetBool(Decoder); set { Settings[nameof(AbcUseAbv)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte AbcWaitTimeOnDirectionChange { get => Settings[nameof(AbcWaitTimeOnDirectionChange)].GetByte(Decoder); set { Settings[nameof(AbcWaitTimeOnDirectionChange)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcBrakeControlInDirectionEnabled { get => Settings[nameof(IsAbcBrakeControlInDirectionEnabled)].GetBool(Decoder); set { Settings[nameof(IsAbcBrakeControlInDirectionEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcDisabledAgainstDirectionOfTravel { get => Settings[nameof(IsAbcDisabledAgainstDirectionOfTravel)].GetBool(Decoder); set { Settings[nameof(IsAbcDisabledAgainstDirectionOfTravel)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcDisabledInDirectionOfTravel { get => Settings[nameof(IsAbcDisabledInDirectionOfTravel)].GetBool(Decoder); set { Settings[nameof(IsAbcDisabledInDirectionOfTravel)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcDriveSlowAtStopTrack { get => Settings[nameof(IsAbcDriveSlowAtStopTrack)].GetBool(Decoder); set { Settings[nameof(IsAbcDriveSlowAtStopTrack)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcEnabled { get => Settings[nameof(IsAbcEnabled)].GetBool(Decoder); set { Settings[nameof(IsAbcEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcLeftTrackPositiv { get => Settings[nameof(IsAbcLeftTrackPositiv)].GetBool(Decoder); set { Settings[nameof(IsAbcLeftTrackPositiv)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcRightTrackPositiv { get => Settings[nameof(IsAbcRightTrackPositiv)].GetBool(Decoder); set { Settings[nameof(IsAbcRightTrackPositiv)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcShuttleTrainControlEnabled { get => Settings[nameof(IsAbcShuttleTrainControlEnabled)].GetBool(Decoder); set { Settings[nameof(IsAbcShuttleTrainControlEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcSlowSpeedLeftTrackPositiv { get => Settings[nameof(IsAbcSlowSpeedLeftTrackPositiv)].GetBool(Decoder); set { Settings[nameof(IsAbcSlowSpeedLeftTrackPositiv)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcSlowSpeedRightTrackPositiv { get => Settings[nameof(IsAbcSlowSpeedRightTrackPositiv)].GetBool(Decoder); set { Settings[nameof(IsAbcSlowSpeedRightTrackPositiv)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte AutoOffEffectSpeed { get => Settings[nameof(AutoOffEffectSpeed)].GetByte(Decoder); set { Settings[nameof(AutoOffEffectSpeed)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte AutoOffEffectTime { get => Settings[nameof(AutoOffEffectTime)].GetByte(Decoder); set { Settings[nameof(AutoOffEffectTime)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte BlinkGenerator1OffTime { get => Settings[nameof(BlinkGenerator1OffTime)].GetByte(Decoder); set { Settings[nameof(BlinkGenerator1OffTime)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte BlinkGenerator1OnTime { get => Settings[nameof(BlinkGenerator1OnTime)].GetByte(Decoder); set { Settings[nameof(BlinkGenerator1OnTime)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte BlinkGenerator2OffTime { get => Settings[nameof(BlinkGenerator2OffTime)].GetByte(Decoder); set { Settings[nameof(BlinkGenerator2OffTime)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte BlinkGenerator2OnTime { get => Settings[nameof(BlinkGenerator2OnTime)].GetByte(Decoder); set { Settings[nameof(BlinkGenerator2OnTime)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte BlinkGenerator3OffTime { get => Settings[nameof(BlinkGenerator3OffTime)].GetByte(Decoder); set { Settings[nameof(BlinkGenerator3OffTime)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte BlinkGenerator3OnTime { get => Settings[nameof(BlinkGenerator3OnTime)].GetByte(Decoder); set { Settings[nameof(BlinkGenerator3OnTime)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte BlinkGenerator4OffTime { get => Settings[nameof(BlinkGenerator4OffTime)].GetByte(Decoder); set { Settings[nameof(BlinkGenerator4OffTime)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte BlinkGenerator4OnTime { get => Settings[nameof(BlinkGenerator4OnTime)].GetByte(Decoder); set { Settings[nameof(BlinkGenerator4OnTime)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public ushort ConstantBrakingDistanceAlternativeStoppingDistance { get => Settings[nameof(ConstantBrakingDistanceAlternativeStoppingDistance)].GetWord(Decoder); set { Settings[nameof(ConstantBrakingDistanceAlternativeStoppingDistance)].SetWord(Decoder, value); OnPropertyChanged(); } }
-        public ushort ConstantBrakingDistanceMaxSpeedDistance { get => Settings[nameof(ConstantBrakingDistanceMaxSpeedDistance)].GetWord(Decoder); set { Settings[nameof(ConstantBrakingDistanceMaxSpeedDistance)].SetWord(Decoder, value); OnPropertyChanged(); } }
-        public ushort ConstantBrakingDistanceSlowSpeedDistance { get => Settings[nameof(ConstantBrakingDistanceSlowSpeedDistance)].GetWord(Decoder); set { Settings[nameof(ConstantBrakingDistanceSlowSpeedDistance)].SetWord(Decoder, value); OnPropertyChanged(); } }
-        public byte ConstantBrakingDistanceSpeedThreshold { get => Settings[nameof(ConstantBrakingDistanceSpeedThreshold)].GetByte(Decoder); set { Settings[nameof(ConstantBrakingDistanceSpeedThreshold)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public ushort ConstantBrakingDistanceStoppingDistance { get => Settings[nameof(ConstantBrakingDistanceStoppingDistance)].GetWord(Decoder); set { Settings[nameof(ConstantBrakingDistanceStoppingDistance)].SetWord(Decoder, value); OnPropertyChanged(); } }
-        public byte ConstantBrakingDistanceTestFunctionKey { get => Settings[nameof(ConstantBrakingDistanceTestFunctionKey)].GetByte(Decoder); set { Settings[nameof(ConstantBrakingDistanceTestFunctionKey)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsConstantBrakingDistanceActivatingAbc { get => Settings[nameof(IsConstantBrakingDistanceActivatingAbc)].GetBool(Decoder); set { Settings[nameof(IsConstantBrakingDistanceActivatingAbc)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsConstantBrakingDistanceActivatingDc { get => Settings[nameof(IsConstantBrakingDistanceActivatingDc)].GetBool(Decoder); set { Settings[nameof(IsConstantBrakingDistanceActivatingDc)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsConstantBrakingDistanceActivatingDcc { get => Settings[nameof(IsConstantBrakingDistanceActivatingDcc)].GetBool(Decoder); set { Settings[nameof(IsConstantBrakingDistanceActivatingDcc)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsConstantBrakingDistanceActivatingDccAddress { get => Settings[nameof(IsConstantBrakingDistanceActivatingDccAddress)].GetBool(Decoder); set { Settings[nameof(IsConstantBrakingDistanceActivatingDccAddress)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsConstantBrakingDistanceActivatingSpeed0 { get => Settings[nameof(IsConstantBrakingDistanceActivatingSpeed0)].GetBool(Decoder); set { Settings[nameof(IsConstantBrakingDistanceActivatingSpeed0)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsConstantBrakingDistanceEnabled { get => Settings[nameof(IsConstantBrakingDistanceEnabled)].GetBool(Decoder); set { Settings[nameof(IsConstantBrakingDistanceEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte ControlTheoryDampingWhenSlipping { get => Settings[nameof(ControlTheoryDampingWhenSlipping)].GetByte(Decoder); set { Settings[nameof(ControlTheoryDampingWhenSlipping)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte ControlTheoryMeasurementOffsetMotorBEMF { get => Settings[nameof(ControlTheoryMeasurementOffsetMotorBEMF)].GetByte(Decoder); set { Settings[nameof(ControlTheoryMeasurementOffsetMotorBEMF)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte ControlTheoryMinimumPwmPacketLength { get => Settings[nameof(ControlTheoryMinimumPwmPacketLength)].GetByte(Decoder); set { Settings[nameof(ControlTheoryMinimumPwmPacketLength)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte ControlTheoryMotorType { get => Settings[nameof(ControlTheoryMotorType)].GetByte(Decoder); set { Settings[nameof(ControlTheoryMotorType)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte ControlTheoryOffsetFastPushDown { get => Settings[nameof(ControlTheoryOffsetFastPushDown)].GetByte(Decoder); set { Settings[nameof(ControlTheoryOffsetFastPushDown)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte ControlTheoryProportionalFallingLimitAnalog { get => Settings[nameof(ControlTheoryProportionalFallingLimitAnalog)].GetByte(Decoder); set { Settings[nameof(ControlTheoryProportionalFallingLimitAnalog)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte ControlTheoryProportionalFallingLimitDigital { get => Settings[nameof(ControlTheoryProportionalFallingLimitDigital)].GetByte(Decoder); set { Settings[nameof(ControlTheoryProportionalFallingLimitDigital)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte ControlTheoryProportionalRisingLimitAnalog { get => Settings[nameof(ControlTheoryProportionalRisingLimitAnalog)].GetByte(Decoder); set { Settings[nameof(ControlTheoryProportionalRisingLimitAnalog)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte ControlTheoryProportionalRisingLimitDigital { get => Settings[nameof(ControlTheoryProportionalRisingLimitDigital)].GetByte(Decoder); set { Settings[nameof(ControlTheoryProportionalRisingLimitDigital)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsControlTheoryControlPackageWidth { get => Settings[nameof(IsControlTheoryControlPackageWidth)].GetBool(Decoder); set { Settings[nameof(IsControlTheoryControlPackageWidth)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsControlTheoryDisableMotor { get => Settings[nameof(IsControlTheoryDisableMotor)].GetBool(Decoder); set { Settings[nameof(IsControlTheoryDisableMotor)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsControlTheoryIsMinMaxAdaptivEnabled { get => Settings[nameof(IsControlTheoryIsMinMaxAdaptivEnabled)].GetBool(Decoder); set { Settings[nameof(IsControlTheoryIsMinMaxAdaptivEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsControlTheoryKPeriod { get => Settings[nameof(IsControlTheoryKPeriod)].GetBool(Decoder); set { Settings[nameof(IsControlTheoryKPeriod)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte CouplingCurrentHolding { get => Settings[nameof(CouplingCurrentHolding)].GetByte(Decoder); set { Settings[nameof(CouplingCurrentHolding)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte CouplingPwmActivating { get => Settings[nameof(CouplingPwmActivating)].GetByte(Decoder); set { Settings[nameof(CouplingPwmActivating)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte CouplingPwmHolding { get => Settings[nameof(CouplingPwmHolding)].GetByte(Decoder); set { Settings[nameof(CouplingPwmHolding)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte CouplingRepeat { get => Settings[nameof(CouplingRepeat)].GetByte(Decoder); set { Settings[nameof(CouplingRepeat)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte CouplingTimeActivating { get => Settings[nameof(CouplingTimeActivating)].GetByte(Decoder); set { Settings[nameof(CouplingTimeActivating)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte CouplingTimeBreak { get => Settings[nameof(CouplingTimeBreak)].GetByte(Decoder); set { Settings[nameof(CouplingTimeBreak)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte CouplingTimeHolding { get => Settings[nameof(CouplingTimeHolding)].GetByte(Decoder); set { Settings[nameof(CouplingTimeHolding)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsCouplingInterchanged { get => Settings[nameof(IsCouplingInterchanged)].GetBool(Decoder); set { Settings[nameof(IsCouplingInterchanged)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsDcBrakeContrariwiseDirection { get => Settings[nameof(IsDcBrakeContrariwiseDirection)].GetBool(Decoder); set { Settings[nameof(IsDcBrakeContrariwiseDirection)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsDcBrakeEnabled { get => Settings[nameof(IsDcBrakeEnabled)].GetBool(Decoder); set { Settings[nameof(IsDcBrakeEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsDcBrakeInDirection { get => Settings[nameof(IsDcBrakeInDirection)].GetBool(Decoder); set { Settings[nameof(IsDcBrakeInDirection)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool NceAcceptDcc28StopAtDcc128Mode { get => Settings[nameof(NceAcceptDcc28StopAtDcc128Mode)].GetBool(Decoder); set { Settings[nameof(NceAcceptDcc28StopAtDcc128Mode)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool NceDccLegacyCommandRegistrymodeAndPagedMode { get => Settings[nameof(NceDccLegacyCommandRegistrymodeAndPagedMode)].GetBool(Decoder); set { Settings[nameof(NceDccLegacyCommandRegistrymodeAndPagedMode)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte EnergySavingLampEffectBrightness { get => Settings[nameof(EnergySavingLampEffectBrightness)].GetByte(Decoder); set { Settings[nameof(EnergySavingLampEffectBrightness)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte EnergySavingLampEffectOnTime { get => Settings[nameof(EnergySavingLampEffectOnTime)].GetByte(Decoder); set { Settings[nameof(EnergySavingLampEffectOnTime)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool DirectCurrentDirectVoltageSpeedAdjust { get => Settings[nameof(DirectCurrentDirectVoltageSpeedAdjust)].GetBool(Decoder); set { Settings[nameof(DirectCurrentDirectVoltageSpeedAdjust)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte DirectCurrentHysterese { get => Settings[nameof(DirectCurrentHysterese)].GetByte(Decoder); set { Settings[nameof(DirectCurrentHysterese)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte DirectCurrentMaximumSpeed { get => Settings[nameof(DirectCurrentMaximumSpeed)].GetByte(Decoder); set { Settings[nameof(DirectCurrentMaximumSpeed)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte DirectCurrentMaximumVoltage { get => Settings[nameof(DirectCurrentMaximumVoltage)].GetByte(Decoder); set { Settings[nameof(DirectCurrentMaximumVoltage)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte DirectCurrentMinimumVoltage { get => Settings[nameof(DirectCurrentMinimumVoltage)].GetByte(Decoder); set { Settings[nameof(DirectCurrentMinimumVoltage)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte DirectCurrentMinimumVoltageSound { get => Settings[nameof(DirectCurrentMinimumVoltageSound)].GetByte(Decoder); set { Settings[nameof(DirectCurrentMinimumVoltageSound)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool UseMotorControlTheoryAnalogMaxSpeedCheck { get => Settings[nameof(UseMotorControlTheoryAnalogMaxSpeedCheck)].GetBool(Decoder); set { Settings[nameof(UseMotorControlTheoryAnalogMaxSpeedCheck)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool UseMotorControlTheoryAnalogMaxSpeedCheckVoltage { get => Settings[nameof(UseMotorControlTheoryAnalogMaxSpeedCheckVoltage)].GetBool(Decoder); set { Settings[nameof(UseMotorControlTheoryAnalogMaxSpeedCheckVoltage)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool UseMotorControlTheoryAnalogNoSpeedCheck { get => Settings[nameof(UseMotorControlTheoryAnalogNoSpeedCheck)].GetBool(Decoder); set { Settings[nameof(UseMotorControlTheoryAnalogNoSpeedCheck)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte SpeedRateAcceleration2 { get => Settings[nameof(SpeedRateAcceleration2)].GetByte(Decoder); set { Settings[nameof(SpeedRateAcceleration2)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SpeedRateDeceleration2 { get => Settings[nameof(SpeedRateDeceleration2)].GetByte(Decoder); set { Settings[nameof(SpeedRateDeceleration2)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SpeedRateAcceleration3 { get => Settings[nameof(SpeedRateAcceleration3)].GetByte(Decoder); set { Settings[nameof(SpeedRateAcceleration3)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SpeedRateDeceleration3 { get => Settings[nameof(SpeedRateDeceleration3)].GetByte(Decoder); set { Settings[nameof(SpeedRateDeceleration3)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte BlinkGeneratorSpeed { get => Settings[nameof(BlinkGeneratorSpeed)].GetByte(Decoder); set { Settings[nameof(BlinkGeneratorSpeed)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte FadeEffectOutTime { get => Settings[nameof(FadeEffectOutTime)].GetByte(Decoder); set { Settings[nameof(FadeEffectOutTime)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte FadeEffectTime { get => Settings[nameof(FadeEffectTime)].GetByte(Decoder); set { Settings[nameof(FadeEffectTime)].SetByte(Decoder, value); OnPropertyChanged(); } }
+        internal override DecoderSetting GetSetting(string name)
+        {
+            return Settings.TryGetValue(name, out var setting) ? setting : base.GetSetting(name);
+        }
+
+        public byte AbcBrakeSpeed { get => Get<byte>(); set => Set(value); }
+        public byte AbcBrakeVoltageDifference { get => Get<byte>(); set => Set(value); }
+        public bool AbcUseAbv { get => Get<bool>(); set => Set(value); }
+        public byte AbcWaitTimeOnDirectionChange { get => Get<byte>(); set => Set(value); }
+        public bool IsAbcBrakeControlInDirectionEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsAbcDisabledAgainstDirectionOfTravel { get => Get<bool>(); set => Set(value); }
+        public bool IsAbcDisabledInDirectionOfTravel { get => Get<bool>(); set => Set(value); }
+        public bool IsAbcDriveSlowAtStopTrack { get => Get<bool>(); set => Set(value); }
+        public bool IsAbcEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsAbcLeftTrackPositiv { get => Get<bool>(); set => Set(value); }
+        public bool IsAbcRightTrackPositiv { get => Get<bool>(); set => Set(value); }
+        public bool IsAbcShuttleTrainControlEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsAbcSlowSpeedLeftTrackPositiv { get => Get<bool>(); set => Set(value); }
+        public bool IsAbcSlowSpeedRightTrackPositiv { get => Get<bool>(); set => Set(value); }
+        public byte AutoOffEffectSpeed { get => Get<byte>(); set => Set(value); }
+        public byte AutoOffEffectTime { get => Get<byte>(); set => Set(value); }
+        public byte BlinkGenerator1OffTime { get => Get<byte>(); set => Set(value); }
+        public byte BlinkGenerator1OnTime { get => Get<byte>(); set => Set(value); }
+        public byte BlinkGenerator2OffTime { get => Get<byte>(); set => Set(value); }
+        public byte BlinkGenerator2OnTime { get => Get<byte>(); set => Set(value); }
+        public byte BlinkGenerator3OffTime { get => Get<byte>(); set => Set(value); }
+        public byte BlinkGenerator3OnTime { get => Get<byte>(); set => Set(value); }
+        public byte BlinkGenerator4OffTime { get => Get<byte>(); set => Set(value); }
+        public byte BlinkGenerator4OnTime { get => Get<byte>(); set => Set(value); }
+        public ushort ConstantBrakingDistanceAlternativeStoppingDistance { get => Get<ushort>(); set => Set(value); }
+        public ushort ConstantBrakingDistanceMaxSpeedDistance { get => Get<ushort>(); set => Set(value); }
+        public ushort ConstantBrakingDistanceSlowSpeedDistance { get => Get<ushort>(); set => Set(value); }
+        public byte ConstantBrakingDistanceSpeedThreshold { get => Get<byte>(); set => Set(value); }
+        public ushort ConstantBrakingDistanceStoppingDistance { get => Get<ushort>(); set => Set(value); }
+        public byte ConstantBrakingDistanceTestFunctionKey { get => Get<byte>(); set => Set(value); }
+        public bool IsConstantBrakingDistanceActivatingAbc { get => Get<bool>(); set => Set(value); }
+        public bool IsConstantBrakingDistanceActivatingDc { get => Get<bool>(); set => Set(value); }
+        public bool IsConstantBrakingDistanceActivatingDcc { get => Get<bool>(); set => Set(value); }
+        public bool IsConstantBrakingDistanceActivatingDccAddress { get => Get<bool>(); set => Set(value); }
+        public bool IsConstantBrakingDistanceActivatingSpeed0 { get => Get<bool>(); set => Set(value); }
+        public bool IsConstantBrakingDistanceEnabled { get => Get<bool>(); set => Set(value); }
+        public byte ControlTheoryDampingWhenSlipping { get => Get<byte>(); set => Set(value); }
+        public byte ControlTheoryMeasurementOffsetMotorBEMF { get => Get<byte>(); set => Set(value); }
+        public byte ControlTheoryMinimumPwmPacketLength { get => Get<byte>(); set => Set(value); }
+        public byte ControlTheoryMotorType { get => Get<byte>(); set => Set(value); }
+        public byte ControlTheoryOffsetFastPushDown { get => Get<byte>(); set => Set(value); }
+        public byte ControlTheoryProportionalFallingLimitAnalog { get => Get<byte>(); set => Set(value); }
+        public byte ControlTheoryProportionalFallingLimitDigital { get => Get<byte>(); set => Set(value); }
+        public byte ControlTheoryProportionalRisingLimitAnalog { get => Get<byte>(); set => Set(value); }
+        public byte ControlTheoryProportionalRisingLimitDigital { get => Get<byte>(); set => Set(value); }
+        public bool IsControlTheoryControlPackageWidth { get => Get<bool>(); set => Set(value); }
+        public bool IsControlTheoryDisableMotor { get => Get<bool>(); set => Set(value); }
+        public bool IsControlTheoryIsMinMaxAdaptivEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsControlTheoryKPeriod { get => Get<bool>(); set => Set(value); }
+        public byte CouplingCurrentHolding { get => Get<byte>(); set => Set(value); }
+        public byte CouplingPwmActivating { get => Get<byte>(); set => Set(value); }
+        public byte CouplingPwmHolding { get => Get<byte>(); set => Set(value); }
+        public byte CouplingRepeat { get => Get<byte>(); set => Set(value); }
+        public byte CouplingTimeActivating { get => Get<byte>(); set => Set(value); }
+        public byte CouplingTimeBreak { get => Get<byte>(); set => Set(value); }
+        public byte CouplingTimeHolding { get => Get<byte>(); set => Set(value); }
+        public bool IsCouplingInterchanged { get => Get<bool>(); set => Set(value); }
+        public bool IsDcBrakeContrariwiseDirection { get => Get<bool>(); set => Set(value); }
+        public bool IsDcBrakeEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsDcBrakeInDirection { get => Get<bool>(); set => Set(value); }
+        public bool NceAcceptDcc28StopAtDcc128Mode { get => Get<bool>(); set => Set(value); }
+        public bool NceDccLegacyCommandRegistrymodeAndPagedMode { get => Get<bool>(); set => Set(value); }
+        public byte EnergySavingLampEffectBrightness { get => Get<byte>(); set => Set(value); }
+        public byte EnergySavingLampEffectOnTime { get => Get<byte>(); set => Set(value); }
+        public bool DirectCurrentDirectVoltageSpeedAdjust { get => Get<bool>(); set => Set(value); }
+        public byte DirectCurrentHysterese { get => Get<byte>(); set => Set(value); }
+        public byte DirectCurrentMaximumSpeed { get => Get<byte>(); set => Set(value); }
+        public byte DirectCurrentMaximumVoltage { get => Get<byte>(); set => Set(value); }
+        public byte DirectCurrentMinimumVoltage { get => Get<byte>(); set => Set(value); }
+        public byte DirectCurrentMinimumVoltageSound { get => Get<byte>(); set => Set(value); }
+        public bool UseMotorControlTheoryAnalogMaxSpeedCheck { get => Get<bool>(); set => Set(value); }
+        public bool UseMotorControlTheoryAnalogMaxSpeedCheckVoltage { get => Get<bool>(); set => Set(value); }
+        public bool UseMotorControlTheoryAnalogNoSpeedCheck { get => Get<bool>(); set => Set(value); }
+        public byte SpeedRateAcceleration2 { get => Get<byte>(); set => Set(value); }
+        public byte SpeedRateDeceleration2 { get => Get<byte>(); set => Set(value); }
+        public byte SpeedRateAcceleration3 { get => Get<byte>(); set => Set(value); }
+        public byte SpeedRateDeceleration3 { get => Get<byte>(); set => Set(value); }
+        public byte BlinkGeneratorSpeed { get => Get<byte>(); set => Set(value); }
+        public byte FadeEffectOutTime { get => Get<byte>(); set => Set(value); }
+        public byte FadeEffectTime { get => Get<byte>(); set => Set(value); }
         public bool CanFunctionKeyEventTrigger1Enabled => true;
-        public IFunctionKey FunctionKeyEventTrigger1FunctionKey { get => GetFunctionKey(Settings[nameof(FunctionKeyEventTrigger1FunctionKey)].GetByte(Decoder)); set { Settings[nameof(FunctionKeyEventTrigger1FunctionKey)].SetByte(Decoder, value?.Number ?? 255); OnPropertyChanged(); } }
+        public IFunctionKey FunctionKeyEventTrigger1FunctionKey { get => GetFunctionKey(Get<byte>()); set => Set(value?.Number ?? 255); }
         public bool HasFunctionKeyEventTrigger1 => true;
-        public bool IsFunctionKeyEventTrigger1Enabled { get => Settings[nameof(IsFunctionKeyEventTrigger1Enabled)].GetBool(Decoder); set { Settings[nameof(IsFunctionKeyEventTrigger1Enabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsHluBrakeEnabled { get => Settings[nameof(IsHluBrakeEnabled)].GetBool(Decoder); set { Settings[nameof(IsHluBrakeEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsLoadControlEnabled { get => Settings[nameof(IsLoadControlEnabled)].GetBool(Decoder); set { Settings[nameof(IsLoadControlEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte LoadControlConfiguration { get => Settings[nameof(LoadControlConfiguration)].GetByte(Decoder); set { Settings[nameof(LoadControlConfiguration)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte LoadControlPeakLoadThreshold { get => Settings[nameof(LoadControlPeakLoadThreshold)].GetByte(Decoder); set { Settings[nameof(LoadControlPeakLoadThreshold)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte LoadControlPeakLoadTime { get => Settings[nameof(LoadControlPeakLoadTime)].GetByte(Decoder); set { Settings[nameof(LoadControlPeakLoadTime)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte LoadControlSensitivityGradient { get => Settings[nameof(LoadControlSensitivityGradient)].GetByte(Decoder); set { Settings[nameof(LoadControlSensitivityGradient)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte LoadControlZeroHysteresis { get => Settings[nameof(LoadControlZeroHysteresis)].GetByte(Decoder); set { Settings[nameof(LoadControlZeroHysteresis)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte LoadControlZeroOffsetFast { get => Settings[nameof(LoadControlZeroOffsetFast)].GetByte(Decoder); set { Settings[nameof(LoadControlZeroOffsetFast)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte LoadControlZeroOffsetSlow { get => Settings[nameof(LoadControlZeroOffsetSlow)].GetByte(Decoder); set { Settings[nameof(LoadControlZeroOffsetSlow)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsMotorolaAddress2Enabled { get => Settings[nameof(IsMotorolaAddress2Enabled)].GetBool(Decoder); set { Settings[nameof(IsMotorolaAddress2Enabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsMotorolaAddress3Enabled { get => Settings[nameof(IsMotorolaAddress3Enabled)].GetBool(Decoder); set { Settings[nameof(IsMotorolaAddress3Enabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsMotorolaAddress4Enabled { get => Settings[nameof(IsMotorolaAddress4Enabled)].GetBool(Decoder); set { Settings[nameof(IsMotorolaAddress4Enabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsMotorolaEnabled { get => Settings[nameof(IsMotorolaEnabled)].GetBool(Decoder); set { Settings[nameof(IsMotorolaEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte MotorolaAddress2 { get => Settings[nameof(MotorolaAddress2)].GetByte(Decoder); set { Settings[nameof(MotorolaAddress2)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte MotorolaAddress3 { get => Settings[nameof(MotorolaAddress3)].GetByte(Decoder); set { Settings[nameof(MotorolaAddress3)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte MotorolaAddress4 { get => Settings[nameof(MotorolaAddress4)].GetByte(Decoder); set { Settings[nameof(MotorolaAddress4)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsMfxEnabled { get => Settings[nameof(IsMfxEnabled)].GetBool(Decoder); set { Settings[nameof(IsMfxEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte MfxLocomotiveIcon { get => Settings[nameof(MfxLocomotiveIcon)].GetByte(Decoder); set { Settings[nameof(MfxLocomotiveIcon)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public string MfxLocomotiveName { get => Settings[nameof(MfxLocomotiveName)].GetText(Decoder); set { Settings[nameof(MfxLocomotiveName)].SetText(Decoder, value); OnPropertyChanged(); } }
-        public byte NeonLightFlashCount { get => Settings[nameof(NeonLightFlashCount)].GetByte(Decoder); set { Settings[nameof(NeonLightFlashCount)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte NeonLightFlashTime { get => Settings[nameof(NeonLightFlashTime)].GetByte(Decoder); set { Settings[nameof(NeonLightFlashTime)].SetByte(Decoder, value); OnPropertyChanged(); } }
+        public bool IsFunctionKeyEventTrigger1Enabled { get => Get<bool>(); set => Set(value); }
+        public bool IsHluBrakeEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsLoadControlEnabled { get => Get<bool>(); set => Set(value); }
+        public byte LoadControlConfiguration { get => Get<byte>(); set => Set(value); }
+        public byte LoadControlPeakLoadThreshold { get => Get<byte>(); set => Set(value); }
+        public byte LoadControlPeakLoadTime { get => Get<byte>(); set => Set(value); }
+        public byte LoadControlSensitivityGradient { get => Get<byte>(); set => Set(value); }
+        public byte LoadControlZeroHysteresis { get => Get<byte>(); set => Set(value); }
+        public byte LoadControlZeroOffsetFast { get => Get<byte>(); set => Set(value); }
+        public byte LoadControlZeroOffsetSlow { get => Get<byte>(); set => Set(value); }
+        public bool IsMotorolaAddress2Enabled { get => Get<bool>(); set => Set(value); }
+        public bool IsMotorolaAddress3Enabled { get => Get<bool>(); set => Set(value); }
+        public bool IsMotorolaAddress4Enabled { get => Get<bool>(); set => Set(value); }
+        public bool IsMotorolaEnabled { get => Get<bool>(); set => Set(value); }
+        public byte MotorolaAddress2 { get => Get<byte>(); set => Set(value); }
+        public byte MotorolaAddress3 { get => Get<byte>(); set => Set(value); }
+        public byte MotorolaAddress4 { get => Get<byte>(); set => Set(value); }
+        public bool IsMfxEnabled { get => Get<bool>(); set => Set(value); }
+        public byte MfxLocomotiveIcon { get => Get<byte>(); set => Set(value); }
+        public string MfxLocomotiveName { get => Get<string>(); set => Set(value); }
+        public byte NeonLightFlashCount { get => Get<byte>(); set => Set(value); }
+        public byte NeonLightFlashTime { get => Get<byte>(); set => Set(value); }
         public bool HasPowerBatteryChargingEnabled => true;
         public bool HasPowerBatteryChargingOffset => true;
         public bool HasPowerBatteryFastChargingEnabled => true;
@@ -416,202 +421,202 @@ namespace PriteDor.Models.Implementions
         public bool HasPowerLostDataTimeout => true;
         public bool HasPowerLostFunctionStateRecover => true;
         public bool HasPowerLostSpeedRecover => true;
-        public bool IsPowerBatteryChargingEnabled { get => Settings[nameof(IsPowerBatteryChargingEnabled)].GetBool(Decoder); set { Settings[nameof(IsPowerBatteryChargingEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsPowerBatteryFastChargingEnabled { get => Settings[nameof(IsPowerBatteryFastChargingEnabled)].GetBool(Decoder); set { Settings[nameof(IsPowerBatteryFastChargingEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsPowerLostFunctionStateRecoverEnabled { get => Settings[nameof(IsPowerLostFunctionStateRecoverEnabled)].GetBool(Decoder); set { Settings[nameof(IsPowerLostFunctionStateRecoverEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsPowerLostSpeedRecoverEnabled { get => Settings[nameof(IsPowerLostSpeedRecoverEnabled)].GetBool(Decoder); set { Settings[nameof(IsPowerLostSpeedRecoverEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte PowerBatteryChargingOffset { get => Settings[nameof(PowerBatteryChargingOffset)].GetByte(Decoder); set { Settings[nameof(PowerBatteryChargingOffset)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte PowerLostBatteryTimeout { get => Settings[nameof(PowerLostBatteryTimeout)].GetByte(Decoder); set { Settings[nameof(PowerLostBatteryTimeout)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte PowerLostDataTimeout { get => Settings[nameof(PowerLostDataTimeout)].GetByte(Decoder); set { Settings[nameof(PowerLostDataTimeout)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsRadioEnabled { get => Settings[nameof(IsRadioEnabled)].GetBool(Decoder); set { Settings[nameof(IsRadioEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsRailcomChannel1AutoOffEnabled { get => Settings[nameof(IsRailcomChannel1AutoOffEnabled)].GetBool(Decoder); set { Settings[nameof(IsRailcomChannel1AutoOffEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsRailcomChannel1Enabled { get => Settings[nameof(IsRailcomChannel1Enabled)].GetBool(Decoder); set { Settings[nameof(IsRailcomChannel1Enabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsRailcomChannel2Enabled { get => Settings[nameof(IsRailcomChannel2Enabled)].GetBool(Decoder); set { Settings[nameof(IsRailcomChannel2Enabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsRailcomEnabled { get => Settings[nameof(IsRailcomEnabled)].GetBool(Decoder); set { Settings[nameof(IsRailcomEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsRailcomPlusEnabled { get => Settings[nameof(IsRailcomPlusEnabled)].GetBool(Decoder); set { Settings[nameof(IsRailcomPlusEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte RailComLocomotiveIcon { get => Settings[nameof(RailComLocomotiveIcon)].GetByte(Decoder); set { Settings[nameof(RailComLocomotiveIcon)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public string RailComLocomotiveName { get => Settings[nameof(RailComLocomotiveName)].GetText(Decoder); set { Settings[nameof(RailComLocomotiveName)].SetText(Decoder, value); OnPropertyChanged(); } }
-        public eEsuLocoType RailComLocomotiveType { get => (eEsuLocoType)Settings[nameof(RailComLocomotiveType)].GetByte(Decoder); set { Settings[nameof(RailComLocomotiveType)].SetByte(Decoder, (byte)value); OnPropertyChanged(); } }
-        public byte RailcomRealSpeedFactor { get => Settings[nameof(RailcomRealSpeedFactor)].GetByte(Decoder); set { Settings[nameof(RailcomRealSpeedFactor)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSelectrixEnabled { get => Settings[nameof(IsSelectrixEnabled)].GetBool(Decoder); set { Settings[nameof(IsSelectrixEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
+        public bool IsPowerBatteryChargingEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsPowerBatteryFastChargingEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsPowerLostFunctionStateRecoverEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsPowerLostSpeedRecoverEnabled { get => Get<bool>(); set => Set(value); }
+        public byte PowerBatteryChargingOffset { get => Get<byte>(); set => Set(value); }
+        public byte PowerLostBatteryTimeout { get => Get<byte>(); set => Set(value); }
+        public byte PowerLostDataTimeout { get => Get<byte>(); set => Set(value); }
+        public bool IsRadioEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsRailcomChannel1AutoOffEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsRailcomChannel1Enabled { get => Get<bool>(); set => Set(value); }
+        public bool IsRailcomChannel2Enabled { get => Get<bool>(); set => Set(value); }
+        public bool IsRailcomEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsRailcomPlusEnabled { get => Get<bool>(); set => Set(value); }
+        public byte RailComLocomotiveIcon { get => Get<byte>(); set => Set(value); }
+        public string RailComLocomotiveName { get => Get<string>(); set => Set(value); }
+        public eEsuLocoType RailComLocomotiveType { get => (eEsuLocoType)Get<byte>(); set => Set((byte)value); }
+        public byte RailcomRealSpeedFactor { get => Get<byte>(); set => Set(value); }
+        public bool IsSelectrixEnabled { get => Get<bool>(); set => Set(value); }
         public bool HasServo1MappedToConnector => true;
-        public bool IsServo1PositionsSwapped { get => Settings[nameof(IsServo1PositionsSwapped)].GetBool(Decoder); set { Settings[nameof(IsServo1PositionsSwapped)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsServo1ValueByConnectorStateEnabled { get => Settings[nameof(IsServo1ValueByConnectorStateEnabled)].GetBool(Decoder); set { Settings[nameof(IsServo1ValueByConnectorStateEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsServo1ValueByDccAnalogChannelEnabled { get => Settings[nameof(IsServo1ValueByDccAnalogChannelEnabled)].GetBool(Decoder); set { Settings[nameof(IsServo1ValueByDccAnalogChannelEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsServo1ValueByRailComConsumptionEnabled { get => Settings[nameof(IsServo1ValueByRailComConsumptionEnabled)].GetBool(Decoder); set { Settings[nameof(IsServo1ValueByRailComConsumptionEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public eConnectorName Servo1MappedToConnector { get => (eConnectorPhysical)Settings[nameof(Servo1MappedToConnector)].GetByte(Decoder); set { Settings[nameof(Servo1MappedToConnector)].SetByte(Decoder, (byte)(value?.Value ?? 0)); OnPropertyChanged(); } }
-        public byte Servo1MappedToFunctionKey { get => Settings[nameof(Servo1MappedToFunctionKey)].GetByte(Decoder); set { Settings[nameof(Servo1MappedToFunctionKey)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo1PositionA { get => Settings[nameof(Servo1PositionA)].GetByte(Decoder); set { Settings[nameof(Servo1PositionA)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo1PositionB { get => Settings[nameof(Servo1PositionB)].GetByte(Decoder); set { Settings[nameof(Servo1PositionB)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo1Speed { get => Settings[nameof(Servo1Speed)].GetByte(Decoder); set { Settings[nameof(Servo1Speed)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo1ValueByDccAnalogChannel { get => Settings[nameof(Servo1ValueByDccAnalogChannel)].GetByte(Decoder); set { Settings[nameof(Servo1ValueByDccAnalogChannel)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo1ValueByRailComConsumption { get => Settings[nameof(Servo1ValueByRailComConsumption)].GetByte(Decoder); set { Settings[nameof(Servo1ValueByRailComConsumption)].SetByte(Decoder, value); OnPropertyChanged(); } }
+        public bool IsServo1PositionsSwapped { get => Get<bool>(); set => Set(value); }
+        public bool IsServo1ValueByConnectorStateEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsServo1ValueByDccAnalogChannelEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsServo1ValueByRailComConsumptionEnabled { get => Get<bool>(); set => Set(value); }
+        public eConnectorName Servo1MappedToConnector { get => (eConnectorPhysical)Get<byte>(); set => Set((byte)(value?.Value ?? 0)); }
+        public byte Servo1MappedToFunctionKey { get => Get<byte>(); set => Set(value); }
+        public byte Servo1PositionA { get => Get<byte>(); set => Set(value); }
+        public byte Servo1PositionB { get => Get<byte>(); set => Set(value); }
+        public byte Servo1Speed { get => Get<byte>(); set => Set(value); }
+        public byte Servo1ValueByDccAnalogChannel { get => Get<byte>(); set => Set(value); }
+        public byte Servo1ValueByRailComConsumption { get => Get<byte>(); set => Set(value); }
         public bool HasServo2MappedToConnector => true;
-        public bool IsServo2PositionsSwapped { get => Settings[nameof(IsServo2PositionsSwapped)].GetBool(Decoder); set { Settings[nameof(IsServo2PositionsSwapped)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsServo2ValueByConnectorStateEnabled { get => Settings[nameof(IsServo2ValueByConnectorStateEnabled)].GetBool(Decoder); set { Settings[nameof(IsServo2ValueByConnectorStateEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsServo2ValueByDccAnalogChannelEnabled { get => Settings[nameof(IsServo2ValueByDccAnalogChannelEnabled)].GetBool(Decoder); set { Settings[nameof(IsServo2ValueByDccAnalogChannelEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsServo2ValueByRailComConsumptionEnabled { get => Settings[nameof(IsServo2ValueByRailComConsumptionEnabled)].GetBool(Decoder); set { Settings[nameof(IsServo2ValueByRailComConsumptionEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public eConnectorName Servo2MappedToConnector { get => (eConnectorPhysical)Settings[nameof(Servo2MappedToConnector)].GetByte(Decoder); set { Settings[nameof(Servo2MappedToConnector)].SetByte(Decoder, (byte)(value?.Value ?? 0)); OnPropertyChanged(); } }
-        public byte Servo2MappedToFunctionKey { get => Settings[nameof(Servo2MappedToFunctionKey)].GetByte(Decoder); set { Settings[nameof(Servo2MappedToFunctionKey)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo2PositionA { get => Settings[nameof(Servo2PositionA)].GetByte(Decoder); set { Settings[nameof(Servo2PositionA)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo2PositionB { get => Settings[nameof(Servo2PositionB)].GetByte(Decoder); set { Settings[nameof(Servo2PositionB)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo2Speed { get => Settings[nameof(Servo2Speed)].GetByte(Decoder); set { Settings[nameof(Servo2Speed)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo2ValueByDccAnalogChannel { get => Settings[nameof(Servo2ValueByDccAnalogChannel)].GetByte(Decoder); set { Settings[nameof(Servo2ValueByDccAnalogChannel)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo2ValueByRailComConsumption { get => Settings[nameof(Servo2ValueByRailComConsumption)].GetByte(Decoder); set { Settings[nameof(Servo2ValueByRailComConsumption)].SetByte(Decoder, value); OnPropertyChanged(); } }
+        public bool IsServo2PositionsSwapped { get => Get<bool>(); set => Set(value); }
+        public bool IsServo2ValueByConnectorStateEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsServo2ValueByDccAnalogChannelEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsServo2ValueByRailComConsumptionEnabled { get => Get<bool>(); set => Set(value); }
+        public eConnectorName Servo2MappedToConnector { get => (eConnectorPhysical)Get<byte>(); set => Set((byte)(value?.Value ?? 0)); }
+        public byte Servo2MappedToFunctionKey { get => Get<byte>(); set => Set(value); }
+        public byte Servo2PositionA { get => Get<byte>(); set => Set(value); }
+        public byte Servo2PositionB { get => Get<byte>(); set => Set(value); }
+        public byte Servo2Speed { get => Get<byte>(); set => Set(value); }
+        public byte Servo2ValueByDccAnalogChannel { get => Get<byte>(); set => Set(value); }
+        public byte Servo2ValueByRailComConsumption { get => Get<byte>(); set => Set(value); }
         public bool HasServo3MappedToConnector => true;
-        public bool IsServo3PositionsSwapped { get => Settings[nameof(IsServo3PositionsSwapped)].GetBool(Decoder); set { Settings[nameof(IsServo3PositionsSwapped)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsServo3ValueByConnectorStateEnabled { get => Settings[nameof(IsServo3ValueByConnectorStateEnabled)].GetBool(Decoder); set { Settings[nameof(IsServo3ValueByConnectorStateEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsServo3ValueByDccAnalogChannelEnabled { get => Settings[nameof(IsServo3ValueByDccAnalogChannelEnabled)].GetBool(Decoder); set { Settings[nameof(IsServo3ValueByDccAnalogChannelEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsServo3ValueByRailComConsumptionEnabled { get => Settings[nameof(IsServo3ValueByRailComConsumptionEnabled)].GetBool(Decoder); set { Settings[nameof(IsServo3ValueByRailComConsumptionEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public eConnectorName Servo3MappedToConnector { get => (eConnectorPhysical)Settings[nameof(Servo3MappedToConnector)].GetByte(Decoder); set { Settings[nameof(Servo3MappedToConnector)].SetByte(Decoder, (byte)(value?.Value ?? 0)); OnPropertyChanged(); } }
-        public byte Servo3MappedToFunctionKey { get => Settings[nameof(Servo3MappedToFunctionKey)].GetByte(Decoder); set { Settings[nameof(Servo3MappedToFunctionKey)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo3PositionA { get => Settings[nameof(Servo3PositionA)].GetByte(Decoder); set { Settings[nameof(Servo3PositionA)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo3PositionB { get => Settings[nameof(Servo3PositionB)].GetByte(Decoder); set { Settings[nameof(Servo3PositionB)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo3Speed { get => Settings[nameof(Servo3Speed)].GetByte(Decoder); set { Settings[nameof(Servo3Speed)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo3ValueByDccAnalogChannel { get => Settings[nameof(Servo3ValueByDccAnalogChannel)].GetByte(Decoder); set { Settings[nameof(Servo3ValueByDccAnalogChannel)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo3ValueByRailComConsumption { get => Settings[nameof(Servo3ValueByRailComConsumption)].GetByte(Decoder); set { Settings[nameof(Servo3ValueByRailComConsumption)].SetByte(Decoder, value); OnPropertyChanged(); } }
+        public bool IsServo3PositionsSwapped { get => Get<bool>(); set => Set(value); }
+        public bool IsServo3ValueByConnectorStateEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsServo3ValueByDccAnalogChannelEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsServo3ValueByRailComConsumptionEnabled { get => Get<bool>(); set => Set(value); }
+        public eConnectorName Servo3MappedToConnector { get => (eConnectorPhysical)Get<byte>(); set => Set((byte)(value?.Value ?? 0)); }
+        public byte Servo3MappedToFunctionKey { get => Get<byte>(); set => Set(value); }
+        public byte Servo3PositionA { get => Get<byte>(); set => Set(value); }
+        public byte Servo3PositionB { get => Get<byte>(); set => Set(value); }
+        public byte Servo3Speed { get => Get<byte>(); set => Set(value); }
+        public byte Servo3ValueByDccAnalogChannel { get => Get<byte>(); set => Set(value); }
+        public byte Servo3ValueByRailComConsumption { get => Get<byte>(); set => Set(value); }
         public bool HasServo4MappedToConnector => true;
-        public bool IsServo4PositionsSwapped { get => Settings[nameof(IsServo4PositionsSwapped)].GetBool(Decoder); set { Settings[nameof(IsServo4PositionsSwapped)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsServo4ValueByConnectorStateEnabled { get => Settings[nameof(IsServo4ValueByConnectorStateEnabled)].GetBool(Decoder); set { Settings[nameof(IsServo4ValueByConnectorStateEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsServo4ValueByDccAnalogChannelEnabled { get => Settings[nameof(IsServo4ValueByDccAnalogChannelEnabled)].GetBool(Decoder); set { Settings[nameof(IsServo4ValueByDccAnalogChannelEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsServo4ValueByRailComConsumptionEnabled { get => Settings[nameof(IsServo4ValueByRailComConsumptionEnabled)].GetBool(Decoder); set { Settings[nameof(IsServo4ValueByRailComConsumptionEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public eConnectorName Servo4MappedToConnector { get => (eConnectorPhysical)Settings[nameof(Servo4MappedToConnector)].GetByte(Decoder); set { Settings[nameof(Servo4MappedToConnector)].SetByte(Decoder, (byte)(value?.Value ?? 0)); OnPropertyChanged(); } }
-        public byte Servo4MappedToFunctionKey { get => Settings[nameof(Servo4MappedToFunctionKey)].GetByte(Decoder); set { Settings[nameof(Servo4MappedToFunctionKey)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo4PositionA { get => Settings[nameof(Servo4PositionA)].GetByte(Decoder); set { Settings[nameof(Servo4PositionA)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo4PositionB { get => Settings[nameof(Servo4PositionB)].GetByte(Decoder); set { Settings[nameof(Servo4PositionB)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo4Speed { get => Settings[nameof(Servo4Speed)].GetByte(Decoder); set { Settings[nameof(Servo4Speed)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo4ValueByDccAnalogChannel { get => Settings[nameof(Servo4ValueByDccAnalogChannel)].GetByte(Decoder); set { Settings[nameof(Servo4ValueByDccAnalogChannel)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo4ValueByRailComConsumption { get => Settings[nameof(Servo4ValueByRailComConsumption)].GetByte(Decoder); set { Settings[nameof(Servo4ValueByRailComConsumption)].SetByte(Decoder, value); OnPropertyChanged(); } }
+        public bool IsServo4PositionsSwapped { get => Get<bool>(); set => Set(value); }
+        public bool IsServo4ValueByConnectorStateEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsServo4ValueByDccAnalogChannelEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsServo4ValueByRailComConsumptionEnabled { get => Get<bool>(); set => Set(value); }
+        public eConnectorName Servo4MappedToConnector { get => (eConnectorPhysical)Get<byte>(); set => Set((byte)(value?.Value ?? 0)); }
+        public byte Servo4MappedToFunctionKey { get => Get<byte>(); set => Set(value); }
+        public byte Servo4PositionA { get => Get<byte>(); set => Set(value); }
+        public byte Servo4PositionB { get => Get<byte>(); set => Set(value); }
+        public byte Servo4Speed { get => Get<byte>(); set => Set(value); }
+        public byte Servo4ValueByDccAnalogChannel { get => Get<byte>(); set => Set(value); }
+        public byte Servo4ValueByRailComConsumption { get => Get<byte>(); set => Set(value); }
         public bool HasServo5MappedToConnector => true;
-        public bool IsServo5PositionsSwapped { get => Settings[nameof(IsServo5PositionsSwapped)].GetBool(Decoder); set { Settings[nameof(IsServo5PositionsSwapped)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsServo5ValueByConnectorStateEnabled { get => Settings[nameof(IsServo5ValueByConnectorStateEnabled)].GetBool(Decoder); set { Settings[nameof(IsServo5ValueByConnectorStateEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsServo5ValueByDccAnalogChannelEnabled { get => Settings[nameof(IsServo5ValueByDccAnalogChannelEnabled)].GetBool(Decoder); set { Settings[nameof(IsServo5ValueByDccAnalogChannelEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsServo5ValueByRailComConsumptionEnabled { get => Settings[nameof(IsServo5ValueByRailComConsumptionEnabled)].GetBool(Decoder); set { Settings[nameof(IsServo5ValueByRailComConsumptionEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public eConnectorName Servo5MappedToConnector { get => (eConnectorPhysical)Settings[nameof(Servo5MappedToConnector)].GetByte(Decoder); set { Settings[nameof(Servo5MappedToConnector)].SetByte(Decoder, (byte)(value?.Value ?? 0)); OnPropertyChanged(); } }
-        public byte Servo5MappedToFunctionKey { get => Settings[nameof(Servo5MappedToFunctionKey)].GetByte(Decoder); set { Settings[nameof(Servo5MappedToFunctionKey)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo5PositionA { get => Settings[nameof(Servo5PositionA)].GetByte(Decoder); set { Settings[nameof(Servo5PositionA)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo5PositionB { get => Settings[nameof(Servo5PositionB)].GetByte(Decoder); set { Settings[nameof(Servo5PositionB)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo5Speed { get => Settings[nameof(Servo5Speed)].GetByte(Decoder); set { Settings[nameof(Servo5Speed)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo5ValueByDccAnalogChannel { get => Settings[nameof(Servo5ValueByDccAnalogChannel)].GetByte(Decoder); set { Settings[nameof(Servo5ValueByDccAnalogChannel)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo5ValueByRailComConsumption { get => Settings[nameof(Servo5ValueByRailComConsumption)].GetByte(Decoder); set { Settings[nameof(Servo5ValueByRailComConsumption)].SetByte(Decoder, value); OnPropertyChanged(); } }
+        public bool IsServo5PositionsSwapped { get => Get<bool>(); set => Set(value); }
+        public bool IsServo5ValueByConnectorStateEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsServo5ValueByDccAnalogChannelEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsServo5ValueByRailComConsumptionEnabled { get => Get<bool>(); set => Set(value); }
+        public eConnectorName Servo5MappedToConnector { get => (eConnectorPhysical)Get<byte>(); set => Set((byte)(value?.Value ?? 0)); }
+        public byte Servo5MappedToFunctionKey { get => Get<byte>(); set => Set(value); }
+        public byte Servo5PositionA { get => Get<byte>(); set => Set(value); }
+        public byte Servo5PositionB { get => Get<byte>(); set => Set(value); }
+        public byte Servo5Speed { get => Get<byte>(); set => Set(value); }
+        public byte Servo5ValueByDccAnalogChannel { get => Get<byte>(); set => Set(value); }
+        public byte Servo5ValueByRailComConsumption { get => Get<byte>(); set => Set(value); }
         public bool HasServo6MappedToConnector => true;
-        public bool IsServo6PositionsSwapped { get => Settings[nameof(IsServo6PositionsSwapped)].GetBool(Decoder); set { Settings[nameof(IsServo6PositionsSwapped)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsServo6ValueByConnectorStateEnabled { get => Settings[nameof(IsServo6ValueByConnectorStateEnabled)].GetBool(Decoder); set { Settings[nameof(IsServo6ValueByConnectorStateEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsServo6ValueByDccAnalogChannelEnabled { get => Settings[nameof(IsServo6ValueByDccAnalogChannelEnabled)].GetBool(Decoder); set { Settings[nameof(IsServo6ValueByDccAnalogChannelEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsServo6ValueByRailComConsumptionEnabled { get => Settings[nameof(IsServo6ValueByRailComConsumptionEnabled)].GetBool(Decoder); set { Settings[nameof(IsServo6ValueByRailComConsumptionEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public eConnectorName Servo6MappedToConnector { get => (eConnectorPhysical)Settings[nameof(Servo6MappedToConnector)].GetByte(Decoder); set { Settings[nameof(Servo6MappedToConnector)].SetByte(Decoder, (byte)(value?.Value ?? 0)); OnPropertyChanged(); } }
-        public byte Servo6MappedToFunctionKey { get => Settings[nameof(Servo6MappedToFunctionKey)].GetByte(Decoder); set { Settings[nameof(Servo6MappedToFunctionKey)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo6PositionA { get => Settings[nameof(Servo6PositionA)].GetByte(Decoder); set { Settings[nameof(Servo6PositionA)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo6PositionB { get => Settings[nameof(Servo6PositionB)].GetByte(Decoder); set { Settings[nameof(Servo6PositionB)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo6Speed { get => Settings[nameof(Servo6Speed)].GetByte(Decoder); set { Settings[nameof(Servo6Speed)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo6ValueByDccAnalogChannel { get => Settings[nameof(Servo6ValueByDccAnalogChannel)].GetByte(Decoder); set { Settings[nameof(Servo6ValueByDccAnalogChannel)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo6ValueByRailComConsumption { get => Settings[nameof(Servo6ValueByRailComConsumption)].GetByte(Decoder); set { Settings[nameof(Servo6ValueByRailComConsumption)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsShuntingTangoEnabled { get => Settings[nameof(IsShuntingTangoEnabled)].GetBool(Decoder); set { Settings[nameof(IsShuntingTangoEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte ShuntingTangoSpeed { get => Settings[nameof(ShuntingTangoSpeed)].GetByte(Decoder); set { Settings[nameof(ShuntingTangoSpeed)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte ShuntingTangoTimePull { get => Settings[nameof(ShuntingTangoTimePull)].GetByte(Decoder); set { Settings[nameof(ShuntingTangoTimePull)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte ShuntingTangoTimePullConnect { get => Settings[nameof(ShuntingTangoTimePullConnect)].GetByte(Decoder); set { Settings[nameof(ShuntingTangoTimePullConnect)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte ShuntingTangoTimePullDisconnect { get => Settings[nameof(ShuntingTangoTimePullDisconnect)].GetByte(Decoder); set { Settings[nameof(ShuntingTangoTimePullDisconnect)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte ShuntingTangoTimePush { get => Settings[nameof(ShuntingTangoTimePush)].GetByte(Decoder); set { Settings[nameof(ShuntingTangoTimePush)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundDuckingAttack { get => Settings[nameof(SoundDuckingAttack)].GetByte(Decoder); set { Settings[nameof(SoundDuckingAttack)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundDuckingRelease { get => Settings[nameof(SoundDuckingRelease)].GetByte(Decoder); set { Settings[nameof(SoundDuckingRelease)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundNoiseGateAttack { get => Settings[nameof(SoundNoiseGateAttack)].GetByte(Decoder); set { Settings[nameof(SoundNoiseGateAttack)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundNoiseGateRelease { get => Settings[nameof(SoundNoiseGateRelease)].GetByte(Decoder); set { Settings[nameof(SoundNoiseGateRelease)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundNoiseGateThresholdClose { get => Settings[nameof(SoundNoiseGateThresholdClose)].GetByte(Decoder); set { Settings[nameof(SoundNoiseGateThresholdClose)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundNoiseGateThresholdOpen { get => Settings[nameof(SoundNoiseGateThresholdOpen)].GetByte(Decoder); set { Settings[nameof(SoundNoiseGateThresholdOpen)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedBrakeNoise { get => Settings[nameof(SoundSpeedBrakeNoise)].GetByte(Decoder); set { Settings[nameof(SoundSpeedBrakeNoise)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedCurveSqueal { get => Settings[nameof(SoundSpeedCurveSqueal)].GetByte(Decoder); set { Settings[nameof(SoundSpeedCurveSqueal)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep1 { get => Settings[nameof(SoundSpeedStep1)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep1)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep10 { get => Settings[nameof(SoundSpeedStep10)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep10)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep11 { get => Settings[nameof(SoundSpeedStep11)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep11)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep12 { get => Settings[nameof(SoundSpeedStep12)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep12)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep13 { get => Settings[nameof(SoundSpeedStep13)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep13)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep14 { get => Settings[nameof(SoundSpeedStep14)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep14)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep15 { get => Settings[nameof(SoundSpeedStep15)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep15)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep16 { get => Settings[nameof(SoundSpeedStep16)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep16)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep17 { get => Settings[nameof(SoundSpeedStep17)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep17)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep18 { get => Settings[nameof(SoundSpeedStep18)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep18)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep19 { get => Settings[nameof(SoundSpeedStep19)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep19)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep2 { get => Settings[nameof(SoundSpeedStep2)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep2)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep20 { get => Settings[nameof(SoundSpeedStep20)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep20)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep21 { get => Settings[nameof(SoundSpeedStep21)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep21)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep22 { get => Settings[nameof(SoundSpeedStep22)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep22)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep23 { get => Settings[nameof(SoundSpeedStep23)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep23)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep24 { get => Settings[nameof(SoundSpeedStep24)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep24)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep25 { get => Settings[nameof(SoundSpeedStep25)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep25)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep26 { get => Settings[nameof(SoundSpeedStep26)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep26)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep27 { get => Settings[nameof(SoundSpeedStep27)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep27)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep28 { get => Settings[nameof(SoundSpeedStep28)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep28)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep29 { get => Settings[nameof(SoundSpeedStep29)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep29)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep3 { get => Settings[nameof(SoundSpeedStep3)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep3)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep30 { get => Settings[nameof(SoundSpeedStep30)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep30)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep31 { get => Settings[nameof(SoundSpeedStep31)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep31)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep32 { get => Settings[nameof(SoundSpeedStep32)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep32)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep33 { get => Settings[nameof(SoundSpeedStep33)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep33)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep34 { get => Settings[nameof(SoundSpeedStep34)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep34)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep35 { get => Settings[nameof(SoundSpeedStep35)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep35)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep36 { get => Settings[nameof(SoundSpeedStep36)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep36)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep37 { get => Settings[nameof(SoundSpeedStep37)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep37)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep38 { get => Settings[nameof(SoundSpeedStep38)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep38)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep39 { get => Settings[nameof(SoundSpeedStep39)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep39)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep4 { get => Settings[nameof(SoundSpeedStep4)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep4)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep40 { get => Settings[nameof(SoundSpeedStep40)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep40)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep5 { get => Settings[nameof(SoundSpeedStep5)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep5)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep6 { get => Settings[nameof(SoundSpeedStep6)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep6)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep7 { get => Settings[nameof(SoundSpeedStep7)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep7)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep8 { get => Settings[nameof(SoundSpeedStep8)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep8)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSpeedStep9 { get => Settings[nameof(SoundSpeedStep9)].GetByte(Decoder); set { Settings[nameof(SoundSpeedStep9)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundStageAlternativeProcessing1 { get => Settings[nameof(SoundStageAlternativeProcessing1)].GetByte(Decoder); set { Settings[nameof(SoundStageAlternativeProcessing1)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundStageAlternativeProcessing2 { get => Settings[nameof(SoundStageAlternativeProcessing2)].GetByte(Decoder); set { Settings[nameof(SoundStageAlternativeProcessing2)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundStageAlternativeProcessing3 { get => Settings[nameof(SoundStageAlternativeProcessing3)].GetByte(Decoder); set { Settings[nameof(SoundStageAlternativeProcessing3)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundStageAlternativeProcessing4 { get => Settings[nameof(SoundStageAlternativeProcessing4)].GetByte(Decoder); set { Settings[nameof(SoundStageAlternativeProcessing4)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundStageAlternativeProcessing5 { get => Settings[nameof(SoundStageAlternativeProcessing5)].GetByte(Decoder); set { Settings[nameof(SoundStageAlternativeProcessing5)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundStageAlternativeProcessing6 { get => Settings[nameof(SoundStageAlternativeProcessing6)].GetByte(Decoder); set { Settings[nameof(SoundStageAlternativeProcessing6)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundStageAlternativeProcessing7 { get => Settings[nameof(SoundStageAlternativeProcessing7)].GetByte(Decoder); set { Settings[nameof(SoundStageAlternativeProcessing7)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundStageAlternativeProcessing8 { get => Settings[nameof(SoundStageAlternativeProcessing8)].GetByte(Decoder); set { Settings[nameof(SoundStageAlternativeProcessing8)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public IFunctionKey FunctionKeyForVolumeControl { get => GetFunctionKey(Settings[nameof(FunctionKeyForVolumeControl)].GetByte(Decoder)); set { Settings[nameof(FunctionKeyForVolumeControl)].SetByte(Decoder, value?.Number ?? 255); OnPropertyChanged(); } }
+        public bool IsServo6PositionsSwapped { get => Get<bool>(); set => Set(value); }
+        public bool IsServo6ValueByConnectorStateEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsServo6ValueByDccAnalogChannelEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsServo6ValueByRailComConsumptionEnabled { get => Get<bool>(); set => Set(value); }
+        public eConnectorName Servo6MappedToConnector { get => (eConnectorPhysical)Get<byte>(); set => Set((byte)(value?.Value ?? 0)); }
+        public byte Servo6MappedToFunctionKey { get => Get<byte>(); set => Set(value); }
+        public byte Servo6PositionA { get => Get<byte>(); set => Set(value); }
+        public byte Servo6PositionB { get => Get<byte>(); set => Set(value); }
+        public byte Servo6Speed { get => Get<byte>(); set => Set(value); }
+        public byte Servo6ValueByDccAnalogChannel { get => Get<byte>(); set => Set(value); }
+        public byte Servo6ValueByRailComConsumption { get => Get<byte>(); set => Set(value); }
+        public bool IsShuntingTangoEnabled { get => Get<bool>(); set => Set(value); }
+        public byte ShuntingTangoSpeed { get => Get<byte>(); set => Set(value); }
+        public byte ShuntingTangoTimePull { get => Get<byte>(); set => Set(value); }
+        public byte ShuntingTangoTimePullConnect { get => Get<byte>(); set => Set(value); }
+        public byte ShuntingTangoTimePullDisconnect { get => Get<byte>(); set => Set(value); }
+        public byte ShuntingTangoTimePush { get => Get<byte>(); set => Set(value); }
+        public byte SoundDuckingAttack { get => Get<byte>(); set => Set(value); }
+        public byte SoundDuckingRelease { get => Get<byte>(); set => Set(value); }
+        public byte SoundNoiseGateAttack { get => Get<byte>(); set => Set(value); }
+        public byte SoundNoiseGateRelease { get => Get<byte>(); set => Set(value); }
+        public byte SoundNoiseGateThresholdClose { get => Get<byte>(); set => Set(value); }
+        public byte SoundNoiseGateThresholdOpen { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedBrakeNoise { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedCurveSqueal { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep1 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep10 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep11 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep12 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep13 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep14 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep15 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep16 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep17 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep18 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep19 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep2 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep20 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep21 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep22 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep23 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep24 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep25 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep26 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep27 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep28 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep29 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep3 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep30 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep31 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep32 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep33 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep34 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep35 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep36 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep37 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep38 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep39 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep4 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep40 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep5 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep6 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep7 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep8 { get => Get<byte>(); set => Set(value); }
+        public byte SoundSpeedStep9 { get => Get<byte>(); set => Set(value); }
+        public byte SoundStageAlternativeProcessing1 { get => Get<byte>(); set => Set(value); }
+        public byte SoundStageAlternativeProcessing2 { get => Get<byte>(); set => Set(value); }
+        public byte SoundStageAlternativeProcessing3 { get => Get<byte>(); set => Set(value); }
+        public byte SoundStageAlternativeProcessing4 { get => Get<byte>(); set => Set(value); }
+        public byte SoundStageAlternativeProcessing5 { get => Get<byte>(); set => Set(value); }
+        public byte SoundStageAlternativeProcessing6 { get => Get<byte>(); set => Set(value); }
+        public byte SoundStageAlternativeProcessing7 { get => Get<byte>(); set => Set(value); }
+        public byte SoundStageAlternativeProcessing8 { get => Get<byte>(); set => Set(value); }
+        public IFunctionKey FunctionKeyForVolumeControl { get => GetFunctionKey(Get<byte>()); set => Set(value?.Number ?? 255); }
         public bool HasVolumeControlByPotentiometer => true;
-        public bool IsVolumeControlByPotentiometer { get => Settings[nameof(IsVolumeControlByPotentiometer)].GetBool(Decoder); set { Settings[nameof(IsVolumeControlByPotentiometer)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte VolumeControlStep1 { get => Settings[nameof(VolumeControlStep1)].GetByte(Decoder); set { Settings[nameof(VolumeControlStep1)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte VolumeControlStep2 { get => Settings[nameof(VolumeControlStep2)].GetByte(Decoder); set { Settings[nameof(VolumeControlStep2)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte VolumeControlStep3 { get => Settings[nameof(VolumeControlStep3)].GetByte(Decoder); set { Settings[nameof(VolumeControlStep3)].SetByte(Decoder, value); OnPropertyChanged(); } }
+        public bool IsVolumeControlByPotentiometer { get => Get<bool>(); set => Set(value); }
+        public byte VolumeControlStep1 { get => Get<byte>(); set => Set(value); }
+        public byte VolumeControlStep2 { get => Get<byte>(); set => Set(value); }
+        public byte VolumeControlStep3 { get => Get<byte>(); set => Set(value); }
         public bool HasSound => true;
-        public bool IsSoundSettingCouplingEnabled { get => Settings[nameof(IsSoundSettingCouplingEnabled)].GetBool(Decoder); set { Settings[nameof(IsSoundSettingCouplingEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSoundSettingDriveHoldEnabled { get => Settings[nameof(IsSoundSettingDriveHoldEnabled)].GetBool(Decoder); set { Settings[nameof(IsSoundSettingDriveHoldEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSoundSettingDriveLockAnalogEnabled { get => Settings[nameof(IsSoundSettingDriveLockAnalogEnabled)].GetBool(Decoder); set { Settings[nameof(IsSoundSettingDriveLockAnalogEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSoundSettingDriveLockEnabled { get => Settings[nameof(IsSoundSettingDriveLockEnabled)].GetBool(Decoder); set { Settings[nameof(IsSoundSettingDriveLockEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSoundSettingDriveSlowEnabled { get => Settings[nameof(IsSoundSettingDriveSlowEnabled)].GetBool(Decoder); set { Settings[nameof(IsSoundSettingDriveSlowEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSoundSettingDriveStopEnabled { get => Settings[nameof(IsSoundSettingDriveStopEnabled)].GetBool(Decoder); set { Settings[nameof(IsSoundSettingDriveStopEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSoundSettingUseWheelSensor { get => Settings[nameof(IsSoundSettingUseWheelSensor)].GetBool(Decoder); set { Settings[nameof(IsSoundSettingUseWheelSensor)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte MaxVolumeDefault { get => Settings[nameof(MaxVolumeDefault)].GetByte(Decoder); set { Settings[nameof(MaxVolumeDefault)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSettingsCountCylinders { get => Settings[nameof(SoundSettingsCountCylinders)].GetByte(Decoder); set { Settings[nameof(SoundSettingsCountCylinders)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SoundSettingsCountGears { get => Settings[nameof(SoundSettingsCountGears)].GetByte(Decoder); set { Settings[nameof(SoundSettingsCountGears)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte VolumeDefault { get => Settings[nameof(VolumeDefault)].GetByte(Decoder); set { Settings[nameof(VolumeDefault)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte VolumeMute { get => Settings[nameof(VolumeMute)].GetByte(Decoder); set { Settings[nameof(VolumeMute)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSusiEvaluateStateHold { get => Settings[nameof(IsSusiEvaluateStateHold)].GetBool(Decoder); set { Settings[nameof(IsSusiEvaluateStateHold)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSusiEvaluateStateSlow { get => Settings[nameof(IsSusiEvaluateStateSlow)].GetBool(Decoder); set { Settings[nameof(IsSusiEvaluateStateSlow)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSusiEvaluateStateStop { get => Settings[nameof(IsSusiEvaluateStateStop)].GetBool(Decoder); set { Settings[nameof(IsSusiEvaluateStateStop)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSusiEvaluateStateWait { get => Settings[nameof(IsSusiEvaluateStateWait)].GetBool(Decoder); set { Settings[nameof(IsSusiEvaluateStateWait)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSusiProtocolSendFunctionGroup1 { get => Settings[nameof(IsSusiProtocolSendFunctionGroup1)].GetBool(Decoder); set { Settings[nameof(IsSusiProtocolSendFunctionGroup1)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSusiProtocolSendFunctionGroup2 { get => Settings[nameof(IsSusiProtocolSendFunctionGroup2)].GetBool(Decoder); set { Settings[nameof(IsSusiProtocolSendFunctionGroup2)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSusiProtocolSendFunctionGroup3 { get => Settings[nameof(IsSusiProtocolSendFunctionGroup3)].GetBool(Decoder); set { Settings[nameof(IsSusiProtocolSendFunctionGroup3)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSusiProtocolSendFunctionGroup4 { get => Settings[nameof(IsSusiProtocolSendFunctionGroup4)].GetBool(Decoder); set { Settings[nameof(IsSusiProtocolSendFunctionGroup4)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSusiProtocolSendFunctionGroup5 { get => Settings[nameof(IsSusiProtocolSendFunctionGroup5)].GetBool(Decoder); set { Settings[nameof(IsSusiProtocolSendFunctionGroup5)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSusiProtocolSendFunctionGroup6 { get => Settings[nameof(IsSusiProtocolSendFunctionGroup6)].GetBool(Decoder); set { Settings[nameof(IsSusiProtocolSendFunctionGroup6)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSusiProtocolSendFunctionGroup7 { get => Settings[nameof(IsSusiProtocolSendFunctionGroup7)].GetBool(Decoder); set { Settings[nameof(IsSusiProtocolSendFunctionGroup7)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSusiProtocolSendFunctionGroup8 { get => Settings[nameof(IsSusiProtocolSendFunctionGroup8)].GetBool(Decoder); set { Settings[nameof(IsSusiProtocolSendFunctionGroup8)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSusiProtocolSendFunctionGroup9 { get => Settings[nameof(IsSusiProtocolSendFunctionGroup9)].GetBool(Decoder); set { Settings[nameof(IsSusiProtocolSendFunctionGroup9)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSusiProtocolSendLoad { get => Settings[nameof(IsSusiProtocolSendLoad)].GetBool(Decoder); set { Settings[nameof(IsSusiProtocolSendLoad)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSusiProtocolSendSpeedActual { get => Settings[nameof(IsSusiProtocolSendSpeedActual)].GetBool(Decoder); set { Settings[nameof(IsSusiProtocolSendSpeedActual)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSusiProtocolSendSpeedTarget { get => Settings[nameof(IsSusiProtocolSendSpeedTarget)].GetBool(Decoder); set { Settings[nameof(IsSusiProtocolSendSpeedTarget)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte SusiProtocolClockSpeed { get => Settings[nameof(SusiProtocolClockSpeed)].GetByte(Decoder); set { Settings[nameof(SusiProtocolClockSpeed)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SusiProtocolDelayPackets { get => Settings[nameof(SusiProtocolDelayPackets)].GetByte(Decoder); set { Settings[nameof(SusiProtocolDelayPackets)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SusiProtocolDelayTransmission { get => Settings[nameof(SusiProtocolDelayTransmission)].GetByte(Decoder); set { Settings[nameof(SusiProtocolDelayTransmission)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SusiProtocolTimeoutResponse { get => Settings[nameof(SusiProtocolTimeoutResponse)].GetByte(Decoder); set { Settings[nameof(SusiProtocolTimeoutResponse)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SusiStateReadInterval { get => Settings[nameof(SusiStateReadInterval)].GetByte(Decoder); set { Settings[nameof(SusiStateReadInterval)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SusiStopFunctionImplementation { get => Settings[nameof(SusiStopFunctionImplementation)].GetByte(Decoder); set { Settings[nameof(SusiStopFunctionImplementation)].SetByte(Decoder, value); OnPropertyChanged(); } }
+        public bool IsSoundSettingCouplingEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsSoundSettingDriveHoldEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsSoundSettingDriveLockAnalogEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsSoundSettingDriveLockEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsSoundSettingDriveSlowEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsSoundSettingDriveStopEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsSoundSettingUseWheelSensor { get => Get<bool>(); set => Set(value); }
+        public byte MaxVolumeDefault { get => Get<byte>(); set => Set(value); }
+        public byte SoundSettingsCountCylinders { get => Get<byte>(); set => Set(value); }
+        public byte SoundSettingsCountGears { get => Get<byte>(); set => Set(value); }
+        public byte VolumeDefault { get => Get<byte>(); set => Set(value); }
+        public byte VolumeMute { get => Get<byte>(); set => Set(value); }
+        public bool IsSusiEvaluateStateHold { get => Get<bool>(); set => Set(value); }
+        public bool IsSusiEvaluateStateSlow { get => Get<bool>(); set => Set(value); }
+        public bool IsSusiEvaluateStateStop { get => Get<bool>(); set => Set(value); }
+        public bool IsSusiEvaluateStateWait { get => Get<bool>(); set => Set(value); }
+        public bool IsSusiProtocolSendFunctionGroup1 { get => Get<bool>(); set => Set(value); }
+        public bool IsSusiProtocolSendFunctionGroup2 { get => Get<bool>(); set => Set(value); }
+        public bool IsSusiProtocolSendFunctionGroup3 { get => Get<bool>(); set => Set(value); }
+        public bool IsSusiProtocolSendFunctionGroup4 { get => Get<bool>(); set => Set(value); }
+        public bool IsSusiProtocolSendFunctionGroup5 { get => Get<bool>(); set => Set(value); }
+        public bool IsSusiProtocolSendFunctionGroup6 { get => Get<bool>(); set => Set(value); }
+        public bool IsSusiProtocolSendFunctionGroup7 { get => Get<bool>(); set => Set(value); }
+        public bool IsSusiProtocolSendFunctionGroup8 { get => Get<bool>(); set => Set(value); }
+        public bool IsSusiProtocolSendFunctionGroup9 { get => Get<bool>(); set => Set(value); }
+        public bool IsSusiProtocolSendLoad { get => Get<bool>(); set => Set(value); }
+        public bool IsSusiProtocolSendSpeedActual { get => Get<bool>(); set => Set(value); }
+        public bool IsSusiProtocolSendSpeedTarget { get => Get<bool>(); set => Set(value); }
+        public byte SusiProtocolClockSpeed { get => Get<byte>(); set => Set(value); }
+        public byte SusiProtocolDelayPackets { get => Get<byte>(); set => Set(value); }
+        public byte SusiProtocolDelayTransmission { get => Get<byte>(); set => Set(value); }
+        public byte SusiProtocolTimeoutResponse { get => Get<byte>(); set => Set(value); }
+        public byte SusiStateReadInterval { get => Get<byte>(); set => Set(value); }
+        public byte SusiStopFunctionImplementation { get => Get<byte>(); set => Set(value); }
         public bool HasWatchdog => true;
-        public byte WatchdogAuxiliaryCurrent { get => Settings[nameof(WatchdogAuxiliaryCurrent)].GetByte(Decoder); set { Settings[nameof(WatchdogAuxiliaryCurrent)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte WatchdogEngineCurrent { get => Settings[nameof(WatchdogEngineCurrent)].GetByte(Decoder); set { Settings[nameof(WatchdogEngineCurrent)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte WatchdogTemperature { get => Settings[nameof(WatchdogTemperature)].GetByte(Decoder); set { Settings[nameof(WatchdogTemperature)].SetByte(Decoder, value); OnPropertyChanged(); } }
+        public byte WatchdogAuxiliaryCurrent { get => Get<byte>(); set => Set(value); }
+        public byte WatchdogEngineCurrent { get => Get<byte>(); set => Set(value); }
+        public byte WatchdogTemperature { get => Get<byte>(); set => Set(value); }
     }
 }

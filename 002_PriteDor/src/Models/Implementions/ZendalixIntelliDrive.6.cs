@@ -39,15 +39,7 @@ namespace PriteDor.Models.Implementions
         /// <summary>
         /// Kept in the decoder, so that a decoder read again knows which mapping it uses.
         /// </summary>
-        public override bool IsComplexMappingEnabled
-        {
-            get => Settings[nameof(IsComplexMappingEnabled)].GetBool(Decoder);
-            set
-            {
-                Settings[nameof(IsComplexMappingEnabled)].SetBool(Decoder, value);
-                OnPropertyChanged();
-            }
-        }
+        public override bool IsComplexMappingEnabled { get => Get<bool>(); set => Set(value); }
 
         /// <summary>
         /// Simple mapping: one entry for each of CV33 to CV46 (F0 forwards and backwards, F1 to F12).

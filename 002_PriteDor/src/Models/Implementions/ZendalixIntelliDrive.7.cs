@@ -199,110 +199,115 @@ namespace PriteDor.Models.Implementions
             new DecoderSetting(nameof(SmokeUnitStartingTime), 416, eConfigurationVariableType.Byte, page: 8, bank: 0),
             new DecoderSetting(nameof(SmokeUnitWaitingTime), 417, eConfigurationVariableType.Byte, page: 8, bank: 0));
 
-        public byte AbcBrakeSpeed { get => Settings[nameof(AbcBrakeSpeed)].GetByte(Decoder); set { Settings[nameof(AbcBrakeSpeed)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte AbcBrakeVoltageDifference { get => Settings[nameof(AbcBrakeVoltageDifference)].GetByte(Decoder); set { Settings[nameof(AbcBrakeVoltageDifference)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool AbcUseAbv { get => Settings[nameof(AbcUseAbv)].GetBool(Decoder); set { Settings[nameof(AbcUseAbv)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte AbcWaitTimeOnDirectionChange { get => Settings[nameof(AbcWaitTimeOnDirectionChange)].GetByte(Decoder); set { Settings[nameof(AbcWaitTimeOnDirectionChange)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcBrakeControlInDirectionEnabled { get => Settings[nameof(IsAbcBrakeControlInDirectionEnabled)].GetBool(Decoder); set { Settings[nameof(IsAbcBrakeControlInDirectionEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcDisabledAgainstDirectionOfTravel { get => Settings[nameof(IsAbcDisabledAgainstDirectionOfTravel)].GetBool(Decoder); set { Settings[nameof(IsAbcDisabledAgainstDirectionOfTravel)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcDisabledInDirectionOfTravel { get => Settings[nameof(IsAbcDisabledInDirectionOfTravel)].GetBool(Decoder); set { Settings[nameof(IsAbcDisabledInDirectionOfTravel)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcDriveSlowAtStopTrack { get => Settings[nameof(IsAbcDriveSlowAtStopTrack)].GetBool(Decoder); set { Settings[nameof(IsAbcDriveSlowAtStopTrack)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcEnabled { get => Settings[nameof(IsAbcEnabled)].GetBool(Decoder); set { Settings[nameof(IsAbcEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcLeftTrackPositiv { get => Settings[nameof(IsAbcLeftTrackPositiv)].GetBool(Decoder); set { Settings[nameof(IsAbcLeftTrackPositiv)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcRightTrackPositiv { get => Settings[nameof(IsAbcRightTrackPositiv)].GetBool(Decoder); set { Settings[nameof(IsAbcRightTrackPositiv)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcShuttleTrainControlEnabled { get => Settings[nameof(IsAbcShuttleTrainControlEnabled)].GetBool(Decoder); set { Settings[nameof(IsAbcShuttleTrainControlEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcSlowSpeedLeftTrackPositiv { get => Settings[nameof(IsAbcSlowSpeedLeftTrackPositiv)].GetBool(Decoder); set { Settings[nameof(IsAbcSlowSpeedLeftTrackPositiv)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAbcSlowSpeedRightTrackPositiv { get => Settings[nameof(IsAbcSlowSpeedRightTrackPositiv)].GetBool(Decoder); set { Settings[nameof(IsAbcSlowSpeedRightTrackPositiv)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte ControlTheoryMeasurementGapEMF { get => Settings[nameof(ControlTheoryMeasurementGapEMF)].GetByte(Decoder); set { Settings[nameof(ControlTheoryMeasurementGapEMF)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte ControlTheoryOffset { get => Settings[nameof(ControlTheoryOffset)].GetByte(Decoder); set { Settings[nameof(ControlTheoryOffset)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsControlTheoryEnabled { get => Settings[nameof(IsControlTheoryEnabled)].GetBool(Decoder); set { Settings[nameof(IsControlTheoryEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte KickPulse { get => Settings[nameof(KickPulse)].GetByte(Decoder); set { Settings[nameof(KickPulse)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte BlinkGenerator1OffTime { get => Settings[nameof(BlinkGenerator1OffTime)].GetByte(Decoder); set { Settings[nameof(BlinkGenerator1OffTime)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte BlinkGenerator1OnTime { get => Settings[nameof(BlinkGenerator1OnTime)].GetByte(Decoder); set { Settings[nameof(BlinkGenerator1OnTime)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool AreFrontRearLightsInterchanged { get => Settings[nameof(AreFrontRearLightsInterchanged)].GetBool(Decoder); set { Settings[nameof(AreFrontRearLightsInterchanged)].SetBool(Decoder, value); OnPropertyChanged(); } }
+        internal override DecoderSetting GetSetting(string name)
+        {
+            return Settings.TryGetValue(name, out var setting) ? setting : base.GetSetting(name);
+        }
+
+        public byte AbcBrakeSpeed { get => Get<byte>(); set => Set(value); }
+        public byte AbcBrakeVoltageDifference { get => Get<byte>(); set => Set(value); }
+        public bool AbcUseAbv { get => Get<bool>(); set => Set(value); }
+        public byte AbcWaitTimeOnDirectionChange { get => Get<byte>(); set => Set(value); }
+        public bool IsAbcBrakeControlInDirectionEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsAbcDisabledAgainstDirectionOfTravel { get => Get<bool>(); set => Set(value); }
+        public bool IsAbcDisabledInDirectionOfTravel { get => Get<bool>(); set => Set(value); }
+        public bool IsAbcDriveSlowAtStopTrack { get => Get<bool>(); set => Set(value); }
+        public bool IsAbcEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsAbcLeftTrackPositiv { get => Get<bool>(); set => Set(value); }
+        public bool IsAbcRightTrackPositiv { get => Get<bool>(); set => Set(value); }
+        public bool IsAbcShuttleTrainControlEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsAbcSlowSpeedLeftTrackPositiv { get => Get<bool>(); set => Set(value); }
+        public bool IsAbcSlowSpeedRightTrackPositiv { get => Get<bool>(); set => Set(value); }
+        public byte ControlTheoryMeasurementGapEMF { get => Get<byte>(); set => Set(value); }
+        public byte ControlTheoryOffset { get => Get<byte>(); set => Set(value); }
+        public bool IsControlTheoryEnabled { get => Get<bool>(); set => Set(value); }
+        public byte KickPulse { get => Get<byte>(); set => Set(value); }
+        public byte BlinkGenerator1OffTime { get => Get<byte>(); set => Set(value); }
+        public byte BlinkGenerator1OnTime { get => Get<byte>(); set => Set(value); }
+        public bool AreFrontRearLightsInterchanged { get => Get<bool>(); set => Set(value); }
         public bool CanInterchangeFrontRearLights => true;
         public bool CanUseHighPwmFrequency => true;
         public bool CanUseSusiConnectorsAsLogicInputs => true;
         public bool CanUseSusiConnectorsAsLogicOutputs => true;
         public bool CanUseSusiConnectorsAsServos => true;
-        public byte SmokeUnitCalibrationWheelTrigger { get => Settings[nameof(SmokeUnitCalibrationWheelTrigger)].GetByte(Decoder); set { Settings[nameof(SmokeUnitCalibrationWheelTrigger)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool UseHighPwmFrequency { get => Settings[nameof(UseHighPwmFrequency)].GetBool(Decoder); set { Settings[nameof(UseHighPwmFrequency)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool UseSusiConnectorsAsLogicInputs { get => Settings[nameof(UseSusiConnectorsAsLogicInputs)].GetBool(Decoder); set { Settings[nameof(UseSusiConnectorsAsLogicInputs)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool UseSusiConnectorsAsLogicOutputs { get => Settings[nameof(UseSusiConnectorsAsLogicOutputs)].GetBool(Decoder); set { Settings[nameof(UseSusiConnectorsAsLogicOutputs)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool UseSusiConnectorsAsServos { get => Settings[nameof(UseSusiConnectorsAsServos)].GetBool(Decoder); set { Settings[nameof(UseSusiConnectorsAsServos)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public ushort ConstantBrakingDistanceAlternativeStoppingDistance { get => Settings[nameof(ConstantBrakingDistanceAlternativeStoppingDistance)].GetWord(Decoder); set { Settings[nameof(ConstantBrakingDistanceAlternativeStoppingDistance)].SetWord(Decoder, value); OnPropertyChanged(); } }
-        public ushort ConstantBrakingDistanceMaxSpeedDistance { get => Settings[nameof(ConstantBrakingDistanceMaxSpeedDistance)].GetWord(Decoder); set { Settings[nameof(ConstantBrakingDistanceMaxSpeedDistance)].SetWord(Decoder, value); OnPropertyChanged(); } }
-        public ushort ConstantBrakingDistanceSlowSpeedDistance { get => Settings[nameof(ConstantBrakingDistanceSlowSpeedDistance)].GetWord(Decoder); set { Settings[nameof(ConstantBrakingDistanceSlowSpeedDistance)].SetWord(Decoder, value); OnPropertyChanged(); } }
-        public byte ConstantBrakingDistanceSpeedThreshold { get => Settings[nameof(ConstantBrakingDistanceSpeedThreshold)].GetByte(Decoder); set { Settings[nameof(ConstantBrakingDistanceSpeedThreshold)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public ushort ConstantBrakingDistanceStoppingDistance { get => Settings[nameof(ConstantBrakingDistanceStoppingDistance)].GetWord(Decoder); set { Settings[nameof(ConstantBrakingDistanceStoppingDistance)].SetWord(Decoder, value); OnPropertyChanged(); } }
-        public byte ConstantBrakingDistanceTestFunctionKey { get => Settings[nameof(ConstantBrakingDistanceTestFunctionKey)].GetByte(Decoder); set { Settings[nameof(ConstantBrakingDistanceTestFunctionKey)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsConstantBrakingDistanceActivatingAbc { get => Settings[nameof(IsConstantBrakingDistanceActivatingAbc)].GetBool(Decoder); set { Settings[nameof(IsConstantBrakingDistanceActivatingAbc)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsConstantBrakingDistanceActivatingDc { get => Settings[nameof(IsConstantBrakingDistanceActivatingDc)].GetBool(Decoder); set { Settings[nameof(IsConstantBrakingDistanceActivatingDc)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsConstantBrakingDistanceActivatingDcc { get => Settings[nameof(IsConstantBrakingDistanceActivatingDcc)].GetBool(Decoder); set { Settings[nameof(IsConstantBrakingDistanceActivatingDcc)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsConstantBrakingDistanceActivatingDccAddress { get => Settings[nameof(IsConstantBrakingDistanceActivatingDccAddress)].GetBool(Decoder); set { Settings[nameof(IsConstantBrakingDistanceActivatingDccAddress)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsConstantBrakingDistanceActivatingSpeed0 { get => Settings[nameof(IsConstantBrakingDistanceActivatingSpeed0)].GetBool(Decoder); set { Settings[nameof(IsConstantBrakingDistanceActivatingSpeed0)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsConstantBrakingDistanceEnabled { get => Settings[nameof(IsConstantBrakingDistanceEnabled)].GetBool(Decoder); set { Settings[nameof(IsConstantBrakingDistanceEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte CouplingCurrentHolding { get => Settings[nameof(CouplingCurrentHolding)].GetByte(Decoder); set { Settings[nameof(CouplingCurrentHolding)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte CouplingPwmActivating { get => Settings[nameof(CouplingPwmActivating)].GetByte(Decoder); set { Settings[nameof(CouplingPwmActivating)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte CouplingPwmHolding { get => Settings[nameof(CouplingPwmHolding)].GetByte(Decoder); set { Settings[nameof(CouplingPwmHolding)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte CouplingRepeat { get => Settings[nameof(CouplingRepeat)].GetByte(Decoder); set { Settings[nameof(CouplingRepeat)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte CouplingTimeActivating { get => Settings[nameof(CouplingTimeActivating)].GetByte(Decoder); set { Settings[nameof(CouplingTimeActivating)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte CouplingTimeBreak { get => Settings[nameof(CouplingTimeBreak)].GetByte(Decoder); set { Settings[nameof(CouplingTimeBreak)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte CouplingTimeHolding { get => Settings[nameof(CouplingTimeHolding)].GetByte(Decoder); set { Settings[nameof(CouplingTimeHolding)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsCouplingInterchanged { get => Settings[nameof(IsCouplingInterchanged)].GetBool(Decoder); set { Settings[nameof(IsCouplingInterchanged)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsDcBrakeContrariwiseDirection { get => Settings[nameof(IsDcBrakeContrariwiseDirection)].GetBool(Decoder); set { Settings[nameof(IsDcBrakeContrariwiseDirection)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsDcBrakeEnabled { get => Settings[nameof(IsDcBrakeEnabled)].GetBool(Decoder); set { Settings[nameof(IsDcBrakeEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsDcBrakeInDirection { get => Settings[nameof(IsDcBrakeInDirection)].GetBool(Decoder); set { Settings[nameof(IsDcBrakeInDirection)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsAlternatingCurrentEnabled { get => Settings[nameof(IsAlternatingCurrentEnabled)].GetBool(Decoder); set { Settings[nameof(IsAlternatingCurrentEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsDirectCurrentAutomaticSwitchEnabled { get => Settings[nameof(IsDirectCurrentAutomaticSwitchEnabled)].GetBool(Decoder); set { Settings[nameof(IsDirectCurrentAutomaticSwitchEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsDirectCurrentEnabled { get => Settings[nameof(IsDirectCurrentEnabled)].GetBool(Decoder); set { Settings[nameof(IsDirectCurrentEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte ControlTheoryDynamicPeriodeDuration { get => Settings[nameof(ControlTheoryDynamicPeriodeDuration)].GetByte(Decoder); set { Settings[nameof(ControlTheoryDynamicPeriodeDuration)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte ControlTheoryDynamicPeriodeMaximumDuration { get => Settings[nameof(ControlTheoryDynamicPeriodeMaximumDuration)].GetByte(Decoder); set { Settings[nameof(ControlTheoryDynamicPeriodeMaximumDuration)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte ControlTheoryDynamicPeriodeMaximumSpeed { get => Settings[nameof(ControlTheoryDynamicPeriodeMaximumSpeed)].GetByte(Decoder); set { Settings[nameof(ControlTheoryDynamicPeriodeMaximumSpeed)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte ControlTheoryDynamicPeriodeMinimumSpeed { get => Settings[nameof(ControlTheoryDynamicPeriodeMinimumSpeed)].GetByte(Decoder); set { Settings[nameof(ControlTheoryDynamicPeriodeMinimumSpeed)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsControlTheoryDynamicPeriodeEnabled { get => Settings[nameof(IsControlTheoryDynamicPeriodeEnabled)].GetBool(Decoder); set { Settings[nameof(IsControlTheoryDynamicPeriodeEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsControlTheoryDynamicPeriodeSpeedDependentEnabled { get => Settings[nameof(IsControlTheoryDynamicPeriodeSpeedDependentEnabled)].GetBool(Decoder); set { Settings[nameof(IsControlTheoryDynamicPeriodeSpeedDependentEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte EnergySavingLampEffectBrightness { get => Settings[nameof(EnergySavingLampEffectBrightness)].GetByte(Decoder); set { Settings[nameof(EnergySavingLampEffectBrightness)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte EnergySavingLampEffectOnTime { get => Settings[nameof(EnergySavingLampEffectOnTime)].GetByte(Decoder); set { Settings[nameof(EnergySavingLampEffectOnTime)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool DirectCurrentDirectVoltageSpeedAdjust { get => Settings[nameof(DirectCurrentDirectVoltageSpeedAdjust)].GetBool(Decoder); set { Settings[nameof(DirectCurrentDirectVoltageSpeedAdjust)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte DirectCurrentHysterese { get => Settings[nameof(DirectCurrentHysterese)].GetByte(Decoder); set { Settings[nameof(DirectCurrentHysterese)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte DirectCurrentMaximumSpeed { get => Settings[nameof(DirectCurrentMaximumSpeed)].GetByte(Decoder); set { Settings[nameof(DirectCurrentMaximumSpeed)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte DirectCurrentMaximumVoltage { get => Settings[nameof(DirectCurrentMaximumVoltage)].GetByte(Decoder); set { Settings[nameof(DirectCurrentMaximumVoltage)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte DirectCurrentMinimumVoltage { get => Settings[nameof(DirectCurrentMinimumVoltage)].GetByte(Decoder); set { Settings[nameof(DirectCurrentMinimumVoltage)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte DirectCurrentMinimumVoltageSound { get => Settings[nameof(DirectCurrentMinimumVoltageSound)].GetByte(Decoder); set { Settings[nameof(DirectCurrentMinimumVoltageSound)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool UseMotorControlTheoryAnalogMaxSpeedCheck { get => Settings[nameof(UseMotorControlTheoryAnalogMaxSpeedCheck)].GetBool(Decoder); set { Settings[nameof(UseMotorControlTheoryAnalogMaxSpeedCheck)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool UseMotorControlTheoryAnalogMaxSpeedCheckVoltage { get => Settings[nameof(UseMotorControlTheoryAnalogMaxSpeedCheckVoltage)].GetBool(Decoder); set { Settings[nameof(UseMotorControlTheoryAnalogMaxSpeedCheckVoltage)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool UseMotorControlTheoryAnalogNoSpeedCheck { get => Settings[nameof(UseMotorControlTheoryAnalogNoSpeedCheck)].GetBool(Decoder); set { Settings[nameof(UseMotorControlTheoryAnalogNoSpeedCheck)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte SpeedRateAcceleration2 { get => Settings[nameof(SpeedRateAcceleration2)].GetByte(Decoder); set { Settings[nameof(SpeedRateAcceleration2)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SpeedRateDeceleration2 { get => Settings[nameof(SpeedRateDeceleration2)].GetByte(Decoder); set { Settings[nameof(SpeedRateDeceleration2)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SpeedRateAcceleration3 { get => Settings[nameof(SpeedRateAcceleration3)].GetByte(Decoder); set { Settings[nameof(SpeedRateAcceleration3)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SpeedRateDeceleration3 { get => Settings[nameof(SpeedRateDeceleration3)].GetByte(Decoder); set { Settings[nameof(SpeedRateDeceleration3)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte BlinkGeneratorSpeed { get => Settings[nameof(BlinkGeneratorSpeed)].GetByte(Decoder); set { Settings[nameof(BlinkGeneratorSpeed)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte FadeEffectOutTime { get => Settings[nameof(FadeEffectOutTime)].GetByte(Decoder); set { Settings[nameof(FadeEffectOutTime)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte FadeEffectTime { get => Settings[nameof(FadeEffectTime)].GetByte(Decoder); set { Settings[nameof(FadeEffectTime)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte FireboxesFlickerBrightness { get => Settings[nameof(FireboxesFlickerBrightness)].GetByte(Decoder); set { Settings[nameof(FireboxesFlickerBrightness)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte FireboxesFlickerRhythm { get => Settings[nameof(FireboxesFlickerRhythm)].GetByte(Decoder); set { Settings[nameof(FireboxesFlickerRhythm)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsFireboxesFlickerMaxBrightness { get => Settings[nameof(IsFireboxesFlickerMaxBrightness)].GetBool(Decoder); set { Settings[nameof(IsFireboxesFlickerMaxBrightness)].SetBool(Decoder, value); OnPropertyChanged(); } }
+        public byte SmokeUnitCalibrationWheelTrigger { get => Get<byte>(); set => Set(value); }
+        public bool UseHighPwmFrequency { get => Get<bool>(); set => Set(value); }
+        public bool UseSusiConnectorsAsLogicInputs { get => Get<bool>(); set => Set(value); }
+        public bool UseSusiConnectorsAsLogicOutputs { get => Get<bool>(); set => Set(value); }
+        public bool UseSusiConnectorsAsServos { get => Get<bool>(); set => Set(value); }
+        public ushort ConstantBrakingDistanceAlternativeStoppingDistance { get => Get<ushort>(); set => Set(value); }
+        public ushort ConstantBrakingDistanceMaxSpeedDistance { get => Get<ushort>(); set => Set(value); }
+        public ushort ConstantBrakingDistanceSlowSpeedDistance { get => Get<ushort>(); set => Set(value); }
+        public byte ConstantBrakingDistanceSpeedThreshold { get => Get<byte>(); set => Set(value); }
+        public ushort ConstantBrakingDistanceStoppingDistance { get => Get<ushort>(); set => Set(value); }
+        public byte ConstantBrakingDistanceTestFunctionKey { get => Get<byte>(); set => Set(value); }
+        public bool IsConstantBrakingDistanceActivatingAbc { get => Get<bool>(); set => Set(value); }
+        public bool IsConstantBrakingDistanceActivatingDc { get => Get<bool>(); set => Set(value); }
+        public bool IsConstantBrakingDistanceActivatingDcc { get => Get<bool>(); set => Set(value); }
+        public bool IsConstantBrakingDistanceActivatingDccAddress { get => Get<bool>(); set => Set(value); }
+        public bool IsConstantBrakingDistanceActivatingSpeed0 { get => Get<bool>(); set => Set(value); }
+        public bool IsConstantBrakingDistanceEnabled { get => Get<bool>(); set => Set(value); }
+        public byte CouplingCurrentHolding { get => Get<byte>(); set => Set(value); }
+        public byte CouplingPwmActivating { get => Get<byte>(); set => Set(value); }
+        public byte CouplingPwmHolding { get => Get<byte>(); set => Set(value); }
+        public byte CouplingRepeat { get => Get<byte>(); set => Set(value); }
+        public byte CouplingTimeActivating { get => Get<byte>(); set => Set(value); }
+        public byte CouplingTimeBreak { get => Get<byte>(); set => Set(value); }
+        public byte CouplingTimeHolding { get => Get<byte>(); set => Set(value); }
+        public bool IsCouplingInterchanged { get => Get<bool>(); set => Set(value); }
+        public bool IsDcBrakeContrariwiseDirection { get => Get<bool>(); set => Set(value); }
+        public bool IsDcBrakeEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsDcBrakeInDirection { get => Get<bool>(); set => Set(value); }
+        public bool IsAlternatingCurrentEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsDirectCurrentAutomaticSwitchEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsDirectCurrentEnabled { get => Get<bool>(); set => Set(value); }
+        public byte ControlTheoryDynamicPeriodeDuration { get => Get<byte>(); set => Set(value); }
+        public byte ControlTheoryDynamicPeriodeMaximumDuration { get => Get<byte>(); set => Set(value); }
+        public byte ControlTheoryDynamicPeriodeMaximumSpeed { get => Get<byte>(); set => Set(value); }
+        public byte ControlTheoryDynamicPeriodeMinimumSpeed { get => Get<byte>(); set => Set(value); }
+        public bool IsControlTheoryDynamicPeriodeEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsControlTheoryDynamicPeriodeSpeedDependentEnabled { get => Get<bool>(); set => Set(value); }
+        public byte EnergySavingLampEffectBrightness { get => Get<byte>(); set => Set(value); }
+        public byte EnergySavingLampEffectOnTime { get => Get<byte>(); set => Set(value); }
+        public bool DirectCurrentDirectVoltageSpeedAdjust { get => Get<bool>(); set => Set(value); }
+        public byte DirectCurrentHysterese { get => Get<byte>(); set => Set(value); }
+        public byte DirectCurrentMaximumSpeed { get => Get<byte>(); set => Set(value); }
+        public byte DirectCurrentMaximumVoltage { get => Get<byte>(); set => Set(value); }
+        public byte DirectCurrentMinimumVoltage { get => Get<byte>(); set => Set(value); }
+        public byte DirectCurrentMinimumVoltageSound { get => Get<byte>(); set => Set(value); }
+        public bool UseMotorControlTheoryAnalogMaxSpeedCheck { get => Get<bool>(); set => Set(value); }
+        public bool UseMotorControlTheoryAnalogMaxSpeedCheckVoltage { get => Get<bool>(); set => Set(value); }
+        public bool UseMotorControlTheoryAnalogNoSpeedCheck { get => Get<bool>(); set => Set(value); }
+        public byte SpeedRateAcceleration2 { get => Get<byte>(); set => Set(value); }
+        public byte SpeedRateDeceleration2 { get => Get<byte>(); set => Set(value); }
+        public byte SpeedRateAcceleration3 { get => Get<byte>(); set => Set(value); }
+        public byte SpeedRateDeceleration3 { get => Get<byte>(); set => Set(value); }
+        public byte BlinkGeneratorSpeed { get => Get<byte>(); set => Set(value); }
+        public byte FadeEffectOutTime { get => Get<byte>(); set => Set(value); }
+        public byte FadeEffectTime { get => Get<byte>(); set => Set(value); }
+        public byte FireboxesFlickerBrightness { get => Get<byte>(); set => Set(value); }
+        public byte FireboxesFlickerRhythm { get => Get<byte>(); set => Set(value); }
+        public bool IsFireboxesFlickerMaxBrightness { get => Get<bool>(); set => Set(value); }
         public bool HasIntellimatic => true;
-        public bool IsIntellimaticEnabled { get => Settings[nameof(IsIntellimaticEnabled)].GetBool(Decoder); set { Settings[nameof(IsIntellimaticEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsLissyEnabled { get => Settings[nameof(IsLissyEnabled)].GetBool(Decoder); set { Settings[nameof(IsLissyEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte LissyCategory { get => Settings[nameof(LissyCategory)].GetByte(Decoder); set { Settings[nameof(LissyCategory)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsMotorolaAddress2Enabled { get => Settings[nameof(IsMotorolaAddress2Enabled)].GetBool(Decoder); set { Settings[nameof(IsMotorolaAddress2Enabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsMotorolaAddress3Enabled { get => Settings[nameof(IsMotorolaAddress3Enabled)].GetBool(Decoder); set { Settings[nameof(IsMotorolaAddress3Enabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsMotorolaAddress4Enabled { get => Settings[nameof(IsMotorolaAddress4Enabled)].GetBool(Decoder); set { Settings[nameof(IsMotorolaAddress4Enabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsMotorolaEnabled { get => Settings[nameof(IsMotorolaEnabled)].GetBool(Decoder); set { Settings[nameof(IsMotorolaEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte MotorolaAddress2 { get => Settings[nameof(MotorolaAddress2)].GetByte(Decoder); set { Settings[nameof(MotorolaAddress2)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte MotorolaAddress3 { get => Settings[nameof(MotorolaAddress3)].GetByte(Decoder); set { Settings[nameof(MotorolaAddress3)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte MotorolaAddress4 { get => Settings[nameof(MotorolaAddress4)].GetByte(Decoder); set { Settings[nameof(MotorolaAddress4)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsMfxEnabled { get => Settings[nameof(IsMfxEnabled)].GetBool(Decoder); set { Settings[nameof(IsMfxEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte MfxLocomotiveIcon { get => Settings[nameof(MfxLocomotiveIcon)].GetByte(Decoder); set { Settings[nameof(MfxLocomotiveIcon)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public string MfxLocomotiveName { get => Settings[nameof(MfxLocomotiveName)].GetText(Decoder); set { Settings[nameof(MfxLocomotiveName)].SetText(Decoder, value); OnPropertyChanged(); } }
-        public byte NeonLightFlashCount { get => Settings[nameof(NeonLightFlashCount)].GetByte(Decoder); set { Settings[nameof(NeonLightFlashCount)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte NeonLightFlashTime { get => Settings[nameof(NeonLightFlashTime)].GetByte(Decoder); set { Settings[nameof(NeonLightFlashTime)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte ControlTheoryPIDConstantD { get => Settings[nameof(ControlTheoryPIDConstantD)].GetByte(Decoder); set { Settings[nameof(ControlTheoryPIDConstantD)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte ControlTheoryPIDConstantI { get => Settings[nameof(ControlTheoryPIDConstantI)].GetByte(Decoder); set { Settings[nameof(ControlTheoryPIDConstantI)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte ControlTheoryPIDConstantP { get => Settings[nameof(ControlTheoryPIDConstantP)].GetByte(Decoder); set { Settings[nameof(ControlTheoryPIDConstantP)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsControlTheoryPIDEnabled { get => Settings[nameof(IsControlTheoryPIDEnabled)].GetBool(Decoder); set { Settings[nameof(IsControlTheoryPIDEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
+        public bool IsIntellimaticEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsLissyEnabled { get => Get<bool>(); set => Set(value); }
+        public byte LissyCategory { get => Get<byte>(); set => Set(value); }
+        public bool IsMotorolaAddress2Enabled { get => Get<bool>(); set => Set(value); }
+        public bool IsMotorolaAddress3Enabled { get => Get<bool>(); set => Set(value); }
+        public bool IsMotorolaAddress4Enabled { get => Get<bool>(); set => Set(value); }
+        public bool IsMotorolaEnabled { get => Get<bool>(); set => Set(value); }
+        public byte MotorolaAddress2 { get => Get<byte>(); set => Set(value); }
+        public byte MotorolaAddress3 { get => Get<byte>(); set => Set(value); }
+        public byte MotorolaAddress4 { get => Get<byte>(); set => Set(value); }
+        public bool IsMfxEnabled { get => Get<bool>(); set => Set(value); }
+        public byte MfxLocomotiveIcon { get => Get<byte>(); set => Set(value); }
+        public string MfxLocomotiveName { get => Get<string>(); set => Set(value); }
+        public byte NeonLightFlashCount { get => Get<byte>(); set => Set(value); }
+        public byte NeonLightFlashTime { get => Get<byte>(); set => Set(value); }
+        public byte ControlTheoryPIDConstantD { get => Get<byte>(); set => Set(value); }
+        public byte ControlTheoryPIDConstantI { get => Get<byte>(); set => Set(value); }
+        public byte ControlTheoryPIDConstantP { get => Get<byte>(); set => Set(value); }
+        public bool IsControlTheoryPIDEnabled { get => Get<bool>(); set => Set(value); }
         public bool HasPowerBatteryChargingEnabled => true;
         public bool HasPowerBatteryChargingOffset => true;
         public bool HasPowerBatteryFastChargingEnabled => true;
@@ -310,61 +315,61 @@ namespace PriteDor.Models.Implementions
         public bool HasPowerLostDataTimeout => true;
         public bool HasPowerLostFunctionStateRecover => true;
         public bool HasPowerLostSpeedRecover => true;
-        public bool IsPowerBatteryChargingEnabled { get => Settings[nameof(IsPowerBatteryChargingEnabled)].GetBool(Decoder); set { Settings[nameof(IsPowerBatteryChargingEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsPowerBatteryFastChargingEnabled { get => Settings[nameof(IsPowerBatteryFastChargingEnabled)].GetBool(Decoder); set { Settings[nameof(IsPowerBatteryFastChargingEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsPowerLostFunctionStateRecoverEnabled { get => Settings[nameof(IsPowerLostFunctionStateRecoverEnabled)].GetBool(Decoder); set { Settings[nameof(IsPowerLostFunctionStateRecoverEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsPowerLostSpeedRecoverEnabled { get => Settings[nameof(IsPowerLostSpeedRecoverEnabled)].GetBool(Decoder); set { Settings[nameof(IsPowerLostSpeedRecoverEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte PowerBatteryChargingOffset { get => Settings[nameof(PowerBatteryChargingOffset)].GetByte(Decoder); set { Settings[nameof(PowerBatteryChargingOffset)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte PowerLostBatteryTimeout { get => Settings[nameof(PowerLostBatteryTimeout)].GetByte(Decoder); set { Settings[nameof(PowerLostBatteryTimeout)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte PowerLostDataTimeout { get => Settings[nameof(PowerLostDataTimeout)].GetByte(Decoder); set { Settings[nameof(PowerLostDataTimeout)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsRailcomChannel1AutoOffEnabled { get => Settings[nameof(IsRailcomChannel1AutoOffEnabled)].GetBool(Decoder); set { Settings[nameof(IsRailcomChannel1AutoOffEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsRailcomChannel1Enabled { get => Settings[nameof(IsRailcomChannel1Enabled)].GetBool(Decoder); set { Settings[nameof(IsRailcomChannel1Enabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsRailcomChannel2Enabled { get => Settings[nameof(IsRailcomChannel2Enabled)].GetBool(Decoder); set { Settings[nameof(IsRailcomChannel2Enabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsRailcomEnabled { get => Settings[nameof(IsRailcomEnabled)].GetBool(Decoder); set { Settings[nameof(IsRailcomEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsRailcomPlusEnabled { get => Settings[nameof(IsRailcomPlusEnabled)].GetBool(Decoder); set { Settings[nameof(IsRailcomPlusEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte RailComLocomotiveIcon { get => Settings[nameof(RailComLocomotiveIcon)].GetByte(Decoder); set { Settings[nameof(RailComLocomotiveIcon)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public string RailComLocomotiveName { get => Settings[nameof(RailComLocomotiveName)].GetText(Decoder); set { Settings[nameof(RailComLocomotiveName)].SetText(Decoder, value); OnPropertyChanged(); } }
-        public eEsuLocoType RailComLocomotiveType { get => (eEsuLocoType)Settings[nameof(RailComLocomotiveType)].GetByte(Decoder); set { Settings[nameof(RailComLocomotiveType)].SetByte(Decoder, (byte)value); OnPropertyChanged(); } }
-        public byte RailcomRealSpeedFactor { get => Settings[nameof(RailcomRealSpeedFactor)].GetByte(Decoder); set { Settings[nameof(RailcomRealSpeedFactor)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte ControlTheorySXConstantMinus { get => Settings[nameof(ControlTheorySXConstantMinus)].GetByte(Decoder); set { Settings[nameof(ControlTheorySXConstantMinus)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte ControlTheorySXConstantPlus { get => Settings[nameof(ControlTheorySXConstantPlus)].GetByte(Decoder); set { Settings[nameof(ControlTheorySXConstantPlus)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsControlTheorySXEnabled { get => Settings[nameof(IsControlTheorySXEnabled)].GetBool(Decoder); set { Settings[nameof(IsControlTheorySXEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsSelectrixEnabled { get => Settings[nameof(IsSelectrixEnabled)].GetBool(Decoder); set { Settings[nameof(IsSelectrixEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
+        public bool IsPowerBatteryChargingEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsPowerBatteryFastChargingEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsPowerLostFunctionStateRecoverEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsPowerLostSpeedRecoverEnabled { get => Get<bool>(); set => Set(value); }
+        public byte PowerBatteryChargingOffset { get => Get<byte>(); set => Set(value); }
+        public byte PowerLostBatteryTimeout { get => Get<byte>(); set => Set(value); }
+        public byte PowerLostDataTimeout { get => Get<byte>(); set => Set(value); }
+        public bool IsRailcomChannel1AutoOffEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsRailcomChannel1Enabled { get => Get<bool>(); set => Set(value); }
+        public bool IsRailcomChannel2Enabled { get => Get<bool>(); set => Set(value); }
+        public bool IsRailcomEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsRailcomPlusEnabled { get => Get<bool>(); set => Set(value); }
+        public byte RailComLocomotiveIcon { get => Get<byte>(); set => Set(value); }
+        public string RailComLocomotiveName { get => Get<string>(); set => Set(value); }
+        public eEsuLocoType RailComLocomotiveType { get => (eEsuLocoType)Get<byte>(); set => Set((byte)value); }
+        public byte RailcomRealSpeedFactor { get => Get<byte>(); set => Set(value); }
+        public byte ControlTheorySXConstantMinus { get => Get<byte>(); set => Set(value); }
+        public byte ControlTheorySXConstantPlus { get => Get<byte>(); set => Set(value); }
+        public bool IsControlTheorySXEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsSelectrixEnabled { get => Get<bool>(); set => Set(value); }
         public bool HasServo1MappedToConnector => true;
-        public bool IsServo1PositionsSwapped { get => Settings[nameof(IsServo1PositionsSwapped)].GetBool(Decoder); set { Settings[nameof(IsServo1PositionsSwapped)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsServo1ValueByConnectorStateEnabled { get => Settings[nameof(IsServo1ValueByConnectorStateEnabled)].GetBool(Decoder); set { Settings[nameof(IsServo1ValueByConnectorStateEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsServo1ValueByDccAnalogChannelEnabled { get => Settings[nameof(IsServo1ValueByDccAnalogChannelEnabled)].GetBool(Decoder); set { Settings[nameof(IsServo1ValueByDccAnalogChannelEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsServo1ValueByRailComConsumptionEnabled { get => Settings[nameof(IsServo1ValueByRailComConsumptionEnabled)].GetBool(Decoder); set { Settings[nameof(IsServo1ValueByRailComConsumptionEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public eConnectorName Servo1MappedToConnector { get => (eConnectorPhysical)Settings[nameof(Servo1MappedToConnector)].GetByte(Decoder); set { Settings[nameof(Servo1MappedToConnector)].SetByte(Decoder, (byte)(value?.Value ?? 0)); OnPropertyChanged(); } }
-        public byte Servo1MappedToFunctionKey { get => Settings[nameof(Servo1MappedToFunctionKey)].GetByte(Decoder); set { Settings[nameof(Servo1MappedToFunctionKey)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo1PositionA { get => Settings[nameof(Servo1PositionA)].GetByte(Decoder); set { Settings[nameof(Servo1PositionA)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo1PositionB { get => Settings[nameof(Servo1PositionB)].GetByte(Decoder); set { Settings[nameof(Servo1PositionB)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo1Speed { get => Settings[nameof(Servo1Speed)].GetByte(Decoder); set { Settings[nameof(Servo1Speed)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo1ValueByDccAnalogChannel { get => Settings[nameof(Servo1ValueByDccAnalogChannel)].GetByte(Decoder); set { Settings[nameof(Servo1ValueByDccAnalogChannel)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo1ValueByRailComConsumption { get => Settings[nameof(Servo1ValueByRailComConsumption)].GetByte(Decoder); set { Settings[nameof(Servo1ValueByRailComConsumption)].SetByte(Decoder, value); OnPropertyChanged(); } }
+        public bool IsServo1PositionsSwapped { get => Get<bool>(); set => Set(value); }
+        public bool IsServo1ValueByConnectorStateEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsServo1ValueByDccAnalogChannelEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsServo1ValueByRailComConsumptionEnabled { get => Get<bool>(); set => Set(value); }
+        public eConnectorName Servo1MappedToConnector { get => (eConnectorPhysical)Get<byte>(); set => Set((byte)(value?.Value ?? 0)); }
+        public byte Servo1MappedToFunctionKey { get => Get<byte>(); set => Set(value); }
+        public byte Servo1PositionA { get => Get<byte>(); set => Set(value); }
+        public byte Servo1PositionB { get => Get<byte>(); set => Set(value); }
+        public byte Servo1Speed { get => Get<byte>(); set => Set(value); }
+        public byte Servo1ValueByDccAnalogChannel { get => Get<byte>(); set => Set(value); }
+        public byte Servo1ValueByRailComConsumption { get => Get<byte>(); set => Set(value); }
         public bool HasServo2MappedToConnector => true;
-        public bool IsServo2PositionsSwapped { get => Settings[nameof(IsServo2PositionsSwapped)].GetBool(Decoder); set { Settings[nameof(IsServo2PositionsSwapped)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsServo2ValueByConnectorStateEnabled { get => Settings[nameof(IsServo2ValueByConnectorStateEnabled)].GetBool(Decoder); set { Settings[nameof(IsServo2ValueByConnectorStateEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsServo2ValueByDccAnalogChannelEnabled { get => Settings[nameof(IsServo2ValueByDccAnalogChannelEnabled)].GetBool(Decoder); set { Settings[nameof(IsServo2ValueByDccAnalogChannelEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public bool IsServo2ValueByRailComConsumptionEnabled { get => Settings[nameof(IsServo2ValueByRailComConsumptionEnabled)].GetBool(Decoder); set { Settings[nameof(IsServo2ValueByRailComConsumptionEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public eConnectorName Servo2MappedToConnector { get => (eConnectorPhysical)Settings[nameof(Servo2MappedToConnector)].GetByte(Decoder); set { Settings[nameof(Servo2MappedToConnector)].SetByte(Decoder, (byte)(value?.Value ?? 0)); OnPropertyChanged(); } }
-        public byte Servo2MappedToFunctionKey { get => Settings[nameof(Servo2MappedToFunctionKey)].GetByte(Decoder); set { Settings[nameof(Servo2MappedToFunctionKey)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo2PositionA { get => Settings[nameof(Servo2PositionA)].GetByte(Decoder); set { Settings[nameof(Servo2PositionA)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo2PositionB { get => Settings[nameof(Servo2PositionB)].GetByte(Decoder); set { Settings[nameof(Servo2PositionB)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo2Speed { get => Settings[nameof(Servo2Speed)].GetByte(Decoder); set { Settings[nameof(Servo2Speed)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo2ValueByDccAnalogChannel { get => Settings[nameof(Servo2ValueByDccAnalogChannel)].GetByte(Decoder); set { Settings[nameof(Servo2ValueByDccAnalogChannel)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte Servo2ValueByRailComConsumption { get => Settings[nameof(Servo2ValueByRailComConsumption)].GetByte(Decoder); set { Settings[nameof(Servo2ValueByRailComConsumption)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public bool IsShuntingTangoEnabled { get => Settings[nameof(IsShuntingTangoEnabled)].GetBool(Decoder); set { Settings[nameof(IsShuntingTangoEnabled)].SetBool(Decoder, value); OnPropertyChanged(); } }
-        public byte ShuntingTangoSpeed { get => Settings[nameof(ShuntingTangoSpeed)].GetByte(Decoder); set { Settings[nameof(ShuntingTangoSpeed)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte ShuntingTangoTimePull { get => Settings[nameof(ShuntingTangoTimePull)].GetByte(Decoder); set { Settings[nameof(ShuntingTangoTimePull)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte ShuntingTangoTimePullConnect { get => Settings[nameof(ShuntingTangoTimePullConnect)].GetByte(Decoder); set { Settings[nameof(ShuntingTangoTimePullConnect)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte ShuntingTangoTimePullDisconnect { get => Settings[nameof(ShuntingTangoTimePullDisconnect)].GetByte(Decoder); set { Settings[nameof(ShuntingTangoTimePullDisconnect)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte ShuntingTangoTimePush { get => Settings[nameof(ShuntingTangoTimePush)].GetByte(Decoder); set { Settings[nameof(ShuntingTangoTimePush)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public eConnectorName SmokeUnitConnector { get => (eConnectorPhysical)Settings[nameof(SmokeUnitConnector)].GetByte(Decoder); set { Settings[nameof(SmokeUnitConnector)].SetByte(Decoder, (byte)(value?.Value ?? 0)); OnPropertyChanged(); } }
-        public byte SmokeUnitLoadThreshold { get => Settings[nameof(SmokeUnitLoadThreshold)].GetByte(Decoder); set { Settings[nameof(SmokeUnitLoadThreshold)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SmokeUnitPwmDrivingMode { get => Settings[nameof(SmokeUnitPwmDrivingMode)].GetByte(Decoder); set { Settings[nameof(SmokeUnitPwmDrivingMode)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SmokeUnitPwmIdleMode { get => Settings[nameof(SmokeUnitPwmIdleMode)].GetByte(Decoder); set { Settings[nameof(SmokeUnitPwmIdleMode)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SmokeUnitStartingTime { get => Settings[nameof(SmokeUnitStartingTime)].GetByte(Decoder); set { Settings[nameof(SmokeUnitStartingTime)].SetByte(Decoder, value); OnPropertyChanged(); } }
-        public byte SmokeUnitWaitingTime { get => Settings[nameof(SmokeUnitWaitingTime)].GetByte(Decoder); set { Settings[nameof(SmokeUnitWaitingTime)].SetByte(Decoder, value); OnPropertyChanged(); } }
+        public bool IsServo2PositionsSwapped { get => Get<bool>(); set => Set(value); }
+        public bool IsServo2ValueByConnectorStateEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsServo2ValueByDccAnalogChannelEnabled { get => Get<bool>(); set => Set(value); }
+        public bool IsServo2ValueByRailComConsumptionEnabled { get => Get<bool>(); set => Set(value); }
+        public eConnectorName Servo2MappedToConnector { get => (eConnectorPhysical)Get<byte>(); set => Set((byte)(value?.Value ?? 0)); }
+        public byte Servo2MappedToFunctionKey { get => Get<byte>(); set => Set(value); }
+        public byte Servo2PositionA { get => Get<byte>(); set => Set(value); }
+        public byte Servo2PositionB { get => Get<byte>(); set => Set(value); }
+        public byte Servo2Speed { get => Get<byte>(); set => Set(value); }
+        public byte Servo2ValueByDccAnalogChannel { get => Get<byte>(); set => Set(value); }
+        public byte Servo2ValueByRailComConsumption { get => Get<byte>(); set => Set(value); }
+        public bool IsShuntingTangoEnabled { get => Get<bool>(); set => Set(value); }
+        public byte ShuntingTangoSpeed { get => Get<byte>(); set => Set(value); }
+        public byte ShuntingTangoTimePull { get => Get<byte>(); set => Set(value); }
+        public byte ShuntingTangoTimePullConnect { get => Get<byte>(); set => Set(value); }
+        public byte ShuntingTangoTimePullDisconnect { get => Get<byte>(); set => Set(value); }
+        public byte ShuntingTangoTimePush { get => Get<byte>(); set => Set(value); }
+        public eConnectorName SmokeUnitConnector { get => (eConnectorPhysical)Get<byte>(); set => Set((byte)(value?.Value ?? 0)); }
+        public byte SmokeUnitLoadThreshold { get => Get<byte>(); set => Set(value); }
+        public byte SmokeUnitPwmDrivingMode { get => Get<byte>(); set => Set(value); }
+        public byte SmokeUnitPwmIdleMode { get => Get<byte>(); set => Set(value); }
+        public byte SmokeUnitStartingTime { get => Get<byte>(); set => Set(value); }
+        public byte SmokeUnitWaitingTime { get => Get<byte>(); set => Set(value); }
     }
 }
