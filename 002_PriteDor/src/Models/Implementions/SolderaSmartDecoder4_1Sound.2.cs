@@ -1,30 +1,13 @@
 using System.Collections.Generic;
-using BrilaTor.Enums;
 
 namespace PriteDor.Models.Implementions
 {
     public partial class SolderaSmartDecoder4_1Sound
     {
         /// <summary>
-        /// The CVs of the settings below, on page 9 (CV31), one flag per bit.
+        /// The CVs of the settings below: the sound module's, with the volume control steps from CV263 on.
         /// </summary>
-        private static readonly Dictionary<string, DecoderSetting> Settings = DecoderSetting.Table(
-            new DecoderSetting(nameof(VolumeDefault), 257, eConfigurationVariableType.Byte, page: 9, bank: 0),
-            new DecoderSetting(nameof(MaxVolumeDefault), 258, eConfigurationVariableType.Byte, page: 9, bank: 0),
-            new DecoderSetting(nameof(VolumeMute), 259, eConfigurationVariableType.Byte, page: 9, bank: 0),
-            new DecoderSetting(nameof(IsSoundSettingDriveLockEnabled), 260, eConfigurationVariableType.Bit0, page: 9, bank: 0),
-            new DecoderSetting(nameof(IsSoundSettingDriveStopEnabled), 260, eConfigurationVariableType.Bit1, page: 9, bank: 0),
-            new DecoderSetting(nameof(IsSoundSettingDriveHoldEnabled), 260, eConfigurationVariableType.Bit2, page: 9, bank: 0),
-            new DecoderSetting(nameof(IsSoundSettingDriveSlowEnabled), 260, eConfigurationVariableType.Bit3, page: 9, bank: 0),
-            new DecoderSetting(nameof(IsSoundSettingDriveLockAnalogEnabled), 260, eConfigurationVariableType.Bit4, page: 9, bank: 0),
-            new DecoderSetting(nameof(IsSoundSettingCouplingEnabled), 260, eConfigurationVariableType.Bit5, page: 9, bank: 0),
-            new DecoderSetting(nameof(IsSoundSettingUseWheelSensor), 260, eConfigurationVariableType.Bit6, page: 9, bank: 0),
-            new DecoderSetting(nameof(SoundSettingsCountGears), 261, eConfigurationVariableType.Byte, page: 9, bank: 0),
-            new DecoderSetting(nameof(SoundSettingsCountCylinders), 262, eConfigurationVariableType.Byte, page: 9, bank: 0),
-            new DecoderSetting(nameof(VolumeControlStep1), 263, eConfigurationVariableType.Byte, page: 9, bank: 0),
-            new DecoderSetting(nameof(VolumeControlStep2), 264, eConfigurationVariableType.Byte, page: 9, bank: 0),
-            new DecoderSetting(nameof(VolumeControlStep3), 265, eConfigurationVariableType.Byte, page: 9, bank: 0),
-            new DecoderSetting(nameof(IsVolumeControlByPotentiometer), 260, eConfigurationVariableType.Bit7, page: 9, bank: 0));
+        private static readonly Dictionary<string, DecoderSetting> Settings = DecoderSetting.Table(SolderaSoundModul4_1.SoundSettings(263));
 
         internal override DecoderSetting GetSetting(string name)
         {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using BrilaTor.Enums;
 using PriteDor.Interfaces.Project;
 
@@ -9,25 +10,36 @@ namespace PriteDor.Models.Implementions
         /// <summary>
         /// The CVs of the settings below, on page 9 (CV31), one flag per bit.
         /// </summary>
-        private static readonly Dictionary<string, DecoderSetting> Settings = DecoderSetting.Table(
-            new DecoderSetting(nameof(VolumeDefault), 257, eConfigurationVariableType.Byte, page: 9, bank: 0),
-            new DecoderSetting(nameof(MaxVolumeDefault), 258, eConfigurationVariableType.Byte, page: 9, bank: 0),
-            new DecoderSetting(nameof(VolumeMute), 259, eConfigurationVariableType.Byte, page: 9, bank: 0),
-            new DecoderSetting(nameof(IsSoundSettingDriveLockEnabled), 260, eConfigurationVariableType.Bit0, page: 9, bank: 0),
-            new DecoderSetting(nameof(IsSoundSettingDriveStopEnabled), 260, eConfigurationVariableType.Bit1, page: 9, bank: 0),
-            new DecoderSetting(nameof(IsSoundSettingDriveHoldEnabled), 260, eConfigurationVariableType.Bit2, page: 9, bank: 0),
-            new DecoderSetting(nameof(IsSoundSettingDriveSlowEnabled), 260, eConfigurationVariableType.Bit3, page: 9, bank: 0),
-            new DecoderSetting(nameof(IsSoundSettingDriveLockAnalogEnabled), 260, eConfigurationVariableType.Bit4, page: 9, bank: 0),
-            new DecoderSetting(nameof(IsSoundSettingCouplingEnabled), 260, eConfigurationVariableType.Bit5, page: 9, bank: 0),
-            new DecoderSetting(nameof(IsSoundSettingUseWheelSensor), 260, eConfigurationVariableType.Bit6, page: 9, bank: 0),
-            new DecoderSetting(nameof(SoundSettingsCountGears), 261, eConfigurationVariableType.Byte, page: 9, bank: 0),
-            new DecoderSetting(nameof(SoundSettingsCountCylinders), 262, eConfigurationVariableType.Byte, page: 9, bank: 0),
-            new DecoderSetting(nameof(FunctionKeyForSoundFader), 263, eConfigurationVariableType.Byte, defaultValue: 255, page: 9, bank: 0),
-            new DecoderSetting(nameof(FunctionKeyForVolumeControl), 264, eConfigurationVariableType.Byte, defaultValue: 255, page: 9, bank: 0),
-            new DecoderSetting(nameof(VolumeControlStep1), 265, eConfigurationVariableType.Byte, page: 9, bank: 0),
-            new DecoderSetting(nameof(VolumeControlStep2), 266, eConfigurationVariableType.Byte, page: 9, bank: 0),
-            new DecoderSetting(nameof(VolumeControlStep3), 267, eConfigurationVariableType.Byte, page: 9, bank: 0),
-            new DecoderSetting(nameof(IsVolumeControlByPotentiometer), 260, eConfigurationVariableType.Bit7, page: 9, bank: 0));
+        private static readonly Dictionary<string, DecoderSetting> Settings = DecoderSetting.Table(SoundSettings(265,
+            new DecoderSetting(nameof(FunctionKeyForSoundFader), 263, defaultValue: 255, page: 9),
+            new DecoderSetting(nameof(FunctionKeyForVolumeControl), 264, defaultValue: 255, page: 9)));
+
+        /// <summary>
+        /// The sound settings the module shares with the SmartDecoder 4.1 Sound, whose volume
+        /// control steps start at another CV, and the given ones.
+        /// </summary>
+        internal static DecoderSetting[] SoundSettings(ushort volumeControlStep1, params DecoderSetting[] settings)
+        {
+            return settings.Concat(new[]
+            {
+                new DecoderSetting(nameof(VolumeDefault), 257, page: 9),
+                new DecoderSetting(nameof(MaxVolumeDefault), 258, page: 9),
+                new DecoderSetting(nameof(VolumeMute), 259, page: 9),
+                new DecoderSetting(nameof(IsSoundSettingDriveLockEnabled), 260, eConfigurationVariableType.Bit0, page: 9),
+                new DecoderSetting(nameof(IsSoundSettingDriveStopEnabled), 260, eConfigurationVariableType.Bit1, page: 9),
+                new DecoderSetting(nameof(IsSoundSettingDriveHoldEnabled), 260, eConfigurationVariableType.Bit2, page: 9),
+                new DecoderSetting(nameof(IsSoundSettingDriveSlowEnabled), 260, eConfigurationVariableType.Bit3, page: 9),
+                new DecoderSetting(nameof(IsSoundSettingDriveLockAnalogEnabled), 260, eConfigurationVariableType.Bit4, page: 9),
+                new DecoderSetting(nameof(IsSoundSettingCouplingEnabled), 260, eConfigurationVariableType.Bit5, page: 9),
+                new DecoderSetting(nameof(IsSoundSettingUseWheelSensor), 260, eConfigurationVariableType.Bit6, page: 9),
+                new DecoderSetting(nameof(IsVolumeControlByPotentiometer), 260, eConfigurationVariableType.Bit7, page: 9),
+                new DecoderSetting(nameof(SoundSettingsCountGears), 261, page: 9),
+                new DecoderSetting(nameof(SoundSettingsCountCylinders), 262, page: 9),
+                new DecoderSetting(nameof(VolumeControlStep1), volumeControlStep1, page: 9),
+                new DecoderSetting(nameof(VolumeControlStep2), (ushort)(volumeControlStep1 + 1), page: 9),
+                new DecoderSetting(nameof(VolumeControlStep3), (ushort)(volumeControlStep1 + 2), page: 9),
+            }).ToArray();
+        }
 
         internal override DecoderSetting GetSetting(string name)
         {
