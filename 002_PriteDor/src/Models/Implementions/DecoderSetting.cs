@@ -3,6 +3,8 @@ using System.Linq;
 using System.Text;
 using BrilaTor.Enums;
 using BrilaTor.Models.Abstracts;
+using PriteDor.Interfaces.Project.BrakeControl;
+using PriteDor.Interfaces.Project.Protocol;
 
 namespace PriteDor.Models.Implementions
 {
@@ -32,9 +34,29 @@ namespace PriteDor.Models.Implementions
         public byte Bank { get; }
         public byte Length { get; }
 
+        /// <summary>
+        /// The NMRA CVs the decoder classes share: CV27 (ABC), CV28 (RailCom channels) and CV29
+        /// bit 3 (RailCom).
+        /// </summary>
+        public static readonly DecoderSetting[] Nmra =
+        {
+            new DecoderSetting(nameof(IABC.IsAbcLeftTrackPositiv), 27, eConfigurationVariableType.Bit1),
+            new DecoderSetting(nameof(IABC.IsAbcRightTrackPositiv), 27, eConfigurationVariableType.Bit0),
+            new DecoderSetting(nameof(IRailcom.IsRailcomChannel1AutoOffEnabled), 28, eConfigurationVariableType.Bit2),
+            new DecoderSetting(nameof(IRailcom.IsRailcomChannel1Enabled), 28, eConfigurationVariableType.Bit0),
+            new DecoderSetting(nameof(IRailcom.IsRailcomChannel2Enabled), 28, eConfigurationVariableType.Bit1),
+            new DecoderSetting(nameof(IRailcom.IsRailcomEnabled), 29, eConfigurationVariableType.Bit3),
+            new DecoderSetting(nameof(IRailcom.IsRailcomPlusEnabled), 28, eConfigurationVariableType.Bit7),
+        };
+
         public static Dictionary<string, DecoderSetting> Table(params DecoderSetting[] settings)
         {
             return settings.ToDictionary(setting => setting.Name);
+        }
+
+        public static Dictionary<string, DecoderSetting> Table(IEnumerable<DecoderSetting> shared, params DecoderSetting[] settings)
+        {
+            return Table(shared.Concat(settings).ToArray());
         }
 
         public BrilaTor.Models.Decoders.ConfigurationVariable Get(iDecoder decoder, int offset = 0)

@@ -11,7 +11,7 @@ namespace PriteDor.Models.Implementions
         /// RailCom, CV29 configuration, CV65 kick start); the others on page 8 (CV31), one flag
         /// per bit.
         /// </summary>
-        private static readonly Dictionary<string, DecoderSetting> Settings = DecoderSetting.Table(
+        private static readonly Dictionary<string, DecoderSetting> Settings = DecoderSetting.Table(DecoderSetting.Nmra,
             new DecoderSetting(nameof(AbcBrakeSpeed), 257, page: 8),
             new DecoderSetting(nameof(AbcBrakeVoltageDifference), 258, page: 8),
             new DecoderSetting(nameof(AbcUseAbv), 259, eConfigurationVariableType.Bit0, page: 8),
@@ -21,8 +21,6 @@ namespace PriteDor.Models.Implementions
             new DecoderSetting(nameof(IsAbcDisabledInDirectionOfTravel), 259, eConfigurationVariableType.Bit3, page: 8),
             new DecoderSetting(nameof(IsAbcDriveSlowAtStopTrack), 259, eConfigurationVariableType.Bit4, page: 8),
             new DecoderSetting(nameof(IsAbcEnabled), 259, eConfigurationVariableType.Bit5, page: 8),
-            new DecoderSetting(nameof(IsAbcLeftTrackPositiv), 27, eConfigurationVariableType.Bit1),
-            new DecoderSetting(nameof(IsAbcRightTrackPositiv), 27, eConfigurationVariableType.Bit0),
             new DecoderSetting(nameof(IsAbcShuttleTrainControlEnabled), 259, eConfigurationVariableType.Bit6, page: 8),
             new DecoderSetting(nameof(IsAbcSlowSpeedLeftTrackPositiv), 259, eConfigurationVariableType.Bit7, page: 8),
             new DecoderSetting(nameof(IsAbcSlowSpeedRightTrackPositiv), 261, eConfigurationVariableType.Bit0, page: 8),
@@ -64,11 +62,6 @@ namespace PriteDor.Models.Implementions
             new DecoderSetting(nameof(MfxLocomotiveName), 290, page: 8, length: 16),
             new DecoderSetting(nameof(NeonLightFlashCount), 306, page: 8),
             new DecoderSetting(nameof(NeonLightFlashTime), 307, page: 8),
-            new DecoderSetting(nameof(IsRailcomChannel1AutoOffEnabled), 28, eConfigurationVariableType.Bit2),
-            new DecoderSetting(nameof(IsRailcomChannel1Enabled), 28, eConfigurationVariableType.Bit0),
-            new DecoderSetting(nameof(IsRailcomChannel2Enabled), 28, eConfigurationVariableType.Bit1),
-            new DecoderSetting(nameof(IsRailcomEnabled), 29, eConfigurationVariableType.Bit3),
-            new DecoderSetting(nameof(IsRailcomPlusEnabled), 28, eConfigurationVariableType.Bit7),
             new DecoderSetting(nameof(RailComLocomotiveIcon), 308, page: 8),
             new DecoderSetting(nameof(RailComLocomotiveName), 309, page: 8, length: 16),
             new DecoderSetting(nameof(RailComLocomotiveType), 325, page: 8),

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using BrilaTor.Enums;
 using PriteDor.Interfaces.Project;
 
@@ -10,17 +9,17 @@ namespace PriteDor.Models.Implementions
         /// <summary>
         /// The CVs of the settings below, on page 9 (CV31), one flag per bit.
         /// </summary>
-        private static readonly Dictionary<string, DecoderSetting> Settings = DecoderSetting.Table(SoundSettings(265,
+        private static readonly Dictionary<string, DecoderSetting> Settings = DecoderSetting.Table(SoundSettings(265),
             new DecoderSetting(nameof(FunctionKeyForSoundFader), 263, defaultValue: 255, page: 9),
-            new DecoderSetting(nameof(FunctionKeyForVolumeControl), 264, defaultValue: 255, page: 9)));
+            new DecoderSetting(nameof(FunctionKeyForVolumeControl), 264, defaultValue: 255, page: 9));
 
         /// <summary>
         /// The sound settings the module shares with the SmartDecoder 4.1 Sound, whose volume
-        /// control steps start at another CV, and the given ones.
+        /// control steps start at another CV.
         /// </summary>
-        internal static DecoderSetting[] SoundSettings(ushort volumeControlStep1, params DecoderSetting[] settings)
+        internal static DecoderSetting[] SoundSettings(ushort volumeControlStep1)
         {
-            return settings.Concat(new[]
+            return new[]
             {
                 new DecoderSetting(nameof(VolumeDefault), 257, page: 9),
                 new DecoderSetting(nameof(MaxVolumeDefault), 258, page: 9),
@@ -38,7 +37,7 @@ namespace PriteDor.Models.Implementions
                 new DecoderSetting(nameof(VolumeControlStep1), volumeControlStep1, page: 9),
                 new DecoderSetting(nameof(VolumeControlStep2), (ushort)(volumeControlStep1 + 1), page: 9),
                 new DecoderSetting(nameof(VolumeControlStep3), (ushort)(volumeControlStep1 + 2), page: 9),
-            }).ToArray();
+            };
         }
 
         internal override DecoderSetting GetSetting(string name)

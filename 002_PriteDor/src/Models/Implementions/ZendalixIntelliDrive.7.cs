@@ -10,7 +10,7 @@ namespace PriteDor.Models.Implementions
         /// RailCom, CV29 configuration, CV65 kick start); the others on page 8 (CV31), one flag
         /// per bit.
         /// </summary>
-        private static readonly Dictionary<string, DecoderSetting> Settings = DecoderSetting.Table(
+        private static readonly Dictionary<string, DecoderSetting> Settings = DecoderSetting.Table(DecoderSetting.Nmra,
             new DecoderSetting(nameof(IsComplexMappingEnabled), 257, eConfigurationVariableType.Bit0, page: 8),
             new DecoderSetting("Soundslot01", 258, defaultValue: 255, page: 8),
             new DecoderSetting("Soundslot02", 259, defaultValue: 255, page: 8),
@@ -55,8 +55,6 @@ namespace PriteDor.Models.Implementions
             new DecoderSetting(nameof(IsAbcDisabledInDirectionOfTravel), 257, eConfigurationVariableType.Bit4, page: 8),
             new DecoderSetting(nameof(IsAbcDriveSlowAtStopTrack), 257, eConfigurationVariableType.Bit5, page: 8),
             new DecoderSetting(nameof(IsAbcEnabled), 257, eConfigurationVariableType.Bit6, page: 8),
-            new DecoderSetting(nameof(IsAbcLeftTrackPositiv), 27, eConfigurationVariableType.Bit1),
-            new DecoderSetting(nameof(IsAbcRightTrackPositiv), 27, eConfigurationVariableType.Bit0),
             new DecoderSetting(nameof(IsAbcShuttleTrainControlEnabled), 257, eConfigurationVariableType.Bit7, page: 8),
             new DecoderSetting(nameof(IsAbcSlowSpeedLeftTrackPositiv), 295, eConfigurationVariableType.Bit0, page: 8),
             new DecoderSetting(nameof(IsAbcSlowSpeedRightTrackPositiv), 295, eConfigurationVariableType.Bit1, page: 8),
@@ -151,11 +149,6 @@ namespace PriteDor.Models.Implementions
             new DecoderSetting(nameof(PowerBatteryChargingOffset), 368, page: 8),
             new DecoderSetting(nameof(PowerLostBatteryTimeout), 369, page: 8),
             new DecoderSetting(nameof(PowerLostDataTimeout), 370, page: 8),
-            new DecoderSetting(nameof(IsRailcomChannel1AutoOffEnabled), 28, eConfigurationVariableType.Bit2),
-            new DecoderSetting(nameof(IsRailcomChannel1Enabled), 28, eConfigurationVariableType.Bit0),
-            new DecoderSetting(nameof(IsRailcomChannel2Enabled), 28, eConfigurationVariableType.Bit1),
-            new DecoderSetting(nameof(IsRailcomEnabled), 29, eConfigurationVariableType.Bit3),
-            new DecoderSetting(nameof(IsRailcomPlusEnabled), 28, eConfigurationVariableType.Bit7),
             new DecoderSetting(nameof(RailComLocomotiveIcon), 371, page: 8),
             new DecoderSetting(nameof(RailComLocomotiveName), 372, page: 8, length: 16),
             new DecoderSetting(nameof(RailComLocomotiveType), 388, page: 8),
