@@ -12,6 +12,7 @@ using BrilaTor.Models.DataStore;
 using BrilaTor.Models.Decoders;
 using BrilaTor.Translation;
 using PriteDor.Interfaces.Project;
+using PriteDor.Interfaces.Project.Sound;
 using SolderaLocoProcessor;
 
 namespace PriteDor.Models.Implementions
@@ -165,6 +166,30 @@ namespace PriteDor.Models.Implementions
         protected virtual IFunctionKey CreateFunctionKey(Function function)
         {
             return new BaseDecoderFunctionKey(function);
+        }
+
+        #endregion
+
+        #region ISounds
+
+        private readonly List<ISoundfile> soundfiles = new List<ISoundfile>();
+
+        /// <summary>
+        /// The sound files of the decoder classes that declare ISounds.
+        /// </summary>
+        public ISoundfile[] GetSoundfiles()
+        {
+            return soundfiles.ToArray();
+        }
+
+        public ISoundfile AddSoundfile(byte id)
+        {
+            return DecoderSoundfile.Add(soundfiles, id);
+        }
+
+        public virtual ISoundslot[] GetSoundslots()
+        {
+            return DecoderSoundslot.GetSoundslots(Decoder);
         }
 
         #endregion

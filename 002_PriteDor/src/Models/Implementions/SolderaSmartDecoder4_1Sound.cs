@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using PriteDor.Interfaces.Project;
 using PriteDor.Interfaces.Project.Sound;
@@ -11,8 +10,6 @@ namespace PriteDor.Models.Implementions
     /// </summary>
     public partial class SolderaSmartDecoder4_1Sound : SolderaSmartDecoder4_1, ISounds, ISoundVolumeControl, ISoundFader
     {
-        private readonly List<ISoundfile> soundfiles = new List<ISoundfile>();
-
         public SolderaSmartDecoder4_1Sound(BrilaTor.Models.Decoders.DecoderModels.SolderaSmartDecoder4_1Sound decoder) : base(decoder)
         {
         }
@@ -37,20 +34,10 @@ namespace PriteDor.Models.Implementions
             }
         }
 
-        public ISoundfile[] GetSoundfiles()
-        {
-            return soundfiles.ToArray();
-        }
-
-        public ISoundfile AddSoundfile(byte id)
-        {
-            return DecoderSoundfile.Add(soundfiles, id);
-        }
-
         /// <summary>
         /// The decoder's 32 sound slots with the key that plays each.
         /// </summary>
-        public ISoundslot[] GetSoundslots()
+        public override ISoundslot[] GetSoundslots()
         {
             var soundMapping = new SolderaSmartDecoder4_1SoundFunctionMapping(this, null);
             return Enumerable.Range(1, 32).Select(id => (ISoundslot)new Soundslot((byte)id, soundMapping.GetSoundslotConfigurationVariable(id).Value ?? 0xFF)).ToArray();

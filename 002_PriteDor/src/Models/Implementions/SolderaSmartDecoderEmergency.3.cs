@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -16,8 +15,6 @@ namespace PriteDor.Models.Implementions
 {
     public partial class SolderaSmartDecoderEmergency
     {
-        private readonly List<ISoundfile> soundfiles = new List<ISoundfile>();
-
         public SolderaSmartDecoderEmergency(LibraryDecoder decoder) : base(decoder)
         {
         }
@@ -37,25 +34,6 @@ namespace PriteDor.Models.Implementions
         public Task<bool> UpdateFirmware(IProgressState progressState = null)
         {
             return ((LibraryDecoder)Decoder).UpdateFirmware(progressState);
-        }
-
-        #endregion
-
-        #region ISounds
-
-        public ISoundfile[] GetSoundfiles()
-        {
-            return soundfiles.ToArray();
-        }
-
-        public ISoundfile AddSoundfile(byte id)
-        {
-            return DecoderSoundfile.Add(soundfiles, id);
-        }
-
-        public ISoundslot[] GetSoundslots()
-        {
-            return DecoderSoundslot.GetSoundslots(Decoder);
         }
 
         #endregion

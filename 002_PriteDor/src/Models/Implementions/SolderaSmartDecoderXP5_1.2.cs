@@ -22,7 +22,6 @@ namespace PriteDor.Models.Implementions
         /// </summary>
         private const byte FunctionMappingSlotCount = 64;
 
-        private readonly List<ISoundfile> soundfiles = new List<ISoundfile>();
         private readonly List<IFunctionMapping> functionMappingsRead = new List<IFunctionMapping>();
         private bool isFunctionMappingRead;
 
@@ -148,25 +147,6 @@ namespace PriteDor.Models.Implementions
         public Task<bool> UpdateFirmware(IProgressState progressState = null)
         {
             return Task.FromResult(false);
-        }
-
-        #endregion
-
-        #region ISounds
-
-        public ISoundfile[] GetSoundfiles()
-        {
-            return soundfiles.ToArray();
-        }
-
-        public ISoundfile AddSoundfile(byte id)
-        {
-            return DecoderSoundfile.Add(soundfiles, id);
-        }
-
-        public ISoundslot[] GetSoundslots()
-        {
-            return DecoderSoundslot.GetSoundslots(Decoder);
         }
 
         #endregion

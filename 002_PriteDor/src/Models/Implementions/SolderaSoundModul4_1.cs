@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using PriteDor.Interfaces.Project;
 using PriteDor.Interfaces.Project.Sound;
 
@@ -9,25 +8,8 @@ namespace PriteDor.Models.Implementions
     /// </summary>
     public partial class SolderaSoundModul4_1 : BaseDecoder, ISounds, ISoundVolumeControl, ISoundFader
     {
-        private readonly List<ISoundfile> soundfiles = new List<ISoundfile>();
-
         public SolderaSoundModul4_1(BrilaTor.Models.Decoders.DecoderModels.SolderaSoundModul4_1 decoder) : base(decoder)
         {
-        }
-
-        public ISoundfile[] GetSoundfiles()
-        {
-            return soundfiles.ToArray();
-        }
-
-        public ISoundfile AddSoundfile(byte id)
-        {
-            return DecoderSoundfile.Add(soundfiles, id);
-        }
-
-        public ISoundslot[] GetSoundslots()
-        {
-            return DecoderSoundslot.GetSoundslots(Decoder);
         }
     }
 }
