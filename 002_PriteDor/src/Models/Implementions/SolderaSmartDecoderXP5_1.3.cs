@@ -7,9 +7,8 @@ namespace PriteDor.Models.Implementions
     public partial class SolderaSmartDecoderXP5_1
     {
         /// <summary>
-        /// The CVs of the settings below: NMRA's numbers for the standard ones (CV27 brakes, CV28
-        /// RailCom, CV29 configuration, CV65 kick start); the others on page 8 (CV31), one flag
-        /// per bit.
+        /// The CVs of the settings below: the NMRA ones the decoder classes share, CV27 for the DC
+        /// brake; the others on page 8 (CV31), one flag per bit.
         /// </summary>
         private static readonly Dictionary<string, DecoderSetting> Settings = DecoderSetting.Table(DecoderSetting.Nmra,
             new DecoderSetting(nameof(AbcBrakeSpeed), 257, page: 8),
