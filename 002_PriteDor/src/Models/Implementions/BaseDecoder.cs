@@ -12,6 +12,7 @@ using BrilaTor.Models.DataStore;
 using BrilaTor.Models.Decoders;
 using BrilaTor.Translation;
 using PriteDor.Interfaces.Project;
+using PriteDor.Interfaces.Project.Sound;
 using SolderaLocoProcessor;
 
 namespace PriteDor.Models.Implementions
@@ -49,6 +50,30 @@ namespace PriteDor.Models.Implementions
         protected void OnPropertyChanged([CallerMemberName] string propertyName = "")
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+
+        #endregion
+
+        #region Settings
+
+        /// <summary>
+        /// The entry of a property in the settings table of the decoder class; a class with a table
+        /// looks there first, then in its base class's.
+        /// </summary>
+        internal virtual DecoderSetting GetSetting(string name)
+        {
+            throw new KeyNotFoundException(name);
+        }
+
+        protected T Get<T>([CallerMemberName] string name = null)
+        {
+            return GetSetting(name).Get<T>(Decoder);
+        }
+
+        protected void Set<T>(T value, [CallerMemberName] string name = null)
+        {
+            GetSetting(name).Set(Decoder, value);
+            OnPropertyChanged(name);
         }
 
         #endregion
@@ -141,6 +166,30 @@ namespace PriteDor.Models.Implementions
         protected virtual IFunctionKey CreateFunctionKey(Function function)
         {
             return new BaseDecoderFunctionKey(function);
+        }
+
+        #endregion
+
+        #region ISounds
+
+        private readonly List<ISoundfile> soundfiles = new List<ISoundfile>();
+
+        /// <summary>
+        /// The sound files of the decoder classes that declare ISounds.
+        /// </summary>
+        public ISoundfile[] GetSoundfiles()
+        {
+            return soundfiles.ToArray();
+        }
+
+        public ISoundfile AddSoundfile(byte id)
+        {
+            return DecoderSoundfile.Add(soundfiles, id);
+        }
+
+        public virtual ISoundslot[] GetSoundslots()
+        {
+            return DecoderSoundslot.GetSoundslots(Decoder);
         }
 
         #endregion
