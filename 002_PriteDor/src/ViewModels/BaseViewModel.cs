@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
+using BrilaTor.Translation;
 
 namespace PriteDor.ViewModels
 {
@@ -35,6 +36,11 @@ namespace PriteDor.ViewModels
             get => isLoaded;
             set => SetProperty(ref isLoaded, value);
         }
+
+        /// <summary>
+        /// Toolbar texts bound by indexer path, such as "[Reset]": the key "toolbar.reset".
+        /// </summary>
+        public string this[string key] => Translation.GetTranslation("toolbar." + key.ToLowerInvariant());
 
         protected bool SetProperty<T>(ref T backingStore, T value, [CallerMemberName] string propertyName = "")
         {
