@@ -21,7 +21,7 @@ namespace PriteDor.Models.Implementions
     /// Base of the decoder models: wraps the library decoder and holds its function keys, its
     /// function mappings and whether changed CVs still wait to be stored.
     /// </summary>
-    public abstract class BaseDecoder : IDecoder, IFunctionKeys, IFunctionMappings, INotifyPropertyChanged
+    public abstract partial class BaseDecoder : IDecoder, IFunctionKeys, IFunctionMappings, INotifyPropertyChanged
     {
         private readonly List<IFunctionKey> functionKeys = new List<IFunctionKey>();
         private readonly List<IFunctionMapping> functionMappings = new List<IFunctionMapping>();
@@ -58,11 +58,11 @@ namespace PriteDor.Models.Implementions
 
         /// <summary>
         /// The entry of a property in the settings table of the decoder class; a class with a table
-        /// looks there first, then in its base class's.
+        /// looks there first, then in its base class's, which holds the NMRA engine settings.
         /// </summary>
         internal virtual DecoderSetting GetSetting(string name)
         {
-            throw new KeyNotFoundException(name);
+            return Engine.TryGetValue(name, out var setting) ? setting : throw new KeyNotFoundException(name);
         }
 
         protected T Get<T>([CallerMemberName] string name = null)
