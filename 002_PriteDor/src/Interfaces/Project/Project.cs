@@ -96,13 +96,25 @@ namespace PriteDor.Interfaces.Project
     {
         bool HasIntellimatic { get; }
         bool IsIntellimaticEnabled { get; set; }
+        IIntellimaticProgram[] GetIntellimaticPrograms();
     }
 
     /// <summary>
-    /// One program of the Intellimatic.
+    /// One program of the Intellimatic: its lines in order.
     /// </summary>
     public interface IIntellimaticProgram
     {
+        byte Number { get; }
+        IIntellimaticProgramLine[] Lines { get; }
+    }
+
+    /// <summary>
+    /// One line of an Intellimatic program: one instruction byte.
+    /// </summary>
+    public interface IIntellimaticProgramLine : INotifyPropertyChanged
+    {
+        byte Number { get; }
+        byte Value { get; set; }
     }
 
     public interface IPowerManagement
