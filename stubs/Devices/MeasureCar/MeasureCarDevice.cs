@@ -1,5 +1,6 @@
 // Stands in for the SOLDERA SmartMeasureCar on its USB serial line: a car pushed along the track at
-// Speed (mm/s). Every 100 ms it adds the way run and sends "D=<distance mm>;S=<speed mm/s>" and a CR.
+// Speed (mm/s), or at the speed SpeedSource feeds it, such as the loco's on the SmartProgrammer
+// stand-in. Every period (100 ms) it adds the way run and sends "D=<distance mm>;S=<speed mm/s>" and a CR.
 using System;
 using System.Diagnostics;
 using System.Globalization;
@@ -16,15 +17,17 @@ namespace Devices.MeasureCar
         private double distance;
         private double lastSeconds;
 
-        public MeasureCarDevice(uint speed)
+        public MeasureCarDevice(uint speed, int period = 100)
         {
             Speed = speed;
-            timer = new Timer(_ => Measure(), null, 0, 100);
+            timer = new Timer(_ => Measure(), null, 0, period);
         }
 
         public string PortName => line.PortName;
 
         public uint Speed { get; set; }
+
+        public Func<uint> SpeedSource { get; set; }
 
         public uint Distance
         {
@@ -43,9 +46,10 @@ namespace Devices.MeasureCar
             lock (timer)
             {
                 double seconds = clock.Elapsed.TotalSeconds;
-                distance += Speed * (seconds - lastSeconds);
+                uint speed = SpeedSource?.Invoke() ?? Speed;
+                distance += speed * (seconds - lastSeconds);
                 lastSeconds = seconds;
-                text = string.Format(CultureInfo.InvariantCulture, "D={0};S={1}\r", (uint)distance, Speed);
+                text = string.Format(CultureInfo.InvariantCulture, "D={0};S={1}\r", (uint)distance, speed);
             }
             line.Write(Encoding.ASCII.GetBytes(text));
         }

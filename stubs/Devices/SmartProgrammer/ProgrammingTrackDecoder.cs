@@ -1,5 +1,7 @@
 // Stands in for the decoder on the SmartProgrammer's track: its CV memory (CV31/CV32 select the
-// page of CV257-512, as NMRA's indexed CVs do), its RailCom answer and its firmware flash.
+// page of CV257-512, as NMRA's indexed CVs do), its RailCom answer, its firmware flash and the speed
+// its motor gives the loco.
+using System;
 using System.Collections.Generic;
 
 namespace Devices.SmartProgrammer
@@ -37,6 +39,21 @@ namespace Devices.SmartProgrammer
             SetPaged(0, 255, 314, 0, 12, 34, 56, 0, 1, 0);
             // Page 255/9: plug data, CV274 sound, CV275 plug code, CV276 0x33 when valid.
             SetPaged(0xFF, 9, 273, 0x00, 0x00, 0x01, 0x33);
+            // Speed curve: CV2 start, CV5 top, CV6 middle.
+            Set(2, 1); Set(5, 63); Set(6, 21);
+        }
+
+        /// <summary>
+        /// The loco's speed in mm/s at a speed step (1 to 126): the motor's level runs from CV2 at
+        /// step 1 through CV6 at step 63 to CV5 at step 126, on CV2/CV5/CV6's scale of 0 to 63. Below
+        /// level 4 the loco stands; each level is 10 mm/s.
+        /// </summary>
+        public uint SpeedAt(int step)
+        {
+            double start = cvs.GetValueOrDefault(2), middle = cvs.GetValueOrDefault(6), top = cvs.GetValueOrDefault(5);
+            step = Math.Min(step, 126);
+            double level = step < 1 ? 0 : step <= 63 ? start + (middle - start) * (step - 1) / 62 : middle + (top - middle) * (step - 63) / 63;
+            return level < 4 ? 0 : (uint)Math.Round(level * 10);
         }
 
         public ushort Address => (ushort)(((cvs[29] & 0x20) == 0) ? cvs[1] : ((cvs[17] - 192) << 8) + cvs[18]);

@@ -46,6 +46,18 @@ namespace Devices.SmartProgrammer
         /// <summary>What the track carries for each address driven: speed step, forward, switched-on functions.</summary>
         public Dictionary<int, (int Step, bool Forward, HashSet<int> Functions)> Driven { get; } = new Dictionary<int, (int, bool, HashSet<int>)>();
 
+        /// <summary>The speed in mm/s at which the decoder on the track moves its loco, as driven.</summary>
+        public uint DecoderSpeed
+        {
+            get
+            {
+                lock (sync)
+                {
+                    return IsMainTrackOn && Driven.TryGetValue(Decoder.Address, out var state) ? Decoder.SpeedAt(state.Step) : 0;
+                }
+            }
+        }
+
         public Dictionary<int, int> Accessories { get; } = new Dictionary<int, int>();
 
         /// <summary>Stored cars, accessories, scenarios and sensors: kind, then id, then the app's text.</summary>
