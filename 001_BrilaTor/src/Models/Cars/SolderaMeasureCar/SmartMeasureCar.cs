@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using Xamarin.Forms;
@@ -35,20 +36,34 @@ namespace BrilaTor.Models.Cars.SolderaMeasureCar
         }
 
         /// <summary>
-        /// Returns the car on this connection. A new one is connected and, once connected, announced
-        /// through SmartMeasureCarFound.
+        /// The cars found so far that are connected; a car found again is not announced again.
+        /// </summary>
+        public static SmartMeasureCar[] Instances
+        {
+            get
+            {
+                lock (instances)
+                {
+                    return instances.Values.Where(measureCar => measureCar.Connection.IsConnected).ToArray();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Returns the car on this connection. A new one, or one whose connection was closed, is
+        /// connected and, once connected, announced through SmartMeasureCarFound.
         /// </summary>
         public static SmartMeasureCar GetInstance(IMeasureCarConnection connection)
         {
             SmartMeasureCar measureCar;
             lock (instances)
             {
-                if (instances.TryGetValue(connection.Identifier, out measureCar))
+                if (instances.TryGetValue(connection.Identifier, out measureCar) && measureCar.Connection.IsConnected)
                 {
                     return measureCar;
                 }
                 measureCar = new SmartMeasureCar(connection);
-                instances.Add(connection.Identifier, measureCar);
+                instances[connection.Identifier] = measureCar;
             }
 
             Task.Run(async () =>
