@@ -20,9 +20,21 @@ namespace PriteDor.Models
             // create
             // cv
             // engine
+            new MenuEntry("engine", "menu.speedSettings", typeof(Views.Engine.SpeedSettingsPage), typeof(Interfaces.Project.IEngineBase)),
+            new MenuEntry("engine", "menu.speedFactor", typeof(Views.Engine.SpeedFactorPage), typeof(Interfaces.Project.IEngineBase)),
+            new MenuEntry("engine", "menu.brakeControl", typeof(Views.Engine.BrakeControlPage), typeof(Interfaces.Project.BrakeControl.IABC)),
+            new MenuEntry("engine", "menu.motorControlTheory", typeof(Views.Engine.MotorControlTheoryPage), typeof(Interfaces.Project.MotorControlTheory.IBaseControlTheory)),
+            new MenuEntry("engine", "menu.motorControlTheory", typeof(Views.Engine.MotorControlTheoryPage), typeof(Implementions.SolderaSmartDecoderXP5_1)),
+            new MenuEntry("engine", "menu.shuntingTango", typeof(Views.Engine.ShuntingTangoPage), typeof(Interfaces.Project.BrakeControl.IShuntingTango)),
+            new MenuEntry("engine", "menu.calibrateWithMeasureCar", typeof(Views.Engine.CalibrateWithMeasureCarPage), typeof(Implementions.BaseDecoder)),
             // analogconfiguration
+            new MenuEntry("analogconfiguration", "menu.analogProtocols", typeof(Views.AnalogConfiguration.AnalogProtocolsPage), typeof(Interfaces.Project.Protocol.IDirectCurrent), false, ViewModels.AnalogConfiguration.AnalogProtocolsViewModel.eShowParameter.All),
+            new MenuEntry("analogconfiguration", "menu.analogVoltage", typeof(Views.AnalogConfiguration.AnalogVoltagePage), typeof(Interfaces.Project.MotorControlTheory.IEngineDirectCurrent)),
+            new MenuEntry("analogconfiguration", "menu.analogMotorTheory", typeof(Views.AnalogConfiguration.AnalogMotorTheoryPage), typeof(Interfaces.Project.MotorControlTheory.IAnalog)),
             // intellimatic
+            new MenuEntry("intellimatic", "menu.intellimatic", typeof(Views.Intellimatic.IntellimaticGeneralPage), typeof(Interfaces.Project.IIntellimatic)),
             // solderasmartmeasurecar
+            new MenuEntry("solderasmartmeasurecar", "menu.currentData", typeof(Views.SolderaSmartMeasureCar.CurrentDataPage), typeof(Implementions.SolderaSmartMeasureCar)),
             // equipment
             // functionkeys
             // functionmapping

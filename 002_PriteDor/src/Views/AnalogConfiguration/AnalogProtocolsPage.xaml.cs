@@ -1,7 +1,8 @@
+[assembly: Xamarin.Forms.Xaml.XamlResourceId("PriteDor.src.Views.AnalogConfiguration.AnalogProtocolsPage.xaml", "src/Views/AnalogConfiguration/AnalogProtocolsPage.xaml", typeof(PriteDor.Views.AnalogConfiguration.AnalogProtocolsPage))]
+
 namespace PriteDor.Views.AnalogConfiguration {
 	using Rg.Plugins.Popup.Pages;
     using PriteDor.ViewModels.AnalogConfiguration;
-    using PriteDor.Dialogs;
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
     using PriteDor.Interfaces.Project.Protocol;

@@ -1,7 +1,8 @@
+[assembly: Xamarin.Forms.Xaml.XamlResourceId("PriteDor.src.Views.AnalogConfiguration.AnalogVoltagePage.xaml", "src/Views/AnalogConfiguration/AnalogVoltagePage.xaml", typeof(PriteDor.Views.AnalogConfiguration.AnalogVoltagePage))]
+
 namespace PriteDor.Views.AnalogConfiguration {
 	using Rg.Plugins.Popup.Pages;
 	using PriteDor.ViewModels.AnalogConfiguration;
-	using PriteDor.Dialogs;
 	using PriteDor.Interfaces.Project.MotorControlTheory;
 	using Xamarin.Forms;
 	using Xamarin.Forms.Xaml;

@@ -136,10 +136,10 @@ namespace PriteDor.Views.Engine
                     (CurrentObject as Models.Implementions.BaseDecoder).Decoder.Car.CommandStation.PowerMode = 0;
                     // The 15 s pause without power gives the decoder time to reset before speed is
                     // applied again.
-                    Thread.Sleep(15000);
+                    Sleep(15000);
                     (CurrentObject as Models.Implementions.BaseDecoder).Decoder.Car.CommandStation.PowerMode = 2;
                     ((CurrentObject as Models.Implementions.BaseDecoder).Decoder.Car as Locomotive).Speed = new Speed(1);
-                    Thread.Sleep(10000);
+                    Sleep(10000);
 
                     // Erhöhe die Anfahrtsgeschwindigkeit bei keiner Reaktion
                     if (start == ViewModel.SmartMeasureCar.Distance.GetValueOrDefault())
@@ -191,7 +191,7 @@ namespace PriteDor.Views.Engine
                     // Messungsablauf
                     UInt32 Vist = 0;
                     // Warte auf Zustand
-                    Thread.Sleep(15000);
+                    Sleep(15000);
 
                     // Messungsvorbereitung
                     (CurrentObject as Models.Implementions.BaseDecoder).Decoder.Car.CommandStation.PowerMode = 2;
@@ -213,7 +213,7 @@ namespace PriteDor.Views.Engine
                             distinct.Add(entry, 1);
                         }
                         Device.BeginInvokeOnMainThread(() => ViewModel.EditorLog += ". " );
-                        Thread.Sleep(100);
+                        Sleep(100);
                     }
 
                     // Bereinigung
@@ -316,7 +316,7 @@ namespace PriteDor.Views.Engine
                     // Messungsablauf
                     UInt32 Vist = 0;
                     Device.BeginInvokeOnMainThread(() => ViewModel.EditorLog += "Starte Messung:\n");
-                    Thread.Sleep(15000);
+                    Sleep(15000);
 
                     // Messungsvorbereitung
                     (CurrentObject as Models.Implementions.BaseDecoder).Decoder.Car.CommandStation.PowerMode = 2;
@@ -334,7 +334,7 @@ namespace PriteDor.Views.Engine
                             distinct.Add(entry, 1);
                         }
                         Device.BeginInvokeOnMainThread(() => ViewModel.EditorLog += ". " );
-                        Thread.Sleep(100);
+                        Sleep(100);
                     }
 
                     // Bereinigung

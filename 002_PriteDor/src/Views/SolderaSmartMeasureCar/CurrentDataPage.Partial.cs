@@ -1,0 +1,11 @@
+namespace PriteDor.Views.SolderaSmartMeasureCar
+{
+    public partial class CurrentDataPage
+    {
+        protected override void OnDisappearing()
+        {
+            ViewModel.IsLoaded = false;
+            base.OnDisappearing();
+        }
+    }
+}
