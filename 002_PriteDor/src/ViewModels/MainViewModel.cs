@@ -11,6 +11,10 @@ namespace PriteDor.ViewModels
     {
         private bool searchResultNotVisible = true;
 
+        public MainViewModel() : this(MasterViewModel.OpenObject)
+        {
+        }
+
         public MainViewModel(object currentObject)
         {
             CurrentObject = MasterViewModel.OpenObject = currentObject;

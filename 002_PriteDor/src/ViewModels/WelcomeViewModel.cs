@@ -22,13 +22,27 @@ namespace PriteDor.ViewModels
         public WelcomeViewModel()
         {
             // Discover new CommandStations
-            SolderaSmartProgrammer.SolderaSmartProgrammerFound += (sender, e) => { CommandStations.Add(e.SolderaSmartProgrammer); OnPropertyChanged(nameof(CommandStationsPanelVisible)); };
+            SolderaSmartProgrammer.SolderaSmartProgrammerFound += (sender, e) => AddCommandStation(e.SolderaSmartProgrammer);
+            BrilaTor.Models.CommandStations.Esu.SolderaSmartBox.SolderaSmartBoxFound += (sender, e) => AddCommandStation(e.SolderaSmartBox);
+            BrilaTor.Models.CommandStations.SolderaProgrammerBoard.SolderaProgrammerBoard.SolderaProgrammerBoardFound += (sender, e) => AddCommandStation(e.SolderaProgrammerBoard);
+            BrilaTor.Models.CommandStations.NetworkDeviceConnector.NetworkDeviceConnectorClient.NetworkDeviceConnectorFound += (sender, e) => AddCommandStation(e.NetworkDeviceConnectorClient);
             SmartMeasureCar.SmartMeasureCarFound += (sender, e) => { SmartMeasureCars.Add(e.MeasureCar); OnPropertyChanged(nameof(CommandStationsPanelVisible)); };
 
             Notification.NotificationUpdated += Notification_Refreshed;
 
             // Set the page title
             this.Title = Translation.GetTranslation("info.welcome");
+        }
+
+        /// <summary>
+        /// A station found again on a later discovery keeps its one tile.
+        /// </summary>
+        private void AddCommandStation(iCommandStation commandStation)
+        {
+            if (System.Linq.Enumerable.Any(CommandStations, listed => listed.Name == commandStation.Name))
+                return;
+            CommandStations.Add(commandStation);
+            OnPropertyChanged(nameof(CommandStationsPanelVisible));
         }
 
         private async void Notification_Refreshed(object sender, EventArgs e)
@@ -77,6 +91,10 @@ namespace PriteDor.ViewModels
 
                     // Discover new CommandStations
                     SolderaSmartProgrammer.DiscoverSolderaSmartProgrammer();
+                    BrilaTor.Models.CommandStations.Esu.Platform2.Base.DiscoverSolderaSmartBoxes();
+                    BrilaTor.Models.CommandStations.SolderaProgrammerBoard.SolderaProgrammerBoard.DiscoverSolderaProgrammerBoards();
+                    BrilaTor.Models.CommandStations.NetworkDeviceConnector.NetworkDeviceConnectorClient.DiscoverNetworkDeviceConnectors();
+                    SmartMeasureCar.Discover();
                     this.Notification_Refreshed(null, new EventArgs());
                 }
                 else

@@ -73,7 +73,7 @@ namespace PriteDor.Views
             ConfigurationVariable configurationVariable = new ConfigurationVariable(new UnknowDecoder(car),1,null);
 
             //Strom aktivieren
-            e.CommandStation.PowerMode = (ushort)PowerMode.ProgramMain;
+            e.CommandStation.PowerMode = (ushort)Models.PowerMode.ProgramMain;
 
             ////Licht einschalten
             car.GetFunction(0).State = true;
@@ -98,7 +98,7 @@ namespace PriteDor.Views
             Thread.Sleep(5000);
 
             //Strom deaktivieren
-            e.CommandStation.PowerMode = (ushort)PowerMode.Stop;
+            e.CommandStation.PowerMode = (ushort)Models.PowerMode.Stop;
 
             await DisplayAlert("Ende", e.CommandStation.GetType().ToString(), "OK");
         }

@@ -9,7 +9,6 @@ using BrilaTor.Translation;
 using PriteDor.Interfaces.CommandStation;
 using PriteDor.Models;
 using PriteDor.Models.Implementions;
-using PriteDor.Models.Projects;
 using PriteDor.ViewModels;
 using System;
 using System.Collections.Specialized;
@@ -178,7 +177,7 @@ namespace PriteDor.Views
             {
                 if((ViewModel.CurrentObject as BaseDecoder).Decoder.Car.CommandStation != null)
                 {
-                    if(((ViewModel.CurrentObject as BaseDecoder).Decoder.Car.CommandStation) is SolderaSmartProgrammer)
+                    if(((ViewModel.CurrentObject as BaseDecoder).Decoder.Car.CommandStation) is BrilaTor.Models.CommandStations.SolderaSmartProgrammer.SolderaSmartProgrammer)
                     {
                         (ViewModel.CurrentObject as BaseDecoder).Decoder.Car.CommandStation.PowerMode = (ushort)PowerMode.Stop;
                     }

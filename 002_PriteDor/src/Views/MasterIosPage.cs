@@ -2,7 +2,6 @@ using BrilaTor.EventArgs;
 using BrilaTor.Files;
 using BrilaTor.Models;
 using BrilaTor.Translation;
-using PriteDor.Resources;
 using PriteDor.ViewModels;
 using System;
 using System.Threading.Tasks;

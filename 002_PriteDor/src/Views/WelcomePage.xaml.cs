@@ -18,7 +18,6 @@ using BrilaTor.Models.CommandStations.SolderaProgrammerBoard;
 using BrilaTor.Models.CommandStations.SolderaSmartProgrammer;
 using BrilaTor.Models.DataStore;
 using BrilaTor.Resources;
-using BrilaTor.Responses;
 using BrilaTor.Translation;
 using PriteDor.Layouts;
 using PriteDor.Models;
@@ -29,11 +28,9 @@ using PriteDor.Views.Common.Information;
 using PriteDor.Views.Create;
 using PriteDor.Views.CommandStation;
 using PriteDor.Views.Debugger;
-using PriteDor.Views.File;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using DashboardPage = PriteDor.Views.Debugger.DashboardPage;
 
 namespace PriteDor.Views
 {

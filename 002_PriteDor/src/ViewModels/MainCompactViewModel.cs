@@ -1,0 +1,9 @@
+namespace PriteDor.ViewModels
+{
+    /// <summary>
+    /// MainCompactPage: the hub's object without the search.
+    /// </summary>
+    public class MainCompactViewModel : MainViewModel
+    {
+    }
+}
