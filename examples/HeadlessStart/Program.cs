@@ -1,8 +1,10 @@
-// The start on a console: does the WPF host's part (Forms.Init, the application, Appearing and
-// Disappearing as pages come and go) and prints each page that comes up: its title, toolbar items
-// and texts. A line on standard input clicks the toolbar item of that text (waiting until it is
-// shown), "back" goes back; alerts take the next line as their answer. Ends when standard input
-// closes and the screen has been still for a while. Arguments: see Main.
+// The start on a console: does the WPF host's part (Forms.Init, the platform services that
+// MainWindow registers, the application, Appearing and Disappearing as pages come and go) and
+// prints each page that comes up: its title, toolbar items, texts, and its inputs numbered. A line
+// on standard input taps the toolbar item, button, tile or list item of that text (waiting until
+// it is shown), "set N value" fills the N-th input (toggles it, for a switch), "back" goes back;
+// alerts and file paths take the next line as their answer. Ends when standard input closes and
+// the screen has been still for a while. Arguments: see Main.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -17,7 +19,7 @@ namespace HeadlessStart
     public static class Program
     {
         static Application app;
-        static Page shownPage;
+        static Page shownPage, shownDetail;
         static string shownText = string.Empty;
         static DateTime shownChanged = DateTime.Now;
 
@@ -42,6 +44,11 @@ namespace HeadlessStart
             }
 
             Forms.Init();
+            DependencyService.Register<BrilaTor.Interfaces.IPlatformSpecificCode, PriteDor.WPF.DependencyImplementation.PlatformSpecificCode>();
+            DependencyService.Register<BrilaTor.Interfaces.IFileAccess, ConsoleFileAccess>();
+            DependencyService.Register<BrilaTor.Interfaces.ILogger, PriteDor.WPF.Models.Logger>();
+            DependencyService.Register<BrilaTor.Models.Cars.SolderaMeasureCar.IMeasureCarConnectionHandler, SerialMeasureCarDiscover>();
+            DependencyService.Register<BrilaTor.Files.ILocomotiveProgrammingFileManager, PriteDor.WPF.DependencyImplementation.LocomotiveProgrammingFileManager>();
             Console.WriteLine("Program data: " + BrilaTor.Models.App.ProgramDataPath);
             Console.WriteLine("Product server: " + BrilaTor.Models.App.GetSetting("ProductServerAddress"));
             OnMain(() =>
@@ -136,13 +143,127 @@ namespace HeadlessStart
                     app.MainPage.Navigation.PopAsync();
                 return true;
             }
+            var parts = line.Split(' ', 3);
+            if (parts.Length >= 2 && parts[0] == "set" && int.TryParse(parts[1], out int number))
+            {
+                var input = Inputs(Shown(page)).ElementAtOrDefault(number - 1);
+                if (input == null)
+                    return false;
+                Console.WriteLine($"> {line}");
+                Set(input, parts.Length > 2 ? parts[2] : string.Empty);
+                return true;
+            }
             var item = page.ToolbarItems.FirstOrDefault(t => string.Equals(t.Text, line, StringComparison.OrdinalIgnoreCase));
-            if (item == null)
-                return false;
-            Console.WriteLine($"> {item.Text}");
-            ((IMenuItemController)item).Activate();
-            return true;
+            if (item != null)
+            {
+                Console.WriteLine($"> {item.Text}");
+                ((IMenuItemController)item).Activate();
+                return true;
+            }
+            foreach (var element in Shown(page).SelectMany(Visible))
+            {
+                if (element is Button button && string.Equals(button.Text, line, StringComparison.OrdinalIgnoreCase) && button.IsEnabled)
+                {
+                    Console.WriteLine($"> {button.Text}");
+                    ((IButtonController)button).SendClicked();
+                    return true;
+                }
+                if (element is Label label && string.Equals(label.Text, line, StringComparison.OrdinalIgnoreCase))
+                {
+                    // A tile: the nearest view above the text that takes a tap.
+                    for (Element parent = label; parent != null; parent = parent.Parent)
+                    {
+                        var tap = (parent as View)?.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
+                        if (tap != null)
+                        {
+                            Console.WriteLine($"> {label.Text}");
+                            tap.SendTapped((View)parent);
+                            return true;
+                        }
+                    }
+                }
+                if (element is ListView list && list.ItemsSource != null)
+                {
+                    var chosen = list.ItemsSource.Cast<object>().FirstOrDefault(o => string.Equals(ItemText(o), line, StringComparison.OrdinalIgnoreCase));
+                    if (chosen != null)
+                    {
+                        Console.WriteLine($"> {line}");
+                        list.SelectedItem = null;
+                        list.SelectedItem = chosen;
+                        return true;
+                    }
+                }
+            }
+            return false;
         }
+
+        /// <summary>
+        /// What the user sees of the page: the menu and the detail of a master-detail page.
+        /// </summary>
+        static IEnumerable<Element> Shown(Page page)
+        {
+            if (page is MasterDetailPage masterDetailPage)
+                return new Element[] { masterDetailPage.Master, masterDetailPage.Detail };
+            return new Element[] { page };
+        }
+
+        static IEnumerable<Element> Visible(Element element)
+        {
+            if (element is VisualElement visual && !visual.IsVisible)
+                yield break;
+            yield return element;
+            foreach (var child in ((IElementController)element).LogicalChildren)
+                foreach (var descendant in Visible(child))
+                    yield return descendant;
+        }
+
+        static IEnumerable<View> Inputs(IEnumerable<Element> shown) => shown.SelectMany(Visible).OfType<View>()
+            .Where(view => view is Entry || view is Editor || view is SearchBar || view is Switch || view is Picker || view is Slider || view is Stepper);
+
+        static void Set(View input, string value)
+        {
+            switch (input)
+            {
+                case Entry entry:
+                    entry.Text = value;
+                    ((IEntryController)entry).SendCompleted();
+                    break;
+                case Editor editor:
+                    editor.Text = value;
+                    editor.SendCompleted();
+                    break;
+                case SearchBar searchBar:
+                    searchBar.Text = value;
+                    break;
+                case Switch toggle:
+                    toggle.IsToggled = !toggle.IsToggled;
+                    break;
+                case Picker picker:
+                    int index = picker.Items.IndexOf(picker.Items.FirstOrDefault(i => string.Equals(i, value, StringComparison.OrdinalIgnoreCase)));
+                    picker.SelectedIndex = index >= 0 ? index : int.TryParse(value, out int n) ? n - 1 : -1;
+                    break;
+                case Slider slider:
+                    slider.Value = double.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
+                    break;
+                case Stepper stepper:
+                    stepper.Value = double.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
+                    break;
+            }
+        }
+
+        static string Input(View input) => input switch
+        {
+            Entry entry => $"entry: {entry.Text}",
+            Editor editor => $"editor: {editor.Text}",
+            SearchBar searchBar => $"search: {searchBar.Text}",
+            Switch toggle => "switch: " + (toggle.IsToggled ? "on" : "off"),
+            Picker picker => $"picker: {picker.SelectedItem ?? (picker.SelectedIndex >= 0 ? picker.Items[picker.SelectedIndex] : "")} ({string.Join(" | ", picker.Items)})",
+            Slider slider => $"slider: {slider.Value}",
+            Stepper stepper => $"stepper: {stepper.Value}",
+            _ => input.GetType().Name,
+        };
+
+        static string ItemText(object item) => (item.GetType().GetProperty("Title") ?? item.GetType().GetProperty("Name") ?? item.GetType().GetProperty("Text"))?.GetValue(item)?.ToString() ?? item.ToString();
 
         /// <summary>
         /// Sends Disappearing and Appearing when the page on top changes, as the platform does,
@@ -161,6 +282,14 @@ namespace HeadlessStart
                 (shownPage as IPageController)?.SendDisappearing();
                 shownPage = page;
                 ((IPageController)page).SendAppearing();
+            }
+            // A master-detail page's detail comes and goes as the menu is used.
+            var detail = (page as MasterDetailPage)?.Detail;
+            if (detail != shownDetail)
+            {
+                (shownDetail as IPageController)?.SendDisappearing();
+                shownDetail = detail;
+                (detail as IPageController)?.SendAppearing();
             }
             var text = Describe(page);
             if (text != shownText)
@@ -194,6 +323,7 @@ namespace HeadlessStart
         static string Describe(Page page)
         {
             var text = new StringBuilder();
+            var shown = Shown(page).ToList();
             text.AppendLine($"== {page.GetType().Name}: {page.Title}");
             text.AppendLine("   toolbar: " + string.Join(" | ", page.ToolbarItems.Select(t => t.Text)));
             if (page is MasterDetailPage masterDetailPage)
@@ -205,6 +335,9 @@ namespace HeadlessStart
             }
             foreach (var label in Texts(page))
                 text.AppendLine("   " + label);
+            int number = 0;
+            foreach (var input in Inputs(shown))
+                text.AppendLine($"   [{++number}] {Input(input)}");
             return text.ToString().TrimEnd();
         }
 
@@ -214,13 +347,11 @@ namespace HeadlessStart
                 yield break;
             if (element is Label label && !string.IsNullOrEmpty(label.Text))
                 yield return label.Text;
-            if (element is Switch toggle)
-                yield return toggle.IsToggled ? "(on)" : "(off)";
-            if (element is Entry entry)
-                yield return $"[{entry.Text}]";
+            if (element is Button button && !string.IsNullOrEmpty(button.Text))
+                yield return $"({button.Text})";
             if (element is ListView list && list.ItemsSource != null)
                 foreach (var item in list.ItemsSource)
-                    yield return "- " + (item.GetType().GetProperty("Title")?.GetValue(item) ?? item);
+                    yield return "- " + ItemText(item);
             foreach (var child in ((IElementController)element).LogicalChildren)
                 foreach (var text in Texts(child))
                     yield return text;
