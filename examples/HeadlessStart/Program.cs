@@ -153,7 +153,7 @@ namespace HeadlessStart
                 Set(input, parts.Length > 2 ? parts[2] : string.Empty);
                 return true;
             }
-            var item = page.ToolbarItems.FirstOrDefault(t => string.Equals(t.Text, line, StringComparison.OrdinalIgnoreCase));
+            var item = Toolbar(page).FirstOrDefault(t => string.Equals(t.Text, line, StringComparison.OrdinalIgnoreCase));
             if (item != null)
             {
                 Console.WriteLine($"> {item.Text}");
@@ -206,6 +206,12 @@ namespace HeadlessStart
                 return new Element[] { masterDetailPage.Master, masterDetailPage.Detail };
             return new Element[] { page };
         }
+
+        /// <summary>
+        /// The toolbar shown: a master-detail page shows its menu's and its detail's items.
+        /// </summary>
+        static IEnumerable<ToolbarItem> Toolbar(Page page) => page is MasterDetailPage masterDetailPage
+            ? masterDetailPage.Master.ToolbarItems.Union(masterDetailPage.Detail.ToolbarItems) : page.ToolbarItems;
 
         static IEnumerable<Element> Visible(Element element)
         {
@@ -280,8 +286,10 @@ namespace HeadlessStart
             if (page != shownPage)
             {
                 (shownPage as IPageController)?.SendDisappearing();
+                ((shownPage as MasterDetailPage)?.Master as IPageController)?.SendDisappearing();
                 shownPage = page;
                 ((IPageController)page).SendAppearing();
+                ((page as MasterDetailPage)?.Master as IPageController)?.SendAppearing();
             }
             // A master-detail page's detail comes and goes as the menu is used.
             var detail = (page as MasterDetailPage)?.Detail;
@@ -325,7 +333,7 @@ namespace HeadlessStart
             var text = new StringBuilder();
             var shown = Shown(page).ToList();
             text.AppendLine($"== {page.GetType().Name}: {page.Title}");
-            text.AppendLine("   toolbar: " + string.Join(" | ", page.ToolbarItems.Select(t => t.Text)));
+            text.AppendLine("   toolbar: " + string.Join(" | ", Toolbar(page).Select(t => t.Text)));
             if (page is MasterDetailPage masterDetailPage)
             {
                 foreach (var label in Texts(masterDetailPage.Master))
