@@ -1,5 +1,3 @@
-using Rg.Plugins.Popup.Extensions;
-using System.Collections.Generic;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using PriteDor.ViewModels;
@@ -7,6 +5,7 @@ using PriteDor.ViewModels.Create;
 
 using BrilaTor.Files;
 using BrilaTor.Enums;
+using BrilaTor.Translation;
 
 namespace PriteDor.Views.Create
 {
@@ -53,8 +52,9 @@ namespace PriteDor.Views.Create
 
 #endregion
 
-        public BeginWithEmptyPage()
+        public BeginWithEmptyPage(eDecoderModel decoderModel)
         {
+            BindingContext = ViewModel = new BeginWithoutTemplateViewModel(decoderModel);
             InitializeComponent();
 
             ToolbarItemsViewModel toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
@@ -72,7 +72,7 @@ namespace PriteDor.Views.Create
                 }
             };
 
-            ToolbarItemGoToMainForm = new ToolbarItem { Order = ToolbarItemOrder.Primary, Text = Strings.Res.UI_STRING_GO_TO_MAIN_FORM, Command = this.ViewModel.GoToMainFormCommand, IconImageSource = (ImageSource) IconResources.GoToMainFormIconPath };
+            ToolbarItemGoToMainForm = new ToolbarItem { Order = ToolbarItemOrder.Primary, Text = Translation.GetTranslation("toolbar.goToMainForm"), IconImageSource = (ImageSource) MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.navigation, "arrow_forward") };
             ToolbarItemGoToMainForm.Clicked += (sender1, e1) => { this.ViewModel.GoToMainFormCommand.Execute(null); };
             // When size changes, cache the values in our application
             this.SizeChanged += (sender, e) => ((App)App.Current).OnWindowSizeChanged(this.Width, this.Height);
