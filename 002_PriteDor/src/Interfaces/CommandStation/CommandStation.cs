@@ -62,10 +62,12 @@ namespace PriteDor.Interfaces.CommandStation
     }
 
     /// <summary>
-    /// Marks a station with a WiFi configuration.
+    /// A station with a WiFi configuration: the network it joins.
     /// </summary>
     public interface IWiFiConfiguration
     {
+        string WiFiSsid { get; set; }
+        string WiFiPassword { get; set; }
     }
 
     /// <summary>

@@ -1,7 +1,5 @@
 using BrilaTor.Enums;
 using BrilaTor.Files;
-using BrilaTor.Translation;
-using PriteDor.Controllers;
 using PriteDor.ViewModels;
 using PriteDor.ViewModels.CommandStation;
 using System;
