@@ -15,6 +15,8 @@ namespace PriteDor.Views
         public MainPage(object currentObject) : this()
         {
             BindingContext = ViewModel = new MainViewModel(currentObject);
+            // The hub is made once its device is connected: the connecting HUD of its tile ends.
+            BrilaTor.Models.App.OnRemoveHud(this, System.EventArgs.Empty);
             ListViewSearchResult.BindingContext = SearchViewModel;
 
             if (currentObject is Interfaces.Project.IProject project && project.HasFileSaveState)

@@ -53,7 +53,7 @@ namespace PriteDor.Tests.Start
             try
             {
                 await OnMain(() => { app.MainPage.IsPlatformEnabled = true; return Click(settings.ToolbarItemNext); });
-                await Until(() => Top(app) is WelcomeCompactPage);
+                await Until(() => Top(app) is WelcomePage);
             }
             finally
             {
@@ -65,8 +65,9 @@ namespace PriteDor.Tests.Start
             updating = (UpdatingDatabasePage)Top(app);
             await Until(() => updating.ToolbarItems.Contains(updating.ToolbarItemNext));
             await OnMain(() => Click(updating.ToolbarItemNext));
-            var welcome = Assert.IsType<WelcomeCompactPage>(Top(app));
-            welcome.ViewModel.ToggleApplicationMode.Execute(null);
+            Assert.IsType<WelcomePage>(Top(app));
+            // The mode is the settings page's expert switch.
+            new PriteDor.ViewModels.Common.SettingsViewModel().IsExpertMode = true;
             Assert.Equal(Enums.eUserInterfaceMode.Expert, Datastore.ApplicationUserInterfaceMode);
         }
 

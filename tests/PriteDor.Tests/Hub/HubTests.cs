@@ -1,0 +1,113 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using BrilaTor.Enums;
+using Devices.SmartProgrammer;
+using Menu = PriteDor.Models.Menu;
+using PriteDor.Models.Implementions;
+using PriteDor.ViewModels;
+using PriteDor.Views;
+using Xamarin.Forms;
+using Xunit;
+
+namespace PriteDor.Tests.Hub
+{
+    /// <summary>
+    /// The hub: the welcome page's device tiles, a project's menu groups and a menu entry's page,
+    /// on the headless platform.
+    /// </summary>
+    [Collection("ProgramData")]
+    public class HubTests : IDisposable
+    {
+        private readonly SmartProgrammerDevice device = new SmartProgrammerDevice().Start();
+        private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        private readonly string formerFolder = BrilaTor.Models.App.ProgramDataPath;
+
+        public HubTests()
+        {
+            Forms.Init();
+            BrilaTor.Models.App.ProgramDataPath = folder;
+            BrilaTor.Models.App.SetSetting("SolderaSmartProgrammerAddresses", device.Address);
+        }
+
+        public void Dispose()
+        {
+            device.Stop();
+            BrilaTor.Models.App.ProgramDataPath = formerFolder;
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public async Task WelcomePageShowsATileForTheDiscoveredProgrammer()
+        {
+            var welcome = await OnMain(() => new WelcomePage());
+            await OnMain(() => { ((IPageController)welcome).SendAppearing(); return true; });
+            await Until(() => welcome.ViewModel.CommandStations.Count == 1);
+            var name = welcome.ViewModel.CommandStations[0].Name;
+            await Until(() => Labels(welcome).Contains(name));
+            Assert.Contains(Translation("button.nmraDccDecoder"), Labels(welcome));
+
+            // Found again on the next appearance, it keeps its one tile.
+            await OnMain(() => { ((IPageController)welcome).SendDisappearing(); ((IPageController)welcome).SendAppearing(); return true; });
+            await Task.Delay(500);
+            await Until(() => Labels(welcome).Count(l => l == name) == 1);
+            Assert.Single(welcome.ViewModel.CommandStations);
+        }
+
+        [Fact]
+        public async Task HubListsTheProjectsGroupsAndAnEntryOpensItsPageForTheProject()
+        {
+            var project = new ProjectFile(eDecoderModel.SolderaSmartDecoder4_1);
+            var hub = await OnMain(() => new MainPage(project));
+            var groups = hub.ViewModel.Groups;
+            Assert.NotEmpty(groups);
+            Assert.Equal(Menu.For(project).Select(e => e.Group).Distinct().Count(), groups.Count);
+            Assert.NotNull(hub.ToolbarItemSave);
+
+            // The search lists the entries whose title holds the text, for this object only.
+            var entry = Menu.For(project).First();
+            var search = hub.SearchViewModel;
+            search.SearchFor(Translation(entry.Title));
+            Assert.True(search.SearchResultVisible);
+            Assert.All(search.SearchResults, item => Assert.Contains(Menu.For(project), e => e.Page == item.Destination));
+
+            // The group's first entry opens for the project, beside the group's menu.
+            var master = await OnMain(() => new MasterViewModel(project, groups[0].Main, groups[0]));
+            var first = Menu.For(project).First(e => e.Group == groups[0].Main);
+            Assert.IsType(first.Page, master.CurrentPage);
+            Assert.Same(project, MasterViewModel.OpenObject);
+            Assert.Equal(Menu.For(project).Count(e => e.Group == groups[0].Main), master.LeftMenuItems.Count);
+            Assert.True(master.LeftMenuItems.Single(i => i.Destination == first.Page).IsActive);
+        }
+
+        private static string Translation(string key) => BrilaTor.Translation.Translation.GetTranslation(key);
+
+        private static string[] Labels(Element element)
+        {
+            return element is Label label ? new[] { label.Text } : ((IElementController)element).LogicalChildren.SelectMany(Labels).ToArray();
+        }
+
+        private static Task<T> OnMain<T>(Func<T> action)
+        {
+            var result = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
+            Device.BeginInvokeOnMainThread(() =>
+            {
+                try { result.SetResult(action()); }
+                catch (Exception e) { result.SetException(e); }
+            });
+            return result.Task;
+        }
+
+        private static async Task Until(Func<bool> condition)
+        {
+            for (int i = 0; i < 200; i++)
+            {
+                if (await OnMain(condition))
+                    return;
+                await Task.Delay(50);
+            }
+            throw new TimeoutException();
+        }
+    }
+}
