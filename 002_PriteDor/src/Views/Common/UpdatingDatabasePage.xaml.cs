@@ -104,7 +104,7 @@ namespace PriteDor.Views.Common
                     }
                     else
                     {
-                        Application.Current.MainPage = new NavigationPage(new WelcomeCompactPage());
+                        Application.Current.MainPage = new NavigationPage(new WelcomePage());
                     }
                 });
                 command.Execute(true);
