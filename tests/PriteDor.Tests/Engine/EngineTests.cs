@@ -141,13 +141,15 @@ namespace PriteDor.Tests.Engine
             var general = await Show(() => new IntellimaticGeneralPage(project));
             await await OnMain(() => navigation.PushAsync(general));
             var programs = Views<ListView>(general).Single();
-            Assert.Equal(new byte[] { 1, 2, 3, 4 }, programs.ItemsSource.Cast<PriteDor.Interfaces.Project.IIntellimaticProgram>().Select(program => program.Number));
+            Assert.Equal(new[] { "Program 1", "Program 2", "Program 3", "Program 4" }, general.ViewModel.Programs.Select(program => program.Title));
 
-            await OnMain(() => programs.SelectedItem = programs.ItemsSource.Cast<object>().ElementAt(1));
+            await OnMain(() => programs.SelectedItem = general.ViewModel.Programs[1]);
             await Until(() => navigation.CurrentPage is ProgramPage);
             var programPage = (ProgramPage)navigation.CurrentPage;
-            var line = programPage.ViewModel.Lines[2];
-            await OnMain(() => line.Value = (byte)77);
+            var lines = Views<ListView>(programPage).Single();
+            await OnMain(() => lines.SelectedItem = programPage.ViewModel.Lines[2]);
+            await OnMain(() => Views<Entry>(programPage).Single().Text = "77");
+            Assert.Equal("Line 3: 77", programPage.ViewModel.Lines[2].Title);
             Assert.Equal((byte?)77, project.DecoderInternal.Decoder.GetConfigurationVariable(12, 0, 267, BrilaTor.Enums.eConfigurationVariableType.Byte).Value);
 
             var reopened = new ProjectFile(BrilaTor.Files.LocomotiveProgrammingFile.LoadFromSteam(new MemoryStream(project.File.Save())));

@@ -1,3 +1,5 @@
+using System.Linq;
+using BrilaTor.Translation;
 using PriteDor.Interfaces.Project;
 
 namespace PriteDor.ViewModels.Intellimatic
@@ -10,10 +12,11 @@ namespace PriteDor.ViewModels.Intellimatic
         public GeneralViewModel(IIntellimatic currentObject)
         {
             Intellimatic = currentObject;
+            Programs = currentObject.GetIntellimaticPrograms().Select(program => new ListItemViewModel(program, () => Translation.GetTranslation("label.intellimaticProgram") + " " + program.Number)).ToArray();
         }
 
         public IIntellimatic Intellimatic { get; }
 
-        public IIntellimaticProgram[] Programs => Intellimatic.GetIntellimaticPrograms();
+        public ListItemViewModel[] Programs { get; }
     }
 }

@@ -14,11 +14,11 @@ namespace PriteDor.Views.Intellimatic
 
         private void ListViewPrograms_ItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
-            if (e.SelectedItem is IIntellimaticProgram program)
+            if ((e.SelectedItem as ViewModels.Intellimatic.ListItemViewModel)?.Item is IIntellimaticProgram program)
             {
                 Navigation.PushAsync(new ProgramPage(ViewModel.Intellimatic, program));
+                (sender as ListView).SelectedItem = null;
             }
-            (sender as ListView).SelectedItem = null;
         }
     }
 }
