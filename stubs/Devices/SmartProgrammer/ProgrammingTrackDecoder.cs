@@ -28,6 +28,8 @@ namespace Devices.SmartProgrammer
         {
             Set(1, 3); Set(7, 5); Set(8, 162); Set(17, 192); Set(18, 100); Set(29, 0x06);
             Set(31, 0); Set(32, 255);
+            // NMRA speed CVs: start, acceleration, deceleration, maximum and medium speed.
+            Set(2, 1); Set(3, 8); Set(4, 6); Set(5, 255); Set(6, 128);
             // SUSI: CV900 the module's manufacturer, CV980 no second module, CV1021 bank.
             Set(900, 162); Set(980, 0); Set(1021, 0);
             // Page 0/255: manufacturer and product (database key), serial, build date, version.

@@ -220,6 +220,8 @@ namespace Devices.SmartProgrammer
                         }
                         RailUpdateV2Mode = int.Parse(request[1]);
                         return "OK";
+                    case "SUSI":
+                        return Susi(request);
                     case "SUSIDEVICE":
                         SusiDevice = int.Parse(request[1]);
                         return "OK";
@@ -408,6 +410,24 @@ namespace Devices.SmartProgrammer
 
             Driven[address] = state;
             return "OK";
+        }
+
+        /// <summary>SUSI READ cv, SUSI WRITE cv value: a CV (897 to 1024) of the SUSI module powered as for its firmware.</summary>
+        private string Susi(string[] request)
+        {
+            string refusal = CheckTarget("SUSI");
+            int cv = int.Parse(request[2]);
+            if (refusal != null || cv < 897 || cv > 1024)
+            {
+                return "ERR " + (refusal ?? "not a SUSI CV");
+            }
+
+            if (request[1] == "WRITE")
+            {
+                return Decoder.Write(cv, byte.Parse(request[3])) ? "OK" : "ERR no acknowledge";
+            }
+
+            return Decoder.TryRead(cv, out byte value) ? "OK " + value : "ERR no acknowledge";
         }
 
         /// <summary>

@@ -152,6 +152,71 @@ namespace BrilaTor.Models.Abstracts
         }
 
         /// <summary>
+        /// Reads the CV from the decoder now, whatever is known of it; null when it does not answer.
+        /// </summary>
+        public async Task<byte?> ReadConfigurationVariable(byte page, byte bank, ushort index)
+        {
+            byte? value = Car?.CommandStation == null ? null : await Car.CommandStation.ReadConfigurationVariable(this, page, bank, index);
+            if (value != null)
+            {
+                ConfigurationVariableValue storage = GetConfigurationVariableStorage(page, bank, index);
+                storage.Decoder = value;
+                storage.Original = storage.Original ?? value;
+                OnConfigurationVariableValueChanged(storage);
+            }
+
+            return value;
+        }
+
+        /// <summary>
+        /// Writes the CV to the decoder now; false when it was not acknowledged, and then the CV
+        /// is left as it was.
+        /// </summary>
+        public async Task<bool> WriteConfigurationVariable(byte page, byte bank, ushort index, byte value)
+        {
+            if (Car?.CommandStation == null || !await Car.CommandStation.WriteConfigurationVariable(this, page, bank, index, value))
+            {
+                return false;
+            }
+
+            ConfigurationVariableValue storage = GetConfigurationVariableStorage(page, bank, index);
+            storage.Decoder = value;
+            storage.Temporary = null;
+            OnConfigurationVariableValueChanged(storage);
+            return true;
+        }
+
+        /// <summary>
+        /// The CVs with a known value (set, read or known before), each seen as a whole byte, by
+        /// page, bank and index; with changedOnly, those whose value is not the one first read.
+        /// </summary>
+        public ConfigurationVariable[] GetConfigurationVariables(bool changedOnly = false)
+        {
+            ConfigurationVariableValue[] known;
+            lock (storages)
+            {
+                known = storages.OrderBy(entry => entry.Key).Select(entry => entry.Value)
+                    .Where(storage => (storage.Temporary ?? storage.Decoder) != null && (!changedOnly || (storage.Temporary ?? storage.Decoder) != storage.Original)).ToArray();
+            }
+
+            return known.Select(storage => GetConfigurationVariable(storage.Page, storage.Bank, storage.Index, eConfigurationVariableType.Byte, defaultValue: storage.Default ?? 0)).ToArray();
+        }
+
+        /// <summary>
+        /// The values held now count as the ones read: no CV is changed any more.
+        /// </summary>
+        public void ResetChangedConfigurationVariables()
+        {
+            lock (storages)
+            {
+                foreach (ConfigurationVariableValue storage in storages.Values)
+                {
+                    storage.Original = storage.Temporary ?? storage.Decoder;
+                }
+            }
+        }
+
+        /// <summary>
         /// Writes the serial number to CV265 (low byte) to CV268 (high byte).
         /// </summary>
         public void SetSerial(int serial)
