@@ -19,6 +19,12 @@ namespace PriteDor.Models
             // commandstation
             // create
             // cv
+            new MenuEntry("cv", "menu.configurationVariables", typeof(Views.CV.ConfigurationVariablePage), typeof(Interfaces.CommandStation.IConfigurationVariable)),
+            new MenuEntry("cv", "menu.basicConfiguration", typeof(Views.CV.BasicConfigurationPage), typeof(Implementions.BaseDecoder)),
+            new MenuEntry("cv", "menu.susiConfigurationVariables", typeof(Views.CV.SusiConfigurationVariablesPage), typeof(Implementions.SolderaSmartProgrammer)),
+            new MenuEntry("cv", "menu.changedConfigurationVariables", typeof(Views.CV.ChangedConfigurationVariablesPage), typeof(Interfaces.Project.IConfigurationVariables)),
+            new MenuEntry("cv", "menu.exportConfigurationVariables", typeof(Views.CV.ExportConfigurationVariablesPage), typeof(Interfaces.Project.IConfigurationVariables)),
+            new MenuEntry("cv", "menu.projectConfigurationVariables", typeof(Views.CV.ProjectConfigurationVariablesPage), typeof(Interfaces.Project.IProject)),
             // engine
             // analogconfiguration
             // intellimatic

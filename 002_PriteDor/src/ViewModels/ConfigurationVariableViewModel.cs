@@ -1,9 +1,7 @@
-using PriteDor.ViewModels;
 using PriteDor.Models;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Xamarin.Forms;
-using System;
 
 namespace PriteDor.ViewModels
 {

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Threading.Tasks;
 using BrilaTor.Interfaces;
+using BrilaTor.Models.Abstracts;
 using PriteDor.Interfaces.Project.Sound;
 
 namespace PriteDor.Interfaces.Project
@@ -37,8 +38,13 @@ namespace PriteDor.Interfaces.Project
     {
     }
 
+    /// <summary>
+    /// The CVs of a decoder: its own, a project's decoder's, or those of the decoder on a
+    /// station's track.
+    /// </summary>
     public interface IConfigurationVariables
     {
+        iDecoder Decoder { get; }
         void ResetChangedConfigurationVariablesState();
     }
 

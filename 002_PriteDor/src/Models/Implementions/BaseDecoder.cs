@@ -21,7 +21,7 @@ namespace PriteDor.Models.Implementions
     /// Base of the decoder models: wraps the library decoder and holds its function keys, its
     /// function mappings and whether changed CVs still wait to be stored.
     /// </summary>
-    public abstract class BaseDecoder : IDecoder, IFunctionKeys, IFunctionMappings, INotifyPropertyChanged
+    public abstract class BaseDecoder : IDecoder, IFunctionKeys, IFunctionMappings, IConfigurationVariables, INotifyPropertyChanged
     {
         private readonly List<IFunctionKey> functionKeys = new List<IFunctionKey>();
         private readonly List<IFunctionMapping> functionMappings = new List<IFunctionMapping>();
@@ -110,6 +110,11 @@ namespace PriteDor.Models.Implementions
         }
 
         #endregion
+
+        public void ResetChangedConfigurationVariablesState()
+        {
+            Decoder.ResetChangedConfigurationVariables();
+        }
 
         #region Decoder details
 

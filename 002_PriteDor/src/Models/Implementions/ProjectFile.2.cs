@@ -163,6 +163,8 @@ namespace PriteDor.Models.Implementions
             Twin<IConfigurationVariables>()?.ResetChangedConfigurationVariablesState();
         }
 
+        BrilaTor.Models.Abstracts.iDecoder IConfigurationVariables.Decoder => Twin<IConfigurationVariables>()?.Decoder;
+
         #region IConnectors
 
         /// <summary>

@@ -12,7 +12,10 @@ namespace PriteDor.Views.CV
         public ViewModels.CV.BasicConfigurationViewModel ViewModel { get; private set; }
         public BasicConfigurationPage()
         {
+            BindingContext = ViewModel = new ViewModels.CV.BasicConfigurationViewModel();
             InitializeComponent();
+            ToolbarItemStoreConfiguration = new ToolbarItem { Text = ViewModel["Store"] };
+            ToolbarItemStoreConfiguration.Clicked += bum;
 
             if (Device.RuntimePlatform == Device.Android)
                 NavigationPage.SetHasBackButton(this, false);

@@ -1,5 +1,4 @@
 using PriteDor.ViewModels;
-using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -12,6 +11,16 @@ namespace PriteDor.Views.CV
         public ToolbarItem ToolbarItemWrite;
         public ViewModels.CV.ConfigurationVariableViewModel ViewModel { get; private set; }
         public Interfaces.CommandStation.ICar Locomotive { get; private set; }
+
+        public ConfigurationVariablePage()
+        {
+            BindingContext = ViewModel = new ViewModels.CV.ConfigurationVariableViewModel();
+            InitializeComponent();
+            ToolbarItemRead = new ToolbarItem { Text = ViewModel["Read"] };
+            ToolbarItemRead.Clicked += buz;
+            ToolbarItemWrite = new ToolbarItem { Text = ViewModel["Write"] };
+            ToolbarItemWrite.Clicked += bva;
+        }
 
         protected override void OnAppearing()
         {

@@ -8,7 +8,13 @@ namespace PriteDor.Views.CV
         public ViewModels.CV.ExportConfigurationVariablesViewModel ViewModel { get; private set; }
         public Xamarin.Forms.ToolbarItem ExportToolbarItem { get; private set; }
 
-
+        public ExportConfigurationVariablesPage()
+        {
+            BindingContext = ViewModel = new ViewModels.CV.ExportConfigurationVariablesViewModel();
+            InitializeComponent();
+            ExportToolbarItem = new Xamarin.Forms.ToolbarItem { Text = ViewModel["Export"] };
+            ExportToolbarItem.Clicked += bup;
+        }
 
         protected override void OnAppearing()
         {

@@ -11,6 +11,16 @@ namespace PriteDor.Views.CV
         public ToolbarItem ToolbarItemWriteCvs;
         public ViewModels.CV.ProjectConfigurationVariablesViewModel ViewModel { get; private set; }
 
+        public ProjectConfigurationVariablesPage()
+        {
+            BindingContext = ViewModel = new ViewModels.CV.ProjectConfigurationVariablesViewModel();
+            InitializeComponent();
+            ToolbarItemReadCvs = new ToolbarItem { Text = ViewModel["Read"] };
+            ToolbarItemReadCvs.Clicked += buq;
+            ToolbarItemWriteCvs = new ToolbarItem { Text = ViewModel["Write"] };
+            ToolbarItemWriteCvs.Clicked += bur;
+        }
+
         protected override void OnAppearing()
         {
             base.OnAppearing();

@@ -1,4 +1,3 @@
-using Plugin.SimpleAudioPlayer.Abstractions;
 using BrilaTor.Enums;
 using BrilaTor.Files;
 using PriteDor.ViewModels;
@@ -6,7 +5,6 @@ using PriteDor.ViewModels.CV;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -75,18 +73,18 @@ namespace PriteDor.Views.CV
 
         public SusiConfigurationVariablesPage()
         {
+            BindingContext = ViewModel = new SusiConfigurationVariableViewModel();
             InitializeComponent();
 
+            // Each item runs its command when clicked; a Clicked handler running it too would
+            // run it twice and so toggle SUSI power back.
             // The starting icon reflects the SUSI state at construction. Later changes are picked
             // up by ViewModel_PropertyChanged.
             ToolbarItemsSusiPowerState = new Dictionary<object, ToolbarItem> { { 1, new ToolbarItem { Order = ToolbarItemOrder.Primary, Text = "Enable SUSI Power on Device", Command = ViewModel.ToggleSusiStateCommand, CommandParameter = this, IconImageSource = (Xamarin.Forms.ImageSource) MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.action, (ViewModel.IsSusiEnabled ? "flash_on" : "flash_off"), eIconColor.Gray) } } };
-            ToolbarItemsSusiPowerState[1].Clicked += (sender1, e1) => { this.ViewModel.ToggleSusiStateCommand.Execute(this); };
 
             ToolbarItemRead = new ToolbarItem { Order = ToolbarItemOrder.Primary, Text = "Read All CVs from Device", Command = this.ViewModel.ReadCvCommand, IconImageSource = (Xamarin.Forms.ImageSource)MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.action, "cloud_download", eIconColor.Gray) };
-            ToolbarItemRead.Clicked += (sender1, e1) => { this.ViewModel.ReadCvCommand.Execute(null); };
 
             ToolbarItemWrite = new ToolbarItem { Order = ToolbarItemOrder.Primary, Text = "Write Changed CVs to Device", Command = this.ViewModel.WriteCvCommand, IconImageSource = (ImageSource)MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.action, "cloud_upload", eIconColor.Gray) };
-            ToolbarItemWrite.Clicked += (sender1, e1) => { this.ViewModel.WriteCvCommand.Execute(null); };
 
             // The handler listens on CurrentObject, not on the view model itself, but reads the
             // view model's IsSusiEnabled to choose the icon.
