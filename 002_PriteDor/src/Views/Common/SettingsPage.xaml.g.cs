@@ -70,7 +70,7 @@ namespace PriteDor.Views.Common
 
                 Device.BeginInvokeOnMainThread(() =>
                 {
-                    Application.Current.MainPage = new NavigationPage(new WelcomeCompactPage());
+                    Application.Current.MainPage = new NavigationPage(new WelcomePage());
                 });
             });
         }
