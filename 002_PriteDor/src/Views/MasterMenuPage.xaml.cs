@@ -10,7 +10,11 @@ namespace PriteDor.Views
             SearchBarSearchTerm = this.FindByName<SearchBar>("SearchBarSearchTerm");
             ListViewSearchResult = this.FindByName<ListView>("ListViewSearchResult");
             ItemsListView = this.FindByName<ListView>("ItemsListView");
-            SearchBarSearchTerm.TextChanged += (sender, e) => SearchViewModel.SearchFor(e.NewTextValue);
+        }
+
+        private void SearchBarSearchTerm_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            SearchViewModel.SearchFor(e.NewTextValue);
         }
     }
 }
