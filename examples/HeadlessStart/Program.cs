@@ -49,6 +49,7 @@ namespace HeadlessStart
             DependencyService.Register<BrilaTor.Interfaces.ILogger, PriteDor.WPF.Models.Logger>();
             DependencyService.Register<BrilaTor.Models.Cars.SolderaMeasureCar.IMeasureCarConnectionHandler, SerialMeasureCarDiscover>();
             DependencyService.Register<BrilaTor.Files.ILocomotiveProgrammingFileManager, PriteDor.WPF.DependencyImplementation.LocomotiveProgrammingFileManager>();
+            DependencyService.Register<PriteDor.Interfaces.Common.IPrint, ConsolePrint>();
             Console.WriteLine("Program data: " + BrilaTor.Models.App.ProgramDataPath);
             Console.WriteLine("Product server: " + BrilaTor.Models.App.GetSetting("ProductServerAddress"));
             OnMain(() =>

@@ -31,7 +31,11 @@ namespace PriteDor.Models
             // managedobjects
             // automaticmode
             // common
+            new MenuEntry("common", "menu.print", typeof(Views.Common.PdfPrintPage), typeof(Interfaces.Project.IPrint)),
             // debugger
+            new MenuEntry("debugger", "menu.solderaSmartBoxCommand", typeof(Views.Debugger.SolderaSmartBoxCommandPage), typeof(Implementions.SolderaSmartBox)),
+            new MenuEntry("debugger", "menu.solderaSmartBoxConfig", typeof(Views.Debugger.SolderaSmartBoxConfigPage), typeof(Implementions.EsuPlatform2Base)),
+            new MenuEntry("debugger", "menu.log", typeof(Views.Debugger.Log), typeof(object)),
         };
 
         /// <summary>

@@ -51,6 +51,8 @@ namespace Devices.EsuPlatform2
         private readonly string model;
         private bool running = true;
 
+        public bool Running => running;
+
         /// <summary>
         /// model is what the base object reports first in its info: "SmartBox" or "ECoS2".
         /// </summary>

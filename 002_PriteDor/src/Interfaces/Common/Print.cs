@@ -9,6 +9,8 @@ namespace PriteDor.Interfaces.Common
     public interface IPrint
     {
         Task PrintWebView(WebView webView);
+
+        Task PrintView(View view);
     }
 
     public interface IPrintDocumentPdfView
@@ -21,5 +23,6 @@ namespace PriteDor.Interfaces.Common
     /// </summary>
     public interface IPrintDocumentWebView
     {
+        string Html { get; }
     }
 }

@@ -21,7 +21,7 @@ namespace PriteDor.Models.Implementions
     /// Base of the decoder models: wraps the library decoder and holds its function keys, its
     /// function mappings and whether changed CVs still wait to be stored.
     /// </summary>
-    public abstract class BaseDecoder : IDecoder, IFunctionKeys, IFunctionMappings, INotifyPropertyChanged
+    public abstract class BaseDecoder : IDecoder, IFunctionKeys, IFunctionMappings, IPrint, INotifyPropertyChanged
     {
         private readonly List<IFunctionKey> functionKeys = new List<IFunctionKey>();
         private readonly List<IFunctionMapping> functionMappings = new List<IFunctionMapping>();
@@ -270,7 +270,23 @@ namespace PriteDor.Models.Implementions
                     document.Connectors.Add(new PdfDecoderDocument.PdfDocumentConnector { Name = physical });
             }
 
-            foreach (var functionMapping in GetFunctionMappings())
+            AddFunctions(document, GetFunctionMappings());
+
+            if (this is ISounds sounds)
+            {
+                foreach (var soundslot in sounds.GetSoundslots())
+                    document.Soundslots.Add(new PdfDecoderDocument.PdfDocumentSoundslot { Number = soundslot.Id });
+            }
+
+            return document;
+        }
+
+        /// <summary>
+        /// The sheet's function table: one row per mapping.
+        /// </summary>
+        internal static void AddFunctions(PdfDecoderDocument document, IFunctionMapping[] functionMappings)
+        {
+            foreach (var functionMapping in functionMappings)
             {
                 var function = new PdfDecoderDocument.PdfDocumentFunctions
                 {
@@ -289,14 +305,6 @@ namespace PriteDor.Models.Implementions
                     function.Sounds.AddRange(functionMapping.OutsSound.GetList());
                 document.Functions.Add(function);
             }
-
-            if (this is ISounds sounds)
-            {
-                foreach (var soundslot in sounds.GetSoundslots())
-                    document.Soundslots.Add(new PdfDecoderDocument.PdfDocumentSoundslot { Number = soundslot.Id });
-            }
-
-            return document;
         }
 
         #endregion

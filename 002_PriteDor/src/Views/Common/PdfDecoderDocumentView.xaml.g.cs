@@ -5,12 +5,9 @@ namespace PriteDor.Views.Common
 	using Xamarin.Forms;
 	using Xamarin.Forms.Xaml;
 
-	[XamlCompilation (Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
 	[XamlFilePath ("PdfDecoderDocumentView.xaml")]
-	public partial class DecoderInformationDocumentView : global::Xamarin.Forms.ContentView
+	public partial class PdfDecoderDocumentView : global::Xamarin.Forms.ContentView
 	{
-		private PriteDor.Models.DecoderInformationDocument ViewModel { get; }
-		public global::Xamarin.Forms.View DocumentContent => Document;
 		
 		
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute ("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
@@ -22,7 +19,7 @@ namespace PriteDor.Views.Common
 		[global::System.CodeDom.Compiler.GeneratedCodeAttribute ("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
 		private global::Xamarin.Forms.Grid GridSounds;
 
-        public DecoderInformationDocumentView(PriteDor.Models.DecoderInformationDocument pdfDocument)
+        public PdfDecoderDocumentView(PriteDor.Models.DecoderInformationDocument pdfDocument)
         {
             BindingContext = ViewModel = pdfDocument;
             InitializeComponent();
@@ -34,7 +31,7 @@ namespace PriteDor.Views.Common
 
 		private void __InitComponentRuntime()
 		{
-			Xamarin.Forms.Xaml.Extensions.LoadFromXaml (this, typeof(DecoderInformationDocumentView));
+			Xamarin.Forms.Xaml.Extensions.LoadFromXaml (this, typeof(PdfDecoderDocumentView));
 			Document = this.FindByName<global::Xamarin.Forms.Grid>("Document");
 			GridFunctionMapping = this.FindByName<global::Xamarin.Forms.Grid>("GridFunctionMapping");
 			GridSounds = this.FindByName<global::Xamarin.Forms.Grid>("GridSounds");

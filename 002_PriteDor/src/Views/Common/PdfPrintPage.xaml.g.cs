@@ -17,7 +17,7 @@ namespace PriteDor.Views.Common
         public PdfPrintPage(Interfaces.Common.IPrintDocumentPdfView print)
         {
             InitializeComponent();
-            Content = print.DocumentContent;
+            StackLayout1.Children.Add(print.DocumentContent);
         }
 
         protected override void OnAppearing()
@@ -25,9 +25,13 @@ namespace PriteDor.Views.Common
             base.OnAppearing();
         }
 
-        private void ButtonPrint_Clicked(object sender, EventArgs e)
+        private async void ButtonPrint_Clicked(object sender, EventArgs e)
         {
-            BrilaTor.Interfaces.IPlatformSpecificCode code = DependencyService.Get<BrilaTor.Interfaces.IPlatformSpecificCode>();
+            Interfaces.Common.IPrint code = DependencyService.Get<Interfaces.Common.IPrint>();
+            if (code != null)
+            {
+                await code.PrintView(StackLayout1);
+            }
         }
 
 		private void __InitComponentRuntime()

@@ -1,7 +1,6 @@
 using System;
 using Xamarin.Forms;
 
-using Rg.Plugins.Popup.Services;
 
 namespace PriteDor.Views.Debugger
 {

@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 
-using Rg.Plugins.Popup.Services;
 
 using PriteDor.ViewModels.Debugger;
 
