@@ -41,18 +41,16 @@ namespace Devices.SmartProgrammer
             SetPaged(0, 255, 314, 0, 12, 34, 56, 0, 1, 0);
             // Page 255/9: plug data, CV274 sound, CV275 plug code, CV276 0x33 when valid.
             SetPaged(0xFF, 9, 273, 0x00, 0x00, 0x01, 0x33);
-            // Speed curve: CV2 start, CV5 top, CV6 middle.
-            Set(2, 1); Set(5, 63); Set(6, 21);
         }
 
         /// <summary>
         /// The loco's speed in mm/s at a speed step (1 to 126): the motor's level runs from CV2 at
-        /// step 1 through CV6 at step 63 to CV5 at step 126, on CV2/CV5/CV6's scale of 0 to 63. Below
-        /// level 4 the loco stands; each level is 10 mm/s.
+        /// step 1 through CV6 at step 63 to CV5 at step 126, each taken on a scale of 0 to 63 (a
+        /// higher value is 63). Below level 4 the loco stands; each level is 10 mm/s.
         /// </summary>
         public uint SpeedAt(int step)
         {
-            double start = cvs.GetValueOrDefault(2), middle = cvs.GetValueOrDefault(6), top = cvs.GetValueOrDefault(5);
+            double start = Math.Min(cvs.GetValueOrDefault(2), (byte)63), middle = Math.Min(cvs.GetValueOrDefault(6), (byte)63), top = Math.Min(cvs.GetValueOrDefault(5), (byte)63);
             step = Math.Min(step, 126);
             double level = step < 1 ? 0 : step <= 63 ? start + (middle - start) * (step - 1) / 62 : middle + (top - middle) * (step - 63) / 63;
             return level < 4 ? 0 : (uint)Math.Round(level * 10);

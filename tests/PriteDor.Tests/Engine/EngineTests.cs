@@ -65,7 +65,7 @@ namespace PriteDor.Tests.Engine
             var page = await Show(() => new SpeedSettingsPage());
             var entries = Views<Entry>(page);
             Assert.Equal(SmartProgrammerDevice.ModeProgTrack, device.Mode);
-            Assert.Equal(new[] { "7", "21", "63" }, entries.Take(3).Select(entry => entry.Text));
+            Assert.Equal(new[] { "7", "128", "255" }, entries.Take(3).Select(entry => entry.Text));
 
             await OnMain(() => entries[0].Text = "9");
             Assert.Equal(9, Cv(2));
