@@ -72,6 +72,7 @@ namespace PriteDor.Tests.Engine
             // Beyond a CV's byte the value is refused: the decoder keeps 9.
             await OnMain(() => entries[0].Text = "300");
             Assert.Equal(9, Cv(2));
+            Assert.Equal("9", entries[0].Text);
             Assert.Equal(9, decoder.EngineVoltageMinimum);
 
             await OnMain(() => Click(page.ToolbarItemReset));
@@ -116,10 +117,12 @@ namespace PriteDor.Tests.Engine
         public async Task AnalogVoltageOfAProjectIsKeptInTheProjectAndResetAlone()
         {
             var project = await NewProject();
-            project.UseMotorControlTheoryAnalogNoSpeedCheck = true;
             var page = await Show(() => new AnalogVoltagePage(project));
             var entries = Views<Entry>(page);
             Assert.Equal(6, entries.Count + Views<Switch>(page).Count);
+            // Shown, the project is unchanged.
+            Assert.True(project.FileSaveState);
+            project.UseMotorControlTheoryAnalogNoSpeedCheck = true;
 
             await OnMain(() => entries[2].Text = "12");
             Assert.Equal(12, project.DirectCurrentMaximumVoltage);

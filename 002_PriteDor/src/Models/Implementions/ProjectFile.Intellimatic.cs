@@ -51,6 +51,8 @@ namespace PriteDor.Models.Implementions
                 get => project.File.Settings.TryGetValue(key, out JToken value) ? value.ToObject<byte>() : line.Value;
                 set
                 {
+                    if (value == Value)
+                        return;
                     project.File.Settings[key] = value;
                     line.Value = value;
                     project.FileSaveState = false;

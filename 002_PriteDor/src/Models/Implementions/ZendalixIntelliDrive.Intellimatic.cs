@@ -51,6 +51,8 @@ namespace PriteDor.Models.Implementions
                 get => decoder.GetConfigurationVariable(12, 0, index, eConfigurationVariableType.Byte).Value ?? 0;
                 set
                 {
+                    if (value == Value)
+                        return;
                     decoder.GetConfigurationVariable(12, 0, index, eConfigurationVariableType.Byte).Value = value;
                     PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Value)));
                 }

@@ -16,8 +16,6 @@ namespace PriteDor.ViewModels.AnalogConfiguration
         {
         }
 
-        public IEngineDirectCurrent DirectCurrent => CurrentObject as IEngineDirectCurrent;
-
         public ICommand ResetButtonClicked => ResetCommand;
 
         protected override bool Resets(string name) => Settings.Contains(name);

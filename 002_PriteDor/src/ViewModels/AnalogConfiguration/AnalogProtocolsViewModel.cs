@@ -21,7 +21,6 @@ namespace PriteDor.ViewModels.AnalogConfiguration
 
         public eShowParameter ShowParameter { get; }
 
-        public IDirectCurrent DirectCurrent => (IDirectCurrent)CurrentObject;
 
         public ICommand ResetButtonClicked => ResetCommand;
     }

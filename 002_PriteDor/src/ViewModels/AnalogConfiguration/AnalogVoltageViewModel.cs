@@ -14,8 +14,6 @@ namespace PriteDor.ViewModels.AnalogConfiguration
         {
         }
 
-        public IEngineDirectCurrent DirectCurrent => (IEngineDirectCurrent)CurrentObject;
-
         public ICommand ResetButtonClicked => ResetCommand;
 
         protected override bool Resets(string name) => !AnalogMotorTheoryViewModel.Settings.Contains(name);

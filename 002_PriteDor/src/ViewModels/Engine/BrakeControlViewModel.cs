@@ -26,17 +26,11 @@ namespace PriteDor.ViewModels.Engine
 
         public EToolbar Toolbar { get; }
 
-        public IABC Abc => CurrentObject as IABC;
-        public IDC Dc => CurrentObject as IDC;
-        public IHLU Hlu => CurrentObject as IHLU;
-        public IConstantBrakingDistance ConstantBrakingDistance => CurrentObject as IConstantBrakingDistance;
-        public IEmergencyBrakeDeceleration EmergencyBrakeDeceleration => CurrentObject as IEmergencyBrakeDeceleration;
-
-        public bool HasAbc => Abc != null;
-        public bool HasDc => Dc != null;
-        public bool HasHlu => Hlu != null;
-        public bool HasConstantBrakingDistance => ConstantBrakingDistance != null;
-        public bool HasEmergencyBrakeDeceleration => EmergencyBrakeDeceleration != null;
+        public bool HasAbc => CurrentObject is IABC;
+        public bool HasDc => CurrentObject is IDC;
+        public bool HasHlu => CurrentObject is IHLU;
+        public bool HasConstantBrakingDistance => CurrentObject is IConstantBrakingDistance;
+        public bool HasEmergencyBrakeDeceleration => CurrentObject is IEmergencyBrakeDeceleration;
         public bool HasLocomotive => Locomotive != null;
 
         private Locomotive Locomotive => (CurrentObject as BaseDecoder)?.Decoder.Car as Locomotive;

@@ -21,6 +21,7 @@ namespace PriteDor.ViewModels.Engine
             CurrentObject = currentObject;
             this.resetInterfaces = resetInterfaces;
             ResetCommand = new Command(Reset);
+            Settings = new SettingsByName(currentObject, resetInterfaces);
 
             // A decoder on a station whose track is off is read and written on the programming
             // track.
@@ -32,6 +33,11 @@ namespace PriteDor.ViewModels.Engine
         public object CurrentObject { get; }
 
         public ICommand ResetCommand { get; }
+
+        /// <summary>
+        /// The settings of the page's interfaces, as its bindings read and write them.
+        /// </summary>
+        public SettingsByName Settings { get; }
 
         /// <summary>
         /// Whether the page shows, and so resets, this setting of its interfaces.

@@ -12,16 +12,10 @@ namespace PriteDor.ViewModels.Engine
         {
         }
 
-        public IBaseControlTheory BaseControlTheory => CurrentObject as IBaseControlTheory;
-        public IPID Pid => CurrentObject as IPID;
-        public ISX Sx => CurrentObject as ISX;
-        public IDynamicPeriode DynamicPeriode => CurrentObject as IDynamicPeriode;
-        public IControlTheoryXP5_1 ControlTheoryXP5_1 => CurrentObject as IControlTheoryXP5_1;
-
-        public bool HasBaseControlTheory => BaseControlTheory != null;
-        public bool HasPid => Pid != null;
-        public bool HasSx => Sx != null;
-        public bool HasDynamicPeriode => DynamicPeriode != null;
-        public bool HasControlTheoryXP5_1 => ControlTheoryXP5_1 != null;
+        public bool HasBaseControlTheory => CurrentObject is IBaseControlTheory;
+        public bool HasPid => CurrentObject is IPID;
+        public bool HasSx => CurrentObject is ISX;
+        public bool HasDynamicPeriode => CurrentObject is IDynamicPeriode;
+        public bool HasControlTheoryXP5_1 => CurrentObject is IControlTheoryXP5_1;
     }
 }

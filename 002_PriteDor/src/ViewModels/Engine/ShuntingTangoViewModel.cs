@@ -10,7 +10,5 @@ namespace PriteDor.ViewModels.Engine
         public ShuntingTangoViewModel() : base(MasterViewModel.OpenObject, typeof(IShuntingTango))
         {
         }
-
-        public IShuntingTango ShuntingTango => CurrentObject as IShuntingTango;
     }
 }

@@ -15,8 +15,6 @@ namespace PriteDor.ViewModels.Engine
         {
         }
 
-        public IEngineBase Engine => CurrentObject as IEngineBase;
-
         protected override bool Resets(string name) => Settings.Contains(name);
     }
 }

@@ -13,8 +13,6 @@ namespace PriteDor.ViewModels.Engine
         {
         }
 
-        public IEngineBase Engine => CurrentObject as IEngineBase;
-
         protected override bool Resets(string name) => !SpeedFactorViewModel.Settings.Contains(name);
     }
 }

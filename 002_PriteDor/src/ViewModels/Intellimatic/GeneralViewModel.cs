@@ -1,6 +1,7 @@
 using System.Linq;
 using BrilaTor.Translation;
 using PriteDor.Interfaces.Project;
+using PriteDor.ViewModels.Engine;
 
 namespace PriteDor.ViewModels.Intellimatic
 {
@@ -12,10 +13,13 @@ namespace PriteDor.ViewModels.Intellimatic
         public GeneralViewModel(IIntellimatic currentObject)
         {
             Intellimatic = currentObject;
+            Settings = new SettingsByName(currentObject, typeof(IIntellimatic));
             Programs = currentObject.GetIntellimaticPrograms().Select(program => new ListItemViewModel(program, () => Translation.GetTranslation("label.intellimaticProgram") + " " + program.Number)).ToArray();
         }
 
         public IIntellimatic Intellimatic { get; }
+
+        public SettingsByName Settings { get; }
 
         public ListItemViewModel[] Programs { get; }
     }
