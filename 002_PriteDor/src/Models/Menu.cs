@@ -16,7 +16,11 @@ namespace PriteDor.Models
         public static readonly MenuEntry[] Entries =
         {
             // information
+            new MenuEntry("information", "menu.name", typeof(Views.Information.NamePage), typeof(Interfaces.Project.Protocol.IRailcom)),
+            new MenuEntry("information", "menu.address", typeof(Views.Information.AddressPage), typeof(Interfaces.Project.Protocol.IDcc)),
+            new MenuEntry("information", "menu.symbol", typeof(Views.Information.SymbolPage), typeof(Interfaces.Project.Protocol.IRailcom)),
             // commandstation
+            new MenuEntry("commandstation", "menu.writeProjectToDecoder", typeof(Views.CommandStation.WriteProjectToDecoderPage), typeof(Implementions.ProjectFile)),
             // create
             // cv
             // engine

@@ -128,6 +128,21 @@ namespace BrilaTor.Models.Abstracts
         }
 
         /// <summary>
+        /// The CVs of which a value is known (set, read or default), each as a whole byte, in CV
+        /// order.
+        /// </summary>
+        public ConfigurationVariable[] GetConfigurationVariables()
+        {
+            ConfigurationVariableValue[] known;
+            lock (storages)
+            {
+                known = storages.OrderBy(entry => entry.Key).Select(entry => entry.Value).Where(storage => (storage.Temporary ?? storage.Decoder ?? storage.Default) != null).ToArray();
+            }
+
+            return known.Select(storage => GetConfigurationVariable(storage.Page, storage.Bank, storage.Index, eConfigurationVariableType.Byte)).ToArray();
+        }
+
+        /// <summary>
         /// Writes every CV set while AutomaticWriteConfigurationVariable was off. A CV whose write
         /// fails stays temporary.
         /// </summary>

@@ -24,7 +24,7 @@ namespace PriteDor.Models.Implementions
 
         public bool IsDccEnabled { get => settings.Get<bool>(); set => settings.Set(value); }
         public bool HasLongDccAddress { get => settings.Get<bool>(); set => settings.Set(value); }
-        public byte ShortDccAddress { get => settings.Get<byte>(); set => settings.Set(value); }
+        public byte ShortDccAddress { get => settings.Get<byte>(3); set => settings.Set(value); }
         public ushort LongDccAddress { get => settings.Get<ushort>(); set => settings.Set(value); }
         public byte ConsistAddress { get => settings.Get<byte>(); set => settings.Set(value); }
         public bool IsConsistDirectionToggled { get => settings.Get<bool>(); set => settings.Set(value); }

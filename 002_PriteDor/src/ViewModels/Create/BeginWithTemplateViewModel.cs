@@ -59,8 +59,12 @@ namespace PriteDor.ViewModels.Create
             return new ProjectFile(file) { FileSaveState = false };
         }
 
-        private void OpenProject(ProjectFile project)
+        /// <summary>
+        /// Opens the project's MainPage, as WelcomePage opens a project read from a file.
+        /// </summary>
+        private async void OpenProject(ProjectFile project)
         {
+            await Application.Current.MainPage.Navigation.PushAsync(new Views.MainPage(project));
         }
 
         public class TemplateViewModel

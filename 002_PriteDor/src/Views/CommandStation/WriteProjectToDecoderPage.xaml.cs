@@ -1,17 +1,10 @@
-using System.Collections.Generic;
-using System.Text;
-
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using PriteDor.Views;
-using BrilaTor.Models.Abstracts;
 using BrilaTor.Files;
+using BrilaTor.Translation;
 using PriteDor.ViewModels.CommandStation;
 using PriteDor.ViewModels;
-using PriteDor.Interfaces.CommandStation;
-using BrilaTor.Helpers;
-using PriteDor.Models.Implementions.CommandStation;
 using PriteDor.Models.Implementions;
 
 namespace PriteDor.Views.CommandStation
@@ -132,6 +125,7 @@ namespace PriteDor.Views.CommandStation
             // Menüpunkt: Auslesen
             ToolbarItemRefresh = new ToolbarItem
             {
+                Text = Translation.GetTranslation("toolbar.reread"),
                 // Bild
                 IconImageSource = ImageSource.FromFile(MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.navigation, "refresh", BrilaTor.Enums.eIconColor.COLOR_DARK))
             };
@@ -142,6 +136,7 @@ namespace PriteDor.Views.CommandStation
             // Menüpunkt: Kopieren
             ToolbarItemWrite = new ToolbarItem
             {
+                Text = Translation.GetTranslation("toolbar.copy"),
                 // Bild
                 IconImageSource = ImageSource.FromFile(MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.navigation, "navigate_next", BrilaTor.Enums.eIconColor.COLOR_DARK))
             };
@@ -150,6 +145,7 @@ namespace PriteDor.Views.CommandStation
             // Menüpunkt: Decoder-Update
             ToolbarItemUpdate = new ToolbarItem
             {
+                Text = Translation.GetTranslation("toolbar.update"),
                 // Bild
                 IconImageSource = ImageSource.FromFile(MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.action, "bug_report", BrilaTor.Enums.eIconColor.COLOR_NEUTRAL))
             };

@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using PriteDor.ViewModels;
 using PriteDor.ViewModels.Information;
 
 namespace PriteDor.Views.Information
