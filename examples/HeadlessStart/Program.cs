@@ -140,7 +140,7 @@ namespace HeadlessStart
                 if (app.MainPage.Navigation.ModalStack.Count > 0)
                     app.MainPage.Navigation.PopModalAsync();
                 else
-                    app.MainPage.Navigation.PopAsync();
+                    app.MainPage.SendBackButtonPressed(); // as the back button: the page's own back handling first
                 return true;
             }
             var parts = line.Split(' ', 3);

@@ -21,7 +21,7 @@ namespace PriteDor.Models.Implementions
     /// Base of the decoder models: wraps the library decoder and holds its function keys, its
     /// function mappings and whether changed CVs still wait to be stored.
     /// </summary>
-    public abstract class BaseDecoder : IDecoder, IFunctionKeys, IFunctionMappings, INotifyPropertyChanged
+    public abstract class BaseDecoder : IDecoder, IFunctionKeys, IFunctionMappings, INotifyPropertyChanged, IConfigurationVariables
     {
         private readonly List<IFunctionKey> functionKeys = new List<IFunctionKey>();
         private readonly List<IFunctionMapping> functionMappings = new List<IFunctionMapping>();
@@ -106,6 +106,15 @@ namespace PriteDor.Models.Implementions
         public virtual async Task OnStoreChangesCommand()
         {
             await Decoder.WriteChangedConfigurationVariables();
+            StoreChangesState = true;
+        }
+
+        /// <summary>
+        /// The CVs set so far count as stored, as after a project has copied its settings onto
+        /// its decoder.
+        /// </summary>
+        public void ResetChangedConfigurationVariablesState()
+        {
             StoreChangesState = true;
         }
 

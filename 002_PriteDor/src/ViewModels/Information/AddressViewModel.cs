@@ -22,6 +22,8 @@ namespace PriteDor.ViewModels.Information
             get => dcc.HasLongDccAddress;
             set
             {
+                if (value == dcc.HasLongDccAddress)
+                    return;
                 dcc.HasLongDccAddress = value;
                 OnPropertyChanged();
             }
@@ -32,6 +34,8 @@ namespace PriteDor.ViewModels.Information
             get => dcc.ShortDccAddress;
             set
             {
+                if (value == dcc.ShortDccAddress)
+                    return;
                 dcc.ShortDccAddress = value;
                 OnPropertyChanged();
             }
@@ -46,6 +50,8 @@ namespace PriteDor.ViewModels.Information
             get => dcc.LongDccAddress;
             set
             {
+                if (value == dcc.LongDccAddress)
+                    return;
                 var cvs = iDecoder.ConvertLongAddress((ushort)value);
                 if (iDecoder.ConvertLongAddress(cvs.Key, cvs.Value) == value)
                     dcc.LongDccAddress = (ushort)value;

@@ -21,6 +21,8 @@ namespace PriteDor.ViewModels.Information
             get => railcom.RailComLocomotiveName;
             set
             {
+                if (value == railcom.RailComLocomotiveName)
+                    return;
                 railcom.RailComLocomotiveName = value;
                 OnPropertyChanged();
             }

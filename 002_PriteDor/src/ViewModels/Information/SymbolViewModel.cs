@@ -21,6 +21,8 @@ namespace PriteDor.ViewModels.Information
             get => railcom.RailComLocomotiveIcon;
             set
             {
+                if (value == railcom.RailComLocomotiveIcon)
+                    return;
                 railcom.RailComLocomotiveIcon = value;
                 OnPropertyChanged();
             }
