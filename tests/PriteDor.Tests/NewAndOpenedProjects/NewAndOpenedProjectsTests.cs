@@ -176,6 +176,10 @@ namespace PriteDor.Tests.NewAndOpenedProjects
             Assert.True(device.Decoder.TryReadPaged(8, 0, 348, out byte icon) && icon == 7);
             Assert.Equal(SmartProgrammerDevice.ModeOff, device.Mode);
 
+            // Update flashes the database's firmware through the programmer.
+            await OnMain(() => { ((IMenuItemController)page.ToolbarItemUpdate).Activate(); return true; });
+            await Until(() => device.Decoder.Firmware != null && !device.Decoder.IsInBootloader && vm.CanWriteToDecoder && !vm.IsBusy, 60);
+
             // Leaving the page disconnects the programmer and hides Update.
             await OnMain(() => { ((IPageController)page).SendDisappearing(); return true; });
             Assert.Null(vm.SmartProgrammer);
