@@ -23,6 +23,12 @@ namespace PriteDor.Models
             new MenuEntry("commandstation", "menu.writeProjectToDecoder", typeof(Views.CommandStation.WriteProjectToDecoderPage), typeof(Implementions.ProjectFile)),
             // create
             // cv
+            new MenuEntry("cv", "menu.configurationVariables", typeof(Views.CV.ConfigurationVariablePage), typeof(Interfaces.CommandStation.IConfigurationVariable)),
+            new MenuEntry("cv", "menu.basicConfiguration", typeof(Views.CV.BasicConfigurationPage), typeof(Implementions.BaseDecoder)),
+            new MenuEntry("cv", "menu.susiConfigurationVariables", typeof(Views.CV.SusiConfigurationVariablesPage), typeof(Implementions.SolderaSmartProgrammer)),
+            new MenuEntry("cv", "menu.changedConfigurationVariables", typeof(Views.CV.ChangedConfigurationVariablesPage), typeof(Interfaces.Project.IConfigurationVariables)),
+            new MenuEntry("cv", "menu.exportConfigurationVariables", typeof(Views.CV.ExportConfigurationVariablesPage), typeof(Interfaces.Project.IConfigurationVariables)),
+            new MenuEntry("cv", "menu.projectConfigurationVariables", typeof(Views.CV.ProjectConfigurationVariablesPage), typeof(Interfaces.Project.IProject)),
             // engine
             // analogconfiguration
             // intellimatic
@@ -35,7 +41,11 @@ namespace PriteDor.Models
             // managedobjects
             // automaticmode
             // common
+            new MenuEntry("common", "menu.print", typeof(Views.Common.PdfPrintPage), typeof(Interfaces.Project.IPrint)),
             // debugger
+            new MenuEntry("debugger", "menu.solderaSmartBoxCommand", typeof(Views.Debugger.SolderaSmartBoxCommandPage), typeof(Implementions.SolderaSmartBox)),
+            new MenuEntry("debugger", "menu.solderaSmartBoxConfig", typeof(Views.Debugger.SolderaSmartBoxConfigPage), typeof(Implementions.EsuPlatform2Base)),
+            new MenuEntry("debugger", "menu.log", typeof(Views.Debugger.Log), typeof(object)),
         };
 
         /// <summary>
