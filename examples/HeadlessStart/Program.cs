@@ -185,7 +185,7 @@ namespace HeadlessStart
                 }
                 if (element is ListView list && list.ItemsSource != null)
                 {
-                    var chosen = list.ItemsSource.Cast<object>().FirstOrDefault(o => string.Equals(ItemText(o), line, StringComparison.OrdinalIgnoreCase));
+                    var chosen = list.ItemsSource.Cast<object>().FirstOrDefault(o => string.Equals(ItemText(list, o), line, StringComparison.OrdinalIgnoreCase));
                     if (chosen != null)
                     {
                         Console.WriteLine($"> {line}");
@@ -270,7 +270,22 @@ namespace HeadlessStart
             _ => input.GetType().Name,
         };
 
-        static string ItemText(object item) => (item.GetType().GetProperty("Title") ?? item.GetType().GetProperty("Name") ?? item.GetType().GetProperty("Text"))?.GetValue(item)?.ToString() ?? item.ToString();
+        /// <summary>
+        /// A list item's text as its cell shows it: the template's cell bound to the item.
+        /// </summary>
+        static string ItemText(ListView list, object item)
+        {
+            var template = list.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(item, list) : list.ItemTemplate;
+            if (template?.CreateContent() is Cell cell)
+            {
+                cell.BindingContext = item;
+                if (cell is TextCell textCell)
+                    return textCell.Text;
+                if (cell is ViewCell viewCell)
+                    return string.Join(" ", Texts(viewCell.View));
+            }
+            return item.ToString();
+        }
 
         /// <summary>
         /// Sends Disappearing and Appearing when the page on top changes, as the platform does,
@@ -360,7 +375,7 @@ namespace HeadlessStart
                 yield return $"({button.Text})";
             if (element is ListView list && list.ItemsSource != null)
                 foreach (var item in list.ItemsSource)
-                    yield return "- " + ItemText(item);
+                    yield return "- " + ItemText(list, item);
             foreach (var child in ((IElementController)element).LogicalChildren)
                 foreach (var text in Texts(child))
                     yield return text;
