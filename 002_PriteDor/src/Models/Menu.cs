@@ -24,8 +24,13 @@ namespace PriteDor.Models
             // intellimatic
             // solderasmartmeasurecar
             // equipment
+            new MenuEntry("equipment", "menu.equipment", typeof(Views.Equipment.EquipmentGeneralPage), typeof(Interfaces.Project.Effects.IExtendedBlinkGenerators)),
+            new MenuEntry("equipment", "menu.connector", typeof(Views.Equipment.ConnectorPage), typeof(Interfaces.Project.IConnectors), false, BrilaTor.Enums.eConnectorPhysical.None),
             // functionkeys
+            new MenuEntry("functionkeys", "menu.functionKeys", typeof(Views.FunctionKeys.FunctionKeysGeneralPage), typeof(Interfaces.Project.IFunctionKeys)),
+            new MenuEntry("functionkeys", "menu.toggleFunctionKey", typeof(Views.FunctionKeys.ToggleFunctionKeyPage), typeof(Interfaces.Project.IFunctionKeys)),
             // functionmapping
+            new MenuEntry("functionmapping", "menu.functionMapping", typeof(Views.FunctionMapping.FunctionMappingGeneralPage), typeof(Interfaces.Project.IFunctionMappings)),
             // sound
             // throttle
             // managedobjects

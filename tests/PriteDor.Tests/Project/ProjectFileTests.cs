@@ -102,7 +102,7 @@ namespace PriteDor.Tests.Project
             Assert.Equal("BR 01", opened.RailComLocomotiveName);
             Assert.Equal(eConnectorPhysical.AUX3, opened.SmokeUnitConnector);
             Assert.Equal(4, opened.FunctionKeyForSoundFader.Number);
-            var key = opened.GetFunctionKeys().Single();
+            var key = opened.GetFunctionKeys().Single(k => k.Number == 4);
             Assert.Equal("Horn", key.Name);
             Assert.True(key.IsFunctionMoment);
             var openedMapping = opened.GetFunctionMappings().Single();

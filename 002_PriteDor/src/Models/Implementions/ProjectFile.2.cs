@@ -170,9 +170,9 @@ namespace PriteDor.Models.Implementions
         /// </summary>
         public ProjectConnector[] GetConnectors()
         {
-            if (File.Connectors.Count == 0 && !IsInitDecoder && DecoderInternal is IConnectors decoder)
+            if (File.Connectors.Count == 0 && !IsInitDecoder && DecoderInternal != null)
             {
-                foreach (var connector in decoder.GetConnectors())
+                foreach (var connector in DecoderInternal.Decoder.Connectors)
                     File.Connectors.Add(new LocomotiveProgrammingFile.Connector { Name = connector.Name });
             }
 
@@ -187,8 +187,18 @@ namespace PriteDor.Models.Implementions
 
         #region IFunctionKeys
 
+        /// <summary>
+        /// The project's function keys; a project without any takes the numbers of its decoder's.
+        /// </summary>
         public ProjectFunctionKey[] GetFunctionKeys()
         {
+            if (File.FunctionKeys.Count == 0 && !IsInitDecoder && DecoderInternal is IFunctionKeys decoder)
+            {
+                foreach (var functionKey in decoder.GetFunctionKeys())
+                    File.FunctionKeys.Add(new LocomotiveProgrammingFile.FunctionKey { Number = functionKey.Number });
+                functionKeys = null;
+            }
+
             if (functionKeys == null)
                 functionKeys = File.FunctionKeys.Select(k => new ProjectFunctionKey(this, k)).ToList();
             return functionKeys.OrderBy(k => k.Number).ToArray();

@@ -17,6 +17,17 @@ namespace PriteDor.Views.Equipment
             InitializeComponent();
         }
 
+        /// <summary>
+        /// The blink generator chosen on EquipmentGeneralPage.
+        /// </summary>
+        public ExtendedBlinkGeneratorPage(ExtendedBlinkGeneratorViewModel viewModel) : this()
+        {
+            BindingContext = ViewModel = viewModel;
+            ToolbarItemReset = new ToolbarItem { BindingContext = viewModel, Priority = 1 };
+            ToolbarItemReset.SetBinding(MenuItem.TextProperty, "[Reset]");
+            ToolbarItemReset.Clicked += OnResetClicked;
+        }
+
         public ToolbarItem ToolbarItemReset { get; private set; }
 
         protected override void OnAppearing()

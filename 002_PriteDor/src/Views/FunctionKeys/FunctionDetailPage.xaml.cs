@@ -6,7 +6,6 @@ using PriteDor.ViewModels;
 using PriteDor.ViewModels.FunctionKeys;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static PriteDor.Interfaces.IPageDetail;
 
 namespace PriteDor.Views.FunctionKeys
 {

@@ -1,9 +1,6 @@
-using BrilaTor.AudioControl;
 using BrilaTor.Enums;
-using BrilaTor.FunctionKeys;
 using BrilaTor.Models;
 using PriteDor.Enums;
-using PriteDor.Interfaces.Adapter;
 using PriteDor.Models;
 using PriteDor.ViewModels;
 using PriteDor.ViewModels.FunctionKeys;
@@ -77,6 +74,8 @@ namespace PriteDor.Views.FunctionKeys
 
 		public ToggleFunctionKeyPage()
 		{
+			// The keys of the object whose menu is open.
+			BindingContext = ViewModel = new FunctionDetailViewModel();
 			InitializeComponent();
 			
 			ToolbarItemEdit = new ToolbarItem();
@@ -89,6 +88,8 @@ namespace PriteDor.Views.FunctionKeys
 			ToolbarItemNext.SetBinding(MenuItem.TextProperty, "[Next]");
 			ToolbarItemNext.Priority = 1;
 			ToolbarItemNext.Clicked += async (sender1, e1) => { await Navigation.PushAsync(new FunctionDetailPage(ViewModel.Manager, ViewModel.Function)); };
+			// The items show in the shared toolbar, away from the page: they keep its binding context.
+			ToolbarItemEdit.BindingContext = ToolbarItemNext.BindingContext = ViewModel;
 		}
 	}
 }

@@ -8,7 +8,6 @@ using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static PriteDor.Interfaces.IPageDetail;
 
 namespace PriteDor.Views.FunctionMapping
 {
@@ -22,6 +21,18 @@ namespace PriteDor.Views.FunctionMapping
         public ToolbarItem ToolbarItemDelete;
 
         public MappingDetailViewModel ViewModel { get; private set; }
+
+        /// <summary>
+        /// The mapping chosen on FunctionMappingGeneralPage.
+        /// </summary>
+        public MappingDetailPage(MappingDetailViewModel viewModel)
+        {
+            BindingContext = ViewModel = viewModel;
+            InitializeComponent();
+            ToolbarItemDelete = new ToolbarItem { BindingContext = viewModel, Priority = 1 };
+            ToolbarItemDelete.SetBinding(MenuItem.TextProperty, "[Delete]");
+            ToolbarItemDelete.Clicked += ToolbarItem_Clicked;
+        }
 
         protected override void OnAppearing()
         {
