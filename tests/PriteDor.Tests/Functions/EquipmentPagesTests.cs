@@ -37,5 +37,28 @@ namespace PriteDor.Tests.Functions
             Assert.Equal(1, opened.GetConnectors().Single(c => c.Name == eConnectorPhysical.AUX1).ExtendedBlinkGeneratorIndex);
             Assert.Equal(0, opened.GetConnectors().Single(c => c.Name == eConnectorPhysical.AUX2).ExtendedBlinkGeneratorIndex);
         }
+
+        [Fact]
+        public async Task DecoderBlinkGeneratorIsWrittenToItsCvsAndResetBringsBackTheTimesShown()
+        {
+            device.Decoder.SetPaged(8, 0, 267, 5);
+            var decoder = OnTrack(locomotive => new SolderaSmartDecoderXP5_1(new Library.SolderaSmartDecoderXP5_1(locomotive, Xp51)), false);
+            var general = await Open<EquipmentGeneralPage>(decoder);
+            Assert.Empty(general.ViewModel.Connectors);
+            await Choose<ExtendedBlinkGeneratorViewModel>(Views<ListView>(general)[1], g => g.Title == "Blink generator 2");
+            var blink = await Shown<ExtendedBlinkGeneratorPage>();
+            var times = Views<Entry>(blink);
+            Assert.Equal("5", times[0].Text);
+
+            await Set(() => { times[0].Text = "25"; times[1].Text = "40"; });
+            await Click("Reset");
+            Assert.Equal(("5", "0"), (times[0].Text, times[1].Text));
+            await Set(() => { times[0].Text = "25"; times[1].Text = "40"; });
+            Assert.False(decoder.StoreChangesState);
+            await decoder.OnStoreChangesCommand();
+            Assert.Equal(((byte?)25, (byte?)40), (Paged(8, 0, 267), Paged(8, 0, 266)));
+            await Disappear(blink);
+            Assert.Null(Toolbar("Reset"));
+        }
     }
 }
