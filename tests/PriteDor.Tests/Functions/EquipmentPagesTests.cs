@@ -17,7 +17,10 @@ namespace PriteDor.Tests.Functions
         public async Task ProjectKeepsABlinkGeneratorsTimesAndTheBlinkGeneratorOfAnOutput()
         {
             var project = Project(eDecoderModel.SolderaSmartDecoder4_1);
+            // The pages' bindings hand back the values they show: nothing is written.
+            var connector = await Open<ConnectorPage>(project);
             var general = await Open<EquipmentGeneralPage>(project);
+            Assert.True(project.FileSaveState);
             var lists = Views<ListView>(general);
             Assert.Contains("AUX1", lists[0].ItemsSource.Cast<PriteDor.Interfaces.Project.IConnector>().Select(c => c.Name.ToString()));
             Assert.Equal(4, general.ViewModel.ExtendedBlinkGenerators.Count);
@@ -27,7 +30,6 @@ namespace PriteDor.Tests.Functions
             var times = Views<Entry>(blink);
             await Set(() => { times[0].Text = "12"; times[1].Text = "30"; });
 
-            var connector = await Open<ConnectorPage>(project);
             Assert.True(Views<Picker>(connector)[0].IsVisible);
             await Set(() => Views<Picker>(connector)[0].SelectedIndex = connector.ViewModel.ConnectorNames.IndexOf("AUX1"));
             await Set(() => Views<Entry>(connector).Last().Text = "1");

@@ -51,6 +51,8 @@ namespace PriteDor.ViewModels.Equipment
             get => getOnTime();
             set
             {
+                if (value == OnTime)
+                    return;
                 setOnTime(value);
                 OnPropertyChanged();
             }
@@ -61,6 +63,8 @@ namespace PriteDor.ViewModels.Equipment
             get => getOffTime();
             set
             {
+                if (value == OffTime)
+                    return;
                 setOffTime(value);
                 OnPropertyChanged();
             }

@@ -39,7 +39,7 @@ namespace PriteDor.ViewModels.Equipment
             get => (currentObject as IExtendedBlinkGenerators)?.BlinkGeneratorSpeed ?? 0;
             set
             {
-                if (currentObject is IExtendedBlinkGenerators blinkGenerators)
+                if (currentObject is IExtendedBlinkGenerators blinkGenerators && value != blinkGenerators.BlinkGeneratorSpeed)
                     blinkGenerators.BlinkGeneratorSpeed = value;
                 OnPropertyChanged();
             }

@@ -70,6 +70,8 @@ namespace PriteDor.ViewModels.FunctionKeys
             get => Function?.Name;
             set
             {
+                if (Function == null || value == Name)
+                    return;
                 Function.Name = value;
                 OnPropertyChanged();
             }
@@ -87,7 +89,7 @@ namespace PriteDor.ViewModels.FunctionKeys
             get => HasSymbol ? (int)((IRailcomFunction)Function).FunctionRailComIcon : -1;
             set
             {
-                if (HasSymbol && value >= 0)
+                if (HasSymbol && value >= 0 && value != SymbolIndex)
                     ((IRailcomFunction)Function).FunctionRailComIcon = (eFunctionIcon)value;
                 OnPropertyChanged();
             }
@@ -103,6 +105,8 @@ namespace PriteDor.ViewModels.FunctionKeys
             get => IsFunctionMoment(Function);
             set
             {
+                if (value == IsMoment)
+                    return;
                 if (HasSymbol)
                     ((IRailcomFunction)Function).IsFunctionMoment = value;
                 if (Function is IMfxFunction mfx && mfx.HasMfxFunction)

@@ -26,6 +26,8 @@ namespace PriteDor.Views.Equipment
             ToolbarItemReset = new ToolbarItem { BindingContext = viewModel, Priority = 1 };
             ToolbarItemReset.SetBinding(MenuItem.TextProperty, "[Reset]");
             ToolbarItemReset.Clicked += OnResetClicked;
+            // Shown over the menu page, whose toolbar mirrors the shared items, so the page shows it too.
+            ToolbarItems.Add(ToolbarItemReset);
         }
 
         public ToolbarItem ToolbarItemReset { get; private set; }

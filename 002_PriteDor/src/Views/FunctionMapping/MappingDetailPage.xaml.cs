@@ -32,6 +32,9 @@ namespace PriteDor.Views.FunctionMapping
             ToolbarItemDelete = new ToolbarItem { BindingContext = viewModel, Priority = 1 };
             ToolbarItemDelete.SetBinding(MenuItem.TextProperty, "[Delete]");
             ToolbarItemDelete.Clicked += ToolbarItem_Clicked;
+            // Shown over the menu page, whose toolbar mirrors the shared items, so the page shows it too.
+            if (viewModel.CanRemove)
+                ToolbarItems.Add(ToolbarItemDelete);
         }
 
         protected override void OnAppearing()
