@@ -34,7 +34,7 @@ namespace PriteDor.Tests.Functions
             Assert.NotNull(Toolbar("Edit"));
             Assert.Null(Toolbar("Next"));
             var list = Views<ListView>(toggle).Single();
-            await Choose<FunctionDetailViewModel.ToggleFunctionKeyItem>(list, item => item.Text == "F3");
+            await Choose<FunctionDetailViewModel.ToggleFunctionKeyItem>(list, item => item.Title == "F3");
             Assert.True(toggle.ViewModel.ToggleFunctionKeys[3].IsActive);
 
             // Edit makes F3 momentary: bit 7 of its RailCom flags, CV 263 on page 1, bank 1.
@@ -56,7 +56,7 @@ namespace PriteDor.Tests.Functions
             var project = Project(eDecoderModel.SolderaSmartDecoderXP5_1);
             var toggle = await Open<ToggleFunctionKeyPage>(project);
             Assert.Equal(project.DecoderInternal.GetFunctionKeys().Select(key => key.Number), toggle.ViewModel.ToggleFunctionKeys.Select(item => item.FunctionKey.Number));
-            await Choose<FunctionDetailViewModel.ToggleFunctionKeyItem>(Views<ListView>(toggle).Single(), item => item.Text == "F4");
+            await Choose<FunctionDetailViewModel.ToggleFunctionKeyItem>(Views<ListView>(toggle).Single(), item => item.Title == "F4");
             await Click("Next");
             var detail = await Shown<FunctionDetailPage>();
             await Set(() =>

@@ -23,12 +23,12 @@ namespace PriteDor.Tests.Functions
             await Tap(Views<Button>(general).Single(button => button.Text == "Add"));
             var keys = await Shown<SelectFunctionKeysPage>();
             if (key != null)
-                await Choose<SelectItem>(Views<ListView>(keys).Single(), item => item.Text == key);
+                await Choose<SelectItem>(Views<ListView>(keys).Single(), item => item.Title == key);
             await Tap(Views<Button>(keys).Single());
             if (key == null)
                 return general;
             var outputs = await Shown<SelectConnectorsPage>();
-            await Choose<SelectItem>(Views<ListView>(outputs).Single(), item => item.Text == output);
+            await Choose<SelectItem>(Views<ListView>(outputs).Single(), item => item.Title == output);
             await Tap(Views<Button>(outputs).Single());
             await Until(() => Top == general);
             return general;
@@ -40,7 +40,7 @@ namespace PriteDor.Tests.Functions
         private async Task Delete(FunctionMappingGeneralPage general, string text)
         {
             await Appear(general);
-            await Choose<MappingDetailViewModel>(Views<ListView>(general).Single(), mapping => mapping.Text == text);
+            await Choose<MappingDetailViewModel>(Views<ListView>(general).Single(), mapping => mapping.Title == text);
             var detail = await Shown<MappingDetailPage>();
             await Click("Delete");
             await Until(() => Top == general);
@@ -53,7 +53,7 @@ namespace PriteDor.Tests.Functions
             var general = await Add(Read(), "F3", "AUX1");
             Assert.Equal(new byte?[] { 0x10, 3, 0xFF, 0xFF, 0b100 }, Enumerable.Range(257, 5).Select(cv => Paged(7, 0, cv)));
             var read = Read().GetFunctionMappings().Single();
-            Assert.Equal("F3 > AUX1", new MappingDetailViewModel(Read(), read).Text);
+            Assert.Equal("F3 > AUX1", new MappingDetailViewModel(Read(), read).Title);
 
             await Delete(general, "F3 > AUX1");
             Assert.Empty(Read().GetFunctionMappings());

@@ -130,9 +130,10 @@ namespace PriteDor.ViewModels.FunctionKeys
             public ToggleFunctionKeyItem(IFunctionKey functionKey)
             {
                 FunctionKey = functionKey;
+                Title = GetText(functionKey);
                 functionKey.PropertyChanged += (sender, e) =>
                 {
-                    OnPropertyChanged(nameof(Text));
+                    Title = GetText(functionKey);
                     OnPropertyChanged(nameof(Mode));
                 };
             }
@@ -144,8 +145,6 @@ namespace PriteDor.ViewModels.FunctionKeys
                 get => isActive;
                 set => SetProperty(ref isActive, value);
             }
-
-            public string Text => GetText(FunctionKey);
 
             public string Mode => Translation.GetTranslation(IsFunctionMoment(FunctionKey) ? "label.momentary" : "label.toggle");
 

@@ -19,9 +19,9 @@ namespace PriteDor.ViewModels.FunctionMapping
         {
             this.functionMappings = functionMappings;
             Mapping = mapping;
-            Title = mapping.Name;
+            Title = Text;
             foreach (var list in new INotifyCollectionChanged[] { mapping.Ons, mapping.Offs, mapping.OutsPhysical, mapping.OutsLogical, mapping.OutsSound }.Where(list => list != null))
-                list.CollectionChanged += (sender, e) => OnPropertyChanged(nameof(Text));
+                list.CollectionChanged += (sender, e) => Title = Text;
             SelectFunctionKeysCommand = new Command(async () => await GeneralViewModel.Navigation.PushAsync(new SelectFunctionKeysPage(new SelectFunctionKeysViewModel(functionMappings, mapping))));
             SelectConnectorsCommand = new Command(async () => await GeneralViewModel.Navigation.PushAsync(new SelectConnectorsPage(new SelectConnectorsViewModel(mapping))));
             // Runs off the main thread (MappingDetailPage); the page goes back on it.
@@ -35,9 +35,10 @@ namespace PriteDor.ViewModels.FunctionMapping
         public IFunctionMapping Mapping { get; }
 
         /// <summary>
-        /// The keys (off keys with "!"), the direction where one is set, and the outputs.
+        /// The keys (off keys with "!"), the direction where one is set, and the outputs; the
+        /// title shows it.
         /// </summary>
-        public string Text => string.Join(", ", Mapping.Ons.Select(FunctionDetailViewModel.ToggleFunctionKeyItem.GetText).Concat((Mapping.HasOffs && Mapping.Offs != null ? Mapping.Offs.ToArray() : new IFunctionKey[0]).Select(key => "!" + FunctionDetailViewModel.ToggleFunctionKeyItem.GetText(key))))
+        private string Text => string.Join(", ", Mapping.Ons.Select(FunctionDetailViewModel.ToggleFunctionKeyItem.GetText).Concat((Mapping.HasOffs && Mapping.Offs != null ? Mapping.Offs.ToArray() : new IFunctionKey[0]).Select(key => "!" + FunctionDetailViewModel.ToggleFunctionKeyItem.GetText(key))))
             + (Mapping.Direction == null ? string.Empty : $" ({Mapping.Direction})") + " > "
             + string.Join(", ", (Mapping.OutsPhysical?.GetList() ?? new BrilaTor.Enums.eConnectorName[0]).Concat(Mapping.OutsLogical?.GetList() ?? new BrilaTor.Enums.eConnectorName[0]).Select(output => output.ToString()).Concat((Mapping.OutsSound?.GetList() ?? new byte[0]).Select(id => "Sound " + id)));
 

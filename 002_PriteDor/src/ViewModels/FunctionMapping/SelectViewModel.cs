@@ -35,12 +35,10 @@ namespace PriteDor.ViewModels.FunctionMapping
 
         public SelectItem(string text, bool isSelected, Action<SelectItem> changed)
         {
-            Text = text;
+            Title = text;
             this.isSelected = isSelected;
             this.changed = changed;
         }
-
-        public string Text { get; }
 
         public bool IsSelected
         {
