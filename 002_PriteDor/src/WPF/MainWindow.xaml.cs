@@ -25,6 +25,7 @@ namespace PriteDor.WPF
             DependencyService.Register<BrilaTor.Interfaces.IPlatformSpecificCode, DependencyImplementation.PlatformSpecificCode>();
             DependencyService.Register<BrilaTor.Interfaces.IFileAccess, DependencyImplementation.FileAccess>();
             DependencyService.Register<BrilaTor.Interfaces.IAudioRecording, DependencyImplementation.AudioRecording>();
+            DependencyService.Register<PriteDor.Interfaces.Common.IAudioPlayback, DependencyImplementation.AudioPlayback>();
             DependencyService.Register<BrilaTor.Interfaces.ILogger, Models.Logger>();
             DependencyService.Register<BrilaTor.Models.Cars.SolderaMeasureCar.IMeasureCarConnectionHandler, DependencyImplementation.SolderaSmartMeasureCarDiscoverOverUsb>();
             DependencyService.Register<BrilaTor.Models.CommandStations.SolderaBatchTester.ISolderaBatchTesterDiscover, DependencyImplementation.SolderaBatchTesterDiscoverOverUsb>();

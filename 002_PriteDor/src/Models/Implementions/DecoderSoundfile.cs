@@ -2,7 +2,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using PriteDor.Interfaces.Common;
 using PriteDor.Interfaces.Project.Sound;
+using Xamarin.Forms;
 
 namespace PriteDor.Models.Implementions
 {
@@ -22,12 +24,17 @@ namespace PriteDor.Models.Implementions
 
         public byte[] Data { get; set; }
 
-        /// <summary>
-        /// The platform services offer no audio output, so nothing is played.
-        /// </summary>
         public Task Play(CancellationToken cancellationToken)
         {
-            return Task.CompletedTask;
+            return Play(this, cancellationToken);
+        }
+
+        /// <summary>
+        /// Plays the file's samples on the platform's sound output; nothing where it has none.
+        /// </summary>
+        internal static Task Play(ISoundfile soundfile, CancellationToken cancellationToken)
+        {
+            return DependencyService.Get<IAudioPlayback>()?.Play(soundfile.Name, soundfile.Data, cancellationToken) ?? Task.CompletedTask;
         }
 
         /// <summary>

@@ -265,6 +265,9 @@ namespace PriteDor.Models.Implementions
             return File.Soundfiles.Select(s => new ProjectSoundfile(this, s)).ToArray();
         }
 
+        /// <summary>
+        /// The sound file of this id; the sound slot of the same id plays it.
+        /// </summary>
         public ISoundfile AddSoundfile(byte id)
         {
             var soundfile = File.Soundfiles.FirstOrDefault(s => s.Id == id);
@@ -272,13 +275,24 @@ namespace PriteDor.Models.Implementions
             {
                 soundfile = new LocomotiveProgrammingFile.Soundfile { Id = id };
                 File.Soundfiles.Add(soundfile);
+                if (File.Soundslots.TryGetValue(id, out var soundslot) && !soundslot.Soundfiles.Contains(id))
+                    soundslot.Soundfiles.Add(id);
                 FileSaveState = false;
             }
             return new ProjectSoundfile(this, soundfile);
         }
 
+        /// <summary>
+        /// The project's sound slots; a project without any takes its decoder's.
+        /// </summary>
         public ISoundslot[] GetSoundslots()
         {
+            if (File.Soundslots.Count == 0 && !IsInitDecoder && DecoderInternal is ISounds decoder)
+            {
+                foreach (var soundslot in decoder.GetSoundslots())
+                    File.Soundslots[soundslot.Id] = new LocomotiveProgrammingFile.Soundslot { Id = soundslot.Id };
+            }
+
             return File.Soundslots.Keys.OrderBy(id => id).Select(id => new ProjectSoundslot(id)).ToArray();
         }
 
@@ -507,11 +521,11 @@ namespace PriteDor.Models.Implementions
             }
 
             /// <summary>
-            /// Plays through the decoder's sound file of the same id.
+            /// Plays the project's own samples, which the decoder gets only when it is built.
             /// </summary>
             public Task Play(CancellationToken cancellationToken)
             {
-                return project.Twin<ISounds>()?.GetSoundfiles().FirstOrDefault(s => s.Id == Id)?.Play(cancellationToken) ?? Task.CompletedTask;
+                return DecoderSoundfile.Play(this, cancellationToken);
             }
         }
     }
