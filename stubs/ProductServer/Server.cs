@@ -1,6 +1,7 @@
 // Stand-in for the product server that BrilaTor's product database is updated from: it serves
-// the decoder models, NMRA manufacturers, firmware versions with their images and notifications
-// from the data files in ProductServerData/, and takes telemetry entries.
+// the decoder models, NMRA manufacturers, firmware versions with their images, notifications and
+// sound templates with their sounds from the data files in ProductServerData/, and takes
+// telemetry entries.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -109,6 +110,19 @@ namespace ProductServer
                         Send(response, 200, "application/octet-stream", File.ReadAllBytes(Path.Combine(dataPath, (string)version["Image"])));
                     }
                 }
+                else if (method == "GET" && path.Length == 2 && path[0] == "soundtemplates")
+                {
+                    var template = JsonNode.Parse(File.ReadAllText(TableFile("soundtemplates"))).AsArray()
+                        .FirstOrDefault(row => (string)row["Id"] == path[1]);
+                    if (template == null)
+                    {
+                        Send(response, 404, "text/plain", Encoding.UTF8.GetBytes("Unknown sound template."));
+                    }
+                    else
+                    {
+                        Send(response, 200, "audio/wav", File.ReadAllBytes(Path.Combine(dataPath, (string)template["Sound"])));
+                    }
+                }
                 else if (method == "POST" && path.Length == 1 && path[0] == "telemetry")
                 {
                     string body;
@@ -141,7 +155,7 @@ namespace ProductServer
 
         private static bool IsTable(string name)
         {
-            return name == "decodermodels" || name == "nmramanufacturers" || name == "softwareversions" || name == "notifications";
+            return name == "decodermodels" || name == "nmramanufacturers" || name == "softwareversions" || name == "notifications" || name == "soundtemplates";
         }
 
         private string TableFile(string name)
