@@ -27,6 +27,14 @@ namespace PriteDor.Models
             // functionkeys
             // functionmapping
             // sound
+            new MenuEntry("sound", "menu.soundGeneral", typeof(Views.Sound.SoundGeneralPage), typeof(Interfaces.Project.ISounds)),
+            new MenuEntry("sound", "menu.soundslots", typeof(Views.Sound.SoudslotPage), typeof(Interfaces.Project.ISounds)),
+            new MenuEntry("sound", "menu.soundfiles", typeof(Views.Sound.SoundfilesPage), typeof(Interfaces.Project.ISounds)),
+            new MenuEntry("sound", "menu.soundFromMicrophone", typeof(Views.Sound.CreateSoundslotFromMicrophonePage), typeof(Interfaces.Project.ISounds)),
+            new MenuEntry("sound", "menu.soundFromTemplate", typeof(Views.Sound.CreateSoundslotFromTemplatePage), typeof(Interfaces.Project.ISounds)),
+            new MenuEntry("sound", "menu.soundslotPart", typeof(Views.Sound.SoundslotPartPage), typeof(Interfaces.Project.Sound.ISoundPitch)),
+            new MenuEntry("sound", "menu.randomNoise", typeof(Views.Sound.RandomNoisePage), typeof(Interfaces.Project.Sound.ISoundRandomizer)),
+            new MenuEntry("sound", "menu.soundLoadControl", typeof(Views.Sound.SoundLoadControlPage), typeof(Interfaces.Project.Sound.ILoadControl)),
             // throttle
             // managedobjects
             // automaticmode

@@ -1,6 +1,4 @@
 using System;
-using PriteDor.Interfaces.Project.Sound;
-using PriteDor.Views.Project.DeviceUpdate;
 using PriteDor.ViewModels;
 using PriteDor.ViewModels.Sound;
 using Xamarin.Forms;

@@ -1,7 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using PriteDor.Interfaces.Project.Sound;
-using PriteDor.Views.Project.DeviceUpdate;
 using PriteDor.ViewModels;
 using PriteDor.ViewModels.Sound;
 using Xamarin.Forms;

@@ -1,11 +1,4 @@
-using PriteDor.Helper;
-using PriteDor.Models.Sound;
-
-using System.Windows.Threading;
-using System.Xml.XPath;
-using System.Xml.Xsl;
 using Xamarin.Forms;
-using Xamarin.Forms.PlatformConfiguration.WindowsSpecific;
 using Xamarin.Forms.Xaml;
 
 namespace PriteDor.Views.Sound
@@ -14,8 +7,7 @@ namespace PriteDor.Views.Sound
     public partial class RandomNoisePage : ContentPage
     {
         /// <summary>
-        /// Builds the page from its compiled XAML; no binding context is set here, so bindings
-        /// resolve against whatever context is inherited.
+        /// Builds the page from its compiled XAML, which sets its view model as binding context.
         /// </summary>
         public RandomNoisePage()
         {

@@ -1,9 +1,5 @@
 using System;
-using PriteDor.Interfaces.Project.Sound;
-using PriteDor.Views.Project.DeviceUpdate;
 using PriteDor.ViewModels;
-using PriteDor.ViewModels.Project;
-using PriteDor.ViewModels.Project.DeviceUpdate;
 using PriteDor.ViewModels.Sound;
 using Xamarin.Forms;
 

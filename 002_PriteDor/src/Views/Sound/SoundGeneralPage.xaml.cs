@@ -1,8 +1,4 @@
-using PriteDor.Interfaces.Project.Sound;
-using PriteDor.Views.Project.DeviceUpdate;
-using PriteDor.ViewModels;
 using PriteDor.ViewModels.Sound;
-
 using Xamarin.Forms;
 
 namespace PriteDor.Views.Sound

@@ -36,7 +36,7 @@ namespace PriteDor.Views.Sound
 		{
 		}
 
-		private async void ButtonPlay_Clicked(object sender, ClickedEventArgs e)
+		private async void ButtonPlay_Clicked(object sender, EventArgs e)
 		{
 			Color color = (sender as Button).BackgroundColor;
 			(sender as Button).BackgroundColor = Color.Red;

@@ -1,11 +1,4 @@
-using PriteDor.Helper;
-using PriteDor.Models.Sound;
-
-using System.Windows.Threading;
-using System.Xml.XPath;
-using System.Xml.Xsl;
 using Xamarin.Forms;
-using Xamarin.Forms.PlatformConfiguration.WindowsSpecific;
 using Xamarin.Forms.Xaml;
 
 namespace PriteDor.Views.Sound
@@ -14,8 +7,7 @@ namespace PriteDor.Views.Sound
     public partial class SoundslotPartPage : ContentPage
     {
         /// <summary>
-        /// Builds the page from its compiled XAML; no view model is created here, so the binding
-        /// context comes from the parent.
+        /// Builds the page from its compiled XAML, which sets its view model as binding context.
         /// </summary>
         public SoundslotPartPage()
         {
