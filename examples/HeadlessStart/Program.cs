@@ -42,6 +42,8 @@ namespace HeadlessStart
             }
 
             Forms.Init();
+            DependencyService.Register<BrilaTor.Interfaces.IAudioRecording, ConsoleAudioRecording>();
+            DependencyService.Register<PriteDor.Interfaces.Common.IAudioPlayback, ConsoleAudioPlayback>();
             Console.WriteLine("Program data: " + BrilaTor.Models.App.ProgramDataPath);
             Console.WriteLine("Product server: " + BrilaTor.Models.App.GetSetting("ProductServerAddress"));
             OnMain(() =>
