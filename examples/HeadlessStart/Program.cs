@@ -49,6 +49,7 @@ namespace HeadlessStart
             DependencyService.Register<BrilaTor.Interfaces.ILogger, PriteDor.WPF.Models.Logger>();
             DependencyService.Register<BrilaTor.Models.Cars.SolderaMeasureCar.IMeasureCarConnectionHandler, SerialMeasureCarDiscover>();
             DependencyService.Register<BrilaTor.Files.ILocomotiveProgrammingFileManager, PriteDor.WPF.DependencyImplementation.LocomotiveProgrammingFileManager>();
+            DependencyService.Register<PriteDor.Interfaces.Common.IPrint, ConsolePrint>();
             DependencyService.Register<BrilaTor.Interfaces.IAudioRecording, ConsoleAudioRecording>();
             DependencyService.Register<PriteDor.Interfaces.Common.IAudioPlayback, ConsoleAudioPlayback>();
             Console.WriteLine("Program data: " + BrilaTor.Models.App.ProgramDataPath);
