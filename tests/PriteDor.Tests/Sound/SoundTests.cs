@@ -272,10 +272,14 @@ namespace PriteDor.Tests.Sound
             var noise = await OnMain(() => new RandomNoisePage());
             var part = await OnMain(() => new SoundslotPartPage());
             var loadControl = await OnMain(() => new SoundLoadControlPage());
+            // What the entries' bindings give back while the pages are built changes nothing.
+            Assert.True(project.FileSaveState);
 
-            // As typed into the pages' first entries and switches.
+            // As typed into the shown pages' entries and switches.
             await OnMain(() =>
             {
+                foreach (var page in new Page[] { general, noise, part, loadControl })
+                    ((IPageController)page).SendAppearing();
                 Inputs<Entry>(general)[0].Text = "20";
                 Inputs<Switch>(general)[5].IsToggled = true;
                 Inputs<Entry>(noise)[1].Text = "90";
@@ -299,7 +303,7 @@ namespace PriteDor.Tests.Sound
             decoder.LoadControlPeakLoadTime = 33;
             decoder.IsLoadControlEnabled = true;
             MasterViewModel.OpenObject = decoder;
-            var vm = new SoundLoadControlViewModel();
+            var vm = new SoundLoadControlViewModel { IsLoaded = true };
             Assert.Equal(33, vm.LoadControlPeakLoadTime);
 
             vm.StartLoadControlTestDriveCommand.Execute(null);

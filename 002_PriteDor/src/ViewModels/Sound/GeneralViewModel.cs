@@ -1,4 +1,3 @@
-using BrilaTor.Translation;
 using PriteDor.Interfaces.Project;
 
 namespace PriteDor.ViewModels.Sound
@@ -6,27 +5,25 @@ namespace PriteDor.ViewModels.Sound
     /// <summary>
     /// The general sound settings: volumes, when the sound plays, gears and cylinders.
     /// </summary>
-    public class GeneralViewModel : BaseViewModel
+    public class GeneralViewModel : SoundSettingsViewModel
     {
-        public GeneralViewModel(object currentObject)
+        public GeneralViewModel(object currentObject) : base(currentObject, "menu.soundGeneral")
         {
-            Sounds = (ISounds)currentObject;
-            Title = Translation.GetTranslation("menu.soundGeneral");
         }
 
-        public ISounds Sounds { get; }
+        private ISounds Sounds => (ISounds)CurrentObject;
 
-        public byte VolumeDefault { get => Sounds.VolumeDefault; set { Sounds.VolumeDefault = value; OnPropertyChanged(); } }
-        public byte MaxVolumeDefault { get => Sounds.MaxVolumeDefault; set { Sounds.MaxVolumeDefault = value; OnPropertyChanged(); } }
-        public byte VolumeMute { get => Sounds.VolumeMute; set { Sounds.VolumeMute = value; OnPropertyChanged(); } }
-        public bool IsSoundSettingDriveLockEnabled { get => Sounds.IsSoundSettingDriveLockEnabled; set { Sounds.IsSoundSettingDriveLockEnabled = value; OnPropertyChanged(); } }
-        public bool IsSoundSettingDriveStopEnabled { get => Sounds.IsSoundSettingDriveStopEnabled; set { Sounds.IsSoundSettingDriveStopEnabled = value; OnPropertyChanged(); } }
-        public bool IsSoundSettingDriveHoldEnabled { get => Sounds.IsSoundSettingDriveHoldEnabled; set { Sounds.IsSoundSettingDriveHoldEnabled = value; OnPropertyChanged(); } }
-        public bool IsSoundSettingDriveSlowEnabled { get => Sounds.IsSoundSettingDriveSlowEnabled; set { Sounds.IsSoundSettingDriveSlowEnabled = value; OnPropertyChanged(); } }
-        public bool IsSoundSettingDriveLockAnalogEnabled { get => Sounds.IsSoundSettingDriveLockAnalogEnabled; set { Sounds.IsSoundSettingDriveLockAnalogEnabled = value; OnPropertyChanged(); } }
-        public bool IsSoundSettingCouplingEnabled { get => Sounds.IsSoundSettingCouplingEnabled; set { Sounds.IsSoundSettingCouplingEnabled = value; OnPropertyChanged(); } }
-        public bool IsSoundSettingUseWheelSensor { get => Sounds.IsSoundSettingUseWheelSensor; set { Sounds.IsSoundSettingUseWheelSensor = value; OnPropertyChanged(); } }
-        public byte SoundSettingsCountGears { get => Sounds.SoundSettingsCountGears; set { Sounds.SoundSettingsCountGears = value; OnPropertyChanged(); } }
-        public byte SoundSettingsCountCylinders { get => Sounds.SoundSettingsCountCylinders; set { Sounds.SoundSettingsCountCylinders = value; OnPropertyChanged(); } }
+        public byte VolumeDefault { get => Sounds.VolumeDefault; set => Set(() => Sounds.VolumeDefault = value); }
+        public byte MaxVolumeDefault { get => Sounds.MaxVolumeDefault; set => Set(() => Sounds.MaxVolumeDefault = value); }
+        public byte VolumeMute { get => Sounds.VolumeMute; set => Set(() => Sounds.VolumeMute = value); }
+        public bool IsSoundSettingDriveLockEnabled { get => Sounds.IsSoundSettingDriveLockEnabled; set => Set(() => Sounds.IsSoundSettingDriveLockEnabled = value); }
+        public bool IsSoundSettingDriveStopEnabled { get => Sounds.IsSoundSettingDriveStopEnabled; set => Set(() => Sounds.IsSoundSettingDriveStopEnabled = value); }
+        public bool IsSoundSettingDriveHoldEnabled { get => Sounds.IsSoundSettingDriveHoldEnabled; set => Set(() => Sounds.IsSoundSettingDriveHoldEnabled = value); }
+        public bool IsSoundSettingDriveSlowEnabled { get => Sounds.IsSoundSettingDriveSlowEnabled; set => Set(() => Sounds.IsSoundSettingDriveSlowEnabled = value); }
+        public bool IsSoundSettingDriveLockAnalogEnabled { get => Sounds.IsSoundSettingDriveLockAnalogEnabled; set => Set(() => Sounds.IsSoundSettingDriveLockAnalogEnabled = value); }
+        public bool IsSoundSettingCouplingEnabled { get => Sounds.IsSoundSettingCouplingEnabled; set => Set(() => Sounds.IsSoundSettingCouplingEnabled = value); }
+        public bool IsSoundSettingUseWheelSensor { get => Sounds.IsSoundSettingUseWheelSensor; set => Set(() => Sounds.IsSoundSettingUseWheelSensor = value); }
+        public byte SoundSettingsCountGears { get => Sounds.SoundSettingsCountGears; set => Set(() => Sounds.SoundSettingsCountGears = value); }
+        public byte SoundSettingsCountCylinders { get => Sounds.SoundSettingsCountCylinders; set => Set(() => Sounds.SoundSettingsCountCylinders = value); }
     }
 }

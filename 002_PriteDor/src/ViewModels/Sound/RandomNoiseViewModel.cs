@@ -1,4 +1,3 @@
-using BrilaTor.Translation;
 using PriteDor.Interfaces.Project.Sound;
 
 namespace PriteDor.ViewModels.Sound
@@ -6,17 +5,15 @@ namespace PriteDor.ViewModels.Sound
     /// <summary>
     /// The range of the random noise, of the object whose menu is open.
     /// </summary>
-    public class RandomNoiseViewModel : BaseViewModel
+    public class RandomNoiseViewModel : SoundSettingsViewModel
     {
-        public RandomNoiseViewModel()
+        public RandomNoiseViewModel() : base(MasterViewModel.OpenObject, "menu.randomNoise")
         {
-            SoundRandomizer = (ISoundRandomizer)MasterViewModel.OpenObject;
-            Title = Translation.GetTranslation("menu.randomNoise");
         }
 
-        public ISoundRandomizer SoundRandomizer { get; }
+        private ISoundRandomizer SoundRandomizer => (ISoundRandomizer)CurrentObject;
 
-        public byte SoundRandomizerMinimum { get => SoundRandomizer.SoundRandomizerMinimum; set { SoundRandomizer.SoundRandomizerMinimum = value; OnPropertyChanged(); } }
-        public byte SoundRandomizerMaximum { get => SoundRandomizer.SoundRandomizerMaximum; set { SoundRandomizer.SoundRandomizerMaximum = value; OnPropertyChanged(); } }
+        public byte SoundRandomizerMinimum { get => SoundRandomizer.SoundRandomizerMinimum; set => Set(() => SoundRandomizer.SoundRandomizerMinimum = value); }
+        public byte SoundRandomizerMaximum { get => SoundRandomizer.SoundRandomizerMaximum; set => Set(() => SoundRandomizer.SoundRandomizerMaximum = value); }
     }
 }

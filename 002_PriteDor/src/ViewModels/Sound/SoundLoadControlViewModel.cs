@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using BrilaTor.Models.Cars;
-using BrilaTor.Translation;
 using PriteDor.Interfaces.Project.Sound;
 using PriteDor.Models.Implementions;
 using Xamarin.Forms;
@@ -11,7 +10,7 @@ namespace PriteDor.ViewModels.Sound
     /// The load control of the object whose menu is open; a test drive of the decoder's loco, and
     /// the factory values back.
     /// </summary>
-    public class SoundLoadControlViewModel : BaseViewModel
+    public class SoundLoadControlViewModel : SoundSettingsViewModel
     {
         /// <summary>
         /// The test drive: half of the 128 speed steps, for 3 s.
@@ -19,11 +18,8 @@ namespace PriteDor.ViewModels.Sound
         private const byte TestDriveSpeedStep = 64;
         private const int TestDriveMilliseconds = 3000;
 
-        private readonly object currentObject = MasterViewModel.OpenObject;
-
-        public SoundLoadControlViewModel()
+        public SoundLoadControlViewModel() : base(MasterViewModel.OpenObject, "menu.soundLoadControl")
         {
-            Title = Translation.GetTranslation("menu.soundLoadControl");
             StartLoadControlTestDriveCommand = new Command(async () => await StartLoadControlTestDrive());
             ResetLoadControlToFactorySettingsCommand = new Command(ResetLoadControlToFactorySettings);
         }
@@ -32,23 +28,23 @@ namespace PriteDor.ViewModels.Sound
 
         public Command ResetLoadControlToFactorySettingsCommand { get; }
 
-        private ILoadControl LoadControl => (ILoadControl)currentObject;
+        private ILoadControl LoadControl => (ILoadControl)CurrentObject;
 
-        public bool IsLoadControlEnabled { get => LoadControl.IsLoadControlEnabled; set { LoadControl.IsLoadControlEnabled = value; OnPropertyChanged(); } }
-        public byte LoadControlZeroOffsetSlow { get => LoadControl.LoadControlZeroOffsetSlow; set { LoadControl.LoadControlZeroOffsetSlow = value; OnPropertyChanged(); } }
-        public byte LoadControlZeroOffsetFast { get => LoadControl.LoadControlZeroOffsetFast; set { LoadControl.LoadControlZeroOffsetFast = value; OnPropertyChanged(); } }
-        public byte LoadControlZeroHysteresis { get => LoadControl.LoadControlZeroHysteresis; set { LoadControl.LoadControlZeroHysteresis = value; OnPropertyChanged(); } }
-        public byte LoadControlSensitivityGradient { get => LoadControl.LoadControlSensitivityGradient; set { LoadControl.LoadControlSensitivityGradient = value; OnPropertyChanged(); } }
-        public byte LoadControlPeakLoadThreshold { get => LoadControl.LoadControlPeakLoadThreshold; set { LoadControl.LoadControlPeakLoadThreshold = value; OnPropertyChanged(); } }
-        public byte LoadControlPeakLoadTime { get => LoadControl.LoadControlPeakLoadTime; set { LoadControl.LoadControlPeakLoadTime = value; OnPropertyChanged(); } }
-        public byte LoadControlConfiguration { get => LoadControl.LoadControlConfiguration; set { LoadControl.LoadControlConfiguration = value; OnPropertyChanged(); } }
+        public bool IsLoadControlEnabled { get => LoadControl.IsLoadControlEnabled; set => Set(() => LoadControl.IsLoadControlEnabled = value); }
+        public byte LoadControlZeroOffsetSlow { get => LoadControl.LoadControlZeroOffsetSlow; set => Set(() => LoadControl.LoadControlZeroOffsetSlow = value); }
+        public byte LoadControlZeroOffsetFast { get => LoadControl.LoadControlZeroOffsetFast; set => Set(() => LoadControl.LoadControlZeroOffsetFast = value); }
+        public byte LoadControlZeroHysteresis { get => LoadControl.LoadControlZeroHysteresis; set => Set(() => LoadControl.LoadControlZeroHysteresis = value); }
+        public byte LoadControlSensitivityGradient { get => LoadControl.LoadControlSensitivityGradient; set => Set(() => LoadControl.LoadControlSensitivityGradient = value); }
+        public byte LoadControlPeakLoadThreshold { get => LoadControl.LoadControlPeakLoadThreshold; set => Set(() => LoadControl.LoadControlPeakLoadThreshold = value); }
+        public byte LoadControlPeakLoadTime { get => LoadControl.LoadControlPeakLoadTime; set => Set(() => LoadControl.LoadControlPeakLoadTime = value); }
+        public byte LoadControlConfiguration { get => LoadControl.LoadControlConfiguration; set => Set(() => LoadControl.LoadControlConfiguration = value); }
 
         /// <summary>
         /// Drives the decoder's loco with the track on, then stops it; a project has no loco.
         /// </summary>
         private async Task StartLoadControlTestDrive()
         {
-            if (!((currentObject as BaseDecoder)?.Decoder.Car is Locomotive locomotive))
+            if (!((CurrentObject as BaseDecoder)?.Decoder.Car is Locomotive locomotive))
                 return;
 
             locomotive.CommandStation.PowerMode = (ushort)Models.PowerMode.Normal;

@@ -1,4 +1,3 @@
-using BrilaTor.Translation;
 using PriteDor.Interfaces.Project.Sound;
 
 namespace PriteDor.ViewModels.Sound
@@ -7,24 +6,21 @@ namespace PriteDor.ViewModels.Sound
     /// How the parts of a slot's sound are played, for the object whose menu is open: the ranges
     /// of pitch and volume and the trigger's offset and gain.
     /// </summary>
-    public class SoundslotPartViewModel : BaseViewModel
+    public class SoundslotPartViewModel : SoundSettingsViewModel
     {
-        private readonly object currentObject = MasterViewModel.OpenObject;
-
-        public SoundslotPartViewModel()
+        public SoundslotPartViewModel() : base(MasterViewModel.OpenObject, "menu.soundslotPart")
         {
-            Title = Translation.GetTranslation("menu.soundslotPart");
         }
 
-        private ISoundPitch Pitch => (ISoundPitch)currentObject;
-        private ISoundVolume Volume => (ISoundVolume)currentObject;
-        private ISoundTrigger Trigger => (ISoundTrigger)currentObject;
+        private ISoundPitch Pitch => (ISoundPitch)CurrentObject;
+        private ISoundVolume Volume => (ISoundVolume)CurrentObject;
+        private ISoundTrigger Trigger => (ISoundTrigger)CurrentObject;
 
-        public byte SoundPitchMinimum { get => Pitch.SoundPitchMinimum; set { Pitch.SoundPitchMinimum = value; OnPropertyChanged(); } }
-        public byte SoundPitchMaximum { get => Pitch.SoundPitchMaximum; set { Pitch.SoundPitchMaximum = value; OnPropertyChanged(); } }
-        public byte SoundVolumeMinimum { get => Volume.SoundVolumeMinimum; set { Volume.SoundVolumeMinimum = value; OnPropertyChanged(); } }
-        public byte SoundVolumeMaximum { get => Volume.SoundVolumeMaximum; set { Volume.SoundVolumeMaximum = value; OnPropertyChanged(); } }
-        public byte SoundTriggerOffset { get => Trigger.SoundTriggerOffset; set { Trigger.SoundTriggerOffset = value; OnPropertyChanged(); } }
-        public byte SoundTriggerGain { get => Trigger.SoundTriggerGain; set { Trigger.SoundTriggerGain = value; OnPropertyChanged(); } }
+        public byte SoundPitchMinimum { get => Pitch.SoundPitchMinimum; set => Set(() => Pitch.SoundPitchMinimum = value); }
+        public byte SoundPitchMaximum { get => Pitch.SoundPitchMaximum; set => Set(() => Pitch.SoundPitchMaximum = value); }
+        public byte SoundVolumeMinimum { get => Volume.SoundVolumeMinimum; set => Set(() => Volume.SoundVolumeMinimum = value); }
+        public byte SoundVolumeMaximum { get => Volume.SoundVolumeMaximum; set => Set(() => Volume.SoundVolumeMaximum = value); }
+        public byte SoundTriggerOffset { get => Trigger.SoundTriggerOffset; set => Set(() => Trigger.SoundTriggerOffset = value); }
+        public byte SoundTriggerGain { get => Trigger.SoundTriggerGain; set => Set(() => Trigger.SoundTriggerGain = value); }
     }
 }

@@ -15,12 +15,12 @@ namespace PriteDor.Views.Sound
         }
 
         /// <summary>
-        /// Adds nothing to the base behaviour; kept as the hook for work that must run each time
-        /// the page is shown.
+        /// The view model takes input while the page is shown.
         /// </summary>
         protected override void OnAppearing()
         {
             base.OnAppearing();
+            ((ViewModels.BaseViewModel)BindingContext).IsLoaded = true;
         }
     }
 }

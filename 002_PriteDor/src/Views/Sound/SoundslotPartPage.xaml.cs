@@ -15,11 +15,12 @@ namespace PriteDor.Views.Sound
         }
 
         /// <summary>
-        /// Only forwards to the base class; any per-show setup belongs after the base call.
+        /// The view model takes input while the page is shown.
         /// </summary>
         protected override void OnAppearing()
         {
             base.OnAppearing();
+            ((ViewModels.BaseViewModel)BindingContext).IsLoaded = true;
         }
     }
 }
