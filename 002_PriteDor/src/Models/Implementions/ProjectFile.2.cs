@@ -67,7 +67,11 @@ namespace PriteDor.Models.Implementions
             get
             {
                 if (decoderInternal == null && !IsInitDecoder)
+                {
                     AsyncHelpers.RunSync(InitDecoder);
+                    // A freshly built decoder holds just the project: nothing waits to be stored.
+                    decoderInternal.StoreChangesState = true;
+                }
                 return decoderInternal;
             }
         }
