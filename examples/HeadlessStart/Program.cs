@@ -50,6 +50,8 @@ namespace HeadlessStart
             DependencyService.Register<BrilaTor.Models.Cars.SolderaMeasureCar.IMeasureCarConnectionHandler, SerialMeasureCarDiscover>();
             DependencyService.Register<BrilaTor.Files.ILocomotiveProgrammingFileManager, PriteDor.WPF.DependencyImplementation.LocomotiveProgrammingFileManager>();
             DependencyService.Register<PriteDor.Interfaces.Common.IPrint, ConsolePrint>();
+            DependencyService.Register<BrilaTor.Interfaces.IAudioRecording, ConsoleAudioRecording>();
+            DependencyService.Register<PriteDor.Interfaces.Common.IAudioPlayback, ConsoleAudioPlayback>();
             Console.WriteLine("Program data: " + BrilaTor.Models.App.ProgramDataPath);
             Console.WriteLine("Product server: " + BrilaTor.Models.App.GetSetting("ProductServerAddress"));
             OnMain(() =>
