@@ -15,7 +15,12 @@ namespace Devices
                 if (nameAndPort[0] == "SmartBox" || nameAndPort[0] == "ECoS2") Console.WriteLine(nameAndPort[0] + " on " + new EsuPlatform2.EsuPlatform2Device(nameAndPort[0]).Start(port).Address);
                 if (nameAndPort[0] == "ProgrammerBoard") Console.WriteLine("ProgrammerBoard on " + new ProgrammerBoard.ProgrammerBoardDevice().Start(port).Address);
                 if (nameAndPort[0] == "NetworkDeviceConnector") Console.WriteLine("NetworkDeviceConnector on " + new NetworkDeviceConnector.NetworkDeviceConnectorDevice("NetworkDeviceConnector", System.IO.File.ReadAllBytes(System.IO.Path.Combine(AppContext.BaseDirectory, "NetworkDeviceConnector", "picture.png"))).Start(port).Address);
-                if (nameAndPort[0] == "SmartProgrammer") Console.WriteLine("SmartProgrammer on " + new SmartProgrammer.SmartProgrammerDevice(port).Start().Address);
+                if (nameAndPort[0] == "SmartProgrammer")
+                {
+                    var smartProgrammer = new SmartProgrammer.SmartProgrammerDevice(port);
+                    smartProgrammer.Reported += state => Console.WriteLine("SmartProgrammer: " + state);
+                    Console.WriteLine("SmartProgrammer on " + smartProgrammer.Start().Address);
+                }
                 if (nameAndPort[0] == "MeasureCar") Console.WriteLine("MeasureCar (300 mm/s) on " + new MeasureCar.MeasureCarDevice(300).PortName);
                 if (nameAndPort[0] == "BatchTester") Console.WriteLine("BatchTester (4 slots) on " + new BatchTester.BatchTesterDevice(4).PortName);
             }

@@ -13,7 +13,7 @@ using System.Threading.Tasks;
 
 namespace Devices.SmartProgrammer
 {
-    public class SmartProgrammerDevice
+    public partial class SmartProgrammerDevice
     {
         // Power modes, as the station numbers them.
         public const int ModeOff = 0, ModeProgMain = 1, ModeRailOperation = 2, ModeProgTrack = 3, ModeRailProgBoost = 4, ModePowerOff = 5, ModeSusiExtCommand = 6, ModeUpdateOverTrackV2 = 7;
@@ -138,6 +138,7 @@ namespace Devices.SmartProgrammer
                         lock (sync)
                         {
                             reply = Handle(line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+                            Report(line, reply);
                         }
 
                         await writer.WriteLineAsync(reply);
@@ -170,9 +171,13 @@ namespace Devices.SmartProgrammer
                     case "POM":
                     case "XPOM":
                         return OperationsMode(request);
+                    case "FUNCTION" when Mode == ModeSusiExtCommand:
+                        return SusiFunction(request);
                     case "DRIVE":
                     case "FUNCTION":
                         return Drive(request);
+                    case "TESTER":
+                        return Tester();
                     case "ACCESSORY":
                         if (!IsMainTrackOn)
                         {

@@ -31,6 +31,22 @@ namespace PriteDor.Interfaces.CommandStation
     public interface ITester
     {
         bool IsTesterEnabled { get; set; }
+
+        /// <summary>
+        /// Power on the tester's NEM651 socket.
+        /// </summary>
+        bool IsTesterNem651Enabled { get; set; }
+
+        /// <summary>
+        /// What the tester last measured on the decoder in it: the motor's revolutions per second,
+        /// then the PWM (%) of AUX0 front, AUX0 rear and AUX1 to AUX8; null before the first reading.
+        /// </summary>
+        byte[] TesterOutputs { get; }
+
+        /// <summary>
+        /// Measures again; TesterOutputs then holds the new values (PropertyChanged names it).
+        /// </summary>
+        Task ReadTesterOutputs();
     }
 
     /// <summary>
@@ -41,10 +57,11 @@ namespace PriteDor.Interfaces.CommandStation
     }
 
     /// <summary>
-    /// Marks a station with an analog track output.
+    /// A station with an analog track output.
     /// </summary>
     public interface IAnalogTrack
     {
+        bool IsAnalogTrackEnabled { get; set; }
     }
 
     /// <summary>

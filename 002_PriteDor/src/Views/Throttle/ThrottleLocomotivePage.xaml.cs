@@ -5,8 +5,6 @@ using BrilaTor.Translation;
 using PriteDor.Controls;
 using PriteDor.ViewModels;
 using PriteDor.ViewModels.Throttle;
-using PriteDor.Views.Configuration;
-using Plugin.SimpleAudioPlayer;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,0 +1,116 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using BrilaTor.Models.DataStore;
+using Devices.SmartProgrammer;
+using PriteDor.Controls;
+using PriteDor.Views.Throttle;
+using Xamarin.Forms;
+using Xunit;
+using SmartProgrammer = PriteDor.Models.Implementions.SolderaSmartProgrammer;
+using Station = BrilaTor.Models.CommandStations.SolderaSmartProgrammer.SolderaSmartProgrammer;
+
+namespace PriteDor.Tests.Throttle
+{
+    /// <summary>
+    /// The throttle pages on the headless platform, driving the SmartProgrammer stand-in through
+    /// the programmer's model, with the product database filled from the product-server stand-in.
+    /// </summary>
+    [Collection("ProgramData")]
+    public class ThrottleTests : IAsyncLifetime
+    {
+        private readonly ProductServer.Server server = new ProductServer.Server();
+        private readonly SmartProgrammerDevice device = new SmartProgrammerDevice().Start();
+        private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        private readonly string formerFolder = BrilaTor.Models.App.ProgramDataPath;
+        private SmartProgrammer programmer;
+
+        public async Task InitializeAsync()
+        {
+            Forms.Init();
+            BrilaTor.Models.App.ProgramDataPath = folder;
+            server.Start();
+            BrilaTor.Models.App.SetSetting("ProductServerAddress", server.Address);
+            Assert.True(await ProductDatabase.Update());
+            programmer = new SmartProgrammer(new Station(device.Address));
+            Assert.True(await programmer.Connect());
+        }
+
+        public async Task DisposeAsync()
+        {
+            await programmer.Disconnect();
+            device.Stop();
+            server.Stop();
+            BrilaTor.Models.App.ProgramDataPath = formerFolder;
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public async Task LocomotiveIsDetectedAndDrivenWithItsFunctions()
+        {
+            var page = await OnMain(() => new ThrottleLocomotivePage(programmer));
+            await Appear(page);
+            var vm = page.ViewModel;
+
+            // No loco chosen: the speed is not sent and stays 0.
+            vm.Speed = 30;
+            Assert.Equal(0, vm.Speed);
+            Assert.Empty(device.Driven);
+
+            vm.DetectLocoAddressCommand.Execute(null);
+            await Until(() => !vm.CarAddressHasChanged && vm.DecoderName != string.Empty, 20);
+            Assert.Equal("3", vm.CarAddress);
+            Assert.Equal("SmartDecoder XP 5.1 PluX22", vm.DecoderName);
+            Assert.Equal(32, vm.Functions.Count);
+
+            vm.ToogleTrackPowerState.Execute(null);
+            Assert.True(vm.TrackPowerState);
+            await OnMain(() => Views<Slider>(page).Single().Value = 40);
+            vm.ToggleDirectionCommand.Execute(null);
+            Switch(vm.Functions[0]).IsToggled = true;
+            Switch(vm.Functions[2]).IsToggled = true;
+            await Until(() => device.Driven[3].Functions.Count == 2);
+            Assert.Equal((40, false), (device.Driven[3].Step, device.Driven[3].Forward));
+            Assert.Equal(new[] { 0, 2 }, device.Driven[3].Functions.OrderBy(f => f));
+            Assert.Equal(40, vm.Speed);
+        }
+
+        private static System.Collections.Generic.IEnumerable<T> Views<T>(Element element) =>
+            ((IElementController)element).LogicalChildren.SelectMany(child => child is T view ? new[] { view } : Views<T>(child));
+
+        private static Switch Switch(FunctionButtonControl control) => control.Children.OfType<Switch>().Single();
+
+        private static Task Appear(Page page) => OnMain(() => { ((IPageController)page).SendAppearing(); return true; });
+
+        private static Task<T> OnMain<T>(Func<T> action)
+        {
+            var result = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
+            Device.BeginInvokeOnMainThread(() =>
+            {
+                try
+                {
+                    result.SetResult(action());
+                }
+                catch (Exception e)
+                {
+                    result.SetException(e);
+                }
+            });
+            return result.Task;
+        }
+
+        private static async Task Until(Func<bool> condition, int seconds = 10)
+        {
+            for (int i = 0; i < seconds * 20; i++)
+            {
+                if (await OnMain(condition))
+                {
+                    return;
+                }
+                await Task.Delay(50);
+            }
+            throw new TimeoutException();
+        }
+    }
+}
