@@ -76,6 +76,40 @@ namespace PriteDor.Tests.Throttle
             Assert.Equal(40, vm.Speed);
         }
 
+        [Fact]
+        public async Task AnalogPageSwitchesTheAnalogTrackAndTheTestersNem651Power()
+        {
+            PriteDor.ViewModels.MasterViewModel.OpenObject = programmer;
+            var page = await OnMain(() => new ThrottleAnalogPage());
+            await Appear(page);
+            Assert.Equal(SmartProgrammerDevice.ModeProgMain, device.Mode);
+
+            await Click(page.ToolbarItemTrackPowerState);
+            await Click(page.ToolbarItemNem651PowerState);
+            Assert.Equal(("1", "1"), (device.Configuration["IsAnalogTrackEnabled"], device.Configuration["IsTesterNem651Enabled"]));
+            await Until(() => Views<Label>(page).Count(label => label.Text == "True") == 2);
+            await Click(page.ToolbarItemTrackPowerState);
+            Assert.Equal("0", device.Configuration["IsAnalogTrackEnabled"]);
+        }
+
+        [Fact]
+        public async Task SusiPagePowersTheModuleFromTheChosenDeviceAndSwitchesItsFunctions()
+        {
+            PriteDor.ViewModels.MasterViewModel.OpenObject = programmer;
+            var page = await OnMain(() => new ThrottleSusiPage());
+            await Appear(page);
+            Assert.Equal(new[] { "SUSI SmartProgrammer", "SUSI SmartTester" }, page.ToolbarItemsSusiPowerState.Values.Select(item => item.Text));
+
+            await Click(page.ToolbarItemsSusiPowerState.Values.Last());
+            Assert.Equal((SmartProgrammerDevice.ModeSusiExtCommand, 1), (device.Mode, device.SusiDevice));
+            Switch(page.ViewModel.Functions[1]).IsToggled = true;
+            await Until(() => device.SusiFunctions.Contains(1));
+            await Click(page.ToolbarItemsSusiPowerState.Values.First());
+            Assert.Equal(SmartProgrammerDevice.ModeOff, device.Mode);
+        }
+
+        private static Task Click(ToolbarItem item) => OnMain(() => { ((IMenuItemController)item).Activate(); return true; });
+
         private static System.Collections.Generic.IEnumerable<T> Views<T>(Element element) =>
             ((IElementController)element).LogicalChildren.SelectMany(child => child is T view ? new[] { view } : Views<T>(child));
 

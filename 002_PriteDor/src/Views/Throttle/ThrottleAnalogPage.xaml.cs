@@ -1,12 +1,10 @@
 using BrilaTor.Enums;
 using BrilaTor.Files;
 using BrilaTor.Models;
-using BrilaTor.Models.CommandStations.SolderaSmartProgrammer;
+using PriteDor.Models.Implementions;
 using BrilaTor.Translation;
 using PriteDor.ViewModels;
 using PriteDor.ViewModels.Throttle;
-using Plugin.SimpleAudioPlayer;
-using Rg.Plugins.Popup.Services;
 using System;
 using System.ComponentModel;
 using System.Threading.Tasks;

@@ -5,7 +5,6 @@ using BrilaTor.Translation;
 using PriteDor.Controls;
 using PriteDor.ViewModels;
 using PriteDor.ViewModels.Throttle;
-using PriteDor.Views.Configuration;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -34,6 +33,7 @@ namespace PriteDor.Views.Throttle {
             ViewModel.IsLoaded = true;
 
             // Load function keys
+            WrapLayoutFunctions.Children.Clear();
             foreach (FunctionButtonControl functionButtonControl in ViewModel.Functions) {
                 WrapLayoutFunctions.Children.Add(functionButtonControl);
             }
