@@ -114,8 +114,12 @@ namespace PriteDor.ViewModels.Throttle
         {
             if (car == null)
                 return;
-            // TODO hub
-            await Task.CompletedTask;
+            car.Decoder.AutomaticReadConfigurationVariable = true;
+            BaseDecoder decoder = car.Decoder is LibraryDecoders.SolderaSmartDecoder4_1Sound sound ? new SolderaSmartDecoder4_1Sound(sound)
+                : car.Decoder is LibraryDecoders.SolderaSmartDecoder4_1 decoder4_1 ? new SolderaSmartDecoder4_1(decoder4_1)
+                : car.Decoder is LibraryDecoders.SolderaSmartDecoderXP5_1 decoderXP5_1 ? new SolderaSmartDecoderXP5_1(decoderXP5_1)
+                : (BaseDecoder)new DefaultDecoder(car.Decoder);
+            await Application.Current.MainPage.Navigation.PushAsync(new Views.MainPage(decoder));
         }
 
         /// <summary>
