@@ -11,6 +11,7 @@ namespace PriteDor.Interfaces.CommandStation
     public interface IManagedCars
     {
         IManagedCar[] GetManagedCars();
+        IManagedCar AddManagedCar(string name, ushort address);
         void RemoveManagedCar(IManagedCar car);
     }
 
@@ -55,6 +56,8 @@ namespace PriteDor.Interfaces.CommandStation
 
     public interface IManagedAccessories
     {
+        IManagedAccessory[] GetManagedAccessories();
+        IManagedAccessory AddManagedAccessory(ushort address);
         void RemoveManagedAccessory(IManagedAccessory accessory);
     }
 

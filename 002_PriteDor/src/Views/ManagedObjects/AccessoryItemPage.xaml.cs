@@ -1,5 +1,4 @@
 using System;
-using PriteDor.Interfaces.Block;
 using PriteDor.ViewModels;
 using PriteDor.ViewModels.ManagedObjects;
 using Xamarin.Forms;
