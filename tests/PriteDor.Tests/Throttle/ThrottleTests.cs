@@ -108,6 +108,46 @@ namespace PriteDor.Tests.Throttle
             Assert.Equal(SmartProgrammerDevice.ModeOff, device.Mode);
         }
 
+        [Fact]
+        public async Task CarsPageDrivesTheChosenStoredCarWithItsFunctions()
+        {
+            device.Stored["car"] = new System.Collections.Generic.Dictionary<string, string>
+            {
+                { "c1", "{\"Name\":\"BR 01\",\"Address\":3,\"Functions\":[{\"IsActive\":true},{\"IsActive\":false},{\"IsActive\":true}]}" },
+            };
+            PriteDor.ViewModels.MasterViewModel.OpenObject = programmer;
+            var page = await OnMain(() => new ThrottleCarsPage());
+            await Appear(page);
+            Assert.False(page.ViewModel.HasCurrentCar);
+
+            await OnMain(() => { ((IButtonController)Views<Button>(page).Single(button => button.Text == "BR 01")).SendClicked(); return true; });
+            Assert.Equal("BR 01", page.ViewModel.CurrentCar.Name);
+            Assert.Equal(new[] { "F0", "F2" }, Views<FunctionButtonControl>(page).Select(f => f.Children.OfType<Label>().Single().Text));
+            page.ViewModel.ToogleTrackPowerState.Execute(null);
+            await OnMain(() => Views<Slider>(page).Single().Value = 20);
+            Switch(Views<FunctionButtonControl>(page).Last()).IsToggled = true;
+            await Until(() => device.Driven[3].Functions.Contains(2));
+            Assert.Equal(20, device.Driven[3].Step);
+            Assert.Contains(Views<Label>(page), label => label.Text == "20");
+        }
+
+        [Fact]
+        public async Task SignalTowerSwitchesAStoredAccessoryAndOpensIt()
+        {
+            programmer.AddManagedAccessory(5);
+            PriteDor.ViewModels.MasterViewModel.OpenObject = programmer;
+            var app = await OnMain(() => new App());
+            app.MainPage.IsPlatformEnabled = true;
+            var page = await OnMain(() => new SignalTowerPage());
+            await await OnMain(() => app.MainPage.Navigation.PushAsync(page));
+            await Appear(page);
+            page.ViewModel.ToogleTrackPowerState.Execute(null);
+
+            await OnMain(() => { ((IButtonController)Views<Button>(page).Single(button => button.Text == "5")).SendClicked(); return true; });
+            Assert.Equal(1, device.Accessories[5]);
+            await Until(() => ((NavigationPage)app.MainPage).CurrentPage is PriteDor.Views.ManagedObjects.AccessoryItemPage);
+        }
+
         private static Task Click(ToolbarItem item) => OnMain(() => { ((IMenuItemController)item).Activate(); return true; });
 
         private static System.Collections.Generic.IEnumerable<T> Views<T>(Element element) =>

@@ -1,4 +1,3 @@
-using BrilaTor.Controller.Notification;
 using BrilaTor.Files;
 using BrilaTor.Models;
 using BrilaTor.Models.Abstracts;
@@ -121,8 +120,9 @@ namespace PriteDor.Views.Throttle
             Button button = new Button()
             {
                 BackgroundColor = Color.Transparent,
+                Text = accessory.Caption,
                 WidthRequest = 50, HeightRequest = 50,
-                ImageSource = (ManagedSoldera.GetManagedSoldera()?.AppTheme == ManagedSoldera.eAppTheme.Light) ?
+                ImageSource = (Application.Current.RequestedTheme == OSAppTheme.Light) ?
                             MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.MapsAndTransportation, accessory.Iconname) :
                             MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.MapsAndTransportation, accessory.Iconname, BrilaTor.Enums.eIconColor.white),
             };

@@ -5,7 +5,6 @@ using BrilaTor.Translation;
 using PriteDor.Controls;
 using PriteDor.ViewModels;
 using PriteDor.ViewModels.Throttle;
-using PriteDor.Views.Configuration;
 using System;
 using System.Collections.Specialized;
 using System.ComponentModel;

@@ -1,0 +1,95 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows.Input;
+using BrilaTor.Models.Cars;
+using PriteDor.Controls;
+using PriteDor.Interfaces.CommandStation;
+using Xamarin.Forms;
+
+namespace PriteDor.ViewModels.Throttle
+{
+    /// <summary>
+    /// The cars stored in the station: one is chosen and driven, with its speed and the functions
+    /// set up for it.
+    /// </summary>
+    public class ThrottleCarsViewModel : ThrottleBaseViewModel
+    {
+        private CarButtonViewModel currentCar;
+
+        public ThrottleCarsViewModel() : base(MasterViewModel.OpenObject)
+        {
+            EditCurrentCarDecoderCommand = new Command(async () => await EditDecoder(CurrentCar?.Car.Locomotive));
+            AddLocomotiveCommand = new Command(() => { });
+        }
+
+        public ObservableCollection<CarButtonViewModel> Cars { get; } = new ObservableCollection<CarButtonViewModel>();
+
+        public CarButtonViewModel CurrentCar
+        {
+            get => currentCar;
+            set
+            {
+                SetProperty(ref currentCar, value);
+                OnPropertyChanged(nameof(HasCurrentCar));
+            }
+        }
+
+        public bool HasCurrentCar => CurrentCar != null;
+
+        public ICommand EditCurrentCarDecoderCommand { get; }
+
+        public ICommand AddLocomotiveCommand { get; }
+
+        /// <summary>
+        /// Each time the page shows, cars stored meanwhile join the list and deleted ones leave it.
+        /// </summary>
+        public override bool IsLoaded
+        {
+            get => base.IsLoaded;
+            set
+            {
+                if (value)
+                {
+                    IManagedCar[] stored = ((IManagedCars)CurrentObject).GetManagedCars();
+                    foreach (CarButtonViewModel car in Cars.Where(car => !stored.Contains(car.Car)).ToArray())
+                        Cars.Remove(car);
+                    foreach (IManagedCar car in stored.Where(car => Cars.All(shown => shown.Car != car)))
+                        Cars.Add(new CarButtonViewModel(this, car));
+                }
+                base.IsLoaded = value;
+            }
+        }
+
+        public class CarButtonViewModel : BaseViewModel
+        {
+            public CarButtonViewModel(ThrottleCarsViewModel throttle, IManagedCar car)
+            {
+                Car = car;
+                Functions = CreateFunctions(car.Locomotive, car.Functions.Where(key => key.IsActive).Select(key => key.Index));
+                SelectCommand = new Command(() => throttle.CurrentCar = this);
+            }
+
+            public IManagedCar Car { get; }
+
+            public string Name => Car.Name;
+
+            public List<FunctionButtonControl> Functions { get; }
+
+            public double SpeedMaximum => 126;
+
+            public double Speed
+            {
+                get => ((Locomotive)Car.Locomotive).Speed.Step;
+                set
+                {
+                    var locomotive = (Locomotive)Car.Locomotive;
+                    locomotive.Speed = new Speed((byte)value, locomotive.Speed.Direction);
+                    OnPropertyChanged();
+                }
+            }
+
+            public ICommand SelectCommand { get; }
+        }
+    }
+}
