@@ -46,6 +46,7 @@ namespace HeadlessStart
             Forms.Init();
             DependencyService.Register<BrilaTor.Interfaces.IPlatformSpecificCode, PriteDor.WPF.DependencyImplementation.PlatformSpecificCode>();
             DependencyService.Register<BrilaTor.Interfaces.IFileAccess, ConsoleFileAccess>();
+            DependencyService.Register<PriteDor.Interfaces.Common.IClipboard, ConsoleClipboard>();
             DependencyService.Register<BrilaTor.Interfaces.ILogger, PriteDor.WPF.Models.Logger>();
             DependencyService.Register<BrilaTor.Models.Cars.SolderaMeasureCar.IMeasureCarConnectionHandler, SerialMeasureCarDiscover>();
             DependencyService.Register<BrilaTor.Files.ILocomotiveProgrammingFileManager, PriteDor.WPF.DependencyImplementation.LocomotiveProgrammingFileManager>();

@@ -28,6 +28,14 @@ namespace PriteDor.Models
             // functionmapping
             // sound
             // throttle
+            new MenuEntry("throttle", "menu.throttleLocomotive", typeof(Views.Throttle.ThrottleLocomotivePage), typeof(Interfaces.CommandStation.ICommandStation)),
+            new MenuEntry("throttle", "menu.throttleCars", typeof(Views.Throttle.ThrottleCarsPage), typeof(Interfaces.CommandStation.IManagedCars)),
+            new MenuEntry("throttle", "menu.throttleAnalog", typeof(Views.Throttle.ThrottleAnalogPage), typeof(Interfaces.CommandStation.IAnalogTrack)),
+            new MenuEntry("throttle", "menu.throttleSusi", typeof(Views.Throttle.ThrottleSusiPage), typeof(Implementions.SolderaSmartProgrammer)),
+            new MenuEntry("throttle", "menu.signalTower", typeof(Views.Throttle.SignalTowerPage), typeof(Interfaces.CommandStation.IManagedAccessories)),
+            new MenuEntry("throttle", "menu.tester", typeof(Views.Throttle.TesterPage), typeof(Interfaces.CommandStation.ITester)),
+            new MenuEntry("throttle", "menu.decoderdetails", typeof(Views.Throttle.DecoderdetailsPage), typeof(Interfaces.CommandStation.IDecoderDetails)),
+            new MenuEntry("throttle", "menu.simulation", typeof(Views.Throttle.SimulationPage), typeof(Interfaces.Project.ISimulation)),
             // managedobjects
             // automaticmode
             // common

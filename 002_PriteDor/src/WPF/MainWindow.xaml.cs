@@ -29,6 +29,7 @@ namespace PriteDor.WPF
             DependencyService.Register<BrilaTor.Models.Cars.SolderaMeasureCar.IMeasureCarConnectionHandler, DependencyImplementation.SolderaSmartMeasureCarDiscoverOverUsb>();
             DependencyService.Register<BrilaTor.Models.CommandStations.SolderaBatchTester.ISolderaBatchTesterDiscover, DependencyImplementation.SolderaBatchTesterDiscoverOverUsb>();
             DependencyService.Register<BrilaTor.Files.ILocomotiveProgrammingFileManager, DependencyImplementation.LocomotiveProgrammingFileManager>();
+            DependencyService.Register<PriteDor.Interfaces.Common.IClipboard, DependencyImplementation.Clipboard>();
 
             LoadApplication(new PriteDor.App());
         }

@@ -1,8 +1,13 @@
+using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Input;
+using BrilaTor.Enums;
+using BrilaTor.Files;
 using BrilaTor.Models.Cars;
+using BrilaTor.Models.Decoders;
 using PriteDor.Controls;
 using PriteDor.Interfaces.CommandStation;
 using Xamarin.Forms;
@@ -90,6 +95,66 @@ namespace PriteDor.ViewModels.Throttle
             }
 
             public ICommand SelectCommand { get; }
+        }
+
+        /// <summary>
+        /// A tile of one output: its name and the PWM measured on it by the tester, or simulated.
+        /// </summary>
+        public class CarConnectorViewModel : BaseViewModel
+        {
+            private static readonly eConnectorPhysical[] testerOutputs =
+            {
+                eConnectorPhysical.AUX0_FRONT, eConnectorPhysical.AUX0_REAR, eConnectorPhysical.AUX1, eConnectorPhysical.AUX2, eConnectorPhysical.AUX3,
+                eConnectorPhysical.AUX4, eConnectorPhysical.AUX5, eConnectorPhysical.AUX6, eConnectorPhysical.AUX7, eConnectorPhysical.AUX8,
+            };
+
+            private byte pwm;
+
+            public CarConnectorViewModel(eConnectorName name)
+            {
+                Name = name;
+            }
+
+            /// <summary>
+            /// Follows what the tester measures on this output.
+            /// </summary>
+            public CarConnectorViewModel(Connector connector, ITester tester) : this(connector.Name)
+            {
+                int output = Array.IndexOf(testerOutputs, connector.Name);
+                if (tester is INotifyPropertyChanged station && output >= 0)
+                {
+                    station.PropertyChanged += (sender, e) =>
+                    {
+                        if (e.PropertyName == nameof(ITester.TesterOutputs) && tester.TesterOutputs != null)
+                            Pwm = tester.TesterOutputs[output + 1];
+                    };
+                }
+            }
+
+            public eConnectorName Name { get; }
+
+            public string Title => Name.ToString();
+
+            public byte Pwm
+            {
+                get => pwm;
+                set
+                {
+                    if (!SetProperty(ref pwm, value))
+                        return;
+                    OnPropertyChanged(nameof(PwmText));
+                    OnPropertyChanged(nameof(TextColor));
+                    OnPropertyChanged(nameof(BackgroundColor));
+                }
+            }
+
+            public string PwmText => Pwm + " %";
+
+            public Color TextColor => Pwm > 0 ? Color.Black : Color.Gray;
+
+            public Color BackgroundColor => Pwm > 0 ? Color.Yellow : Color.WhiteSmoke;
+
+            public string Image => MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.action, "lightbulb_outline");
         }
     }
 }

@@ -78,6 +78,7 @@ namespace PriteDor.ViewModels.Throttle
             {
                 car = value;
                 carAddress = car?.Decoder.Address.ToString() ?? string.Empty;
+                CarAddressHasChanged = true;
                 Functions = CreateFunctions(car);
                 OnPropertyChanged(nameof(CarAddress));
                 OnPropertyChanged(nameof(Functions));

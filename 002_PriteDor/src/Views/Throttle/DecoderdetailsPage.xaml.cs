@@ -1,7 +1,6 @@
 using BrilaTor.EventArgs;
 using BrilaTor.Models;
 using BrilaTor.Models.Abstracts;
-using BrilaTor.Models.Relational;
 using BrilaTor.Translation;
 using PriteDor.Models.Implementions;
 using PriteDor.ViewModels;

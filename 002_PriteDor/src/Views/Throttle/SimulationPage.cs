@@ -1,8 +1,6 @@
 using BrilaTor.Translation;
-using PriteDor.Views.Locomotives;
 using Xamarin.Forms;
 using PriteDor.Controls;
-using PriteDor.Helper;
 using PriteDor.Interfaces.Project;
 using PriteDor.Layouts;
 using PriteDor.ViewModels.Throttle;
