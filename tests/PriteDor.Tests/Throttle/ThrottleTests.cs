@@ -7,6 +7,7 @@ using Devices.SmartProgrammer;
 using PriteDor.Controls;
 using PriteDor.Views.Throttle;
 using Xamarin.Forms;
+using Xamarin.Forms.Internals;
 using Xunit;
 using SmartProgrammer = PriteDor.Models.Implementions.SolderaSmartProgrammer;
 using Station = BrilaTor.Models.CommandStations.SolderaSmartProgrammer.SolderaSmartProgrammer;
@@ -146,6 +147,115 @@ namespace PriteDor.Tests.Throttle
             await OnMain(() => { ((IButtonController)Views<Button>(page).Single(button => button.Text == "5")).SendClicked(); return true; });
             Assert.Equal(1, device.Accessories[5]);
             await Until(() => ((NavigationPage)app.MainPage).CurrentPage is PriteDor.Views.ManagedObjects.AccessoryItemPage);
+        }
+
+        [Fact]
+        public async Task ShortCircuitShowsItsDialogAndTheTrackIsOff()
+        {
+            string alert = null;
+            MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (sender, args) => alert = args.Title);
+            try
+            {
+                var app = await OnMain(() => new App());
+                app.MainPage.IsPlatformEnabled = true;
+                var page = await OnMain(() => new ThrottleLocomotivePage(programmer));
+                await Appear(page);
+                page.ViewModel.ToogleTrackPowerState.Execute(null);
+                Assert.Equal(SmartProgrammerDevice.ModeRailOperation, device.Mode);
+
+                device.ShortCircuit();
+                await Until(() => alert == "Short circuit");
+                Assert.False(page.ViewModel.TrackPowerState);
+            }
+            finally
+            {
+                MessagingCenter.Unsubscribe<Page, AlertArguments>(this, Page.AlertSignalName);
+            }
+        }
+
+        [Fact]
+        public async Task TesterShowsTheOutputsAndTheMotorOfTheDrivenCar()
+        {
+            device.Stored["car"] = new System.Collections.Generic.Dictionary<string, string> { { "c1", "{\"Name\":\"BR 01\",\"Address\":3}" } };
+            await OnMain(() => new App());
+            var page = await OnMain(() => new TesterPage(programmer));
+            await Appear(page);
+            var vm = page.ViewModel;
+            await OnMain(() => Views<Picker>(page).Single().SelectedIndex = 0);
+            Assert.Equal("3", vm.CarAddress);
+            await Click(page.ToolbarItemDetect);
+            await Until(() => vm.DecoderName != string.Empty, 20);
+
+            await Click(page.ToolbarItemTrackPowerState);
+            Assert.Equal("1", device.Configuration["IsTesterEnabled"]);
+            await OnMain(() => Views<Slider>(page).Single().Value = 40);
+            Switch(vm.Functions[0]).IsToggled = true;
+            Switch(vm.Functions[1]).IsToggled = true;
+            var tiles = await OnMain(() => Views<Grid>(page).Select(grid => grid.BindingContext).OfType<PriteDor.ViewModels.Throttle.ThrottleCarsViewModel.CarConnectorViewModel>().Distinct().ToList());
+            Assert.Equal(new[] { "AUX0_FRONT", "AUX0_REAR", "AUX1", "AUX2", "AUX3", "AUX4", "AUX5", "AUX6", "AUX7" }, tiles.Select(tile => tile.Title));
+            await Until(() => vm.CurrentSpeedRpm == "20 U/s" && tiles[2].PwmText == "100 %");
+            Assert.Equal(new byte[] { 100, 0, 100, 0, 0, 0, 0, 0, 0 }, tiles.Select(tile => tile.Pwm));
+        }
+
+        [Fact]
+        public async Task SimulationOutputsFollowTheFunctionKeysThroughTheMappings()
+        {
+            var project = new PriteDor.Models.Implementions.ProjectFile(new BrilaTor.Files.LocomotiveProgrammingFile
+            {
+                DecoderType = BrilaTor.Enums.eDecoderModel.SolderaSmartDecoder4_1, ConnectorPlug = BrilaTor.Enums.eConnectorPlug._8_Pin_Quick_Dismantling,
+            });
+            var light = project.AddFunctionKey(0);
+            var horn = project.AddFunctionKey(1);
+            var forward = project.AddFunctionMapping();
+            forward.Ons.Add(light);
+            forward.OutsPhysical.Add(BrilaTor.Enums.eConnectorPhysical.AUX1);
+            var backward = project.AddFunctionMapping();
+            backward.Ons.Add(light);
+            backward.OutsPhysical.Add(BrilaTor.Enums.eConnectorPhysical.AUX2);
+            backward.Direction = BrilaTor.Enums.eDirections.Backward;
+            var both = project.AddFunctionMapping();
+            both.Ons.Add(light);
+            both.Ons.Add(horn);
+            both.OutsPhysical.Add(BrilaTor.Enums.eConnectorPhysical.AUX0_REAR);
+
+            await OnMain(() => new App());
+            var page = await OnMain(() => new SimulationPage(project));
+            await Appear(page);
+            var outputs = page.ViewModel.Connectors;
+            Assert.All(outputs, output => Assert.Equal(0, output.Pwm));
+            Switch(page.ViewModel.Functions[0]).IsToggled = true;
+            Assert.Equal(new[] { "AUX1" }, outputs.Where(output => output.Pwm == 100).Select(output => output.Title));
+            Switch(page.ViewModel.Functions[1]).IsToggled = true;
+            Assert.Equal(new[] { "AUX0_REAR", "AUX1" }, outputs.Where(output => output.Pwm == 100).Select(output => output.Title).OrderBy(t => t));
+            await Until(() => Views<Label>(page).Count(label => label.Text == "100 %") == 2);
+            Switch(page.ViewModel.Functions[0]).IsToggled = false;
+            Assert.All(outputs, output => Assert.Equal(0, output.Pwm));
+        }
+
+        private class Clipboard : PriteDor.Interfaces.Common.IClipboard
+        {
+            public static string Text;
+
+            public void SetText(string text) => Text = text;
+        }
+
+        [Fact]
+        public async Task DecoderDetailsAreReadOnTheTrackAndCopied()
+        {
+            DependencyService.Register<PriteDor.Interfaces.Common.IClipboard, Clipboard>();
+            PriteDor.ViewModels.MasterViewModel.OpenObject = programmer;
+            var page = await OnMain(() => new DecoderdetailsPage());
+            await Appear(page);
+            Assert.Equal(SmartProgrammerDevice.ModeRailOperation, device.Mode);
+            var toolbar = PriteDor.ViewModels.ToolbarItemsViewModel.GetInstance().ToolbarItems;
+            Assert.Equal(new[] { page.ToolbarItemRead, page.ToolbarItemEdit }, toolbar);
+
+            await Click(page.ToolbarItemRead);
+            await Until(() => toolbar.Contains(page.ToolbarItemCopy), 20);
+            Assert.Contains(Views<Label>(page), label => label.Text == "Address: 3");
+            Assert.Equal("SmartDecoder XP 5.1 PluX22", page.ViewModel.DecoderDetail.Product);
+            await Click(page.ToolbarItemCopy);
+            Assert.StartsWith("SmartDecoder XP 5.1 PluX22\n3\n", Clipboard.Text);
         }
 
         private static Task Click(ToolbarItem item) => OnMain(() => { ((IMenuItemController)item).Activate(); return true; });
