@@ -1,23 +1,15 @@
-using System.Collections.Generic;
 using System.Threading.Tasks;
 
 namespace PriteDor.Models.Implementions
 {
     /// <summary>
-    /// What the throttle pages drive besides the track: the tester, the analog output and the SUSI
-    /// power device.
+    /// What the throttle pages drive besides the track: the tester and the analog output.
     /// </summary>
     public partial class SolderaSmartProgrammer
     {
         public bool IsTesterNem651Enabled { get => GetFlag(); set => SetConfiguration(nameof(IsTesterNem651Enabled), value); }
 
         public bool IsAnalogTrackEnabled { get => GetFlag(); set => SetConfiguration(nameof(IsAnalogTrackEnabled), value); }
-
-        /// <summary>
-        /// The device that powers the SUSI module (an eSolderaSmartProgrammerSusiPowerDevice) and
-        /// its name; null until one is chosen.
-        /// </summary>
-        public KeyValuePair<object, string>? SusiSelectedDevice { get; set; }
 
         public byte[] TesterOutputs { get; private set; }
 

@@ -24,19 +24,7 @@ namespace PriteDor.ViewModels.Throttle
                 Susi.SusiSelectedDevice = SusiDevices[0];
             // The module takes the functions sent while it is powered.
             Functions = CreateFunctions(new Locomotive(Susi.CommandStation, "0"));
-            ToggleSusiStateCommand = new Command(() =>
-            {
-                if (IsSusiEnabled)
-                {
-                    Susi.PowerMode = (ushort)eSolderaSmartProgrammerPowerMode.Off;
-                }
-                else
-                {
-                    Susi.CommandStation.SusiDevice = (eSolderaSmartProgrammerSusiPowerDevice)Susi.SusiSelectedDevice.Value.Key;
-                    Susi.PowerMode = (ushort)eSolderaSmartProgrammerPowerMode.SusiExtCommand;
-                }
-                OnPropertyChanged(nameof(IsSusiEnabled));
-            });
+            ToggleSusiStateCommand = new Command(() => Susi.IsSusiEnabled = !Susi.IsSusiEnabled);
         }
 
         public SolderaSmartProgrammer Susi => (SolderaSmartProgrammer)CurrentObject;
@@ -48,7 +36,7 @@ namespace PriteDor.ViewModels.Throttle
 
         public List<FunctionButtonControl> Functions { get; }
 
-        public bool IsSusiEnabled => Susi.PowerMode == (ushort)eSolderaSmartProgrammerPowerMode.SusiExtCommand;
+        public bool IsSusiEnabled => Susi.IsSusiEnabled;
 
         public ICommand ToggleSusiStateCommand { get; }
 
