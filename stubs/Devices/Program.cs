@@ -8,6 +8,7 @@ namespace Devices
         /// <summary>Arguments: device names, each optionally with ":port" (else a free port).</summary>
         public static void Main(string[] args)
         {
+            SmartProgrammer.SmartProgrammerDevice smartProgrammer = null;
             foreach (string arg in args)
             {
                 string[] nameAndPort = arg.Split(':');
@@ -17,7 +18,7 @@ namespace Devices
                 if (nameAndPort[0] == "NetworkDeviceConnector") Console.WriteLine("NetworkDeviceConnector on " + new NetworkDeviceConnector.NetworkDeviceConnectorDevice("NetworkDeviceConnector", System.IO.File.ReadAllBytes(System.IO.Path.Combine(AppContext.BaseDirectory, "NetworkDeviceConnector", "picture.png"))).Start(port).Address);
                 if (nameAndPort[0] == "SmartProgrammer")
                 {
-                    var smartProgrammer = new SmartProgrammer.SmartProgrammerDevice(port);
+                    smartProgrammer = new SmartProgrammer.SmartProgrammerDevice(port);
                     smartProgrammer.Reported += state => Console.WriteLine("SmartProgrammer: " + state);
                     Console.WriteLine("SmartProgrammer on " + smartProgrammer.Start().Address);
                 }
@@ -25,8 +26,11 @@ namespace Devices
                 if (nameAndPort[0] == "BatchTester") Console.WriteLine("BatchTester (4 slots) on " + new BatchTester.BatchTesterDevice(4).PortName);
             }
 
-            Console.WriteLine("Press Enter to stop.");
-            Console.ReadLine();
+            Console.WriteLine("Press Enter to stop" + (smartProgrammer != null ? "; type short and Enter for a short circuit on the SmartProgrammer's track." : "."));
+            while (Console.ReadLine() == "short")
+            {
+                smartProgrammer?.ShortCircuit();
+            }
         }
     }
 }
