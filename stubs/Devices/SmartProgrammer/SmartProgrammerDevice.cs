@@ -93,6 +93,7 @@ namespace Devices.SmartProgrammer
                 Mode = ModeOff;
                 shortCircuitReported = false;
             }
+            Reported?.Invoke("Short circuit: power mode " + Mode);
         }
 
         private bool? shortCircuitReported;
