@@ -16,7 +16,11 @@ namespace PriteDor.Models
         public static readonly MenuEntry[] Entries =
         {
             // information
+            new MenuEntry("information", "menu.name", typeof(Views.Information.NamePage), typeof(Interfaces.Project.Protocol.IRailcom)),
+            new MenuEntry("information", "menu.address", typeof(Views.Information.AddressPage), typeof(Interfaces.Project.Protocol.IDcc)),
+            new MenuEntry("information", "menu.symbol", typeof(Views.Information.SymbolPage), typeof(Interfaces.Project.Protocol.IRailcom)),
             // commandstation
+            new MenuEntry("commandstation", "menu.writeProjectToDecoder", typeof(Views.CommandStation.WriteProjectToDecoderPage), typeof(Implementions.ProjectFile)),
             // create
             // cv
             new MenuEntry("cv", "menu.configurationVariables", typeof(Views.CV.ConfigurationVariablePage), typeof(Interfaces.CommandStation.IConfigurationVariable)),
@@ -30,9 +34,22 @@ namespace PriteDor.Models
             // intellimatic
             // solderasmartmeasurecar
             // equipment
+            new MenuEntry("equipment", "menu.equipment", typeof(Views.Equipment.EquipmentGeneralPage), typeof(Interfaces.Project.Effects.IExtendedBlinkGenerators)),
+            new MenuEntry("equipment", "menu.connector", typeof(Views.Equipment.ConnectorPage), typeof(Interfaces.Project.IConnectors), false, BrilaTor.Enums.eConnectorPhysical.None),
             // functionkeys
+            new MenuEntry("functionkeys", "menu.functionKeys", typeof(Views.FunctionKeys.FunctionKeysGeneralPage), typeof(Interfaces.Project.IFunctionKeys)),
+            new MenuEntry("functionkeys", "menu.toggleFunctionKey", typeof(Views.FunctionKeys.ToggleFunctionKeyPage), typeof(Interfaces.Project.IFunctionKeys)),
             // functionmapping
+            new MenuEntry("functionmapping", "menu.functionMapping", typeof(Views.FunctionMapping.FunctionMappingGeneralPage), typeof(Interfaces.Project.IFunctionMappings)),
             // sound
+            new MenuEntry("sound", "menu.soundGeneral", typeof(Views.Sound.SoundGeneralPage), typeof(Interfaces.Project.ISounds)),
+            new MenuEntry("sound", "menu.soundslots", typeof(Views.Sound.SoudslotPage), typeof(Interfaces.Project.ISounds)),
+            new MenuEntry("sound", "menu.soundfiles", typeof(Views.Sound.SoundfilesPage), typeof(Interfaces.Project.ISounds)),
+            new MenuEntry("sound", "menu.soundFromMicrophone", typeof(Views.Sound.CreateSoundslotFromMicrophonePage), typeof(Interfaces.Project.ISounds)),
+            new MenuEntry("sound", "menu.soundFromTemplate", typeof(Views.Sound.CreateSoundslotFromTemplatePage), typeof(Interfaces.Project.ISounds)),
+            new MenuEntry("sound", "menu.soundslotPart", typeof(Views.Sound.SoundslotPartPage), typeof(Interfaces.Project.Sound.ISoundPitch)),
+            new MenuEntry("sound", "menu.randomNoise", typeof(Views.Sound.RandomNoisePage), typeof(Interfaces.Project.Sound.ISoundRandomizer)),
+            new MenuEntry("sound", "menu.soundLoadControl", typeof(Views.Sound.SoundLoadControlPage), typeof(Interfaces.Project.Sound.ILoadControl)),
             // throttle
             new MenuEntry("throttle", "menu.throttleLocomotive", typeof(Views.Throttle.ThrottleLocomotivePage), typeof(Interfaces.CommandStation.ICommandStation)),
             new MenuEntry("throttle", "menu.throttleCars", typeof(Views.Throttle.ThrottleCarsPage), typeof(Interfaces.CommandStation.IManagedCars)),

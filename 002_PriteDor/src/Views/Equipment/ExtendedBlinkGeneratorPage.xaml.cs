@@ -17,6 +17,19 @@ namespace PriteDor.Views.Equipment
             InitializeComponent();
         }
 
+        /// <summary>
+        /// The blink generator chosen on EquipmentGeneralPage.
+        /// </summary>
+        public ExtendedBlinkGeneratorPage(ExtendedBlinkGeneratorViewModel viewModel) : this()
+        {
+            BindingContext = ViewModel = viewModel;
+            ToolbarItemReset = new ToolbarItem { BindingContext = viewModel, Priority = 1 };
+            ToolbarItemReset.SetBinding(MenuItem.TextProperty, "[Reset]");
+            ToolbarItemReset.Clicked += OnResetClicked;
+            // Shown over the menu page, whose toolbar mirrors the shared items, so the page shows it too.
+            ToolbarItems.Add(ToolbarItemReset);
+        }
+
         public ToolbarItem ToolbarItemReset { get; private set; }
 
         protected override void OnAppearing()
