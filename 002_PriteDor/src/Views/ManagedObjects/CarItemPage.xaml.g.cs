@@ -40,7 +40,7 @@ namespace PriteDor.Views.ManagedObjects {
             toolbarItemsViewModel.ToolbarItems.Remove(this.ToolbarItemRefresh);
             toolbarItemsViewModel.ToolbarItems.Remove(this.ToolbarItemDelete);
             if ((this.ViewModel.ShowSaveDialog && this.ViewModel.ShowSaveIcon)) {
-                if (await this.DisplayAlert("Änderungen speichern", "Sie haben Änderungen an Lok durchgeführt, sollen diese gespeichert werden? ", "Ja", " Nein")) {
+                if (await this.DisplayAlert(BrilaTor.Translation.Translation.GetTranslation("dialog.carSaveTitle"), BrilaTor.Translation.Translation.GetTranslation("dialog.carSaveQuestion"), BrilaTor.Translation.Translation.GetTranslation("dialog.yes"), BrilaTor.Translation.Translation.GetTranslation("dialog.no"))) {
                     this.ViewModel.StoreChanges();
                 }
                 else {
