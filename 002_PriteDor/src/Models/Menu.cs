@@ -35,6 +35,8 @@ namespace PriteDor.Models
             // sound
             // throttle
             // managedobjects
+            new MenuEntry("managedobjects", "menu.cars", typeof(Views.ManagedObjects.CarListPage), typeof(Interfaces.CommandStation.IManagedCars)),
+            new MenuEntry("managedobjects", "menu.accessories", typeof(Views.ManagedObjects.AccessoryListPage), typeof(Interfaces.CommandStation.IManagedAccessories)),
             // automaticmode
             // common
             new MenuEntry("common", "menu.print", typeof(Views.Common.PdfPrintPage), typeof(Interfaces.Project.IPrint)),
