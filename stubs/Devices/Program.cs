@@ -8,6 +8,7 @@ namespace Devices
         /// <summary>Arguments: device names, each optionally with ":port" (else a free port).</summary>
         public static void Main(string[] args)
         {
+            SmartProgrammer.SmartProgrammerDevice programmer = null;
             foreach (string arg in args)
             {
                 string[] nameAndPort = arg.Split(':');
@@ -15,13 +16,17 @@ namespace Devices
                 if (nameAndPort[0] == "SmartBox" || nameAndPort[0] == "ECoS2") Console.WriteLine(nameAndPort[0] + " on " + new EsuPlatform2.EsuPlatform2Device(nameAndPort[0]).Start(port).Address);
                 if (nameAndPort[0] == "ProgrammerBoard") Console.WriteLine("ProgrammerBoard on " + new ProgrammerBoard.ProgrammerBoardDevice().Start(port).Address);
                 if (nameAndPort[0] == "NetworkDeviceConnector") Console.WriteLine("NetworkDeviceConnector on " + new NetworkDeviceConnector.NetworkDeviceConnectorDevice("NetworkDeviceConnector", System.IO.File.ReadAllBytes(System.IO.Path.Combine(AppContext.BaseDirectory, "NetworkDeviceConnector", "picture.png"))).Start(port).Address);
-                if (nameAndPort[0] == "SmartProgrammer") Console.WriteLine("SmartProgrammer on " + new SmartProgrammer.SmartProgrammerDevice(port).Start().Address);
+                if (nameAndPort[0] == "SmartProgrammer") Console.WriteLine("SmartProgrammer on " + (programmer = new SmartProgrammer.SmartProgrammerDevice(port).Start()).Address);
                 if (nameAndPort[0] == "MeasureCar") Console.WriteLine("MeasureCar (300 mm/s) on " + new MeasureCar.MeasureCarDevice(300).PortName);
                 if (nameAndPort[0] == "BatchTester") Console.WriteLine("BatchTester (4 slots) on " + new BatchTester.BatchTesterDevice(4).PortName);
             }
 
             Console.WriteLine("Press Enter to stop.");
-            Console.ReadLine();
+            string line;
+            while (!string.IsNullOrEmpty(line = Console.ReadLine()))
+            {
+                Console.WriteLine(programmer?.Console(line));
+            }
         }
     }
 }

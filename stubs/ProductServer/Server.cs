@@ -1,6 +1,6 @@
 // Stand-in for the product server that BrilaTor's product database is updated from: it serves
-// the decoder models, NMRA manufacturers, firmware versions with their images and notifications
-// from the data files in ProductServerData/, and takes telemetry entries.
+// the decoder models, NMRA manufacturers, firmware versions with their images, notifications and
+// the automatic-mode scenarios from the data files in ProductServerData/, and takes telemetry entries.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -141,7 +141,7 @@ namespace ProductServer
 
         private static bool IsTable(string name)
         {
-            return name == "decodermodels" || name == "nmramanufacturers" || name == "softwareversions" || name == "notifications";
+            return name == "decodermodels" || name == "nmramanufacturers" || name == "softwareversions" || name == "notifications" || name == "automaticmodescenarios";
         }
 
         private string TableFile(string name)

@@ -38,6 +38,9 @@ namespace PriteDor.Models
             new MenuEntry("managedobjects", "menu.cars", typeof(Views.ManagedObjects.CarListPage), typeof(Interfaces.CommandStation.IManagedCars)),
             new MenuEntry("managedobjects", "menu.accessories", typeof(Views.ManagedObjects.AccessoryListPage), typeof(Interfaces.CommandStation.IManagedAccessories)),
             // automaticmode
+            new MenuEntry("automaticmode", "menu.automaticMode", typeof(Views.AutomaticMode.ScenarioPage), typeof(Implementions.SolderaSmartProgrammer)),
+            new MenuEntry("automaticmode", "menu.sensors", typeof(Views.AutomaticMode.SensorsPage), typeof(Interfaces.CommandStation.IEquipmentSensors)),
+            new MenuEntry("automaticmode", "menu.automaticModeInformation", typeof(Views.AutomaticMode.InformationPage), typeof(Interfaces.CommandStation.IAutomaticMode)),
             // common
             new MenuEntry("common", "menu.print", typeof(Views.Common.PdfPrintPage), typeof(Interfaces.Project.IPrint)),
             // debugger

@@ -1,6 +1,7 @@
 // Stands in for the SOLDERA SmartProgrammer that BrilaTor's SolderaSmartProgrammer station talks
 // to: a TCP server on 127.0.0.1, one request line and one reply line ("OK ..." or "ERR ...").
-// It keeps the power mode, the decoder on its track, its sensors and the firmware transfers.
+// It keeps the power mode, the decoder on its track, its sensors and the firmware transfers; run as
+// a program it takes lines that set its sensors and show what it stores and runs (Console).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -103,6 +104,30 @@ namespace Devices.SmartProgrammer
             {
                 Sensors[sensor] = state;
             }
+        }
+
+        /// <summary>
+        /// A line typed where the stand-in runs: "sensor N 1" (or 0) sets sensor N (from 1),
+        /// "stored KIND" lists the records of a kind, "automatic" tells the scenario running.
+        /// </summary>
+        public string Console(string line)
+        {
+            string[] words = line.Split(' ');
+            lock (sync)
+            {
+                switch (words[0])
+                {
+                    case "sensor" when words.Length == 3:
+                        Sensors[int.Parse(words[1]) - 1] = words[2] == "1";
+                        return "sensor " + words[1] + (Sensors[int.Parse(words[1]) - 1] ? " on" : " off");
+                    case "stored" when words.Length == 2:
+                        return string.Join(Environment.NewLine, StoredOf(words[1]).Select(r => words[1] + " " + r.Key + ": " + r.Value));
+                    case "automatic":
+                        return RunningScenario == null ? "automatic mode stopped" : "automatic mode running " + BitConverter.ToString(RunningScenario);
+                }
+            }
+
+            return "sensor N 1|0, stored car|accessory|scenario|sensor, automatic";
         }
 
         private async Task AcceptLoop()

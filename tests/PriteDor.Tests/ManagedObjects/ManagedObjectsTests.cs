@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Devices.SmartProgrammer;
-using PriteDor.Models.Implementions;
-using PriteDor.ViewModels;
 using PriteDor.ViewModels.ManagedObjects;
 using PriteDor.Views.ManagedObjects;
 using Xamarin.Forms;
@@ -11,41 +9,12 @@ using Xunit;
 
 namespace PriteDor.Tests.ManagedObjects
 {
-    using Station = BrilaTor.Models.CommandStations.SolderaSmartProgrammer.SolderaSmartProgrammer;
-
     /// <summary>
-    /// The stored cars and accessories of a SmartProgrammer, edited through their pages on the
-    /// headless platform against the programmer's stand-in.
+    /// The stored cars and accessories of a SmartProgrammer, edited through their pages.
     /// </summary>
     [Collection("ProgramData")]
-    public class ManagedObjectsTests : IAsyncLifetime
+    public class ManagedObjectsTests : ProgrammerPageTests
     {
-        private readonly SmartProgrammerDevice device = new SmartProgrammerDevice().Start();
-        private SolderaSmartProgrammer programmer;
-        private Application app;
-        private Page shown;
-        private readonly System.IO.TextReader input = Console.In;
-
-        public async Task InitializeAsync()
-        {
-            Forms.Init();
-            programmer = new SolderaSmartProgrammer(new Station(device.Address));
-            Assert.True(await programmer.Connect());
-            MasterViewModel.OpenObject = programmer;
-            app = await OnMain(() =>
-            {
-                Shared.Clear();
-                return new Application { MainPage = new NavigationPage(new ContentPage()) };
-            });
-        }
-
-        public async Task DisposeAsync()
-        {
-            Console.SetIn(input);
-            await programmer.Disconnect();
-            device.Stop();
-        }
-
         [Fact]
         public async Task AccessoryIsAddedNamedEditedAndDeletedAndADraftLeftIsDropped()
         {
@@ -148,7 +117,7 @@ namespace PriteDor.Tests.ManagedObjects
             await Back();
             Assert.Same(item, await Shown());
             Assert.Equal("F0 Light", car.Functions[0].Title);
-            Console.SetIn(new System.IO.StringReader("y\n"));
+            Answer("y\n");
             await Back();
             await Shown();
             await Until(() => Stored().Contains("BR 218 Ost"));
@@ -176,85 +145,17 @@ namespace PriteDor.Tests.ManagedObjects
             Assert.True(car.ShowSaveIcon);
             await Until(() => device.Mode == SmartProgrammerDevice.ModeOff);
 
-            Console.SetIn(new System.IO.StringReader("n\n"));
+            Answer("n\n");
             await Back();
             await Shown();
             await Until(() => !car.ShowSaveIcon);
             Assert.Equal(0, car.Functions[0].IconIndex);
         }
 
-        /// <summary>The shared toolbar, which the menu page shows for the page beside it.</summary>
-        private static System.Collections.Generic.IList<ToolbarItem> Shared => ToolbarItemsViewModel.GetInstance().ToolbarItems;
-
         private static AccessoryListViewModel Accessories(Page page) => (AccessoryListViewModel)page.BindingContext;
 
         private System.Collections.Generic.Dictionary<string, string> StoredAccessories() => programmer.CommandStation.GetStored("accessory").Result;
 
         private string Stored() => programmer.CommandStation.GetStored("car").Result.Values.Single();
-
-        private async Task Back()
-        {
-            await await OnMain(() => app.MainPage.Navigation.PopAsync());
-        }
-
-        private Page Top() => ((NavigationPage)app.MainPage).CurrentPage;
-
-        private async Task<T> Push<T>(T page) where T : Page
-        {
-            await await OnMain(() => app.MainPage.Navigation.PushAsync(page));
-            return (T)await Shown();
-        }
-
-        /// <summary>The page on top, sent Appearing (and the one before Disappearing) as the platform does.</summary>
-        private Task<Page> Shown()
-        {
-            return OnMain(() =>
-            {
-                if (Top() != shown)
-                {
-                    (shown as IPageController)?.SendDisappearing();
-                    shown = Top();
-                    shown.IsPlatformEnabled = true;
-                    ((IPageController)shown).SendAppearing();
-                }
-                return shown;
-            });
-        }
-
-        private static bool Click(System.Collections.Generic.IList<ToolbarItem> items, string text)
-        {
-            ((IMenuItemController)items.Single(item => item.Text == text)).Activate();
-            return true;
-        }
-
-        private static Task<T> OnMain<T>(Func<T> action)
-        {
-            var result = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
-            Device.BeginInvokeOnMainThread(() =>
-            {
-                try
-                {
-                    result.SetResult(action());
-                }
-                catch (Exception e)
-                {
-                    result.SetException(e);
-                }
-            });
-            return result.Task;
-        }
-
-        private static async Task Until(Func<bool> condition, int seconds = 10)
-        {
-            for (int i = 0; i < seconds * 20; i++)
-            {
-                if (await OnMain(condition))
-                {
-                    return;
-                }
-                await Task.Delay(50);
-            }
-            throw new TimeoutException();
-        }
     }
 }

@@ -1,7 +1,12 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
 using BrilaTor.Translation;
+using Newtonsoft.Json;
 using Xamarin.Forms;
 
 namespace BrilaTor.Models.SolderaProductDatabase
@@ -29,6 +34,21 @@ namespace BrilaTor.Models.SolderaProductDatabase
         public IDictionary<ushort, TranslationDictionary> Accessories { get; set; } = new Dictionary<ushort, TranslationDictionary>();
 
         public IList<AutomaticModeScenarioState> States { get; set; } = new List<AutomaticModeScenarioState>();
+
+        /// <summary>
+        /// The scenarios the product server offers; none when it cannot be reached.
+        /// </summary>
+        public static async Task<List<AutomaticModeScenario>> GetAutomaticModeScenarios()
+        {
+            try
+            {
+                return JsonConvert.DeserializeObject<List<AutomaticModeScenario>>(Encoding.UTF8.GetString(await DataStore.ProductDatabase.GetBytes("automaticmodescenarios"))) ?? new List<AutomaticModeScenario>();
+            }
+            catch (Exception e) when (e is HttpRequestException || e is TaskCanceledException || e is InvalidOperationException || e is JsonException)
+            {
+                return new List<AutomaticModeScenario>();
+            }
+        }
 
         public IEnumerable<int> GetLocomotiveIds()
         {

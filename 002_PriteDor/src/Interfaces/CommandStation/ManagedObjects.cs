@@ -121,6 +121,8 @@ namespace PriteDor.Interfaces.CommandStation
         void SetAutomaticModeMappingSensors(byte sensor_id, IEquipmentSensor sensor);
         Dictionary<byte, KeyValuePair<ushort, bool>?> GetAutomaticModeMappingCars();
         void SetAutomaticModeMappingCar(byte car_id, ushort car_address, bool is_inverted);
+        Dictionary<byte, KeyValuePair<ushort, bool>?> GetAutomaticModeMappingAccessories();
+        void SetAutomaticModeMappingAccessory(byte accessory_id, ushort accessory_address, bool is_inverted);
     }
 
     /// <summary>

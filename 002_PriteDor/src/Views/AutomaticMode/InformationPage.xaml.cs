@@ -1,8 +1,6 @@
 using BrilaTor.Enums;
 using BrilaTor.Files;
 using BrilaTor.Translation;
-using PriteDor.Controllers;
-using PriteDor.Converters;
 using PriteDor.Models;
 using PriteDor.ViewModels;
 using PriteDor.ViewModels.AutomaticMode;

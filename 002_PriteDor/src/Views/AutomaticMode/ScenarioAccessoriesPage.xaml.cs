@@ -1,6 +1,5 @@
 using BrilaTor.Files;
 using PriteDor.Interfaces.CommandStation;
-using PriteDor.Models.Implementions.CommandStation.AutomaticMode;
 using PriteDor.ViewModels.AutomaticMode;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,0 +1,21 @@
+using BrilaTor.Translation;
+using PriteDor.ViewModels.Create;
+using PriteDor.Views.ManagedObjects;
+using Xamarin.Forms;
+
+namespace PriteDor.Views.Create
+{
+    public partial class AutomaticModeScenarioPage
+    {
+        public AutomaticModeScenarioPage()
+        {
+            InitializeComponent();
+            BindingContext = ViewModel = new AutomaticModeScenarioViewModel();
+            ToolbarItemRefesh = new ToolbarItem { Text = Translation.GetTranslation("toolbar.refresh") };
+            ToolbarItemRefesh.Clicked += bvc;
+            ToolbarItemNext = new ToolbarItem { Text = Translation.GetTranslation("toolbar.next") };
+            ToolbarItemNext.Clicked += bvd;
+            SharedToolbar.Show(this);
+        }
+    }
+}
