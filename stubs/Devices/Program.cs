@@ -8,7 +8,7 @@ namespace Devices
         /// <summary>Arguments: device names, each optionally with ":port" (else a free port).</summary>
         public static void Main(string[] args)
         {
-            SmartProgrammer.SmartProgrammerDevice smartProgrammer = null;
+            SmartProgrammer.SmartProgrammerDevice programmer = null;
             foreach (string arg in args)
             {
                 string[] nameAndPort = arg.Split(':');
@@ -18,18 +18,19 @@ namespace Devices
                 if (nameAndPort[0] == "NetworkDeviceConnector") Console.WriteLine("NetworkDeviceConnector on " + new NetworkDeviceConnector.NetworkDeviceConnectorDevice("NetworkDeviceConnector", System.IO.File.ReadAllBytes(System.IO.Path.Combine(AppContext.BaseDirectory, "NetworkDeviceConnector", "picture.png"))).Start(port).Address);
                 if (nameAndPort[0] == "SmartProgrammer")
                 {
-                    smartProgrammer = new SmartProgrammer.SmartProgrammerDevice(port);
-                    smartProgrammer.Reported += state => Console.WriteLine("SmartProgrammer: " + state);
-                    Console.WriteLine("SmartProgrammer on " + smartProgrammer.Start().Address);
+                    programmer = new SmartProgrammer.SmartProgrammerDevice(port);
+                    programmer.Reported += state => Console.WriteLine("SmartProgrammer: " + state);
+                    Console.WriteLine("SmartProgrammer on " + programmer.Start().Address);
                 }
                 if (nameAndPort[0] == "MeasureCar") Console.WriteLine("MeasureCar (300 mm/s) on " + new MeasureCar.MeasureCarDevice(300).PortName);
                 if (nameAndPort[0] == "BatchTester") Console.WriteLine("BatchTester (4 slots) on " + new BatchTester.BatchTesterDevice(4).PortName);
             }
 
-            Console.WriteLine("Press Enter to stop" + (smartProgrammer != null ? "; type short and Enter for a short circuit on the SmartProgrammer's track." : "."));
-            while (Console.ReadLine() == "short")
+            Console.WriteLine("Press Enter to stop.");
+            string line;
+            while (!string.IsNullOrEmpty(line = Console.ReadLine()))
             {
-                smartProgrammer?.ShortCircuit();
+                Console.WriteLine(programmer?.Console(line));
             }
         }
     }

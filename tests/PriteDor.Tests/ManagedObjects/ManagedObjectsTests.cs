@@ -2,115 +2,160 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Devices.SmartProgrammer;
-using PriteDor.Models.Implementions;
-using PriteDor.ViewModels;
+using PriteDor.ViewModels.ManagedObjects;
 using PriteDor.Views.ManagedObjects;
 using Xamarin.Forms;
 using Xunit;
 
 namespace PriteDor.Tests.ManagedObjects
 {
-    using Station = BrilaTor.Models.CommandStations.SolderaSmartProgrammer.SolderaSmartProgrammer;
-
     /// <summary>
-    /// The stored cars and accessories of a SmartProgrammer, edited through their pages on the
-    /// headless platform against the programmer's stand-in.
+    /// The stored cars and accessories of a SmartProgrammer, edited through their pages.
     /// </summary>
     [Collection("ProgramData")]
-    public class ManagedObjectsTests : IAsyncLifetime
+    public class ManagedObjectsTests : ProgrammerPageTests
     {
-        private readonly SmartProgrammerDevice device = new SmartProgrammerDevice().Start();
-        private SolderaSmartProgrammer programmer;
-        private App app;
-        private Page shown;
-
-        public async Task InitializeAsync()
-        {
-            Forms.Init();
-            programmer = new SolderaSmartProgrammer(new Station(device.Address));
-            Assert.True(await programmer.Connect());
-            MasterViewModel.OpenObject = programmer;
-            app = await OnMain(() => new App());
-        }
-
-        public async Task DisposeAsync()
-        {
-            await programmer.Disconnect();
-            device.Stop();
-        }
-
         [Fact]
-        public async Task AccessoryIsAddedNamedAndKeptOrDroppedOnLeaving()
+        public async Task AccessoryIsAddedNamedEditedAndDeletedAndADraftLeftIsDropped()
         {
             var add = await Push(new AddAccessoryPage());
             add.ViewModel.Address = 12;
             await OnMain(() => Click(add.ToolbarItems, "Next"));
             var item = Assert.IsType<AccessoryItemPage>(await Shown());
-            Assert.Contains("12", device.Stored["accessory"].Keys);
+            Assert.True(item.ViewModel.IsNew);
+            Assert.Contains("\"Address\":12,", StoredAccessories()["12"]);
             item.ViewModel.Accessory.Name1 = "Weiche 12";
             await OnMain(() => Click(item.ToolbarItems, "Next"));
-            await Until(() => !(Top() is AccessoryItemPage));
+            await Until(() => Top() != item);
             await Shown();
-            Assert.Contains("Weiche 12", device.Stored["accessory"]["12"]);
+            Assert.Contains("\"Name1\":\"Weiche 12\"", StoredAccessories()["12"]);
+
+            // From the list: an edit is stored on going back.
+            var list = await Push(new AccessoryListPage());
+            Assert.Equal(new[] { "12 Weiche 12" }, Accessories(list).Items.Select(i => i.Title));
+            await OnMain(() => ((ListView)list.Content).SelectedItem = Accessories(list).Items[0]);
+            item = Assert.IsType<AccessoryItemPage>(await Shown());
+            Assert.False(item.ViewModel.IsNew);
+            item.ViewModel.Accessory.Address = 14;
+            await OnMain(() => app.MainPage.SendBackButtonPressed());
+            Assert.Same(list, await Shown());
+            Assert.Contains("\"Address\":14,", Assert.Single(StoredAccessories()).Value);
+
+            // A new draft left by going back is dropped.
+            await OnMain(() => Click(Shared, "Add"));
+            await Until(() => Top() is AddAccessoryPage);
+            add = (AddAccessoryPage)await Shown();
+            add.ViewModel.Address = 20;
+            await OnMain(() => Click(add.ToolbarItems, "Next"));
+            await Until(() => Top() is AccessoryItemPage);
+            await Shown();
+            Assert.Equal(2, StoredAccessories().Count);
+            await OnMain(() => app.MainPage.SendBackButtonPressed());
+            Assert.Same(list, await Shown());
+            Assert.Equal(new[] { "14" }, StoredAccessories().Keys);
+            Assert.Single(Accessories(list).Items);
+
+            // Deleted from its page.
+            await OnMain(() => ((ListView)list.Content).SelectedItem = Accessories(list).Items[0]);
+            item = (AccessoryItemPage)await Shown();
+            await OnMain(() => Click(item.ToolbarItems, "Delete"));
+            await Until(() => Top() == list);
+            await Shown();
+            Assert.Empty(StoredAccessories());
+            Assert.Empty(Accessories(list).Items);
         }
 
-        private Page Top() => ((NavigationPage)app.MainPage).CurrentPage;
-
-        private async Task<T> Push<T>(T page) where T : Page
+        [Fact]
+        public async Task ListsClearTheStoredCarsAndAccessories()
         {
-            await await OnMain(() => app.MainPage.Navigation.PushAsync(page));
-            return (T)await Shown();
+            programmer.AddManagedCar("V 60", 60).StoreChanges();
+            programmer.AddManagedCar("V 100", 100).StoreChanges();
+            programmer.AddManagedAccessory(7);
+            var cars = await Push(new CarListPage());
+            Assert.Equal(new[] { "V 60 (60)", "V 100 (100)" }, ((CarListViewModel)cars.BindingContext).Items.Select(i => i.Title));
+            await OnMain(() => Click(Shared, "Clear"));
+            Assert.Empty(programmer.CommandStation.GetStored("car").Result);
+
+            var accessories = await Push(new AccessoryListPage());
+            Assert.Single(Accessories(accessories).Items);
+            await OnMain(() => Click(Shared, "Clear"));
+            Assert.Empty(StoredAccessories());
+            Assert.Empty(Accessories(accessories).Items);
         }
 
-        /// <summary>The page on top, sent Appearing (and the one before Disappearing) as the platform does.</summary>
-        private Task<Page> Shown()
+        [Fact]
+        public async Task CarIsAddedDetectedRenamedGivenAFunctionAndDeleted()
         {
-            return OnMain(() =>
-            {
-                if (Top() != shown)
-                {
-                    (shown as IPageController)?.SendDisappearing();
-                    shown = Top();
-                    ((IPageController)shown).SendAppearing();
-                }
-                return shown;
-            });
+            device.Decoder.Set(1, 42);
+            var add = await Push(new AddCarPage());
+            await OnMain(() => Click(add.ToolbarItems, "Detect"));
+            await Until(() => add.ViewModel.Address == 42);
+            Assert.Equal(SmartProgrammerDevice.ModeOff, device.Mode);
+
+            // A car without a name is not added.
+            await OnMain(() => Click(add.ToolbarItems, "Next"));
+            await Task.Delay(300);
+            Assert.Same(add, Top());
+            Assert.Empty(programmer.CommandStation.GetStored("car").Result);
+
+            add.ViewModel.Name = "BR 218";
+            await OnMain(() => Click(add.ToolbarItems, "Next"));
+            await Until(() => Top() is CarItemPage);
+            var item = (CarItemPage)await Shown();
+            Assert.Equal(new[] { "Refresh", "Delete" }, item.ToolbarItems.Select(t => t.Text));
+            Assert.Contains("\"Name\":\"BR 218\",\"Address\":42", Stored());
+
+            // Renamed, then F0 switched on on its own page: leaving the car asks, and Yes stores both.
+            var car = (CarListViewModel.CarItem)item.BindingContext;
+            car.Name = "BR 218 Ost";
+            var list = ((StackLayout)item.Content).Children.OfType<ListView>().Single();
+            await OnMain(() => list.SelectedItem = car.Functions[0]);
+            var function = Assert.IsType<CarFunctionPage>(await Shown());
+            function.ViewModel.IsActive = true;
+            function.ViewModel.IconIndex = 1;
+            Assert.Contains("\"BR 218\"", Stored());
+            await Back();
+            Assert.Same(item, await Shown());
+            Assert.Equal("F0 Light", car.Functions[0].Title);
+            Answer("y\n");
+            await Back();
+            await Shown();
+            await Until(() => Stored().Contains("BR 218 Ost"));
+            Assert.Contains("{\"Icon\":1,\"IsActive\":true", Stored());
+
+            // Deleted from its page: no question, no record.
+            item = await Push(new CarItemPage(new CarListViewModel.CarItem(programmer.GetManagedCars().Single())));
+            await OnMain(() => Click(item.ToolbarItems, "Delete"));
+            await Until(() => Top() != item);
+            await Shown();
+            Assert.Empty(programmer.CommandStation.GetStored("car").Result);
         }
 
-        private static bool Click(System.Collections.Generic.IList<ToolbarItem> items, string text)
+        [Fact]
+        public async Task RailComRefreshTakesTheReportedIconsAndNoOnLeavingDropsThem()
         {
-            ((IMenuItemController)items.Single(item => item.Text == text)).Activate();
-            return true;
+            device.Decoder.Set(1, 42);
+            device.Decoder.SetPaged(1, 1, 258, 2);
+            var car = new CarListViewModel.CarItem(programmer.AddManagedCar("BR 218", 42));
+            var item = await Push(new CarItemPage(car));
+            await OnMain(() => Click(item.ToolbarItems, "Refresh"));
+            await Until(() => car.Functions[0].IconIndex == 2);
+            Assert.Equal("F0 Sound", car.Functions[0].Title);
+            Assert.Equal(0, car.Functions[1].IconIndex);
+            Assert.True(car.ShowSaveIcon);
+            await Until(() => device.Mode == SmartProgrammerDevice.ModeOff);
+
+            Answer("n\n");
+            await Back();
+            await Shown();
+            await Until(() => !car.ShowSaveIcon);
+            Assert.Equal(0, car.Functions[0].IconIndex);
         }
 
-        private static Task<T> OnMain<T>(Func<T> action)
-        {
-            var result = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
-            Device.BeginInvokeOnMainThread(() =>
-            {
-                try
-                {
-                    result.SetResult(action());
-                }
-                catch (Exception e)
-                {
-                    result.SetException(e);
-                }
-            });
-            return result.Task;
-        }
+        private static AccessoryListViewModel Accessories(Page page) => (AccessoryListViewModel)page.BindingContext;
 
-        private static async Task Until(Func<bool> condition, int seconds = 10)
-        {
-            for (int i = 0; i < seconds * 20; i++)
-            {
-                if (await OnMain(condition))
-                {
-                    return;
-                }
-                await Task.Delay(50);
-            }
-            throw new TimeoutException();
-        }
+        private System.Collections.Generic.Dictionary<string, string> StoredAccessories() => programmer.CommandStation.GetStored("accessory").Result;
+
+        private string Stored() => programmer.CommandStation.GetStored("car").Result.Values.Single();
     }
 }
