@@ -10,6 +10,7 @@ using BrilaTor.Models.Cars;
 using BrilaTor.Models.Decoders;
 using PriteDor.Controls;
 using PriteDor.Interfaces.CommandStation;
+using PriteDor.Views.ManagedObjects;
 using Xamarin.Forms;
 
 namespace PriteDor.ViewModels.Throttle
@@ -25,7 +26,7 @@ namespace PriteDor.ViewModels.Throttle
         public ThrottleCarsViewModel() : base(MasterViewModel.OpenObject)
         {
             EditCurrentCarDecoderCommand = new Command(async () => await EditDecoder(CurrentCar?.Car.Locomotive));
-            AddLocomotiveCommand = new Command(() => { });
+            AddLocomotiveCommand = new Command(async () => await Application.Current.MainPage.Navigation.PushAsync(new AddCarPage()));
         }
 
         public ObservableCollection<CarButtonViewModel> Cars { get; } = new ObservableCollection<CarButtonViewModel>();
