@@ -1,5 +1,4 @@
 using System.Collections.ObjectModel;
-using System.Linq;
 using System.Windows.Input;
 using PriteDor.Interfaces.CommandStation;
 using PriteDor.Views.ManagedObjects;

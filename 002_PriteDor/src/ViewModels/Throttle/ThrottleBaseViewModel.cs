@@ -5,15 +5,15 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using BrilaTor.Enums.RailCom;
 using BrilaTor.Models.Abstracts;
+using BrilaTor.Models.CommandStations.SolderaSmartProgrammer.Enums;
 using BrilaTor.Models.DataStore;
 using BrilaTor.Models.Decoders;
-using LibraryDecoders = BrilaTor.Models.Decoders.DecoderModels;
 using BrilaTor.Translation;
 using PriteDor.Controls;
-using BrilaTor.Models.CommandStations.SolderaSmartProgrammer.Enums;
 using PriteDor.Interfaces.CommandStation;
 using PriteDor.Models.Implementions;
 using Xamarin.Forms;
+using LibraryDecoders = BrilaTor.Models.Decoders.DecoderModels;
 
 namespace PriteDor.ViewModels.Throttle
 {

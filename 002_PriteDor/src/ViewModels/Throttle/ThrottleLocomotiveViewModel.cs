@@ -58,7 +58,6 @@ namespace PriteDor.ViewModels.Throttle
                 Car = station != null && ushort.TryParse(carAddress, out ushort address) && address > 0
                     ? station.GetLocomotive(address) ?? new Locomotive(station, carAddress)
                     : null;
-                CarAddressHasChanged = true;
             }
         }
 
