@@ -62,8 +62,10 @@ namespace PriteDor.ViewModels.CommandStation
         public bool CanConnectToWiFi => !string.IsNullOrEmpty(WiFiSsid);
 
         /// <summary>The programmer's MainPage takes the place of this page.</summary>
-        private void GoToMainPage(Page page)
+        private async void GoToMainPage(Page page)
         {
+            page.Navigation.InsertPageBefore(new Views.MainPage(SolderaSmartProgrammer), page);
+            await page.Navigation.PopAsync();
         }
     }
 }
