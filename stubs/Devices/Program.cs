@@ -5,7 +5,7 @@ namespace Devices
 {
     public static class Program
     {
-        /// <summary>Arguments: device names, each optionally with ":port" (else a free port).</summary>
+        /// <summary>Arguments: device names, each optionally with ":port" (else a free port; 0 too).</summary>
         public static void Main(string[] args)
         {
             foreach (string arg in args)
@@ -15,7 +15,13 @@ namespace Devices
                 if (nameAndPort[0] == "SmartBox" || nameAndPort[0] == "ECoS2") Console.WriteLine(nameAndPort[0] + " on " + new EsuPlatform2.EsuPlatform2Device(nameAndPort[0]).Start(port).Address);
                 if (nameAndPort[0] == "ProgrammerBoard") Console.WriteLine("ProgrammerBoard on " + new ProgrammerBoard.ProgrammerBoardDevice().Start(port).Address);
                 if (nameAndPort[0] == "NetworkDeviceConnector") Console.WriteLine("NetworkDeviceConnector on " + new NetworkDeviceConnector.NetworkDeviceConnectorDevice("NetworkDeviceConnector", System.IO.File.ReadAllBytes(System.IO.Path.Combine(AppContext.BaseDirectory, "NetworkDeviceConnector", "picture.png"))).Start(port).Address);
-                if (nameAndPort[0] == "SmartProgrammer") Console.WriteLine("SmartProgrammer on " + new SmartProgrammer.SmartProgrammerDevice(port).Start().Address);
+                if (nameAndPort[0] == "SmartProgrammer")
+                {
+                    // SmartProgrammer:port:new has no WiFi network yet: its next connection is its first.
+                    var smartProgrammer = new SmartProgrammer.SmartProgrammerDevice(port);
+                    if (nameAndPort.Length > 2 && nameAndPort[2] == "new") smartProgrammer.Configuration["WiFiSsid"] = string.Empty;
+                    Console.WriteLine("SmartProgrammer on " + smartProgrammer.Start().Address);
+                }
                 if (nameAndPort[0] == "MeasureCar") Console.WriteLine("MeasureCar (300 mm/s) on " + new MeasureCar.MeasureCarDevice(300).PortName);
                 if (nameAndPort[0] == "BatchTester") Console.WriteLine("BatchTester (4 slots) on " + new BatchTester.BatchTesterDevice(4).PortName);
             }

@@ -1,6 +1,7 @@
 // Stands in for the SOLDERA SmartProgrammer that BrilaTor's SolderaSmartProgrammer station talks
 // to: a TCP server on 127.0.0.1, one request line and one reply line ("OK ..." or "ERR ...").
-// It keeps the power mode, the decoder on its track, its sensors and the firmware transfers.
+// It keeps the power mode, the decoder on its track, its sensors, its error log, its settings
+// (WiFi network among them) and the firmware transfers, its own firmware included.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -23,6 +24,7 @@ namespace Devices.SmartProgrammer
         private CancellationTokenSource running;
 
         private string transferTarget;
+        private string transferVersion;
         private int transferLength;
         private MemoryStream transfer;
 
@@ -35,6 +37,13 @@ namespace Devices.SmartProgrammer
         public string Address => "127.0.0.1:" + Port;
 
         public Version FirmwareVersion { get; set; } = new Version(1, 4, 0);
+
+        /// <summary>The programmer's own image, as its last update left it.</summary>
+        public byte[] ProgrammerFirmware { get; private set; }
+
+        /// <summary>What went wrong, oldest first: each short circuit is logged.</summary>
+        public List<string> ErrorLog { get; } = new List<string>();
+
         public bool IsTesterAttached { get; set; } = true;
         public int Mode { get; private set; }
         public int? RailUpdateV2Mode { get; private set; }
@@ -61,7 +70,7 @@ namespace Devices.SmartProgrammer
             { "IsProtocolDccEnabled", "1" }, { "IsProtocolRailcomEnabled", "1" }, { "IsProtocolRailcomPlusEnabled", "0" }, { "IsProtocolMfxEnabled", "0" },
             { "TrackDigitalVoltageMinimum", "12" }, { "TrackDigitalVoltageMaximum", "18" }, { "IsTrackDigitalVoltageAuto", "1" },
             { "TrackDirectCurrentVoltageMinimum", "0" }, { "TrackDirectCurrentVoltageMaximum", "12" }, { "TrackCurrentMaximum", "1.5" },
-            { "RailComCalibrationValue", "0" }, { "IsTesterEnabled", "0" }, { "IsTesterNem651Enabled", "0" }, { "IsAnalogTrackEnabled", "0" }, { "WiFiSsid", string.Empty }, { "WiFiPassword", string.Empty },
+            { "RailComCalibrationValue", "0" }, { "IsTesterEnabled", "0" }, { "IsTesterNem651Enabled", "0" }, { "IsAnalogTrackEnabled", "0" }, { "WiFiSsid", "Layout" }, { "WiFiPassword", string.Empty },
         };
 
         private static readonly Dictionary<string, (double Minimum, double Maximum)> ranges = new Dictionary<string, (double, double)>
@@ -92,6 +101,7 @@ namespace Devices.SmartProgrammer
             {
                 Mode = ModeOff;
                 shortCircuitReported = false;
+                ErrorLog.Add("short circuit");
             }
         }
 
@@ -228,6 +238,13 @@ namespace Devices.SmartProgrammer
                         return "OK";
                     case "FIRMWARE":
                         return Firmware(request);
+                    case "ERRORLOG":
+                        // ERRORLOG lists the entries, ERRORLOG CLEAR empties the log.
+                        if (request.Length > 1)
+                        {
+                            ErrorLog.Clear();
+                        }
+                        return "OK " + string.Join(" ", ErrorLog.Select(Uri.EscapeDataString));
                 }
 
                 return "ERR unknown command";
@@ -412,13 +429,15 @@ namespace Devices.SmartProgrammer
 
         /// <summary>
         /// FIRMWARE BEGIN target length, FIRMWARE DATA offset hex (answers the bytes received so far),
-        /// FIRMWARE END checksum (sum of the bytes modulo 65536), FIRMWARE START; targets V1, V2, SUSI.
+        /// FIRMWARE END checksum (sum of the bytes modulo 65536), FIRMWARE START; targets V1, V2, SUSI,
+        /// and PROGRAMMER, whose BEGIN names the version it runs once the image is complete.
         /// </summary>
         private string Firmware(string[] request)
         {
             switch (request[1])
             {
                 case "BEGIN":
+                    transferVersion = request.Length > 4 ? request[4] : null;
                     string refusal = CheckTarget(request[2]);
                     if (refusal != null)
                     {
@@ -447,7 +466,12 @@ namespace Devices.SmartProgrammer
                     {
                         return "ERR checksum";
                     }
-                    if (transferTarget == "SUSI")
+                    if (transferTarget == "PROGRAMMER")
+                    {
+                        ProgrammerFirmware = image;
+                        FirmwareVersion = new Version(transferVersion);
+                    }
+                    else if (transferTarget == "SUSI")
                     {
                         Decoder.SusiFirmware = image;
                     }
@@ -473,6 +497,8 @@ namespace Devices.SmartProgrammer
                     return Mode == ModeRailOperation ? null : "track not in operation";
                 case "V2":
                     return (Mode == ModeUpdateOverTrackV2 || Mode == ModeRailProgBoost) && RailUpdateV2Mode.HasValue ? null : "no update mode";
+                case "PROGRAMMER":
+                    return transferVersion == null ? "no version" : null;
                 case "SUSI":
                     if (Mode != ModeSusiExtCommand)
                     {

@@ -116,10 +116,26 @@ namespace PriteDor.Models.Implementions
             return IsFirmwareUpdateAvailable;
         }
 
-        /// <summary>The station offers no transfer of the programmer's own firmware: nothing is installed.</summary>
-        public Task<bool> UpdateFirmware(IProgressState progressState = null)
+        /// <summary>
+        /// Installs the firmware the product database holds for the programmer; false when it holds
+        /// none, the image cannot be downloaded or the programmer refuses it.
+        /// </summary>
+        public async Task<bool> UpdateFirmware(IProgressState progressState = null)
         {
-            return Task.FromResult(false);
+            await FirmwareCheckUpdate();
+            if (availableFirmware == null)
+            {
+                return false;
+            }
+
+            try
+            {
+                return await CommandStation.UpdateProgrammerFirmware(await availableFirmware.GetData(), new Version(availableFirmware.Version), progressState);
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
         #endregion

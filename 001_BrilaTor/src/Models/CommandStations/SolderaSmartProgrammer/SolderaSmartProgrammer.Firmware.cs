@@ -42,12 +42,27 @@ namespace BrilaTor.Models.CommandStations.SolderaSmartProgrammer
             return this.SendFirmware("SUSI", data, 0, progressState);
         }
 
+        /// <summary>
+        /// Sends the programmer's own firmware with its version; the programmer runs it from then on,
+        /// and Firmware is read from it anew.
+        /// </summary>
+        public async Task<bool> UpdateProgrammerFirmware(byte[] data, Version version, IProgressState progressState)
+        {
+            if (!await this.SendFirmware("PROGRAMMER", data, 0, progressState, version).ConfigureAwait(false))
+            {
+                return false;
+            }
+
+            this.Firmware = new SolderaSmartProgrammerFirmware(new Version((await this.Request("INFO").ConfigureAwait(false))[1]));
+            return true;
+        }
+
         /// <summary>False when the programmer refuses the image or the transfer breaks off.</summary>
-        private async Task<bool> SendFirmware(string target, byte[] data, int blockDelay, IProgressState progressState)
+        private async Task<bool> SendFirmware(string target, byte[] data, int blockDelay, IProgressState progressState, Version version = null)
         {
             try
             {
-                await this.Request("FIRMWARE BEGIN {0} {1}", target, data.Length).ConfigureAwait(false);
+                await this.Request(version == null ? "FIRMWARE BEGIN {0} {1}" : "FIRMWARE BEGIN {0} {1} {2}", target, data.Length, version).ConfigureAwait(false);
                 for (int offset = 0; offset < data.Length; offset += FirmwareBlockSize)
                 {
                     string block = BitConverter.ToString(data, offset, Math.Min(FirmwareBlockSize, data.Length - offset)).Replace("-", string.Empty);
