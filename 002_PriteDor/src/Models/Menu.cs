@@ -16,6 +16,14 @@ namespace PriteDor.Models
         public static readonly MenuEntry[] Entries =
         {
             // information
+            new MenuEntry("information", "menu.protocolConfiguration", typeof(Views.Information.CommandStationProtocolConfigurationPage), typeof(Interfaces.CommandStation.IProtocolConfiguration), false, ViewModels.Information.CommandStationProtocolConfigurationViewModel.eConfigurationView.All),
+            new MenuEntry("information", "menu.currentState", typeof(Views.Information.CommandStationCurrentStatePage), typeof(Interfaces.CommandStation.ICurrentStateInformation)),
+            new MenuEntry("information", "menu.wiFiConfiguration", typeof(Views.Information.WiFiConfigurationPage), typeof(Interfaces.CommandStation.IWiFiConfiguration)),
+            new MenuEntry("information", "menu.susiProtocol", typeof(Views.Information.SusiProtocolPage), typeof(Interfaces.Project.ISusi)),
+            new MenuEntry("information", "menu.powerManagement", typeof(Views.Information.PowerManagementPage), typeof(Interfaces.Project.IPowerManagement)),
+            new MenuEntry("information", "menu.decoderDetail", typeof(Views.Information.DecoderDetailPage), typeof(Interfaces.CommandStation.IDecoderDetail)),
+            new MenuEntry("information", "menu.decoderReset", typeof(Views.Information.DecoderResetPage), typeof(Interfaces.Project.MotorControlTheory.IReset)),
+            new MenuEntry("information", "menu.errorLog", typeof(Views.Information.ErrorPage), typeof(Interfaces.Project.MotorControlTheory.IErrorLog)),
             // commandstation
             // create
             // cv
@@ -31,7 +39,9 @@ namespace PriteDor.Models
             // managedobjects
             // automaticmode
             // common
+            new MenuEntry("common", "menu.settingsPsp", typeof(Views.Common.SettingsPspPage), typeof(Implementions.SolderaSmartProgrammer)),
             // debugger
+            new MenuEntry("debugger", "menu.update", typeof(Views.Debugger.FirmwarePage), typeof(Implementions.SolderaSmartProgrammer)),
         };
 
         /// <summary>

@@ -1,5 +1,6 @@
 // Stands in for the decoder on the SmartProgrammer's track: its CV memory (CV31/CV32 select the
-// page of CV257-512, as NMRA's indexed CVs do), its RailCom answer and its firmware flash.
+// page of CV257-512, as NMRA's indexed CVs do), its RailCom answer and its firmware flash. 8
+// written to CV8 (NMRA's decoder reset) brings back the CVs it was made with.
 using System.Collections.Generic;
 
 namespace Devices.SmartProgrammer
@@ -8,6 +9,8 @@ namespace Devices.SmartProgrammer
     {
         private readonly Dictionary<int, byte> cvs = new Dictionary<int, byte>();
         private readonly Dictionary<int, byte> pagedCvs = new Dictionary<int, byte>();
+        private readonly Dictionary<int, byte> factoryCvs;
+        private readonly Dictionary<int, byte> factoryPagedCvs;
 
         public bool IsSupportingRailCom { get; set; } = true;
 
@@ -37,6 +40,8 @@ namespace Devices.SmartProgrammer
             SetPaged(0, 255, 314, 0, 12, 34, 56, 0, 1, 0);
             // Page 255/9: plug data, CV274 sound, CV275 plug code, CV276 0x33 when valid.
             SetPaged(0xFF, 9, 273, 0x00, 0x00, 0x01, 0x33);
+            factoryCvs = new Dictionary<int, byte>(cvs);
+            factoryPagedCvs = new Dictionary<int, byte>(pagedCvs);
         }
 
         public ushort Address => (ushort)(((cvs[29] & 0x20) == 0) ? cvs[1] : ((cvs[17] - 192) << 8) + cvs[18]);
@@ -77,7 +82,16 @@ namespace Devices.SmartProgrammer
                 return false;
             }
 
-            if (cv >= 257 && cv <= 512)
+            if (cv == 8)
+            {
+                // CV8 keeps the manufacturer; 8 resets the decoder.
+                if (value == 8)
+                {
+                    Reset(cvs, factoryCvs);
+                    Reset(pagedCvs, factoryPagedCvs);
+                }
+            }
+            else if (cv >= 257 && cv <= 512)
             {
                 pagedCvs[PageKey(cvs[31], cvs[32], cv)] = value;
             }
@@ -87,6 +101,15 @@ namespace Devices.SmartProgrammer
             }
 
             return true;
+        }
+
+        private static void Reset(Dictionary<int, byte> memory, Dictionary<int, byte> factory)
+        {
+            memory.Clear();
+            foreach (var cv in factory)
+            {
+                memory[cv.Key] = cv.Value;
+            }
         }
 
         private static int PageKey(byte cv31, byte cv32, int cv)

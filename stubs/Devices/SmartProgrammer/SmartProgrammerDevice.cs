@@ -71,6 +71,12 @@ namespace Devices.SmartProgrammer
             { "TrackDigitalVoltageMinimum", "12" }, { "TrackDigitalVoltageMaximum", "18" }, { "IsTrackDigitalVoltageAuto", "1" },
             { "TrackDirectCurrentVoltageMinimum", "0" }, { "TrackDirectCurrentVoltageMaximum", "12" }, { "TrackCurrentMaximum", "1.5" },
             { "RailComCalibrationValue", "0" }, { "IsTesterEnabled", "0" }, { "IsTesterNem651Enabled", "0" }, { "IsAnalogTrackEnabled", "0" }, { "WiFiSsid", "Layout" }, { "WiFiPassword", string.Empty },
+            { "SusiProtocolDelayPackets", "10" }, { "SusiProtocolDelayTransmission", "2" }, { "SusiProtocolTimeoutResponse", "50" }, { "SusiProtocolClockSpeed", "1" },
+            { "SusiStopFunctionImplementation", "0" }, { "SusiStateReadInterval", "100" }, { "IsSusiProtocolSendSpeedTarget", "1" }, { "IsSusiProtocolSendSpeedActual", "1" },
+            { "IsSusiProtocolSendLoad", "1" }, { "IsSusiEvaluateStateWait", "0" }, { "IsSusiEvaluateStateSlow", "0" }, { "IsSusiEvaluateStateHold", "0" }, { "IsSusiEvaluateStateStop", "0" },
+            { "IsSusiProtocolSendFunctionGroup1", "1" }, { "IsSusiProtocolSendFunctionGroup2", "1" }, { "IsSusiProtocolSendFunctionGroup3", "0" }, { "IsSusiProtocolSendFunctionGroup4", "0" },
+            { "IsSusiProtocolSendFunctionGroup5", "0" }, { "IsSusiProtocolSendFunctionGroup6", "0" }, { "IsSusiProtocolSendFunctionGroup7", "0" }, { "IsSusiProtocolSendFunctionGroup8", "0" },
+            { "IsSusiProtocolSendFunctionGroup9", "0" },
         };
 
         private static readonly Dictionary<string, (double Minimum, double Maximum)> ranges = new Dictionary<string, (double, double)>
@@ -78,6 +84,8 @@ namespace Devices.SmartProgrammer
             { "TrackDigitalVoltageMinimum", (8, 24) }, { "TrackDigitalVoltageMaximum", (8, 24) }, { "TrackDirectCurrentVoltageMinimum", (0, 18) },
             { "TrackDirectCurrentVoltageMaximum", (0, 18) }, { "TrackCurrentMaximum", (0.1, 3) }, { "RailComCalibrationValue", (0, 255) },
             { "WiFiSsid", (0, 0) }, { "WiFiPassword", (0, 0) },
+            { "SusiProtocolDelayPackets", (0, 255) }, { "SusiProtocolDelayTransmission", (0, 255) }, { "SusiProtocolTimeoutResponse", (0, 255) },
+            { "SusiProtocolClockSpeed", (0, 255) }, { "SusiStopFunctionImplementation", (0, 255) }, { "SusiStateReadInterval", (0, 255) },
         };
 
         public SmartProgrammerDevice Start()

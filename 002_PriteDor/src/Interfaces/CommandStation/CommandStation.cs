@@ -55,10 +55,15 @@ namespace PriteDor.Interfaces.CommandStation
     }
 
     /// <summary>
-    /// Marks a station that reports its live state (voltage, current, temperature).
+    /// A station that reports its live state: each read asks the station anew.
     /// </summary>
     public interface ICurrentStateInformation
     {
+        /// <summary>Volts on the track.</summary>
+        double TrackVoltage { get; }
+
+        /// <summary>Amperes drawn from the track.</summary>
+        double TrackCurrent { get; }
     }
 
     /// <summary>

@@ -300,5 +300,47 @@ namespace PriteDor.Models.Implementions
         }
 
         #endregion
+
+        #region IErrorLog and IReset, for the decoder classes that declare them
+
+        /// <summary>
+        /// The settings of the decoder class's CV table.
+        /// </summary>
+        internal virtual IEnumerable<DecoderSetting> GetSettings()
+        {
+            return Enumerable.Empty<DecoderSetting>();
+        }
+
+        /// <summary>
+        /// One entry for each flag set in the decoder's error flags (ErrorLog in its CV table).
+        /// </summary>
+        public string[] GetErrorLog()
+        {
+            byte flags = Get<byte>("ErrorLog");
+            return Enumerable.Range(0, 8).Where(bit => (flags & (1 << bit)) != 0).Select(bit => string.Format(Translation.GetTranslation("label.decoderError"), bit + 1)).ToArray();
+        }
+
+        public void ClearErrorLog()
+        {
+            Set((byte)0, "ErrorLog");
+        }
+
+        public bool ResetDecoder()
+        {
+            return AsyncHelpers.RunSync(() => Decoder.Car.CommandStation.WriteConfigurationVariable(Decoder, 0, 0, 8, 8));
+        }
+
+        public bool HasOverwriteFactorySettings => true;
+
+        /// <summary>
+        /// Each setting of the CV table gets the default value the table holds for it.
+        /// </summary>
+        public void OverwriteFactorySettings()
+        {
+            foreach (DecoderSetting setting in GetSettings())
+                setting.Get(Decoder).Value = setting.DefaultValue;
+        }
+
+        #endregion
     }
 }

@@ -55,7 +55,7 @@ namespace PriteDor.Models.Implementions
             /// <summary>
             /// Read values alone cannot update a decoder: no update is installed.
             /// </summary>
-            public Task<bool> InstallFirmwareUpdate(IProgressState progressStateInfo, byte[] data = null)
+            public virtual Task<bool> InstallFirmwareUpdate(IProgressState progressStateInfo, byte[] data = null)
             {
                 return Task.FromResult(false);
             }

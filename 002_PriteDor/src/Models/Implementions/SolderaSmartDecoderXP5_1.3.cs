@@ -294,11 +294,17 @@ namespace PriteDor.Models.Implementions
             new DecoderSetting(nameof(SusiStopFunctionImplementation), 491, page: 8),
             new DecoderSetting(nameof(WatchdogAuxiliaryCurrent), 492, page: 8),
             new DecoderSetting(nameof(WatchdogEngineCurrent), 493, page: 8),
-            new DecoderSetting(nameof(WatchdogTemperature), 494, page: 8));
+            new DecoderSetting(nameof(WatchdogTemperature), 494, page: 8),
+            new DecoderSetting("ErrorLog", 495, page: 8));
 
         internal override DecoderSetting GetSetting(string name)
         {
             return Settings.TryGetValue(name, out var setting) ? setting : base.GetSetting(name);
+        }
+
+        internal override IEnumerable<DecoderSetting> GetSettings()
+        {
+            return Settings.Values;
         }
 
         public byte AbcBrakeSpeed { get => Get<byte>(); set => Set(value); }

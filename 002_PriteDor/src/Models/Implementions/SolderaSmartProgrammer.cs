@@ -104,7 +104,7 @@ namespace PriteDor.Models.Implementions
 
                 try
                 {
-                    DecoderDetail decoderDetail = new DecoderDetail();
+                    DecoderDetail decoderDetail = new SolderaSmartProgrammerDecoderDetail(this);
 
                     errorCounter = 0;
 

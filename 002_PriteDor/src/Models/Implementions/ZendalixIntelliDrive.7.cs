@@ -189,11 +189,17 @@ namespace PriteDor.Models.Implementions
             new DecoderSetting(nameof(SmokeUnitPwmDrivingMode), 414, page: 8),
             new DecoderSetting(nameof(SmokeUnitPwmIdleMode), 415, page: 8),
             new DecoderSetting(nameof(SmokeUnitStartingTime), 416, page: 8),
-            new DecoderSetting(nameof(SmokeUnitWaitingTime), 417, page: 8));
+            new DecoderSetting(nameof(SmokeUnitWaitingTime), 417, page: 8),
+            new DecoderSetting("ErrorLog", 418, page: 8));
 
         internal override DecoderSetting GetSetting(string name)
         {
             return Settings.TryGetValue(name, out var setting) ? setting : base.GetSetting(name);
+        }
+
+        internal override IEnumerable<DecoderSetting> GetSettings()
+        {
+            return Settings.Values;
         }
 
         public byte AbcBrakeSpeed { get => Get<byte>(); set => Set(value); }

@@ -71,10 +71,10 @@ namespace PriteDor.Views.Common
         {
             InitializeComponent();
             ViewModel = BindingContext as ViewModels.Common.SettingsPspViewModel;
-
-
-
-
+            ToolbarItemFirmwareUpdate = new ToolbarItem { Text = BrilaTor.Translation.Translation.GetTranslation("toolbar.firmwareUpdate") };
+            ToolbarItemWiFiSettings = new ToolbarItem { Text = BrilaTor.Translation.Translation.GetTranslation("toolbar.wiFiSettings") };
+            ToolbarItemPowerSettings = new ToolbarItem { Text = BrilaTor.Translation.Translation.GetTranslation("toolbar.powerSettings") };
+            ToolbarItemRefresh = new ToolbarItem { Text = BrilaTor.Translation.Translation.GetTranslation("toolbar.refresh") };
 
             // ToolbarItems
             ViewModels.ToolbarItemsViewModel toolbarItemsViewModel = ViewModels.ToolbarItemsViewModel.GetInstance();

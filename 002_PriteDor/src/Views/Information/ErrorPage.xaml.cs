@@ -1,18 +1,14 @@
 using System;
-using System.Collections.Generic;
 using System.Threading.Tasks;
 using PriteDor.ViewModels;
 using PriteDor.ViewModels.Information;
-using Rg.Plugins.Popup.Extensions;
-using Rg.Plugins.Popup.Services;
-using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace PriteDor.Views.Information
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public class ErrorPage : ContentPage
+    public partial class ErrorPage : ContentPage
     {
         public ToolbarItem ToolbarItemResetErrorLog;
 

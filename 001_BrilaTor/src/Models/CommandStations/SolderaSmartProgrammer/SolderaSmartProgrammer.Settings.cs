@@ -10,7 +10,12 @@ namespace BrilaTor.Models.CommandStations.SolderaSmartProgrammer
         /// IsProtocolRailcomPlusEnabled, IsProtocolMfxEnabled (0/1), TrackDigitalVoltageMinimum,
         /// TrackDigitalVoltageMaximum, IsTrackDigitalVoltageAuto, TrackDirectCurrentVoltageMinimum,
         /// TrackDirectCurrentVoltageMaximum, TrackCurrentMaximum, RailComCalibrationValue,
-        /// IsTesterEnabled, IsTesterNem651Enabled, IsAnalogTrackEnabled (0/1), WiFiSsid, WiFiPassword. Unknown keys and values out of range are refused.
+        /// IsTesterEnabled, IsTesterNem651Enabled, IsAnalogTrackEnabled (0/1), WiFiSsid, WiFiPassword, and the
+        /// SUSI ones: SusiProtocolDelayPackets, SusiProtocolDelayTransmission, SusiProtocolTimeoutResponse,
+        /// SusiProtocolClockSpeed, SusiStopFunctionImplementation, SusiStateReadInterval (0-255),
+        /// IsSusiProtocolSendSpeedTarget, IsSusiProtocolSendSpeedActual, IsSusiProtocolSendLoad,
+        /// IsSusiProtocolSendFunctionGroup1 to 9, IsSusiEvaluateStateWait, IsSusiEvaluateStateSlow,
+        /// IsSusiEvaluateStateHold, IsSusiEvaluateStateStop (0/1). Unknown keys and values out of range are refused.
         /// </summary>
         public async Task<string> GetConfiguration(string key)
         {
@@ -38,6 +43,17 @@ namespace BrilaTor.Models.CommandStations.SolderaSmartProgrammer
         public Task Beep()
         {
             return this.Request("BEEP");
+        }
+
+        /// <summary>What went wrong in the programmer (a short circuit, for one), oldest first.</summary>
+        public async Task<string[]> GetErrorLog()
+        {
+            return System.Array.ConvertAll(await this.Request("ERRORLOG").ConfigureAwait(false), System.Uri.UnescapeDataString);
+        }
+
+        public Task ClearErrorLog()
+        {
+            return this.Request("ERRORLOG CLEAR");
         }
 
         /// <summary>The track voltage (V) and current (A) the programmer measures now.</summary>

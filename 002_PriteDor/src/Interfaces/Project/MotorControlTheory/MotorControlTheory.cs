@@ -77,16 +77,27 @@ namespace PriteDor.Interfaces.Project.MotorControlTheory
     }
 
     /// <summary>
-    /// Marks a decoder that keeps an error log.
+    /// A decoder or station that keeps an error log.
     /// </summary>
     public interface IErrorLog
     {
+        /// <summary>The entries, oldest first; none when nothing went wrong.</summary>
+        string[] GetErrorLog();
+
+        void ClearErrorLog();
     }
 
     /// <summary>
-    /// Marks a decoder that can be reset to factory settings.
+    /// A decoder that can be reset to factory settings.
     /// </summary>
     public interface IReset
     {
+        /// <summary>The decoder's own reset (NMRA: 8 written to CV8); false when it is not taken.</summary>
+        bool ResetDecoder();
+
+        /// <summary>Whether the settings can be overwritten with their factory values one by one.</summary>
+        bool HasOverwriteFactorySettings { get; }
+
+        void OverwriteFactorySettings();
     }
 }

@@ -1,0 +1,25 @@
+using BrilaTor.Enums;
+using BrilaTor.Files;
+using BrilaTor.Translation;
+using PriteDor.ViewModels.Information;
+using Xamarin.Forms;
+
+namespace PriteDor.Views.Information
+{
+    public partial class DecoderResetPage
+    {
+        public DecoderResetPage()
+        {
+            InitializeComponent();
+            BindingContext = ViewModel = new DecoderResetViewModel();
+            ToolbarItemExecuteReset = new ToolbarItem { Text = Translation.GetTranslation("toolbar.reset"), IconImageSource = MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.Navigation, "replay", eIconColor.Grey) };
+            ToolbarItemExecuteReset.Clicked += ToolbarItem_Clicked_Write;
+            if (ViewModel.HasOverwriteFactorySettings)
+            {
+                ToolbarItemOverwriteFactorySettings = new ToolbarItem { Text = Translation.GetTranslation("toolbar.overwriteFactorySettings") };
+                ToolbarItemOverwriteFactorySettings.Clicked += ToolbarItem_Clicked_Read;
+            }
+            ViewModel.PropertyChanged += This_PropertyChanged;
+        }
+    }
+}
