@@ -198,6 +198,7 @@ namespace PriteDor.Views {
 
             if (page != null)
                 ViewModel.CurrentPage = page;
+            BrilaTor.Models.App.OnRemoveHud(this, new System.EventArgs());
             
             // On Android the side menu is closed after a selection; other platforms leave it as it
             // is.
