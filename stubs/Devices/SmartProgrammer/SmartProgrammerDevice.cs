@@ -41,7 +41,7 @@ namespace Devices.SmartProgrammer
         /// <summary>The programmer's own image, as its last update left it.</summary>
         public byte[] ProgrammerFirmware { get; private set; }
 
-        /// <summary>What went wrong, oldest first: each short circuit is logged.</summary>
+        /// <summary>What went wrong, oldest first: each short circuit and each refused request is logged.</summary>
         public List<string> ErrorLog { get; } = new List<string>();
 
         public bool IsTesterAttached { get; set; } = true;
@@ -156,6 +156,10 @@ namespace Devices.SmartProgrammer
                         lock (sync)
                         {
                             reply = Handle(line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+                            if (reply.StartsWith("ERR"))
+                            {
+                                ErrorLog.Add(line.Trim() + ": " + reply.Substring(4));
+                            }
                         }
 
                         await writer.WriteLineAsync(reply);
@@ -252,7 +256,7 @@ namespace Devices.SmartProgrammer
                         {
                             ErrorLog.Clear();
                         }
-                        return "OK " + string.Join(" ", ErrorLog.Select(Uri.EscapeDataString));
+                        return "OK" + string.Concat(ErrorLog.Select(entry => " " + Uri.EscapeDataString(entry)));
                 }
 
                 return "ERR unknown command";

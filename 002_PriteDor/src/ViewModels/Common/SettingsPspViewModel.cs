@@ -69,7 +69,7 @@ namespace PriteDor.ViewModels.Common
 
         public ICommand SmartProgrammerEditWiFiCommand { get; }
 
-        /// <summary>Discovery runs while the page is shown.</summary>
+        /// <summary>Discovery runs, and a programmer stays chosen, while the page is shown.</summary>
         public override bool IsLoaded
         {
             get => base.IsLoaded;
@@ -82,6 +82,8 @@ namespace PriteDor.ViewModels.Common
                 }
                 else if (!value && base.IsLoaded)
                 {
+                    // The page takes its programmer items off: the choice goes with them.
+                    SelectedSolderaSmartProgrammer = null;
                     Station.DiscoverSolderaSmartProgrammerStop();
                     Station.SolderaSmartProgrammerFound -= SolderaSmartProgrammerFound;
                 }
@@ -93,7 +95,7 @@ namespace PriteDor.ViewModels.Common
         {
             Device.BeginInvokeOnMainThread(() =>
             {
-                if (!SolderaSmartProgrammers.Any(item => item.Address == e.SolderaSmartProgrammer.HostAndPort))
+                if (!SolderaSmartProgrammers.Any(item => item.Title == e.SolderaSmartProgrammer.HostAndPort))
                 {
                     SolderaSmartProgrammers.Add(new SolderaSmartProgrammerViewModel(new SolderaSmartProgrammer(e.SolderaSmartProgrammer)));
                 }
@@ -118,12 +120,10 @@ namespace PriteDor.ViewModels.Common
             public SolderaSmartProgrammerViewModel(SolderaSmartProgrammer solderaSmartProgrammer)
             {
                 SolderaSmartProgrammer = solderaSmartProgrammer;
-                Title = solderaSmartProgrammer.Product;
+                Title = solderaSmartProgrammer.CommandStation.HostAndPort;
             }
 
             public SolderaSmartProgrammer SolderaSmartProgrammer { get; }
-
-            public string Address => SolderaSmartProgrammer.CommandStation.HostAndPort;
         }
     }
 }

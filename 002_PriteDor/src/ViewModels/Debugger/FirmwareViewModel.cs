@@ -49,8 +49,9 @@ namespace PriteDor.ViewModels.Debugger
             get => base.IsLoaded;
             set
             {
+                bool appearing = value && !base.IsLoaded;
                 base.IsLoaded = value;
-                if (value)
+                if (appearing)
                 {
                     CheckForUpdateCommand.Execute(null);
                 }

@@ -47,8 +47,9 @@ namespace PriteDor.ViewModels.Information
             get => base.IsLoaded;
             set
             {
+                bool appearing = value && !base.IsLoaded;
                 base.IsLoaded = value;
-                if (value)
+                if (appearing)
                 {
                     _ = Read();
                 }
@@ -60,8 +61,13 @@ namespace PriteDor.ViewModels.Information
             if (currentObject is IDecoderDetails decoderDetails)
             {
                 BrilaTor.Models.App.OnShowHud(this, new ShowHudEventArgs { HudType = ShowHudEventArgs.eHudType.Default, Message = Translation.GetTranslation("process.readingCV") });
-                DecoderDetail = await decoderDetails.ReadDecoderDetail(null);
+                IDecoderDetail read = await decoderDetails.ReadDecoderDetail(null);
                 BrilaTor.Models.App.OnRemoveHud(this, EventArgs.Empty);
+                // Left meanwhile: the page no longer shows it.
+                if (IsLoaded)
+                {
+                    DecoderDetail = read;
+                }
             }
             else
             {

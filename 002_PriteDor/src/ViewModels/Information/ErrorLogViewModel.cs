@@ -41,8 +41,9 @@ namespace PriteDor.ViewModels.Information
             get => base.IsLoaded;
             set
             {
+                bool appearing = value && !base.IsLoaded;
                 base.IsLoaded = value;
-                if (value)
+                if (appearing)
                 {
                     Read();
                 }

@@ -51,8 +51,9 @@ namespace PriteDor.ViewModels.Information
             get => base.IsLoaded;
             set
             {
+                bool appearing = value && !base.IsLoaded;
                 base.IsLoaded = value;
-                if (value)
+                if (appearing)
                 {
                     WiFiSsid = wiFiConfiguration.WiFiSsid;
                     WiFiPassword = wiFiConfiguration.WiFiPassword;

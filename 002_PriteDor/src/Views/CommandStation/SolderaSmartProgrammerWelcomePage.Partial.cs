@@ -13,6 +13,8 @@ namespace PriteDor.Views.CommandStation
         {
             InitializeComponent();
             BindingContext = ViewModel = new SolderaSmartProgrammerWelcomeViewModel(solderaSmartProgrammer);
+            // Shown once the programmer is connected: the connecting HUD of its tile ends.
+            BrilaTor.Models.App.OnRemoveHud(this, System.EventArgs.Empty);
             ToolbarItemSkip = new ToolbarItem { Text = Translation.GetTranslation("toolbar.skip") };
             ToolbarItemRefresh = new ToolbarItem { Text = Translation.GetTranslation("toolbar.refresh") };
             ToolbarItemConnect = new ToolbarItem { Text = Translation.GetTranslation("toolbar.connect"), IconImageSource = MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.Navigation, "navigate_next") };
