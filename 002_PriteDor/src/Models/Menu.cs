@@ -16,6 +16,9 @@ namespace PriteDor.Models
         public static readonly MenuEntry[] Entries =
         {
             // information
+            new MenuEntry("information", "menu.name", typeof(Views.Information.NamePage), typeof(Interfaces.Project.Protocol.IRailcom)),
+            new MenuEntry("information", "menu.address", typeof(Views.Information.AddressPage), typeof(Interfaces.Project.Protocol.IDcc)),
+            new MenuEntry("information", "menu.symbol", typeof(Views.Information.SymbolPage), typeof(Interfaces.Project.Protocol.IRailcom)),
             new MenuEntry("information", "menu.protocolConfiguration", typeof(Views.Information.CommandStationProtocolConfigurationPage), typeof(Interfaces.CommandStation.IProtocolConfiguration), false, ViewModels.Information.CommandStationProtocolConfigurationViewModel.eConfigurationView.All),
             new MenuEntry("information", "menu.currentState", typeof(Views.Information.CommandStationCurrentStatePage), typeof(Interfaces.CommandStation.ICurrentStateInformation)),
             new MenuEntry("information", "menu.wiFiConfiguration", typeof(Views.Information.WiFiConfigurationPage), typeof(Interfaces.CommandStation.IWiFiConfiguration)),
@@ -25,22 +28,46 @@ namespace PriteDor.Models
             new MenuEntry("information", "menu.decoderReset", typeof(Views.Information.DecoderResetPage), typeof(Interfaces.Project.MotorControlTheory.IReset)),
             new MenuEntry("information", "menu.errorLog", typeof(Views.Information.ErrorPage), typeof(Interfaces.Project.MotorControlTheory.IErrorLog)),
             // commandstation
+            new MenuEntry("commandstation", "menu.writeProjectToDecoder", typeof(Views.CommandStation.WriteProjectToDecoderPage), typeof(Implementions.ProjectFile)),
             // create
             // cv
+            new MenuEntry("cv", "menu.configurationVariables", typeof(Views.CV.ConfigurationVariablePage), typeof(Interfaces.CommandStation.IConfigurationVariable)),
+            new MenuEntry("cv", "menu.basicConfiguration", typeof(Views.CV.BasicConfigurationPage), typeof(Implementions.BaseDecoder)),
+            new MenuEntry("cv", "menu.susiConfigurationVariables", typeof(Views.CV.SusiConfigurationVariablesPage), typeof(Implementions.SolderaSmartProgrammer)),
+            new MenuEntry("cv", "menu.changedConfigurationVariables", typeof(Views.CV.ChangedConfigurationVariablesPage), typeof(Interfaces.Project.IConfigurationVariables)),
+            new MenuEntry("cv", "menu.exportConfigurationVariables", typeof(Views.CV.ExportConfigurationVariablesPage), typeof(Interfaces.Project.IConfigurationVariables)),
+            new MenuEntry("cv", "menu.projectConfigurationVariables", typeof(Views.CV.ProjectConfigurationVariablesPage), typeof(Interfaces.Project.IProject)),
             // engine
             // analogconfiguration
             // intellimatic
             // solderasmartmeasurecar
             // equipment
+            new MenuEntry("equipment", "menu.equipment", typeof(Views.Equipment.EquipmentGeneralPage), typeof(Interfaces.Project.Effects.IExtendedBlinkGenerators)),
+            new MenuEntry("equipment", "menu.connector", typeof(Views.Equipment.ConnectorPage), typeof(Interfaces.Project.IConnectors), false, BrilaTor.Enums.eConnectorPhysical.None),
             // functionkeys
+            new MenuEntry("functionkeys", "menu.functionKeys", typeof(Views.FunctionKeys.FunctionKeysGeneralPage), typeof(Interfaces.Project.IFunctionKeys)),
+            new MenuEntry("functionkeys", "menu.toggleFunctionKey", typeof(Views.FunctionKeys.ToggleFunctionKeyPage), typeof(Interfaces.Project.IFunctionKeys)),
             // functionmapping
+            new MenuEntry("functionmapping", "menu.functionMapping", typeof(Views.FunctionMapping.FunctionMappingGeneralPage), typeof(Interfaces.Project.IFunctionMappings)),
             // sound
+            new MenuEntry("sound", "menu.soundGeneral", typeof(Views.Sound.SoundGeneralPage), typeof(Interfaces.Project.ISounds)),
+            new MenuEntry("sound", "menu.soundslots", typeof(Views.Sound.SoudslotPage), typeof(Interfaces.Project.ISounds)),
+            new MenuEntry("sound", "menu.soundfiles", typeof(Views.Sound.SoundfilesPage), typeof(Interfaces.Project.ISounds)),
+            new MenuEntry("sound", "menu.soundFromMicrophone", typeof(Views.Sound.CreateSoundslotFromMicrophonePage), typeof(Interfaces.Project.ISounds)),
+            new MenuEntry("sound", "menu.soundFromTemplate", typeof(Views.Sound.CreateSoundslotFromTemplatePage), typeof(Interfaces.Project.ISounds)),
+            new MenuEntry("sound", "menu.soundslotPart", typeof(Views.Sound.SoundslotPartPage), typeof(Interfaces.Project.Sound.ISoundPitch)),
+            new MenuEntry("sound", "menu.randomNoise", typeof(Views.Sound.RandomNoisePage), typeof(Interfaces.Project.Sound.ISoundRandomizer)),
+            new MenuEntry("sound", "menu.soundLoadControl", typeof(Views.Sound.SoundLoadControlPage), typeof(Interfaces.Project.Sound.ILoadControl)),
             // throttle
             // managedobjects
             // automaticmode
             // common
+            new MenuEntry("common", "menu.print", typeof(Views.Common.PdfPrintPage), typeof(Interfaces.Project.IPrint)),
             new MenuEntry("common", "menu.settingsPsp", typeof(Views.Common.SettingsPspPage), typeof(Implementions.SolderaSmartProgrammer)),
             // debugger
+            new MenuEntry("debugger", "menu.solderaSmartBoxCommand", typeof(Views.Debugger.SolderaSmartBoxCommandPage), typeof(Implementions.SolderaSmartBox)),
+            new MenuEntry("debugger", "menu.solderaSmartBoxConfig", typeof(Views.Debugger.SolderaSmartBoxConfigPage), typeof(Implementions.EsuPlatform2Base)),
+            new MenuEntry("debugger", "menu.log", typeof(Views.Debugger.Log), typeof(object)),
             new MenuEntry("debugger", "menu.update", typeof(Views.Debugger.FirmwarePage), typeof(Implementions.SolderaSmartProgrammer)),
         };
 

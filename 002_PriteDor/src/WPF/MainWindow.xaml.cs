@@ -25,10 +25,12 @@ namespace PriteDor.WPF
             DependencyService.Register<BrilaTor.Interfaces.IPlatformSpecificCode, DependencyImplementation.PlatformSpecificCode>();
             DependencyService.Register<BrilaTor.Interfaces.IFileAccess, DependencyImplementation.FileAccess>();
             DependencyService.Register<BrilaTor.Interfaces.IAudioRecording, DependencyImplementation.AudioRecording>();
+            DependencyService.Register<PriteDor.Interfaces.Common.IAudioPlayback, DependencyImplementation.AudioPlayback>();
             DependencyService.Register<BrilaTor.Interfaces.ILogger, Models.Logger>();
             DependencyService.Register<BrilaTor.Models.Cars.SolderaMeasureCar.IMeasureCarConnectionHandler, DependencyImplementation.SolderaSmartMeasureCarDiscoverOverUsb>();
             DependencyService.Register<BrilaTor.Models.CommandStations.SolderaBatchTester.ISolderaBatchTesterDiscover, DependencyImplementation.SolderaBatchTesterDiscoverOverUsb>();
             DependencyService.Register<BrilaTor.Files.ILocomotiveProgrammingFileManager, DependencyImplementation.LocomotiveProgrammingFileManager>();
+            DependencyService.Register<PriteDor.Interfaces.Common.IPrint, DependencyImplementation.Print>();
 
             LoadApplication(new PriteDor.App());
         }

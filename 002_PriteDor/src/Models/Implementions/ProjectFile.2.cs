@@ -67,7 +67,11 @@ namespace PriteDor.Models.Implementions
             get
             {
                 if (decoderInternal == null && !IsInitDecoder)
+                {
                     AsyncHelpers.RunSync(InitDecoder);
+                    // A freshly built decoder holds just the project: nothing waits to be stored.
+                    decoderInternal.StoreChangesState = true;
+                }
                 return decoderInternal;
             }
         }
@@ -163,6 +167,8 @@ namespace PriteDor.Models.Implementions
             Twin<IConfigurationVariables>()?.ResetChangedConfigurationVariablesState();
         }
 
+        BrilaTor.Models.Abstracts.iDecoder IConfigurationVariables.Decoder => Twin<IConfigurationVariables>()?.Decoder;
+
         #region IConnectors
 
         /// <summary>
@@ -170,9 +176,9 @@ namespace PriteDor.Models.Implementions
         /// </summary>
         public ProjectConnector[] GetConnectors()
         {
-            if (File.Connectors.Count == 0 && !IsInitDecoder && DecoderInternal is IConnectors decoder)
+            if (File.Connectors.Count == 0 && !IsInitDecoder && DecoderInternal != null)
             {
-                foreach (var connector in decoder.GetConnectors())
+                foreach (var connector in DecoderInternal.Decoder.Connectors)
                     File.Connectors.Add(new LocomotiveProgrammingFile.Connector { Name = connector.Name });
             }
 
@@ -187,8 +193,18 @@ namespace PriteDor.Models.Implementions
 
         #region IFunctionKeys
 
+        /// <summary>
+        /// The project's function keys; a project without any takes the numbers of its decoder's.
+        /// </summary>
         public ProjectFunctionKey[] GetFunctionKeys()
         {
+            if (File.FunctionKeys.Count == 0 && !IsInitDecoder && DecoderInternal is IFunctionKeys decoder)
+            {
+                foreach (var functionKey in decoder.GetFunctionKeys())
+                    File.FunctionKeys.Add(new LocomotiveProgrammingFile.FunctionKey { Number = functionKey.Number });
+                functionKeys = null;
+            }
+
             if (functionKeys == null)
                 functionKeys = File.FunctionKeys.Select(k => new ProjectFunctionKey(this, k)).ToList();
             return functionKeys.OrderBy(k => k.Number).ToArray();
@@ -265,6 +281,9 @@ namespace PriteDor.Models.Implementions
             return File.Soundfiles.Select(s => new ProjectSoundfile(this, s)).ToArray();
         }
 
+        /// <summary>
+        /// The sound file of this id; the sound slot of the same id plays it.
+        /// </summary>
         public ISoundfile AddSoundfile(byte id)
         {
             var soundfile = File.Soundfiles.FirstOrDefault(s => s.Id == id);
@@ -272,13 +291,24 @@ namespace PriteDor.Models.Implementions
             {
                 soundfile = new LocomotiveProgrammingFile.Soundfile { Id = id };
                 File.Soundfiles.Add(soundfile);
+                if (File.Soundslots.TryGetValue(id, out var soundslot) && !soundslot.Soundfiles.Contains(id))
+                    soundslot.Soundfiles.Add(id);
                 FileSaveState = false;
             }
             return new ProjectSoundfile(this, soundfile);
         }
 
+        /// <summary>
+        /// The project's sound slots; a project without any takes its decoder's.
+        /// </summary>
         public ISoundslot[] GetSoundslots()
         {
+            if (File.Soundslots.Count == 0 && !IsInitDecoder && DecoderInternal is ISounds decoder)
+            {
+                foreach (var soundslot in decoder.GetSoundslots())
+                    File.Soundslots[soundslot.Id] = new LocomotiveProgrammingFile.Soundslot { Id = soundslot.Id };
+            }
+
             return File.Soundslots.Keys.OrderBy(id => id).Select(id => new ProjectSoundslot(id)).ToArray();
         }
 
@@ -507,11 +537,11 @@ namespace PriteDor.Models.Implementions
             }
 
             /// <summary>
-            /// Plays through the decoder's sound file of the same id.
+            /// Plays the project's own samples, which the decoder gets only when it is built.
             /// </summary>
             public Task Play(CancellationToken cancellationToken)
             {
-                return project.Twin<ISounds>()?.GetSoundfiles().FirstOrDefault(s => s.Id == Id)?.Play(cancellationToken) ?? Task.CompletedTask;
+                return DecoderSoundfile.Play(this, cancellationToken);
             }
         }
     }
