@@ -19,6 +19,14 @@ namespace PriteDor.Models
             new MenuEntry("information", "menu.name", typeof(Views.Information.NamePage), typeof(Interfaces.Project.Protocol.IRailcom)),
             new MenuEntry("information", "menu.address", typeof(Views.Information.AddressPage), typeof(Interfaces.Project.Protocol.IDcc)),
             new MenuEntry("information", "menu.symbol", typeof(Views.Information.SymbolPage), typeof(Interfaces.Project.Protocol.IRailcom)),
+            new MenuEntry("information", "menu.protocolConfiguration", typeof(Views.Information.CommandStationProtocolConfigurationPage), typeof(Interfaces.CommandStation.IProtocolConfiguration), false, ViewModels.Information.CommandStationProtocolConfigurationViewModel.eConfigurationView.All),
+            new MenuEntry("information", "menu.currentState", typeof(Views.Information.CommandStationCurrentStatePage), typeof(Interfaces.CommandStation.ICurrentStateInformation)),
+            new MenuEntry("information", "menu.wiFiConfiguration", typeof(Views.Information.WiFiConfigurationPage), typeof(Interfaces.CommandStation.IWiFiConfiguration)),
+            new MenuEntry("information", "menu.susiProtocol", typeof(Views.Information.SusiProtocolPage), typeof(Interfaces.Project.ISusi)),
+            new MenuEntry("information", "menu.powerManagement", typeof(Views.Information.PowerManagementPage), typeof(Interfaces.Project.IPowerManagement)),
+            new MenuEntry("information", "menu.decoderDetail", typeof(Views.Information.DecoderDetailPage), typeof(Interfaces.CommandStation.IDecoderDetail)),
+            new MenuEntry("information", "menu.decoderReset", typeof(Views.Information.DecoderResetPage), typeof(Interfaces.Project.MotorControlTheory.IReset)),
+            new MenuEntry("information", "menu.errorLog", typeof(Views.Information.ErrorPage), typeof(Interfaces.Project.MotorControlTheory.IErrorLog)),
             // commandstation
             new MenuEntry("commandstation", "menu.writeProjectToDecoder", typeof(Views.CommandStation.WriteProjectToDecoderPage), typeof(Implementions.ProjectFile)),
             // create
@@ -68,10 +76,12 @@ namespace PriteDor.Models
             new MenuEntry("automaticmode", "menu.automaticModeInformation", typeof(Views.AutomaticMode.InformationPage), typeof(Interfaces.CommandStation.IAutomaticMode)),
             // common
             new MenuEntry("common", "menu.print", typeof(Views.Common.PdfPrintPage), typeof(Interfaces.Project.IPrint)),
+            new MenuEntry("common", "menu.settingsPsp", typeof(Views.Common.SettingsPspPage), typeof(Implementions.SolderaSmartProgrammer)),
             // debugger
             new MenuEntry("debugger", "menu.solderaSmartBoxCommand", typeof(Views.Debugger.SolderaSmartBoxCommandPage), typeof(Implementions.SolderaSmartBox)),
             new MenuEntry("debugger", "menu.solderaSmartBoxConfig", typeof(Views.Debugger.SolderaSmartBoxConfigPage), typeof(Implementions.EsuPlatform2Base)),
             new MenuEntry("debugger", "menu.log", typeof(Views.Debugger.Log), typeof(object)),
+            new MenuEntry("debugger", "menu.update", typeof(Views.Debugger.FirmwarePage), typeof(Implementions.SolderaSmartProgrammer)),
         };
 
         /// <summary>
