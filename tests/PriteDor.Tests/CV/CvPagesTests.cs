@@ -18,6 +18,7 @@ using PriteDor.ViewModels.CV;
 using PriteDor.Views.CV;
 using Xamarin.Forms;
 using Xunit;
+using static PriteDor.Tests.Ui;
 using SmartProgrammerModel = PriteDor.Models.Implementions.SolderaSmartProgrammer;
 using Station = BrilaTor.Models.CommandStations.SolderaSmartProgrammer.SolderaSmartProgrammer;
 
@@ -286,34 +287,6 @@ namespace PriteDor.Tests.CV
         private static Task<bool> Run(ToolbarItem item)
         {
             return OnMain(() => { ((IMenuItemController)item).Activate(); return true; });
-        }
-
-        private static Task<T> OnMain<T>(Func<T> action)
-        {
-            var result = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
-            Device.BeginInvokeOnMainThread(() =>
-            {
-                try
-                {
-                    result.SetResult(action());
-                }
-                catch (Exception e)
-                {
-                    result.SetException(e);
-                }
-            });
-            return result.Task;
-        }
-
-        private static async Task Until(Func<bool> condition)
-        {
-            for (int i = 0; i < 200; i++)
-            {
-                if (await OnMain(condition))
-                    return;
-                await Task.Delay(50);
-            }
-            throw new TimeoutException();
         }
     }
 }

@@ -12,6 +12,7 @@ using PriteDor.Views.Common;
 using PriteDor.Views.Debugger;
 using Xamarin.Forms;
 using Xunit;
+using static PriteDor.Tests.Ui;
 
 namespace PriteDor.Tests.Debugger
 {
@@ -118,27 +119,5 @@ namespace PriteDor.Tests.Debugger
         private static Button[] Buttons(Element element) => element is Button button ? new[] { button } : ((IElementController)element).LogicalChildren.SelectMany(Buttons).ToArray();
 
         private static string[] Labels(Element element) => element is Label label ? new[] { label.Text } : ((IElementController)element).LogicalChildren.SelectMany(Labels).ToArray();
-
-        private static Task<T> OnMain<T>(Func<T> action)
-        {
-            var result = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
-            Device.BeginInvokeOnMainThread(() =>
-            {
-                try { result.SetResult(action()); }
-                catch (Exception e) { result.SetException(e); }
-            });
-            return result.Task;
-        }
-
-        private static async Task Until(Func<bool> condition)
-        {
-            for (int i = 0; i < 200; i++)
-            {
-                if (await OnMain(condition))
-                    return;
-                await Task.Delay(50);
-            }
-            throw new TimeoutException();
-        }
     }
 }

@@ -7,6 +7,7 @@ using PriteDor.ViewModels.Equipment;
 using PriteDor.Views.Equipment;
 using Xamarin.Forms;
 using Xunit;
+using static PriteDor.Tests.Ui;
 using Library = BrilaTor.Models.Decoders.DecoderModels;
 
 namespace PriteDor.Tests.Functions

@@ -11,6 +11,7 @@ using PriteDor.ViewModels.FunctionKeys;
 using PriteDor.Views.FunctionKeys;
 using Xamarin.Forms;
 using Xunit;
+using static PriteDor.Tests.Ui;
 using Library = BrilaTor.Models.Decoders.DecoderModels;
 
 namespace PriteDor.Tests.Functions

@@ -8,6 +8,7 @@ using PriteDor.ViewModels.FunctionMapping;
 using PriteDor.Views.FunctionMapping;
 using Xamarin.Forms;
 using Xunit;
+using static PriteDor.Tests.Ui;
 using Library = BrilaTor.Models.Decoders.DecoderModels;
 
 namespace PriteDor.Tests.Functions

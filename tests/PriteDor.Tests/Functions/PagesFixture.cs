@@ -14,6 +14,7 @@ using PriteDor.Models.Implementions;
 using PriteDor.ViewModels;
 using Xamarin.Forms;
 using Xunit;
+using static PriteDor.Tests.Ui;
 using Station = BrilaTor.Models.CommandStations.SolderaSmartProgrammer.SolderaSmartProgrammer;
 
 namespace PriteDor.Tests.Functions
@@ -140,33 +141,5 @@ namespace PriteDor.Tests.Functions
         /// Chooses the list item whose text is given, as a tap does.
         /// </summary>
         protected static Task Choose<TItem>(ListView list, Func<TItem, bool> item) => Set(() => list.SelectedItem = list.ItemsSource.Cast<TItem>().Single(item));
-
-        protected static Task<T> OnMain<T>(Func<T> action)
-        {
-            var result = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
-            Device.BeginInvokeOnMainThread(() =>
-            {
-                try
-                {
-                    result.SetResult(action());
-                }
-                catch (Exception e)
-                {
-                    result.SetException(e);
-                }
-            });
-            return result.Task;
-        }
-
-        protected static async Task Until(Func<bool> condition, int seconds = 10)
-        {
-            for (int i = 0; i < seconds * 20; i++)
-            {
-                if (await OnMain(condition))
-                    return;
-                await Task.Delay(50);
-            }
-            throw new TimeoutException();
-        }
     }
 }

@@ -10,6 +10,7 @@ using PriteDor.ViewModels;
 using PriteDor.Views;
 using Xamarin.Forms;
 using Xunit;
+using static PriteDor.Tests.Ui;
 
 namespace PriteDor.Tests.Hub
 {
@@ -86,28 +87,6 @@ namespace PriteDor.Tests.Hub
         private static string[] Labels(Element element)
         {
             return element is Label label ? new[] { label.Text } : ((IElementController)element).LogicalChildren.SelectMany(Labels).ToArray();
-        }
-
-        private static Task<T> OnMain<T>(Func<T> action)
-        {
-            var result = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
-            Device.BeginInvokeOnMainThread(() =>
-            {
-                try { result.SetResult(action()); }
-                catch (Exception e) { result.SetException(e); }
-            });
-            return result.Task;
-        }
-
-        private static async Task Until(Func<bool> condition)
-        {
-            for (int i = 0; i < 200; i++)
-            {
-                if (await OnMain(condition))
-                    return;
-                await Task.Delay(50);
-            }
-            throw new TimeoutException();
         }
     }
 }

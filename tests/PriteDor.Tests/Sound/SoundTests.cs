@@ -19,6 +19,7 @@ using PriteDor.ViewModels.Sound;
 using PriteDor.Views.Sound;
 using Xamarin.Forms;
 using Xunit;
+using static PriteDor.Tests.Ui;
 using Library = BrilaTor.Models.Decoders.DecoderModels;
 using Station = BrilaTor.Models.CommandStations.SolderaSmartProgrammer.SolderaSmartProgrammer;
 
@@ -328,36 +329,6 @@ namespace PriteDor.Tests.Sound
         private static Task<bool> Run(Command command)
         {
             return OnMain(() => { command.Execute(null); return true; });
-        }
-
-        private static Task<T> OnMain<T>(Func<T> action)
-        {
-            var result = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
-            Device.BeginInvokeOnMainThread(() =>
-            {
-                try
-                {
-                    result.SetResult(action());
-                }
-                catch (Exception e)
-                {
-                    result.SetException(e);
-                }
-            });
-            return result.Task;
-        }
-
-        private static async Task Until(Func<bool> condition, int seconds = 10)
-        {
-            for (int i = 0; i < seconds * 20; i++)
-            {
-                if (await OnMain(condition))
-                {
-                    return;
-                }
-                await Task.Delay(50);
-            }
-            throw new TimeoutException();
         }
     }
 }

@@ -8,6 +8,7 @@ using PriteDor.Views;
 using PriteDor.Views.Common;
 using Xamarin.Forms;
 using Xunit;
+using static PriteDor.Tests.Ui;
 
 namespace PriteDor.Tests.Start
 {
@@ -136,36 +137,6 @@ namespace PriteDor.Tests.Start
         {
             ((IMenuItemController)item).Activate();
             return true;
-        }
-
-        private static Task<T> OnMain<T>(Func<T> action)
-        {
-            var result = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
-            Device.BeginInvokeOnMainThread(() =>
-            {
-                try
-                {
-                    result.SetResult(action());
-                }
-                catch (Exception e)
-                {
-                    result.SetException(e);
-                }
-            });
-            return result.Task;
-        }
-
-        private static async Task Until(Func<bool> condition)
-        {
-            for (int i = 0; i < 200; i++)
-            {
-                if (await OnMain(condition))
-                {
-                    return;
-                }
-                await Task.Delay(50);
-            }
-            throw new TimeoutException();
         }
     }
 }

@@ -9,6 +9,7 @@ using PriteDor.Views.Throttle;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xunit;
+using static PriteDor.Tests.Ui;
 using SmartProgrammer = PriteDor.Models.Implementions.SolderaSmartProgrammer;
 using Station = BrilaTor.Models.CommandStations.SolderaSmartProgrammer.SolderaSmartProgrammer;
 
@@ -266,35 +267,5 @@ namespace PriteDor.Tests.Throttle
         private static Switch Switch(FunctionButtonControl control) => control.Children.OfType<Switch>().Single();
 
         private static Task Appear(Page page) => OnMain(() => { ((IPageController)page).SendAppearing(); return true; });
-
-        private static Task<T> OnMain<T>(Func<T> action)
-        {
-            var result = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
-            Device.BeginInvokeOnMainThread(() =>
-            {
-                try
-                {
-                    result.SetResult(action());
-                }
-                catch (Exception e)
-                {
-                    result.SetException(e);
-                }
-            });
-            return result.Task;
-        }
-
-        private static async Task Until(Func<bool> condition, int seconds = 10)
-        {
-            for (int i = 0; i < seconds * 20; i++)
-            {
-                if (await OnMain(condition))
-                {
-                    return;
-                }
-                await Task.Delay(50);
-            }
-            throw new TimeoutException();
-        }
     }
 }

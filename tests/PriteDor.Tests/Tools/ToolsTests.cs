@@ -8,6 +8,7 @@ using PriteDor.Views.Common;
 using PriteDor.Views.Common.Information;
 using Xamarin.Forms;
 using Xunit;
+using static PriteDor.Tests.Ui;
 
 namespace PriteDor.Tests.Tools
 {
@@ -109,36 +110,6 @@ namespace PriteDor.Tests.Tools
         private static Page Top(App app)
         {
             return ((NavigationPage)app.MainPage).CurrentPage;
-        }
-
-        private static Task<T> OnMain<T>(Func<T> action)
-        {
-            var result = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
-            Device.BeginInvokeOnMainThread(() =>
-            {
-                try
-                {
-                    result.SetResult(action());
-                }
-                catch (Exception e)
-                {
-                    result.SetException(e);
-                }
-            });
-            return result.Task;
-        }
-
-        private static async Task Until(Func<bool> condition, int seconds = 10)
-        {
-            for (int i = 0; i < seconds * 20; i++)
-            {
-                if (await OnMain(condition))
-                {
-                    return;
-                }
-                await Task.Delay(50);
-            }
-            throw new TimeoutException();
         }
     }
 }
