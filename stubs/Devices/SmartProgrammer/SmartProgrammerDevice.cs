@@ -1,7 +1,8 @@
 // Stands in for the SOLDERA SmartProgrammer that BrilaTor's SolderaSmartProgrammer station talks
 // to: a TCP server on 127.0.0.1, one request line and one reply line ("OK ..." or "ERR ...").
-// It keeps the power mode, the decoder on its track, its sensors and the firmware transfers; run as
-// a program it takes lines that set its sensors and show what it stores and runs (Console).
+// It keeps the power mode, the decoder on its track, its sensors, its error log, its settings
+// (WiFi network among them) and the firmware transfers, its own firmware included; run as a program
+// it takes lines that set its sensors and show what it stores and runs (Console).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -14,7 +15,7 @@ using System.Threading.Tasks;
 
 namespace Devices.SmartProgrammer
 {
-    public class SmartProgrammerDevice
+    public partial class SmartProgrammerDevice
     {
         // Power modes, as the station numbers them.
         public const int ModeOff = 0, ModeProgMain = 1, ModeRailOperation = 2, ModeProgTrack = 3, ModeRailProgBoost = 4, ModePowerOff = 5, ModeSusiExtCommand = 6, ModeUpdateOverTrackV2 = 7;
@@ -24,6 +25,7 @@ namespace Devices.SmartProgrammer
         private CancellationTokenSource running;
 
         private string transferTarget;
+        private string transferVersion;
         private int transferLength;
         private MemoryStream transfer;
 
@@ -36,6 +38,13 @@ namespace Devices.SmartProgrammer
         public string Address => "127.0.0.1:" + Port;
 
         public Version FirmwareVersion { get; set; } = new Version(1, 4, 0);
+
+        /// <summary>The programmer's own image, as its last update left it.</summary>
+        public byte[] ProgrammerFirmware { get; private set; }
+
+        /// <summary>What went wrong, oldest first: each short circuit and each refused request is logged.</summary>
+        public List<string> ErrorLog { get; } = new List<string>();
+
         public bool IsTesterAttached { get; set; } = true;
         public int Mode { get; private set; }
         public int? RailUpdateV2Mode { get; private set; }
@@ -62,7 +71,13 @@ namespace Devices.SmartProgrammer
             { "IsProtocolDccEnabled", "1" }, { "IsProtocolRailcomEnabled", "1" }, { "IsProtocolRailcomPlusEnabled", "0" }, { "IsProtocolMfxEnabled", "0" },
             { "TrackDigitalVoltageMinimum", "12" }, { "TrackDigitalVoltageMaximum", "18" }, { "IsTrackDigitalVoltageAuto", "1" },
             { "TrackDirectCurrentVoltageMinimum", "0" }, { "TrackDirectCurrentVoltageMaximum", "12" }, { "TrackCurrentMaximum", "1.5" },
-            { "RailComCalibrationValue", "0" }, { "IsTesterEnabled", "0" }, { "IsTesterNem651Enabled", "0" }, { "IsAnalogTrackEnabled", "0" }, { "WiFiSsid", string.Empty }, { "WiFiPassword", string.Empty },
+            { "RailComCalibrationValue", "0" }, { "IsTesterEnabled", "0" }, { "IsTesterNem651Enabled", "0" }, { "IsAnalogTrackEnabled", "0" }, { "WiFiSsid", "Layout" }, { "WiFiPassword", string.Empty },
+            { "SusiProtocolDelayPackets", "10" }, { "SusiProtocolDelayTransmission", "2" }, { "SusiProtocolTimeoutResponse", "50" }, { "SusiProtocolClockSpeed", "1" },
+            { "SusiStopFunctionImplementation", "0" }, { "SusiStateReadInterval", "100" }, { "IsSusiProtocolSendSpeedTarget", "1" }, { "IsSusiProtocolSendSpeedActual", "1" },
+            { "IsSusiProtocolSendLoad", "1" }, { "IsSusiEvaluateStateWait", "0" }, { "IsSusiEvaluateStateSlow", "0" }, { "IsSusiEvaluateStateHold", "0" }, { "IsSusiEvaluateStateStop", "0" },
+            { "IsSusiProtocolSendFunctionGroup1", "1" }, { "IsSusiProtocolSendFunctionGroup2", "1" }, { "IsSusiProtocolSendFunctionGroup3", "0" }, { "IsSusiProtocolSendFunctionGroup4", "0" },
+            { "IsSusiProtocolSendFunctionGroup5", "0" }, { "IsSusiProtocolSendFunctionGroup6", "0" }, { "IsSusiProtocolSendFunctionGroup7", "0" }, { "IsSusiProtocolSendFunctionGroup8", "0" },
+            { "IsSusiProtocolSendFunctionGroup9", "0" },
         };
 
         private static readonly Dictionary<string, (double Minimum, double Maximum)> ranges = new Dictionary<string, (double, double)>
@@ -70,6 +85,8 @@ namespace Devices.SmartProgrammer
             { "TrackDigitalVoltageMinimum", (8, 24) }, { "TrackDigitalVoltageMaximum", (8, 24) }, { "TrackDirectCurrentVoltageMinimum", (0, 18) },
             { "TrackDirectCurrentVoltageMaximum", (0, 18) }, { "TrackCurrentMaximum", (0.1, 3) }, { "RailComCalibrationValue", (0, 255) },
             { "WiFiSsid", (0, 0) }, { "WiFiPassword", (0, 0) },
+            { "SusiProtocolDelayPackets", (0, 255) }, { "SusiProtocolDelayTransmission", (0, 255) }, { "SusiProtocolTimeoutResponse", (0, 255) },
+            { "SusiProtocolClockSpeed", (0, 255) }, { "SusiStopFunctionImplementation", (0, 255) }, { "SusiStateReadInterval", (0, 255) },
         };
 
         public SmartProgrammerDevice Start()
@@ -93,7 +110,9 @@ namespace Devices.SmartProgrammer
             {
                 Mode = ModeOff;
                 shortCircuitReported = false;
+                ErrorLog.Add("short circuit");
             }
+            Reported?.Invoke("Short circuit: power mode " + Mode);
         }
 
         private bool? shortCircuitReported;
@@ -122,12 +141,15 @@ namespace Devices.SmartProgrammer
                         return "sensor " + words[1] + (Sensors[int.Parse(words[1]) - 1] ? " on" : " off");
                     case "stored" when words.Length == 2:
                         return string.Join(Environment.NewLine, StoredOf(words[1]).Select(r => words[1] + " " + r.Key + ": " + r.Value));
+                    case "short":
+                        ShortCircuit();
+                        return "short circuit";
                     case "automatic":
                         return RunningScenario == null ? "automatic mode stopped" : "automatic mode running " + BitConverter.ToString(RunningScenario);
                 }
             }
 
-            return "sensor N 1|0, stored car|accessory|scenario|sensor, automatic";
+            return "sensor N 1|0, stored car|accessory|scenario|sensor, automatic, short";
         }
 
         private async Task AcceptLoop()
@@ -163,6 +185,11 @@ namespace Devices.SmartProgrammer
                         lock (sync)
                         {
                             reply = Handle(line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+                            Report(line, reply);
+                            if (reply.StartsWith("ERR"))
+                            {
+                                ErrorLog.Add(line.Trim() + ": " + reply.Substring(4));
+                            }
                         }
 
                         await writer.WriteLineAsync(reply);
@@ -195,9 +222,13 @@ namespace Devices.SmartProgrammer
                     case "POM":
                     case "XPOM":
                         return OperationsMode(request);
+                    case "FUNCTION" when Mode == ModeSusiExtCommand:
+                        return SusiFunction(request);
                     case "DRIVE":
                     case "FUNCTION":
                         return Drive(request);
+                    case "TESTER":
+                        return Tester();
                     case "ACCESSORY":
                         if (!IsMainTrackOn)
                         {
@@ -255,6 +286,13 @@ namespace Devices.SmartProgrammer
                         return "OK";
                     case "FIRMWARE":
                         return Firmware(request);
+                    case "ERRORLOG":
+                        // ERRORLOG lists the entries, ERRORLOG CLEAR empties the log.
+                        if (request.Length > 1)
+                        {
+                            ErrorLog.Clear();
+                        }
+                        return "OK" + string.Concat(ErrorLog.Select(entry => " " + Uri.EscapeDataString(entry)));
                 }
 
                 return "ERR unknown command";
@@ -457,13 +495,15 @@ namespace Devices.SmartProgrammer
 
         /// <summary>
         /// FIRMWARE BEGIN target length, FIRMWARE DATA offset hex (answers the bytes received so far),
-        /// FIRMWARE END checksum (sum of the bytes modulo 65536), FIRMWARE START; targets V1, V2, SUSI.
+        /// FIRMWARE END checksum (sum of the bytes modulo 65536), FIRMWARE START; targets V1, V2, SUSI,
+        /// and PROGRAMMER, whose BEGIN names the version it runs once the image is complete.
         /// </summary>
         private string Firmware(string[] request)
         {
             switch (request[1])
             {
                 case "BEGIN":
+                    transferVersion = request.Length > 4 ? request[4] : null;
                     string refusal = CheckTarget(request[2]);
                     if (refusal != null)
                     {
@@ -492,7 +532,12 @@ namespace Devices.SmartProgrammer
                     {
                         return "ERR checksum";
                     }
-                    if (transferTarget == "SUSI")
+                    if (transferTarget == "PROGRAMMER")
+                    {
+                        ProgrammerFirmware = image;
+                        FirmwareVersion = new Version(transferVersion);
+                    }
+                    else if (transferTarget == "SUSI")
                     {
                         Decoder.SusiFirmware = image;
                     }
@@ -518,6 +563,8 @@ namespace Devices.SmartProgrammer
                     return Mode == ModeRailOperation ? null : "track not in operation";
                 case "V2":
                     return (Mode == ModeUpdateOverTrackV2 || Mode == ModeRailProgBoost) && RailUpdateV2Mode.HasValue ? null : "no update mode";
+                case "PROGRAMMER":
+                    return transferVersion == null ? "no version" : null;
                 case "SUSI":
                     if (Mode != ModeSusiExtCommand)
                     {
