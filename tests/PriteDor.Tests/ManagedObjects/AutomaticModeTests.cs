@@ -8,6 +8,7 @@ using PriteDor.Views.AutomaticMode;
 using PriteDor.Views.Create;
 using Xamarin.Forms;
 using Xunit;
+using static PriteDor.Tests.Ui;
 
 namespace PriteDor.Tests.ManagedObjects
 {

@@ -6,6 +6,7 @@ using PriteDor.ViewModels.ManagedObjects;
 using PriteDor.Views.ManagedObjects;
 using Xamarin.Forms;
 using Xunit;
+using static PriteDor.Tests.Ui;
 
 namespace PriteDor.Tests.ManagedObjects
 {

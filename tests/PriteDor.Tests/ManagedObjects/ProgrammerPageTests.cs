@@ -7,6 +7,7 @@ using PriteDor.Models.Implementions;
 using PriteDor.ViewModels;
 using Xamarin.Forms;
 using Xunit;
+using static PriteDor.Tests.Ui;
 
 namespace PriteDor.Tests.ManagedObjects
 {
@@ -83,36 +84,6 @@ namespace PriteDor.Tests.ManagedObjects
         {
             ((IMenuItemController)items.Single(item => item.Text == text)).Activate();
             return true;
-        }
-
-        protected static Task<T> OnMain<T>(Func<T> action)
-        {
-            var result = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
-            Device.BeginInvokeOnMainThread(() =>
-            {
-                try
-                {
-                    result.SetResult(action());
-                }
-                catch (Exception e)
-                {
-                    result.SetException(e);
-                }
-            });
-            return result.Task;
-        }
-
-        protected static async Task Until(Func<bool> condition, int seconds = 10)
-        {
-            for (int i = 0; i < seconds * 20; i++)
-            {
-                if (await OnMain(condition))
-                {
-                    return;
-                }
-                await Task.Delay(50);
-            }
-            throw new TimeoutException();
         }
     }
 }
