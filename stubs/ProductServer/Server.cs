@@ -1,7 +1,7 @@
 // Stand-in for the product server that BrilaTor's product database is updated from: it serves
-// the decoder models, NMRA manufacturers, firmware versions with their images, notifications and
-// sound templates with their sounds from the data files in ProductServerData/, and takes
-// telemetry entries.
+// the decoder models, NMRA manufacturers, firmware versions with their images, notifications,
+// sound templates with their sounds and the automatic-mode scenarios from the data files in
+// ProductServerData/, and takes telemetry entries.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -155,7 +155,7 @@ namespace ProductServer
 
         private static bool IsTable(string name)
         {
-            return name == "decodermodels" || name == "nmramanufacturers" || name == "softwareversions" || name == "notifications" || name == "soundtemplates";
+            return name == "decodermodels" || name == "nmramanufacturers" || name == "softwareversions" || name == "notifications" || name == "soundtemplates" || name == "automaticmodescenarios";
         }
 
         private string TableFile(string name)
