@@ -18,6 +18,7 @@ using PriteDor.Views.SolderaSmartMeasureCar;
 using PriteDor.WPF.DependencyImplementation;
 using Xamarin.Forms;
 using Xunit;
+using static PriteDor.Tests.Ui;
 using Station = BrilaTor.Models.CommandStations.SolderaSmartProgrammer.SolderaSmartProgrammer;
 
 namespace PriteDor.Tests.Engine
@@ -303,36 +304,6 @@ namespace PriteDor.Tests.Engine
         {
             ((IMenuItemController)item).Activate();
             return true;
-        }
-
-        private static Task<T> OnMain<T>(Func<T> action)
-        {
-            var result = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
-            Device.BeginInvokeOnMainThread(() =>
-            {
-                try
-                {
-                    result.SetResult(action());
-                }
-                catch (Exception e)
-                {
-                    result.SetException(e);
-                }
-            });
-            return result.Task;
-        }
-
-        private static async Task Until(Func<bool> condition, int seconds = 10)
-        {
-            for (int i = 0; i < seconds * 20; i++)
-            {
-                if (await OnMain(condition))
-                {
-                    return;
-                }
-                await Task.Delay(50);
-            }
-            throw new TimeoutException();
         }
     }
 }
