@@ -7,6 +7,7 @@ using Xunit;
 
 namespace PriteDor.Tests.Serial
 {
+    [Collection("ProgramData")]
     public class MeasureCarTests
     {
         /// <summary>

@@ -103,9 +103,17 @@ namespace PriteDor.Models.Implementions
             }
         }
 
+        /// <summary>
+        /// Writes the changed CVs on the programming track; the station's power mode is restored
+        /// afterwards (the hub keeps a programmer's track off).
+        /// </summary>
         public virtual async Task OnStoreChangesCommand()
         {
+            iCommandStation commandStation = Decoder.Car.CommandStation;
+            ushort powerMode = commandStation.PowerMode;
+            commandStation.PowerMode = (ushort)Models.PowerMode.ProgrammingTrack;
             await Decoder.WriteChangedConfigurationVariables();
+            commandStation.PowerMode = powerMode;
             StoreChangesState = true;
         }
 

@@ -115,6 +115,7 @@ namespace PriteDor.ViewModels.Throttle
             if (car == null)
                 return;
             car.Decoder.AutomaticReadConfigurationVariable = true;
+            car.Decoder.AutomaticWriteConfigurationVariable = Models.Datastore.IsWriteCvDirectEnabled;
             BaseDecoder decoder = car.Decoder is LibraryDecoders.SolderaSmartDecoder4_1Sound sound ? new SolderaSmartDecoder4_1Sound(sound)
                 : car.Decoder is LibraryDecoders.SolderaSmartDecoder4_1 decoder4_1 ? new SolderaSmartDecoder4_1(decoder4_1)
                 : car.Decoder is LibraryDecoders.SolderaSmartDecoderXP5_1 decoderXP5_1 ? new SolderaSmartDecoderXP5_1(decoderXP5_1)
