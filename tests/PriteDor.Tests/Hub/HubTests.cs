@@ -82,6 +82,27 @@ namespace PriteDor.Tests.Hub
             Assert.True(master.LeftMenuItems.Single(i => i.Destination == first.Page).IsActive);
         }
 
+        [Fact]
+        public async Task WriteOnADecodersHubStoresItsChangedCvsOnTheProgrammer()
+        {
+            var station = new BrilaTor.Models.CommandStations.SolderaSmartProgrammer.SolderaSmartProgrammer(device.Address);
+            Assert.True(await station.Connect());
+            var decoder = new SolderaSmartDecoderXP5_1(new BrilaTor.Models.Decoders.DecoderModels.SolderaSmartDecoderXP5_1(new BrilaTor.Models.Cars.Locomotive(station, "3", null), null));
+            decoder.Decoder.AutomaticReadConfigurationVariable = true;
+            var hub = await OnMain(() => new MainPage(decoder));
+            await OnMain(() => { ((IPageController)hub).SendAppearing(); return true; });
+            Assert.Equal(SmartProgrammerDevice.ModeOff, device.Mode);
+
+            decoder.EngineVoltageMinimum = 9;
+            Assert.False(decoder.StoreChangesState);
+            await OnMain(() => { ((IMenuItemController)hub.ToolbarItemWrite).Activate(); return true; });
+            await Until(() => decoder.StoreChangesState);
+            Assert.True(device.Decoder.TryRead(2, out byte cv2));
+            Assert.Equal(9, cv2);
+            Assert.Equal(SmartProgrammerDevice.ModeOff, device.Mode);
+            await station.Disconnect();
+        }
+
         private static string Translation(string key) => BrilaTor.Translation.Translation.GetTranslation(key);
 
         private static string[] Labels(Element element)
