@@ -90,10 +90,10 @@ namespace PriteDor.Models
             new MenuEntry("common", "menu.print", typeof(Views.Common.PdfPrintPage), typeof(Interfaces.Project.IPrint)),
             new MenuEntry("common", "menu.settingsPsp", typeof(Views.Common.SettingsPspPage), typeof(Implementions.SolderaSmartProgrammer)),
             // debugger
+            new MenuEntry("debugger", "menu.update", typeof(Views.Debugger.FirmwarePage), typeof(Implementions.SolderaSmartProgrammer)),
             new MenuEntry("debugger", "menu.solderaSmartBoxCommand", typeof(Views.Debugger.SolderaSmartBoxCommandPage), typeof(Implementions.SolderaSmartBox)),
             new MenuEntry("debugger", "menu.solderaSmartBoxConfig", typeof(Views.Debugger.SolderaSmartBoxConfigPage), typeof(Implementions.EsuPlatform2Base)),
             new MenuEntry("debugger", "menu.log", typeof(Views.Debugger.Log), typeof(object)),
-            new MenuEntry("debugger", "menu.update", typeof(Views.Debugger.FirmwarePage), typeof(Implementions.SolderaSmartProgrammer)),
         };
 
         /// <summary>

@@ -18,7 +18,7 @@ namespace PriteDor.ViewModels
         public MainViewModel(object currentObject)
         {
             CurrentObject = MasterViewModel.OpenObject = currentObject;
-            Title = (currentObject as BrilaTor.Models.Abstracts.iCommandStation)?.Name ?? currentObject?.GetType().Name;
+            Title = (currentObject as Models.Implementions.BaseCommandStation)?.CommandStation.Name ?? currentObject?.GetType().Name;
             Groups = Menu.Groups(currentObject).ToList();
         }
 
