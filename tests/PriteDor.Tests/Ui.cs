@@ -1,12 +1,14 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 
 namespace PriteDor.Tests
 {
     /// <summary>
-    /// The headless platform's main thread as the tests reach it: run there, and wait there for a
-    /// condition.
+    /// The headless platform's main thread as the tests reach it: run there, wait there for a
+    /// condition, and find a page's views.
     /// </summary>
     internal static class Ui
     {
@@ -37,5 +39,22 @@ namespace PriteDor.Tests
             }
             throw new TimeoutException();
         }
+
+        /// <summary>
+        /// The views of a kind below the element, in their order on the page (list cells left out).
+        /// </summary>
+        public static List<T> Views<T>(Element element) where T : Element
+        {
+            var found = new List<T>();
+            foreach (Element child in ((IElementController)element).LogicalChildren)
+            {
+                if (child is T view)
+                    found.Add(view);
+                found.AddRange(Views<T>(child));
+            }
+            return found;
+        }
+
+        public static string[] Labels(Element element) => Views<Label>(element).Select(label => label.Text).ToArray();
     }
 }

@@ -68,7 +68,7 @@ namespace PriteDor.Tests.Debugger
             string mapping = project.GetFunctionMappings().Last().Name;
             var sheet = await OnMain(() => new PdfPrintPage(project));
 
-            await OnMain(() => { ((IButtonController)Buttons(sheet).Single()).SendClicked(); return true; });
+            await OnMain(() => { ((IButtonController)Views<Button>(sheet).Single()).SendClicked(); return true; });
             await Until(() => Printer.Printed != null);
             Assert.Contains("Name: BR 01\nAddress: 12", Printer.Printed);
             Assert.Contains(mapping + "\nF2\nF\n-\n-\nAusgänge\nAUX1", Printer.Printed);
@@ -92,12 +92,12 @@ namespace PriteDor.Tests.Debugger
                 var console = await OnMain(() => new SolderaSmartBoxCommandPage(box));
                 var picker = console.FindByName<Picker>("PickerCommandType");
                 var response = console.FindByName<Editor>("EditorResponse");
-                await OnMain(() => { picker.SelectedItem = "Help"; console.FindByName<Entry>("EntryCommandDestination").Text = "1"; ((IButtonController)Buttons(console).Single()).SendClicked(); return true; });
+                await OnMain(() => { picker.SelectedItem = "Help"; console.FindByName<Entry>("EntryCommandDestination").Text = "1"; ((IButtonController)Views<Button>(console).Single()).SendClicked(); return true; });
                 await Until(() => response.Text != null);
                 Assert.Contains("1 verbs[get,set,help]", response.Text);
 
                 // No command chosen: the station's error reply.
-                await OnMain(() => { picker.SelectedItem = null; ((IButtonController)Buttons(console).Single()).SendClicked(); return true; });
+                await OnMain(() => { picker.SelectedItem = null; ((IButtonController)Views<Button>(console).Single()).SendClicked(); return true; });
                 await Until(() => response.Text.Contains("unknown command"));
 
                 MasterViewModel.OpenObject = box;
@@ -115,9 +115,5 @@ namespace PriteDor.Tests.Debugger
             File.WriteAllText(Path.Combine(folder, "2026-12-15.log"), "12:00:00.0000 decoder read\n");
             Assert.Contains("decoder read", new LogViewModel().Text);
         }
-
-        private static Button[] Buttons(Element element) => element is Button button ? new[] { button } : ((IElementController)element).LogicalChildren.SelectMany(Buttons).ToArray();
-
-        private static string[] Labels(Element element) => element is Label label ? new[] { label.Text } : ((IElementController)element).LogicalChildren.SelectMany(Labels).ToArray();
     }
 }

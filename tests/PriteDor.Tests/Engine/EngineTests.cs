@@ -277,20 +277,6 @@ namespace PriteDor.Tests.Engine
             });
         }
 
-        private static List<T> Views<T>(Element root) where T : Element
-        {
-            var found = new List<T>();
-            foreach (Element child in ((IElementController)root).LogicalChildren)
-            {
-                if (child is T view)
-                {
-                    found.Add(view);
-                }
-                found.AddRange(Views<T>(child));
-            }
-            return found;
-        }
-
         /// <summary>
         /// The view that follows the label with this text.
         /// </summary>

@@ -114,21 +114,6 @@ namespace PriteDor.Tests.Functions
 
         protected static Task Disappear(Page page) => OnMain(() => { ((IPageController)page).SendDisappearing(); return true; });
 
-        /// <summary>
-        /// The page's views of a kind, in their order on the page (list cells left out).
-        /// </summary>
-        protected static List<T> Views<T>(Element element) where T : Element
-        {
-            var found = new List<T>();
-            foreach (Element child in ((IElementController)element).LogicalChildren)
-            {
-                if (child is T view)
-                    found.Add(view);
-                found.AddRange(Views<T>(child));
-            }
-            return found;
-        }
-
         protected static Task Set(Action action) => OnMain(() => { action(); return true; });
 
         protected static Task Tap(Button button) => Set(() => ((IButtonController)button).SendClicked());

@@ -104,10 +104,5 @@ namespace PriteDor.Tests.Hub
         }
 
         private static string Translation(string key) => BrilaTor.Translation.Translation.GetTranslation(key);
-
-        private static string[] Labels(Element element)
-        {
-            return element is Label label ? new[] { label.Text } : ((IElementController)element).LogicalChildren.SelectMany(Labels).ToArray();
-        }
     }
 }

@@ -281,12 +281,12 @@ namespace PriteDor.Tests.Sound
             {
                 foreach (var page in new Page[] { general, noise, part, loadControl })
                     ((IPageController)page).SendAppearing();
-                Inputs<Entry>(general)[0].Text = "20";
-                Inputs<Switch>(general)[5].IsToggled = true;
-                Inputs<Entry>(noise)[1].Text = "90";
-                Inputs<Entry>(part)[3].Text = "70";
-                Inputs<Switch>(loadControl)[0].IsToggled = true;
-                Inputs<Entry>(loadControl)[0].Text = "12";
+                Views<Entry>(general)[0].Text = "20";
+                Views<Switch>(general)[5].IsToggled = true;
+                Views<Entry>(noise)[1].Text = "90";
+                Views<Entry>(part)[3].Text = "70";
+                Views<Switch>(loadControl)[0].IsToggled = true;
+                Views<Entry>(loadControl)[0].Text = "12";
                 return true;
             });
             Assert.False(project.FileSaveState);
@@ -314,16 +314,6 @@ namespace PriteDor.Tests.Sound
             vm.ResetLoadControlToFactorySettingsCommand.Execute(null);
             Assert.True(device.Decoder.TryReadPaged(8, 0, 317, out byte peakLoadTime));
             Assert.Equal((0, false), (peakLoadTime, decoder.IsLoadControlEnabled));
-        }
-
-        private static List<T> Inputs<T>(Page page) where T : View
-        {
-            return Descendants(page).OfType<T>().ToList();
-        }
-
-        private static IEnumerable<Element> Descendants(Element element)
-        {
-            return ((IElementController)element).LogicalChildren.SelectMany(child => new[] { child }.Concat(Descendants(child)));
         }
 
         private static Task<bool> Run(Command command)

@@ -261,8 +261,6 @@ namespace PriteDor.Tests.Throttle
 
         private static Task Click(ToolbarItem item) => OnMain(() => { ((IMenuItemController)item).Activate(); return true; });
 
-        private static System.Collections.Generic.IEnumerable<T> Views<T>(Element element) =>
-            ((IElementController)element).LogicalChildren.SelectMany(child => child is T view ? new[] { view } : Views<T>(child));
 
         private static Switch Switch(FunctionButtonControl control) => control.Children.OfType<Switch>().Single();
 
