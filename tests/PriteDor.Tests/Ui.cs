@@ -55,6 +55,14 @@ namespace PriteDor.Tests
             return found;
         }
 
+        public static Page Top(App app) => ((NavigationPage)app.MainPage).CurrentPage;
+
+        public static bool Click(ToolbarItem item)
+        {
+            ((IMenuItemController)item).Activate();
+            return true;
+        }
+
         public static string[] Labels(Element element) => Views<Label>(element).Select(label => label.Text).ToArray();
     }
 }

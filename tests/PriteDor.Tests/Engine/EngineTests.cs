@@ -285,11 +285,5 @@ namespace PriteDor.Tests.Engine
             var children = ((Layout<View>)Views<Label>(root).Single(view => view.Text == label).Parent).Children;
             return (T)children[children.IndexOf(children.Single(view => view is Label other && other.Text == label)) + 1];
         }
-
-        private static bool Click(ToolbarItem item)
-        {
-            ((IMenuItemController)item).Activate();
-            return true;
-        }
     }
 }

@@ -70,7 +70,7 @@ namespace PriteDor.Tests.Information
 
             // No network detected or typed: Connect is refused and nothing is stored.
             await OnMain(() => Click(page.ToolbarItemConnect));
-            Assert.Same(page, Top());
+            Assert.Same(page, Top(app));
             Assert.Equal(string.Empty, device.Configuration["WiFiSsid"]);
 
             BrilaTor.Models.App.SetSetting("LocalWiFiSsid", "Railway room");
@@ -78,7 +78,7 @@ namespace PriteDor.Tests.Information
             Assert.Equal("Railway room", page.ViewModel.WiFiSsid);
             page.ViewModel.WiFiPassword = "secret";
             await OnMain(() => Click(page.ToolbarItemConnect));
-            await Until(() => Top() is MainPage);
+            await Until(() => Top(app) is MainPage);
             Assert.Equal("Railway room", device.Configuration["WiFiSsid"]);
             Assert.Equal("secret", device.Configuration["WiFiPassword"]);
             Assert.False(programmer.IsFirstConnection);
@@ -91,7 +91,7 @@ namespace PriteDor.Tests.Information
             device.Configuration["WiFiSsid"] = string.Empty;
             var page = await Show(() => new SolderaSmartProgrammerWelcomePage(programmer));
             await OnMain(() => Click(page.ToolbarItemSkip));
-            await Until(() => Top() is MainPage);
+            await Until(() => Top(app) is MainPage);
             Assert.True(programmer.IsFirstConnection);
         }
 
@@ -268,11 +268,11 @@ namespace PriteDor.Tests.Information
             page.ViewModel.SelectedSolderaSmartProgrammer = listed;
             await Until(() => page.ViewModel.IsFirmwareUpdateAvailable && toolbar.Contains(page.ToolbarItemWiFiSettings));
             await OnMain(() => Click(page.ToolbarItemWiFiSettings));
-            await Until(() => Top() is WiFiConfigurationPage);
+            await Until(() => Top(app) is WiFiConfigurationPage);
             await await OnMain(() => app.MainPage.Navigation.PopAsync());
             await OnMain(() => Click(page.ToolbarItemPowerSettings));
-            await Until(() => Top() is CommandStationProtocolConfigurationPage);
-            var power = (CommandStationProtocolConfigurationPage)Top();
+            await Until(() => Top(app) is CommandStationProtocolConfigurationPage);
+            var power = (CommandStationProtocolConfigurationPage)Top(app);
             Assert.True(power.ViewModel.IsPowerVisible);
             Assert.False(power.ViewModel.IsProtocolsVisible);
         }
@@ -302,17 +302,6 @@ namespace PriteDor.Tests.Information
             await await OnMain(() => app.MainPage.Navigation.PushAsync(page));
             await OnMain(() => { page.IsPlatformEnabled = true; ((IPageController)page).SendAppearing(); return true; });
             return page;
-        }
-
-        private Page Top()
-        {
-            return ((NavigationPage)app.MainPage).CurrentPage;
-        }
-
-        private static bool Click(ToolbarItem item)
-        {
-            ((IMenuItemController)item).Activate();
-            return true;
         }
     }
 }

@@ -194,10 +194,5 @@ namespace PriteDor.Tests.NewAndOpenedProjects
             await OnMain(() => { ((IPageController)page).SendAppearing(); return true; });
             return page;
         }
-
-        private static Page Top(App app)
-        {
-            return ((NavigationPage)app.MainPage).CurrentPage;
-        }
     }
 }

@@ -127,16 +127,5 @@ namespace PriteDor.Tests.Start
                 return app;
             });
         }
-
-        private static Page Top(App app)
-        {
-            return ((NavigationPage)app.MainPage).CurrentPage;
-        }
-
-        private static bool Click(ToolbarItem item)
-        {
-            ((IMenuItemController)item).Activate();
-            return true;
-        }
     }
 }

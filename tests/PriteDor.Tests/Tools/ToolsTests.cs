@@ -106,10 +106,5 @@ namespace PriteDor.Tests.Tools
             vm.ProductionDateCV272 = cvs[3];
             Assert.Equal(date, vm.ProductionDateValue);
         }
-
-        private static Page Top(App app)
-        {
-            return ((NavigationPage)app.MainPage).CurrentPage;
-        }
     }
 }
