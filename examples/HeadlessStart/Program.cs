@@ -134,10 +134,15 @@ namespace HeadlessStart
             return page;
         }
 
+        /// <summary>
+        /// The page in front: a popup lies over the page on top, which stays shown beneath it.
+        /// </summary>
+        static Page Front() => (Page)Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.LastOrDefault() ?? TopPage();
+
         static bool Act(string line)
         {
             Refresh();
-            var page = TopPage();
+            var page = Front();
             if (line.Equals("back", StringComparison.OrdinalIgnoreCase))
             {
                 Console.WriteLine("> back");
@@ -318,7 +323,7 @@ namespace HeadlessStart
                 shownDetail = detail;
                 (detail as IPageController)?.SendAppearing();
             }
-            var text = Describe(page);
+            var text = Describe(Front());
             if (text != shownText)
             {
                 shownText = text;

@@ -14,7 +14,13 @@ namespace Devices
             {
                 string[] nameAndPort = arg.Split(':');
                 int port = nameAndPort.Length > 1 ? int.Parse(nameAndPort[1]) : 0;
-                if (nameAndPort[0] == "SmartBox" || nameAndPort[0] == "ECoS2") Console.WriteLine(nameAndPort[0] + " on " + new EsuPlatform2.EsuPlatform2Device(nameAndPort[0]).Start(port).Address);
+                if (nameAndPort[0] == "SmartBox" || nameAndPort[0] == "ECoS2")
+                {
+                    var station = new EsuPlatform2.EsuPlatform2Device(nameAndPort[0]);
+                    string name = nameAndPort[0];
+                    station.Reported += state => Console.WriteLine(name + ": " + state);
+                    Console.WriteLine(name + " on " + station.Start(port).Address);
+                }
                 if (nameAndPort[0] == "ProgrammerBoard") Console.WriteLine("ProgrammerBoard on " + new ProgrammerBoard.ProgrammerBoardDevice().Start(port).Address);
                 if (nameAndPort[0] == "NetworkDeviceConnector") Console.WriteLine("NetworkDeviceConnector on " + new NetworkDeviceConnector.NetworkDeviceConnectorDevice("NetworkDeviceConnector", System.IO.File.ReadAllBytes(System.IO.Path.Combine(AppContext.BaseDirectory, "NetworkDeviceConnector", "picture.png"))).Start(port).Address);
                 if (nameAndPort[0] == "SmartProgrammer")

@@ -1,5 +1,7 @@
 // Stand-in for Rg.Plugins.Popup, which no registry here serves: only the members PriteDor calls.
-// A popup page is shown as a modal page of the navigation it is pushed on, and removed again.
+// A popup page lies over the pages of the navigation it is pushed on, which stay shown beneath
+// it: it is kept in PopupNavigation's stack, not in the navigation's own stacks.
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 
@@ -10,23 +12,40 @@ namespace Rg.Plugins.Popup.Pages
     }
 }
 
+namespace Rg.Plugins.Popup.Services
+{
+    using Rg.Plugins.Popup.Pages;
+
+    public class PopupNavigation
+    {
+        public static PopupNavigation Instance { get; } = new PopupNavigation();
+
+        internal List<PopupPage> Popups { get; } = new List<PopupPage>();
+
+        /// <summary>
+        /// The popups shown, the last on top.
+        /// </summary>
+        public IReadOnlyList<PopupPage> PopupStack => Popups;
+    }
+}
+
 namespace Rg.Plugins.Popup.Extensions
 {
     using Rg.Plugins.Popup.Pages;
+    using Rg.Plugins.Popup.Services;
 
     public static class NavigationExtensions
     {
         public static Task PushPopupAsync(this INavigation navigation, PopupPage page, bool animate = true)
         {
-            return navigation.PushModalAsync(page, animate);
+            PopupNavigation.Instance.Popups.Add(page);
+            return Task.CompletedTask;
         }
 
-        public static async Task RemovePopupPageAsync(this INavigation navigation, PopupPage page, bool animate = true)
+        public static Task RemovePopupPageAsync(this INavigation navigation, PopupPage page, bool animate = true)
         {
-            if (navigation.ModalStack.Count > 0 && navigation.ModalStack[navigation.ModalStack.Count - 1] == page)
-            {
-                await navigation.PopModalAsync(animate);
-            }
+            PopupNavigation.Instance.Popups.Remove(page);
+            return Task.CompletedTask;
         }
     }
 }

@@ -89,6 +89,11 @@ namespace PriteDor.ViewModels
                         }
                     });
 
+                    // The page makes the measure cars' tiles as they come in: those still connected come in again.
+                    SmartMeasureCars.Clear();
+                    foreach (SmartMeasureCar smartMeasureCar in SmartMeasureCar.Instances)
+                        SmartMeasureCars.Add(smartMeasureCar);
+
                     // Discover new CommandStations
                     SolderaSmartProgrammer.DiscoverSolderaSmartProgrammer();
                     BrilaTor.Models.CommandStations.Esu.Platform2.Base.DiscoverSolderaSmartBoxes();

@@ -50,9 +50,10 @@ namespace PriteDor.Views
         protected override void OnDisappearing()
         {
             ViewModel.IsLoaded = false;
-            // Only this event handler is detached here. OnAppearing attaches it again, together
-            // with the measure-car and recent-files handlers.
+            // The tile handlers are detached here; OnAppearing attaches them again, together with
+            // the recent-files handler, which rebuilds its section on every change.
             ViewModel.CommandStations.CollectionChanged -= CommandStations_CollectionChanged;
+            ViewModel.SmartMeasureCars.CollectionChanged -= SmartMeasureCars_CollectionChanged;
             WrapLayoutCreateProject.Children.Clear();
             CommandStations.Children.Clear();
 

@@ -2,8 +2,9 @@
 // interface. It speaks ESU's text protocol: a request line `verb(id, option[value], ...)` is
 // answered by a block `<REPLY request>`, one line per result, `<END code (text)>`. It keeps its
 // objects (base object 1, locomotives under manager 10, accessories under manager 11) and answers
-// get, set, queryObjects, create, request, release and help from them. The error codes are this
-// stand-in's own.
+// get, set, queryObjects, create, request, release and help from them; a locomotive also keeps the
+// functions switched on by set(id, func[n,state]), and reports each state it is driven to. The
+// error codes are this stand-in's own.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -28,6 +29,7 @@ namespace Devices.EsuPlatform2
             public string[] OptionNames;
             public Dictionary<string, string> Values = new Dictionary<string, string>();
             public int ControlledBy;
+            public SortedSet<int> Functions = new SortedSet<int>();
         }
 
         private sealed class Failure : Exception
@@ -52,6 +54,9 @@ namespace Devices.EsuPlatform2
         private bool running = true;
 
         public bool Running => running;
+
+        /// <summary>Each state a locomotive is driven to: its address, speed, direction and functions.</summary>
+        public event Action<string> Reported;
 
         /// <summary>
         /// model is what the base object reports first in its info: "SmartBox" or "ECoS2".
@@ -171,6 +176,10 @@ namespace Devices.EsuPlatform2
                         throw new Failure(25, "no control");
                     }
                     Assign(target, args);
+                    if (target.Manager == LocomotiveManager)
+                    {
+                        Reported?.Invoke($"Loco {target.Values["addr"]}: speed {target.Values["speed"]} {(target.Values["dir"] == "1" ? "backward" : "forward")}, functions on {(target.Functions.Any() ? string.Join(" ", target.Functions.Select(f => "F" + f)) : "-")}");
+                    }
                     return;
                 case "request":
                 case "release":
@@ -253,6 +262,15 @@ namespace Devices.EsuPlatform2
         {
             foreach (Arg arg in args)
             {
+                if (arg.Name == "func" && item.Manager == LocomotiveManager)
+                {
+                    // func[n,state]: function 0 to 31, state 0 or 1.
+                    if (!Regex.IsMatch(arg.Value ?? "", @"^([12]?\d|3[01]),[01]$"))
+                    {
+                        throw new Failure(14, "wrong value");
+                    }
+                    continue;
+                }
                 if (!item.OptionNames.Contains(arg.Name) || arg.Value == null)
                 {
                     throw new Failure(12, "unknown option");
@@ -264,6 +282,12 @@ namespace Devices.EsuPlatform2
             }
             foreach (Arg arg in args)
             {
+                if (arg.Name == "func")
+                {
+                    string[] function = arg.Value.Split(',');
+                    if (function[1] == "1") item.Functions.Add(int.Parse(function[0])); else item.Functions.Remove(int.Parse(function[0]));
+                    continue;
+                }
                 item.Values[arg.Name] = arg.Value;
             }
         }

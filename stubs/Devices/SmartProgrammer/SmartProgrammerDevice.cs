@@ -560,6 +560,12 @@ namespace Devices.SmartProgrammer
                     }
                     return "OK " + image.Length;
                 case "START":
+                    // A decoder's application image begins with its version (major, minor, build),
+                    // which the decoder then reports in CV280 to CV282 of page 0/255.
+                    if (Decoder.IsInBootloader && Decoder.Firmware.Length >= 3)
+                    {
+                        Decoder.SetPaged(0, 255, 280, Decoder.Firmware[0], Decoder.Firmware[1], Decoder.Firmware[2]);
+                    }
                     Decoder.IsInBootloader = false;
                     return "OK";
             }

@@ -102,6 +102,8 @@ namespace PriteDor.Tests.Debugger
 
                 MasterViewModel.OpenObject = box;
                 var configuration = new SolderaSmartBoxConfigViewModel();
+                // The switch starts in the station's own state.
+                Assert.True(configuration.TrackPowerState);
                 configuration.TrackPowerState = false;
                 Assert.False(device.Running);
                 configuration.TrackPowerState = true;

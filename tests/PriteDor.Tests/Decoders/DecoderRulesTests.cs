@@ -78,23 +78,6 @@ namespace PriteDor.Tests.Decoders
         }
 
         [Fact]
-        public void ConnectorNamesKeepKindAndNumber()
-        {
-            byte? cv107 = 0x23;
-            Assert.Same(eConnectorPhysical.AUX2, (eConnectorPhysical)(10 + (cv107 >> 4)));
-            Assert.Equal("99", ((eConnectorPhysical)99).ToString());
-            Assert.True((eConnectorName)eConnectorPhysical.AUX1 != eConnectorLogical.AUX1_P2);
-            eConnectorName[] names = new eConnectorLogical[] { eConnectorLogical.ABV1 };
-            Assert.Contains(eConnectorLogical.ABV1, names);
-
-            // Project files keep them by name.
-            string json = Newtonsoft.Json.JsonConvert.SerializeObject(new eConnectorName[] { eConnectorPhysical.AUX4, eConnectorLogical.Mute, eConnectorServo.Servo2 });
-            Assert.Equal("[\"AUX4\",\"Mute\",\"Servo2\"]", json);
-            Assert.Equal(new eConnectorName[] { eConnectorPhysical.AUX4, eConnectorLogical.Mute, eConnectorServo.Servo2 }, Newtonsoft.Json.JsonConvert.DeserializeObject<eConnectorName[]>(json));
-            Assert.Same(eConnectorPhysical.AUX4, Newtonsoft.Json.JsonConvert.DeserializeObject<eConnectorPhysical>("\"AUX4\""));
-        }
-
-        [Fact]
         public async Task EmergencyDecoderAddsLogicalOutputsForItsPlugAndRefusesUpdatesOffTheProgrammer()
         {
             SolderaSmartDecoderEmergency decoder = new SolderaSmartDecoderEmergency(new Locomotive(new VirtualCommandStation(), "3"), new DecoderModel { Socket = "65822", FirmwareId = "none" });

@@ -187,8 +187,11 @@ namespace PriteDor.Tests.Engine
         {
             using (var measureCarDevice = new MeasureCarDevice(0, 5) { SpeedSource = () => device.DecoderSpeed })
             {
-                DependencyService.RegisterSingleton<IMeasureCarConnectionHandler>(new Handler(measureCarDevice.PortName));
+                BrilaTor.Models.App.SetSetting("MeasureCarSerialPort", measureCarDevice.PortName);
+                DependencyService.RegisterSingleton<IMeasureCarConnectionHandler>(new HeadlessStart.SerialMeasureCarDiscover());
                 CalibrateWithMeasureCarPage.Sleep = ms => Thread.Sleep(ms / 100);
+                // As a decoder opened from the throttle with the default setting: CVs wait to be stored.
+                decoder.Decoder.AutomaticWriteConfigurationVariable = false;
                 try
                 {
                     var page = await Show(() => new CalibrateWithMeasureCarPage());
@@ -211,34 +214,13 @@ namespace PriteDor.Tests.Engine
                     Assert.True(decoder.ConstantBrakingDistanceMaxSpeedDistance > 0);
                     Assert.Equal(SmartProgrammerDevice.ModeOff, device.Mode);
                     await Until(() => toolbar.Contains(page.ToolbarItemStart));
+                    Assert.False(decoder.Decoder.AutomaticWriteConfigurationVariable);
                     await page.ViewModel.SmartMeasureCar.Connection.Disconnect();
                 }
                 finally
                 {
                     CalibrateWithMeasureCarPage.Sleep = Thread.Sleep;
                 }
-            }
-        }
-
-        /// <summary>
-        /// The platform's measure-car search: the stand-in's serial port.
-        /// </summary>
-        private class Handler : IMeasureCarConnectionHandler
-        {
-            private readonly string port;
-
-            public Handler(string port)
-            {
-                this.port = port;
-            }
-
-            public void Discover()
-            {
-                SmartMeasureCar.GetInstance(new SolderaSmartMeasureCarConnectionSerial(port));
-            }
-
-            public void Stop()
-            {
             }
         }
 

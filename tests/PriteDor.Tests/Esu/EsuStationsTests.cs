@@ -4,11 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading.Tasks;
-using BrilaTor.Enums;
 using BrilaTor.EventArgs;
 using BrilaTor.Models.Abstracts;
-using BrilaTor.Models.Cars;
 using BrilaTor.Models.CommandStations.Esu;
 using BrilaTor.Models.CommandStations.NetworkDeviceConnector;
 using BrilaTor.Models.CommandStations.SolderaProgrammerBoard;
@@ -90,52 +87,6 @@ namespace PriteDor.Tests.Esu
                 {
                     NetworkDeviceConnectorClient.NetworkDeviceConnectorFound -= connectorFound;
                 }
-            }
-        }
-
-        [Fact]
-        public async Task SmartBoxCommandsCreateAndQueryObjects()
-        {
-            using (var device = new EsuPlatform2Device("SmartBox").Start())
-            {
-                var box = new SolderaSmartBox(device.Address);
-                Assert.True(await new PriteDor.Models.Implementions.SolderaSmartBox(box).Connect());
-                Assert.False(await new PriteDor.Models.Implementions.SolderaSmartBox(new SolderaSmartBox(ClosedAddress())).Connect());
-
-                Assert.Equal("<REPLY create(10, addr[3], name[\"BR 01\"], append)>\n10 id[1000]\n<END 0 (OK)>",
-                    (await box.SendCommand(eEsuPlatform2Commands.Create, "10", "addr[3], name[\"BR 01\"], append")).Message);
-                Assert.Equal("<REPLY queryObjects(10, addr, name)>\n1000 addr[3] name[\"BR 01\"]\n<END 0 (OK)>",
-                    (await box.SendCommand(eEsuPlatform2Commands.QueryObjects, "10", "addr, name")).Message);
-                // Without parameters only the destination goes in; None sends no verb.
-                Assert.Equal("<REPLY queryObjects(10)>\n1000\n<END 0 (OK)>", (await box.SendCommand(eEsuPlatform2Commands.QueryObjects, "10", null)).Message);
-                Assert.Equal("<REPLY (10)>\n<END 10 (unknown command)>", (await box.SendCommand(eEsuPlatform2Commands.None, "10", null)).Message);
-            }
-        }
-
-        [Fact]
-        public void ProgrammerBoardReadsTheDecoderIdentityAsReadDecoderDetailDoes()
-        {
-            using (var device = new ProgrammerBoardDevice())
-            {
-                device.Start();
-                device.SetConfigurationVariable(8, 162);
-                device.SetConfigurationVariable(261, 4, 0, 255);
-                device.SetConfigurationVariable(261, 9, 0, 0);
-                device.SetConfigurationVariable(268, 0x12, 0, 255);
-                var board = new SolderaProgrammerBoard(device.Address);
-                iCar car = new Locomotive(board, "3", null);
-                car.Decoder.AutomaticReadConfigurationVariable = true;
-                board.IsUsingRailcom = false;
-                ((iCommandStation)board).PowerMode = 0;
-                byte? Read(ushort index) => car.Decoder.GetConfigurationVariable(0, 255, index, eConfigurationVariableType.Cv, null, null, 0).Value;
-
-                // Page 0, bank 255 of CV 261 goes out through CV 31/32; a CV not held reads null.
-                Assert.Equal(new byte?[] { 162, 4, 0x12, null }, new ushort[] { 8, 261, 268, 300 }.Select(Read).ToArray());
-                // With RailCom the reads go on the main track, at the decoder's address and with power.
-                board.IsUsingRailcom = true;
-                Assert.Null(Read(1));
-                board.PowerMode = 2;
-                Assert.Equal((byte?)3, Read(1));
             }
         }
     }

@@ -42,6 +42,29 @@ namespace PriteDor.Tests.Functions
         }
 
         [Fact]
+        public void OutputsOfA41ProjectKeepTheirTypeEffectAndDimmingInTheDecodersCvsAndTheFile()
+        {
+            var project = Project(eDecoderModel.SolderaSmartDecoder4_1);
+            var outputs = new ConnectorViewModel(project, eConnectorPhysical.AUX1);
+            Assert.Equal(new[] { "Off", "Logic", "Coupling", "Light", "Steam" }, outputs.ConnectorTypes);
+            Assert.Equal("Light", outputs.ConnectorType);
+            outputs.ConnectorType = "Steam";
+            outputs.LightEffect = eConnectorEffect.RS_Flipflop_ZN;
+            outputs.Dim1 = 128;
+            Assert.Equal("Steam", outputs.ConnectorType);
+
+            // AUX1, the third output, keeps type, effect and dimming in CV429, CV430 and CV432 of page 8.
+            var decoder = project.DecoderInternal.Decoder;
+            Assert.Equal(new byte?[] { 7, 1, 128 }, new ushort[] { 429, 430, 432 }.Select(cv => decoder.GetConfigurationVariable(8, 0, cv, eConfigurationVariableType.Byte).Value));
+            var opened = Reopen(project).GetConnectors().Single(c => c.Name == eConnectorPhysical.AUX1);
+            Assert.Equal((true, eConnectorEffect.RS_Flipflop_ZN, (byte)128), (opened.IsConnectorTypeSteam, opened.LightEffect, opened.Dim1));
+
+            // The front light is a light or off; a logical output has no type.
+            Assert.Equal(new[] { "Off", "Light" }, new ConnectorViewModel(project, eConnectorPhysical.AUX0_FRONT).ConnectorTypes);
+            Assert.Empty(new ConnectorViewModel(project, eConnectorPhysical.None) { ConnectorIndex = project.GetConnectors().ToList().FindIndex(c => c.Name == eConnectorLogical.ABV1) }.ConnectorTypes);
+        }
+
+        [Fact]
         public async Task DecoderBlinkGeneratorIsWrittenToItsCvsAndResetBringsBackTheTimesShown()
         {
             device.Decoder.SetPaged(8, 0, 267, 5);

@@ -3,6 +3,8 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using BrilaTor.Enums;
+using BrilaTor.Models.Cars.SolderaMeasureCar;
+using Devices.MeasureCar;
 using Devices.SmartProgrammer;
 using Menu = PriteDor.Models.Menu;
 using PriteDor.Models.Implementions;
@@ -40,20 +42,26 @@ namespace PriteDor.Tests.Hub
         }
 
         [Fact]
-        public async Task WelcomePageShowsATileForTheDiscoveredProgrammer()
+        public async Task WelcomePageShowsATileForTheDiscoveredProgrammerAndMeasureCar()
         {
-            var welcome = await OnMain(() => new WelcomePage());
-            await OnMain(() => { ((IPageController)welcome).SendAppearing(); return true; });
-            await Until(() => welcome.ViewModel.CommandStations.Count == 1);
-            var name = welcome.ViewModel.CommandStations[0].Name;
-            await Until(() => Labels(welcome).Contains(name));
-            Assert.Contains(Translation("button.nmraDccDecoder"), Labels(welcome));
+            using (var car = new MeasureCarDevice(100))
+            {
+                BrilaTor.Models.App.SetSetting("MeasureCarSerialPort", car.PortName);
+                DependencyService.RegisterSingleton<IMeasureCarConnectionHandler>(new HeadlessStart.SerialMeasureCarDiscover());
+                var welcome = await OnMain(() => new WelcomePage());
+                await OnMain(() => { ((IPageController)welcome).SendAppearing(); return true; });
+                await Until(() => welcome.ViewModel.CommandStations.Count == 1 && welcome.ViewModel.SmartMeasureCars.Count == 1);
+                var names = new[] { welcome.ViewModel.CommandStations[0].Name, welcome.ViewModel.SmartMeasureCars[0].Connection.Name };
+                await Until(() => names.All(Labels(welcome).Contains));
+                Assert.Contains(Translation("button.nmraDccDecoder"), Labels(welcome));
 
-            // Found again on the next appearance, it keeps its one tile.
-            await OnMain(() => { ((IPageController)welcome).SendDisappearing(); ((IPageController)welcome).SendAppearing(); return true; });
-            await Task.Delay(500);
-            await Until(() => Labels(welcome).Count(l => l == name) == 1);
-            Assert.Single(welcome.ViewModel.CommandStations);
+                // On the next appearance, each keeps its one tile.
+                await OnMain(() => { ((IPageController)welcome).SendDisappearing(); ((IPageController)welcome).SendAppearing(); return true; });
+                await Task.Delay(500);
+                await Until(() => names.All(name => Labels(welcome).Count(l => l == name) == 1));
+                Assert.Single(welcome.ViewModel.CommandStations);
+                await welcome.ViewModel.SmartMeasureCars[0].Connection.Disconnect();
+            }
         }
 
         [Fact]

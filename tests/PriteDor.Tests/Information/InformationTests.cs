@@ -233,10 +233,21 @@ namespace PriteDor.Tests.Information
         }
 
         [Fact]
-        public async Task DecoderDetailsShowTheDecoderReadAndItsUpdateFlashesIt()
+        public async Task DecoderDetailsFromTheHubShowTheDecoderBeneathTheReadingHudAndItsUpdate()
         {
-            var page = await Open<DecoderDetailPage>(programmer, "menu.decoderDetail");
+            // The reading HUD lies over the page, which stays the page shown.
+            var shownBeneath = new System.Collections.Generic.List<bool>();
+            EventHandler<BrilaTor.EventArgs.ShowHudEventArgs> onHud = (sender, e) => Device.BeginInvokeOnMainThread(() =>
+                shownBeneath.Add(Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.Count > 0 && app.MainPage.Navigation.ModalStack.Count == 0));
+            BrilaTor.Models.App.ShowHud += onHud;
+            MenuEntry entry = Menu.For(programmer).Single(e => e.Title == "menu.decoderDetail");
+            var master = await OnMain(() => new MasterPage(new MasterViewModel(programmer, entry.Group, entry.ToLeftMenuItem(programmer))));
+            await await OnMain(() => app.MainPage.Navigation.PushAsync(master));
+            var page = (DecoderDetailPage)master.ViewModel.CurrentPage;
+            await OnMain(() => { page.IsPlatformEnabled = true; ((IPageController)page).SendAppearing(); return true; });
             await Until(() => page.ViewModel.DecoderDetail != null, 15);
+            BrilaTor.Models.App.ShowHud -= onHud;
+            Assert.True(shownBeneath.Count > 0 && shownBeneath.All(shown => shown));
             Assert.Equal("SmartDecoder XP 5.1 PluX22", page.ViewModel.DecoderDetail.Product);
             Assert.Equal("12345678", page.ViewModel.DecoderDetail.Serial);
             Assert.StartsWith("5.1.12", page.ViewModel.DecoderDetail.Model);
@@ -245,11 +256,13 @@ namespace PriteDor.Tests.Information
 
             var read = page.ViewModel.DecoderDetail;
             await OnMain(() => Click(page.ToolbarItemUpdate));
-            // Once updated, the decoder is read again.
+            // Once updated, the decoder is read again and shows the version it now runs.
             await Until(() => page.ViewModel.DecoderDetail != read, 30);
             byte[] image = SolderaDecoderFirmwareFile.Load(await (await SoftwareVersion.GetSoftwareVersion("XP5_1")).GetData()).FileData;
             Assert.Equal(image, device.Decoder.Firmware);
             Assert.False(device.Decoder.IsInBootloader);
+            Assert.StartsWith("5.1.14", page.ViewModel.DecoderDetail.Model);
+            Assert.False(page.ViewModel.DecoderUpdateAvailable);
             await OnMain(() => { ((IPageController)page).SendDisappearing(); return true; });
         }
 

@@ -10,6 +10,7 @@ using BrilaTor.Models.DataStore;
 using Devices.SmartProgrammer;
 using PriteDor.Models.Implementions;
 using PriteDor.ViewModels;
+using PriteDor.ViewModels.Create;
 using PriteDor.Views;
 using PriteDor.Views.CommandStation;
 using PriteDor.Views.Create;
@@ -103,6 +104,22 @@ namespace PriteDor.Tests.NewAndOpenedProjects
             var nmra = Assert.IsType<ProjectFile>(((MainPage)Top(app)).ViewModel.CurrentObject);
             Assert.Equal(eDecoderModel.NMRA_DCC, nmra.DecoderType);
             Assert.False(nmra.FileSaveState);
+        }
+
+        [Fact]
+        public async Task SoundAndFunctionDecoderTilesMakeProjectsOfTheirDecoders()
+        {
+            Assert.True(await ProductDatabase.Update());
+            var rows = await DecoderModel.GetDecoderModels();
+
+            // As the 4.1 Sound tile creates it: the sound decoder, with its slots.
+            var sound = new BeginWithTemplateViewModel(eDecoderModel.SolderaSmartDecoder4_1S).CreateProject(rows.Single(row => row.Name == "SmartDecoder 4.1 Sound NEM651"));
+            Assert.IsType<SolderaSmartDecoder4_1Sound>(sound.DecoderInternal);
+            Assert.Equal(32, sound.GetSoundslots().Length);
+
+            var function = new BeginWithTemplateViewModel(eDecoderModel.SolderaSmartDecoder4_0).CreateProject(rows.Single(row => row.Name == "FunctionDecoder 4 outputs"));
+            Assert.IsType<SolderaFunctionDecoder46212>(function.DecoderInternal);
+            Assert.Equal(4, function.GetConnectors().Length);
         }
 
         [Fact]

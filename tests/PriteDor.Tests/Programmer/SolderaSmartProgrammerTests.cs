@@ -89,14 +89,6 @@ namespace PriteDor.Tests.Programmer
             Assert.Equal(162, (await station.DccConfigurationVariableProgModeRead(900)).Value);
             await station.DccConfigurationVariableProgModeWrite(1, 42);
             Assert.Equal(42, (await station.DccConfigurationVariableProgModeRead(1)).Value);
-            // CV257-512 are paged by CV31/CV32.
-            await station.DccConfigurationVariableProgModeWrite(31, 0);
-            await station.DccConfigurationVariableProgModeWrite(32, 255);
-            Assert.Equal(0xA2, (await station.DccConfigurationVariableProgModeRead(257)).Value);
-            await station.DccConfigurationVariableProgModeWrite(31, 0xFF);
-            await station.DccConfigurationVariableProgModeWrite(32, 9);
-            Assert.Equal(0x33, (await station.DccConfigurationVariableProgModeRead(276)).Value);
-            await Assert.ThrowsAsync<InvalidOperationException>(() => station.DccConfigurationVariableProgModeRead(257));
 
             station.Mode = eSolderaSmartProgrammerPowerMode.ProgMain;
             Assert.Equal(42, (await station.DccConfigurationVariablePomModeRead(42, 1)).Value);

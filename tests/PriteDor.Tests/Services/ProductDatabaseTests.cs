@@ -99,6 +99,25 @@ namespace PriteDor.Tests.Services
             Assert.StartsWith("The product server could not be reached", progress.Message);
             // The rows of the last update stay, so the start page may still go on.
             Assert.NotNull(await NmraManufacturer.GetNmraManufacturer(162));
+
+            // An address that is no usable URL ends the same way.
+            App.SetSetting("ProductServerAddress", "htp:/broken");
+            Assert.False(await ProductDatabase.Update(progress));
+            Assert.StartsWith("The product server could not be reached", progress.Message);
+        }
+
+        [Fact]
+        public async Task ANotificationReadStaysReadAfterAnUpdate()
+        {
+            await ProductDatabase.Update();
+            new PriteDor.ViewModels.Common.NotificationViewModel.NotificationItemViewModel(Assert.Single(await Notification.GetUnReadedNotifications())) { IsLoaded = true };
+            for (int i = 0; i < 100 && (await Notification.GetUnReadedNotifications()).Length > 0; i++)
+            {
+                await Task.Delay(50);
+            }
+
+            Assert.True(await ProductDatabase.Update());
+            Assert.Empty(await Notification.GetUnReadedNotifications());
         }
 
         [Fact]

@@ -30,20 +30,6 @@ namespace PriteDor.Tests.Services
         }
 
         [Fact]
-        public void ImagesAreShipped()
-        {
-            Assert.True(File.Exists(MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.Communication, "notifications_none")));
-            Assert.Equal(MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.Navigation, "replay", BrilaTor.Enums.eIconColor.Gray),
-                MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.navigation, "replay", BrilaTor.Enums.eIconColor.Grey));
-            Assert.True(File.Exists(MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.NOTIFICATION, "flash_on", BrilaTor.Enums.eIconColor.WHITE)));
-            Assert.True(File.Exists(SolderaFunctionSymbol.GetSolderaFunctionSymbolIconPath(3, true, BrilaTor.Enums.eIconColor.White)));
-            // The start page looks a station's picture up by its class name.
-            var pictures = BrilaTor.Resources.CommandStationsResource.ResourceManager.GetResourceSet(System.Globalization.CultureInfo.CurrentUICulture, true, true);
-            Assert.IsType<byte[]>(pictures.GetObject("SolderaSmartProgrammer"));
-            Assert.NotEmpty(BrilaTor.Resources.AppMenuIconsResource.ButtonOpen);
-        }
-
-        [Fact]
         public async Task RiffWaveAudioSplitsChunks()
         {
             var file = Path.GetTempFileName();

@@ -6,6 +6,7 @@ using BrilaTor.EventArgs;
 using PriteDor.Models;
 using PriteDor.Views;
 using PriteDor.Views.Common;
+using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xunit;
 using static PriteDor.Tests.Ui;
@@ -112,10 +113,10 @@ namespace PriteDor.Tests.Start
             {
                 BrilaTor.Models.App.OnShowHud(this, new ShowHudEventArgs { HudType = hudType, Message = "working" });
                 // A new HUD replaces the one shown.
-                await Until(() => app.MainPage.Navigation.ModalStack.Count == 1 && app.MainPage.Navigation.ModalStack[0].GetType() == pageType);
+                await Until(() => PopupNavigation.Instance.PopupStack.Count > 0 && PopupNavigation.Instance.PopupStack.All(popup => popup.GetType() == pageType));
             }
             BrilaTor.Models.App.OnRemoveHud(this, EventArgs.Empty);
-            await Until(() => app.MainPage.Navigation.ModalStack.Count == 0);
+            await Until(() => PopupNavigation.Instance.PopupStack.Count == 0);
         }
 
         private static async Task<App> Start()

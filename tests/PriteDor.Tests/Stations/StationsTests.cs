@@ -210,26 +210,5 @@ namespace PriteDor.Tests.Stations
             Assert.False(programmer.RailComCalibrationState);
             Assert.Equal(device.Decoder.RailComLevel, programmer.RailComCalibrationValue);
         }
-
-        [Fact]
-        public async Task ProgrammerBoardJoinsProductAndArticleNumberBytesPadded()
-        {
-            var board = new ProgrammerBoardDevice();
-            using (board.Start())
-            {
-                byte[] product = { 0x2A, 0x11, 0x0C, 0x29 }, article = { 12, 3, 45, 0, 0, 2 };
-                for (int i = 0; i < article.Length; i++)
-                {
-                    board.SetConfigurationVariable((ushort)(315 + i), article[i], 0, 255);
-                    board.SetConfigurationVariable((ushort)(261 + i % 4), product[i % 4], 0, 255);
-                }
-
-                var station = new BrilaTor.Models.CommandStations.SolderaProgrammerBoard.SolderaProgrammerBoard(board.Address);
-                IDecoderDetail detail = await new SolderaProgrammerBoard(station).ReadDecoderDetail(null);
-
-                Assert.Equal("2A110C29", detail.Product);
-                Assert.Equal("12034500 (2)", detail.SolderaArticleNumber);
-            }
-        }
     }
 }

@@ -79,6 +79,25 @@ namespace PriteDor.Tests.Throttle
         }
 
         [Fact]
+        public async Task ThrottleDrivesALocoOnTheSmartBox()
+        {
+            var box = new Devices.EsuPlatform2.EsuPlatform2Device("SmartBox");
+            string state = null;
+            box.Reported += reported => state = reported;
+            using (box.Start())
+            {
+                var station = new PriteDor.Models.Implementions.SolderaSmartBox(new BrilaTor.Models.CommandStations.Esu.SolderaSmartBox(box.Address));
+                var page = await OnMain(() => new ThrottleLocomotivePage(station));
+                await Appear(page);
+                page.ViewModel.CarAddress = "1234";
+                page.ViewModel.Speed = 57;
+                await Until(() => state == "Loco 1234: speed 57 forward, functions on -");
+                Switch(page.ViewModel.Functions[3]).IsToggled = true;
+                await Until(() => state == "Loco 1234: speed 57 forward, functions on F3");
+            }
+        }
+
+        [Fact]
         public async Task AnalogPageSwitchesTheAnalogTrackAndTheTestersNem651Power()
         {
             PriteDor.ViewModels.MasterViewModel.OpenObject = programmer;

@@ -20,5 +20,11 @@ namespace BrilaTor.Models.Cars
         public byte Step { get; }
 
         public eDirections Direction { get; }
+
+        /// <summary>
+        /// True for each name of the backward direction.
+        /// </summary>
+        public bool IsBackward => Direction == eDirections.Backward || Direction == eDirections.BACKWARD || Direction == eDirections.backward || Direction == eDirections.Backwards
+            || Direction == eDirections.Reverse || Direction == eDirections.Down || Direction == eDirections.AnyRuckwarts;
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
@@ -26,8 +27,9 @@ namespace BrilaTor.Models.DataStore
 
         /// <summary>
         /// Fetches all rows from the product server and replaces the tables with them, reporting
-        /// progress. Returns false when the server cannot be reached or answers with an error;
-        /// the tables are then left as they were and progressState.Message tells why.
+        /// progress. Returns false when the server cannot be reached, its address is no usable
+        /// URL or it answers with an error; the tables are then left as they were and
+        /// progressState.Message tells why.
         /// </summary>
         public static async Task<bool> Update(IProgressState progressState = null)
         {
@@ -52,11 +54,14 @@ namespace BrilaTor.Models.DataStore
                     connection.InsertAll(manufacturers);
                     connection.DeleteAll<SoftwareVersion>();
                     connection.InsertAll(softwareVersions);
+                    // A notification read stays read; a new one comes in unread.
+                    var read = connection.Table<Notification>().Where(notification => notification.IsReaded).Select(notification => notification.Id).ToList();
+                    notifications.ForEach(notification => notification.IsReaded = read.Contains(notification.Id));
                     connection.DeleteAll<Notification>();
                     connection.InsertAll(notifications);
                 });
             }
-            catch (Exception e) when (e is HttpRequestException || e is TaskCanceledException || e is InvalidOperationException || e is JsonException)
+            catch (Exception e) when (e is HttpRequestException || e is TaskCanceledException || e is InvalidOperationException || e is JsonException || e is NotSupportedException || e is UriFormatException)
             {
                 Report(progressState, string.Format(BrilaTor.Translation.Translation.GetTranslation("error.productServerUnreachable"), e.Message), progressState?.Progress ?? 0D);
                 return false;

@@ -133,7 +133,7 @@ namespace PriteDor.Models.Implementions
         public IConnector[] GetConnectors()
         {
             if (connectors == null)
-                connectors = Decoder.Connectors.Select(connector => (IConnector)new BaseDecoderConnector(this, connector.Name)).ToArray();
+                connectors = Decoder.Connectors.Select(connector => ZendalixIntelliDriveConnector.IsOutput(connector.Name) ? new ZendalixIntelliDriveConnector(this, connector.Name) : (IConnector)new BaseDecoderConnector(this, connector.Name)).ToArray();
             return connectors;
         }
 

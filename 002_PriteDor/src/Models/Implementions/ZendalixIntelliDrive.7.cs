@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using BrilaTor.Enums;
 
 namespace PriteDor.Models.Implementions
@@ -7,9 +8,10 @@ namespace PriteDor.Models.Implementions
     {
         /// <summary>
         /// The CVs of the settings below: the NMRA ones the decoder classes share, CV27 for the DC
-        /// brake, CV29 for DC, CV65 kick start; the others on page 8 (CV31), one flag per bit.
+        /// brake, CV29 for DC, CV65 kick start; the others on page 8 (CV31), one flag per bit;
+        /// the outputs' settings follow from CV419.
         /// </summary>
-        private static readonly Dictionary<string, DecoderSetting> Settings = DecoderSetting.Table(DecoderSetting.Nmra,
+        private static readonly Dictionary<string, DecoderSetting> Settings = DecoderSetting.Table(DecoderSetting.Nmra.Concat(ZendalixIntelliDriveConnector.Settings),
             new DecoderSetting(nameof(IsComplexMappingEnabled), 257, eConfigurationVariableType.Bit0, page: 8),
             new DecoderSetting("Soundslot01", 258, defaultValue: 255, page: 8),
             new DecoderSetting("Soundslot02", 259, defaultValue: 255, page: 8),

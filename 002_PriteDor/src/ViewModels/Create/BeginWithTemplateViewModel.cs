@@ -28,6 +28,15 @@ namespace PriteDor.ViewModels.Create
             [eDecoderModel.SolderaSmartDecoder4_0] = row => row.Class == "FunctionDecoder",
         };
 
+        /// <summary>
+        /// The project's decoder type that ProjectFile.InitDecoder reads for a tile's model.
+        /// </summary>
+        private static readonly Dictionary<eDecoderModel, eDecoderModel> ProjectDecoderTypes = new Dictionary<eDecoderModel, eDecoderModel>
+        {
+            [eDecoderModel.SolderaSmartDecoder4_1S] = eDecoderModel.SolderaSmartDecoderMinimum_4_1_Sound,
+            [eDecoderModel.SolderaSmartDecoder4_0] = eDecoderModel.SolderaFunctionDecoder46212,
+        };
+
         public BeginWithTemplateViewModel(eDecoderModel decoderModel)
         {
             DecoderModel = decoderModel;
@@ -55,7 +64,7 @@ namespace PriteDor.ViewModels.Create
         /// </summary>
         public ProjectFile CreateProject(DecoderModel row)
         {
-            var file = new LocomotiveProgrammingFile { DecoderType = DecoderModel, ConnectorPlug = int.TryParse(row.Socket, out int socket) ? (eConnectorPlug)socket : eConnectorPlug.Unknown };
+            var file = new LocomotiveProgrammingFile { DecoderType = ProjectDecoderTypes.TryGetValue(DecoderModel, out var decoderType) ? decoderType : DecoderModel, ConnectorPlug = int.TryParse(row.Socket, out int socket) ? (eConnectorPlug)socket : eConnectorPlug.Unknown };
             return new ProjectFile(file) { FileSaveState = false };
         }
 

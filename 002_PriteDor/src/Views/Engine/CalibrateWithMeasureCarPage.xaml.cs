@@ -80,6 +80,12 @@ namespace PriteDor.Views.Engine
             // Stop only cancels while a run is active.
             cancellationTokenSource = new CancellationTokenSource();
 
+            // Each value the search sets is measured at once, so it is written to the decoder as it
+            // is set, whatever the setting; the decoder writes as before once the run ends.
+            var decoder = (CurrentObject as Models.Implementions.BaseDecoder).Decoder;
+            bool writesDirectly = decoder.AutomaticWriteConfigurationVariable;
+            decoder.AutomaticWriteConfigurationVariable = true;
+
             new Thread(() =>
             {
                 // Background thread, so a running calibration does not keep the process alive on
@@ -392,6 +398,7 @@ namespace PriteDor.Views.Engine
                 // Cleared on the worker thread, so Stop becomes a no-op once the run is over.
                 // Start is shown again on the UI thread.
                 cancellationTokenSource = null;
+                decoder.AutomaticWriteConfigurationVariable = writesDirectly;
                 // Toolbarbutton umstellen
                 Device.BeginInvokeOnMainThread(() => tbivm.ToolbarItems.Add(ToolbarItemStart));
             }).Start();

@@ -298,9 +298,7 @@ namespace BrilaTor.Models.CommandStations.SolderaSmartProgrammer
 
         public override Task SetSpeed(iCar car, Speed speed)
         {
-            bool backward = speed.Direction == eDirections.Backward || speed.Direction == eDirections.BACKWARD || speed.Direction == eDirections.backward || speed.Direction == eDirections.Backwards
-                || speed.Direction == eDirections.Reverse || speed.Direction == eDirections.Down || speed.Direction == eDirections.AnyRuckwarts;
-            return this.Request("DRIVE {0} {1} {2}", car.Decoder.Address, speed.Step, backward ? 0 : 1);
+            return this.Request("DRIVE {0} {1} {2}", car.Decoder.Address, speed.Step, speed.IsBackward ? 0 : 1);
         }
 
         public override Task SetFunction(iCar car, byte number, bool state)

@@ -15,7 +15,7 @@ namespace BrilaTor.Models.Decoders.DecoderModels
         {
         }
 
-        public SolderaFunctionDecoder56124(iCar car, ConfigurationVariable[] configurationVariables, bool isFunctionDecoder46212) : base(car, null, configurationVariables)
+        public SolderaFunctionDecoder56124(iCar car, ConfigurationVariable[] configurationVariables, bool isFunctionDecoder46212) : base(car, new DataStore.DecoderModel { Manufacturer = "A2000000", Model = isFunctionDecoder46212 ? "46212000" : "56124000", Class = "FunctionDecoder" }, configurationVariables)
         {
             Name = isFunctionDecoder46212 ? "SOLDERA FunctionDecoder 46212" : "SOLDERA FunctionDecoder 56124";
             AddConnectors(eConnectorPhysical.AUX0_FRONT, eConnectorPhysical.AUX0_REAR, eConnectorPhysical.AUX1, eConnectorPhysical.AUX2);

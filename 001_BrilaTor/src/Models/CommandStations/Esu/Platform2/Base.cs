@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using BrilaTor.Enums;
 using BrilaTor.Models.Abstracts;
+using BrilaTor.Models.Cars;
 
 namespace BrilaTor.Models.CommandStations.Esu.Platform2
 {
@@ -15,7 +18,8 @@ namespace BrilaTor.Models.CommandStations.Esu.Platform2
         private const string NoCvAccess = "This station's text protocol has no CV access.";
 
         private readonly TextLineConnection connection;
-        private ushort powerMode;
+        private readonly Dictionary<ushort, int> locomotives = new Dictionary<ushort, int>();
+        private ushort? powerMode;
 
         protected Base(string address)
         {
@@ -34,13 +38,18 @@ namespace BrilaTor.Models.CommandStations.Esu.Platform2
         }
 
         /// <summary>
-        /// 0 stops the station (set(1, stop)); any other mode lets it go (set(1, go)).
+        /// 0 stops the station (set(1, stop)); any other mode lets it go (set(1, go)). Until it is
+        /// set here, it is the station's own state: 1 while it goes.
         /// </summary>
         public override ushort PowerMode
         {
             get
             {
-                return powerMode;
+                if (powerMode == null)
+                {
+                    powerMode = (ushort)(Send("get(1, status)").Contains("status[GO]") ? 1 : 0);
+                }
+                return powerMode.Value;
             }
             set
             {
@@ -79,6 +88,40 @@ namespace BrilaTor.Models.CommandStations.Esu.Platform2
         public override Task<bool> WriteConfigurationVariablePom(ushort address, ushort index, byte value)
         {
             throw new NotSupportedException(NoCvAccess);
+        }
+
+        /// <summary>
+        /// Sets the speed and direction (dir 1 backward) of the loco object of the car's address.
+        /// </summary>
+        public override Task SetSpeed(iCar car, Speed speed)
+        {
+            return Task.Run(() => Send("set(" + Control(car) + ", speed[" + speed.Step + "], dir[" + (speed.IsBackward ? 1 : 0) + "])"));
+        }
+
+        public override Task SetFunction(iCar car, byte number, bool state)
+        {
+            return Task.Run(() => Send("set(" + Control(car) + ", func[" + number + "," + (state ? 1 : 0) + "])"));
+        }
+
+        /// <summary>
+        /// The loco object of the car's address, found among the station's locomotives
+        /// (queryObjects(10, addr) answers "id addr[address]" lines) or created, and taken in
+        /// control once.
+        /// </summary>
+        private int Control(iCar car)
+        {
+            lock (locomotives)
+            {
+                ushort address = car.Decoder.Address;
+                if (!locomotives.TryGetValue(address, out int id))
+                {
+                    Match found = Regex.Match(Send("queryObjects(10, addr)"), @"^(\d+) addr\[" + address + @"\]$", RegexOptions.Multiline);
+                    id = int.Parse(found.Success ? found.Groups[1].Value : Regex.Match(Send("create(10, addr[" + address + "], append)"), @"id\[(\d+)\]").Groups[1].Value);
+                    Send("request(" + id + ", control, force)");
+                    locomotives[address] = id;
+                }
+                return id;
+            }
         }
 
         internal string Send(string line)
