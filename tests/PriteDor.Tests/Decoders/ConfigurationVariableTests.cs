@@ -1,4 +1,3 @@
-using System.Threading.Tasks;
 using BrilaTor.Enums;
 using BrilaTor.Models.Abstracts;
 using BrilaTor.Models.Cars;
@@ -11,11 +10,11 @@ namespace PriteDor.Tests.Decoders
 {
     public class ConfigurationVariableTests
     {
-        private static iDecoder NewDecoder(iCommandStation station, bool read = true, bool write = true)
+        private static iDecoder NewDecoder(iCommandStation station)
         {
             iDecoder decoder = new SolderaSmartDecoder4_1(new Locomotive(station, "3", null), null);
-            decoder.AutomaticReadConfigurationVariable = read;
-            decoder.AutomaticWriteConfigurationVariable = write;
+            decoder.AutomaticReadConfigurationVariable = true;
+            decoder.AutomaticWriteConfigurationVariable = true;
             return decoder;
         }
 
@@ -29,24 +28,6 @@ namespace PriteDor.Tests.Decoders
             Assert.Equal((byte)20, cv.Value);
             Assert.Equal((byte)20, cv.ValueOriginal);
             Assert.True(cv.IsWritten);
-        }
-
-        [Fact]
-        public async Task TemporaryValueIsWrittenByWriteChangedConfigurationVariables()
-        {
-            VirtualCommandStation station = new VirtualCommandStation();
-            iDecoder decoder = NewDecoder(station, write: false);
-            ConfigurationVariable cv = decoder.GetConfigurationVariable(0, 0, 4, eConfigurationVariableType.Byte, null, null, 9);
-            cv.Value = 7;
-
-            Assert.False(cv.IsWritten);
-            Assert.Equal((byte)7, decoder.GetConfigurationVariableStorage(0, 0, 4).Temporary);
-            Assert.Null(NewDecoder(station).GetConfigurationVariable(0, 0, 4, eConfigurationVariableType.Byte).Value);
-
-            await decoder.WriteChangedConfigurationVariables();
-
-            Assert.True(cv.IsWritten);
-            Assert.Equal((byte)7, NewDecoder(station).GetConfigurationVariable(0, 0, 4, eConfigurationVariableType.Byte).Value);
         }
 
         [Fact]

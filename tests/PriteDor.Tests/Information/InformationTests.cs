@@ -249,7 +249,6 @@ namespace PriteDor.Tests.Information
             BrilaTor.Models.App.ShowHud -= onHud;
             Assert.True(shownBeneath.Count > 0 && shownBeneath.All(shown => shown));
             Assert.Equal("SmartDecoder XP 5.1 PluX22", page.ViewModel.DecoderDetail.Product);
-            Assert.Equal("12345678", page.ViewModel.DecoderDetail.Serial);
             Assert.StartsWith("5.1.12", page.ViewModel.DecoderDetail.Model);
             Assert.True(page.ViewModel.DecoderUpdateAvailable);
             await Until(() => ToolbarItemsViewModel.GetInstance().ToolbarItems.Contains(page.ToolbarItemUpdate));

@@ -43,12 +43,15 @@ namespace PriteDor.Tests.Models
             int raised = 0;
             decoder.StoreChangesStateChanged += (s, e) => raised++;
 
-            library.GetConfigurationVariable(0, 0, 3, eConfigurationVariableType.Byte).Value = 12;
+            var cv3 = library.GetConfigurationVariable(0, 0, 3, eConfigurationVariableType.Byte);
+            cv3.Value = 12;
             Assert.True(decoder.HasStoreChangesState);
             Assert.False(decoder.StoreChangesState);
+            Assert.False(cv3.IsWritten);
             Assert.Null(await station.ReadConfigurationVariableProgrammingTrack(3));
 
             await decoder.OnStoreChangesCommand();
+            Assert.True(cv3.IsWritten);
             Assert.Equal((byte)12, await station.ReadConfigurationVariableProgrammingTrack(3));
             Assert.True(decoder.StoreChangesState);
             Assert.Equal(2, raised);
