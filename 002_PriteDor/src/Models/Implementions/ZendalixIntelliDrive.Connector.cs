@@ -64,7 +64,7 @@ namespace PriteDor.Models.Implementions
 
             private bool IsType([CallerMemberName] string property = null)
             {
-                return Get("Type") == Array.IndexOf(Types, property.Substring("IsConnectorType".Length));
+                return Get("Type") == TypeOf(property);
             }
 
             /// <summary>
@@ -73,9 +73,17 @@ namespace PriteDor.Models.Implementions
             private void SetType(bool value, [CallerMemberName] string property = null)
             {
                 if (value)
-                    decoder.Set((byte)Array.IndexOf(Types, property.Substring("IsConnectorType".Length)), Name + "Type");
+                    decoder.Set((byte)TypeOf(property), Name + "Type");
                 foreach (var type in Types)
                     OnPropertyChanged("IsConnectorType" + type);
+            }
+
+            /// <summary>
+            /// The type's number in the CV, from its IsConnectorType... property.
+            /// </summary>
+            private static int TypeOf(string property)
+            {
+                return Array.IndexOf(Types, property.Substring("IsConnectorType".Length));
             }
 
             private byte Get([CallerMemberName] string value = null)

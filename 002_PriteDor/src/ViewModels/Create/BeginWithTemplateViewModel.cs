@@ -19,22 +19,14 @@ namespace PriteDor.ViewModels.Create
     public class BeginWithTemplateViewModel : BaseViewModel
     {
         /// <summary>
-        /// The product database's rows of each model that a new-project tile opens.
+        /// For each model that a new-project tile opens: its rows in the product database, and the
+        /// project's decoder type that ProjectFile.InitDecoder reads for them.
         /// </summary>
-        private static readonly Dictionary<eDecoderModel, Func<DecoderModel, bool>> Rows = new Dictionary<eDecoderModel, Func<DecoderModel, bool>>
+        private static readonly Dictionary<eDecoderModel, (Func<DecoderModel, bool> IsOfModel, eDecoderModel DecoderType)> Tiles = new Dictionary<eDecoderModel, (Func<DecoderModel, bool>, eDecoderModel)>
         {
-            [eDecoderModel.SolderaSmartDecoder4_1S] = row => row.Class.StartsWith("IntelliDrive2") && row.HasFeatureSolderaSound,
-            [eDecoderModel.SolderaSmartDecoder4_1] = row => row.Class.StartsWith("IntelliDrive2") && !row.HasFeatureSolderaSound,
-            [eDecoderModel.SolderaSmartDecoder4_0] = row => row.Class == "FunctionDecoder",
-        };
-
-        /// <summary>
-        /// The project's decoder type that ProjectFile.InitDecoder reads for a tile's model.
-        /// </summary>
-        private static readonly Dictionary<eDecoderModel, eDecoderModel> ProjectDecoderTypes = new Dictionary<eDecoderModel, eDecoderModel>
-        {
-            [eDecoderModel.SolderaSmartDecoder4_1S] = eDecoderModel.SolderaSmartDecoderMinimum_4_1_Sound,
-            [eDecoderModel.SolderaSmartDecoder4_0] = eDecoderModel.SolderaFunctionDecoder46212,
+            [eDecoderModel.SolderaSmartDecoder4_1S] = (row => row.Class.StartsWith("IntelliDrive2") && row.HasFeatureSolderaSound, eDecoderModel.SolderaSmartDecoderMinimum_4_1_Sound),
+            [eDecoderModel.SolderaSmartDecoder4_1] = (row => row.Class.StartsWith("IntelliDrive2") && !row.HasFeatureSolderaSound, eDecoderModel.SolderaSmartDecoder4_1),
+            [eDecoderModel.SolderaSmartDecoder4_0] = (row => row.Class == "FunctionDecoder", eDecoderModel.SolderaFunctionDecoder46212),
         };
 
         public BeginWithTemplateViewModel(eDecoderModel decoderModel)
@@ -45,7 +37,7 @@ namespace PriteDor.ViewModels.Create
             {
                 var rows = await BrilaTor.Models.DataStore.DecoderModel.GetDecoderModels();
                 Templates.Clear();
-                foreach (var row in rows.Where(row => Rows.TryGetValue(DecoderModel, out var isOfModel) && isOfModel(row)))
+                foreach (var row in rows.Where(row => Tiles.TryGetValue(DecoderModel, out var tile) && tile.IsOfModel(row)))
                     Templates.Add(new TemplateViewModel(row));
             });
             CreateProjectCommand = new Command<TemplateViewModel>(template => OpenProject(CreateProject(template.DecoderModel)));
@@ -64,7 +56,7 @@ namespace PriteDor.ViewModels.Create
         /// </summary>
         public ProjectFile CreateProject(DecoderModel row)
         {
-            var file = new LocomotiveProgrammingFile { DecoderType = ProjectDecoderTypes.TryGetValue(DecoderModel, out var decoderType) ? decoderType : DecoderModel, ConnectorPlug = int.TryParse(row.Socket, out int socket) ? (eConnectorPlug)socket : eConnectorPlug.Unknown };
+            var file = new LocomotiveProgrammingFile { DecoderType = Tiles.TryGetValue(DecoderModel, out var tile) ? tile.DecoderType : DecoderModel, ConnectorPlug = int.TryParse(row.Socket, out int socket) ? (eConnectorPlug)socket : eConnectorPlug.Unknown };
             return new ProjectFile(file) { FileSaveState = false };
         }
 
