@@ -119,7 +119,7 @@ namespace PriteDor.Models
                         {
                             ValueOld = "*";
                         }
-                        OnPropertyChanged();
+                        OnPropertyChanged(nameof(ValueString));
                     };
                 }
             }

@@ -235,11 +235,17 @@ namespace PriteDor.Tests.CV
             Assert.Contains(vm.Items, row => row.Index == 370 && row.Cv31 == 8 && row.Value == 40);
             Assert.Contains(vm.Items, row => row.Index == 29 && row.Cv31 == null);
             Assert.Contains(vm.Items, row => row.ValueOld == "*");
+            // A row follows its CV and tells its list that its value text changed.
+            var servo = vm.Items.First(row => row.Index == 370);
+            string announced = null;
+            servo.PropertyChanged += (sender, e) => announced = e.PropertyName;
+            project.Servo1PositionA = 41;
+            Assert.Equal((nameof(servo.ValueString), "41"), (announced, servo.ValueString));
 
             await Run(page.ToolbarItemWriteCvs);
             await Until(() => vm.Items.All(row => row.ValueOld == string.Empty));
             var decoder = project.DecoderInternal.Decoder;
-            Assert.Equal((byte)40, await decoder.Car.CommandStation.ReadConfigurationVariable(decoder, 8, 0, 370));
+            Assert.Equal((byte)41, await decoder.Car.CommandStation.ReadConfigurationVariable(decoder, 8, 0, 370));
             Assert.True(project.StoreChangesState);
         }
 

@@ -238,6 +238,13 @@ namespace PriteDor.Tests.Programmer
                 Assert.True(await decoder.UpdateFirmware(progress));
                 Assert.Equal(SolderaDecoderFirmwareFile.Load(await (await SoftwareVersion.GetSoftwareVersion("XP5_1")).GetData()).FileData, device.Decoder.Firmware);
                 Assert.False(device.Decoder.IsInBootloader);
+
+                // A short circuit in the update mode ends the update as failed, with the power off.
+                device.Reported += line => { if (line == "Power mode 7") device.ShortCircuit(); };
+                decoder.FirmwareVersion = "5.1.0";
+                Assert.False(await decoder.UpdateFirmware(progress));
+                Assert.Equal(eSolderaSmartProgrammerPowerMode.PowerOff, station.Mode);
+                Assert.True(decoder.AuroRefreshFunctionMappings);
             }
             finally
             {

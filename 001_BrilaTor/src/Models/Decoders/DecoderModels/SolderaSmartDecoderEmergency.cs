@@ -135,81 +135,96 @@ namespace BrilaTor.Models.Decoders.DecoderModels
                             // Update with new firmware
                             this.AuroRefreshFunctionMappings = false;
 
-                            if (progressStateInfo != null)
+                            try
                             {
-                                progressStateInfo.Message = Translation.Translation.GetTranslation("progress.updateDownload", false);
-                            }
+                                if (progressStateInfo != null)
+                                {
+                                    progressStateInfo.Message = Translation.Translation.GetTranslation("progress.updateDownload", false);
+                                }
 
-                            // Load may return null, which is handled below as a failed firmware
-                            // load.
-                            SolderaDecoderFirmwareFile firmwareFile = SolderaDecoderFirmwareFile.Load(await this.availableFirmware.GetData());
-
-                            if (progressStateInfo != null)
-                            {
-                                progressStateInfo.Message = Translation.Translation.GetTranslation("progress.updateInstall", false);
-                            }
-
-                            if (firmwareFile != null)
-                            {
-                                // Switch to programming mode
-                                SolderaSmartProgrammer commandStation = this.Car.CommandStation as SolderaSmartProgrammer;
+                                // Load may return null, which is handled below as a failed firmware
+                                // load.
+                                SolderaDecoderFirmwareFile firmwareFile = SolderaDecoderFirmwareFile.Load(await this.availableFirmware.GetData());
 
                                 if (progressStateInfo != null)
                                 {
-                                    progressStateInfo.Message = Translation.Translation.GetTranslation("process.updating", false);
+                                    progressStateInfo.Message = Translation.Translation.GetTranslation("progress.updateInstall", false);
                                 }
 
-                                // This order is required: power off, switch to over-track update
-                                // mode, select decoder data, send the firmware, start the
-                                // application, then power off again. The delays give the
-                                // programmer and decoder time to settle between mode changes.
-                                commandStation.Mode = eSolderaSmartProgrammerPowerMode.PowerOff;
+                                if (firmwareFile != null)
+                                {
+                                    // Switch to programming mode
+                                    SolderaSmartProgrammer commandStation = this.Car.CommandStation as SolderaSmartProgrammer;
 
-                                await Task.Delay(1000);
+                                    if (progressStateInfo != null)
+                                    {
+                                        progressStateInfo.Message = Translation.Translation.GetTranslation("process.updating", false);
+                                    }
 
-                                // Set rail mode to firmware update
-                                commandStation.Mode = eSolderaSmartProgrammerPowerMode.UpdateOverTrackV2;
+                                    // This order is required: power off, switch to over-track update
+                                    // mode, select decoder data, send the firmware, start the
+                                    // application, then power off again. The delays give the
+                                    // programmer and decoder time to settle between mode changes.
+                                    Boolean firmwareUpdateOk;
+                                    try
+                                    {
+                                        commandStation.Mode = eSolderaSmartProgrammerPowerMode.PowerOff;
 
-                                await Task.Delay(500);
+                                        await Task.Delay(1000);
 
-                                await commandStation.UpdateRailV2Mode(eSolderaSmartProgrammerRailUpdateV2Mode.DecoderData);
+                                        // Set rail mode to firmware update
+                                        commandStation.Mode = eSolderaSmartProgrammerPowerMode.UpdateOverTrackV2;
 
-                                await Task.Delay(500);
+                                        await Task.Delay(500);
 
-                                // Send firmware to rail
-                                Boolean firmwareUpdateOk = await commandStation.UpdateRailV2UpdateDecoderFirmware(firmwareFile.FileData, 0, progressStateInfo);
+                                        await commandStation.UpdateRailV2Mode(eSolderaSmartProgrammerRailUpdateV2Mode.DecoderData);
 
-                                await Task.Delay(1000);
+                                        await Task.Delay(500);
 
-                                // Start application
-                                await commandStation.UpdateRailStartApplication();
+                                        // Send firmware to rail
+                                        firmwareUpdateOk = await commandStation.UpdateRailV2UpdateDecoderFirmware(firmwareFile.FileData, 0, progressStateInfo);
 
-                                await Task.Delay(1000);
+                                        await Task.Delay(1000);
 
-                                // Switch off command station power
-                                commandStation.Mode = eSolderaSmartProgrammerPowerMode.PowerOff;
+                                        // Start application
+                                        await commandStation.UpdateRailStartApplication();
 
-                                if (!firmwareUpdateOk)
+                                        await Task.Delay(1000);
+                                    }
+                                    finally
+                                    {
+                                        // Switch off command station power, also after a failed call
+                                        commandStation.Mode = eSolderaSmartProgrammerPowerMode.PowerOff;
+                                    }
+
+                                    if (!firmwareUpdateOk)
+                                    {
+                                        this.AuroRefreshFunctionMappings = true;
+                                        response.SetResult(false);
+                                        return;
+                                    }
+
+                                    await Task.Delay(1000); // Give the decoder processor some time to start up.
+
+                                    // Clear current firmware version (will be loaded on demand later)
+                                    this.FirmwareVersion = null;
+                                    this.AuroRefreshFunctionMappings = true;
+
+                                    response.SetResult(true);
+                                    return;
+                                }
+                                else
                                 {
                                     this.AuroRefreshFunctionMappings = true;
                                     response.SetResult(false);
                                     return;
                                 }
-
-                                await Task.Delay(1000); // Give the decoder processor some time to start up.
-
-                                // Clear current firmware version (will be loaded on demand later)
-                                this.FirmwareVersion = null;
-                                this.AuroRefreshFunctionMappings = true;
-
-                                response.SetResult(true);
-                                return;
                             }
-                            else
+                            catch (Exception)
                             {
+                                // A failed download or programmer call ends the update as failed.
                                 this.AuroRefreshFunctionMappings = true;
                                 response.SetResult(false);
-                                return;
                             }
                         }
                         else
