@@ -47,6 +47,10 @@ namespace PriteDor.Tests.Models
                 Assert.Equal(new System.DateTime(2000, 1, 1).ToLongDateString(), detail.AssembledDate);
                 // The product and article number bytes are joined, each of the article's padded to two digits.
                 Assert.Equal(("2A110C29", "12034500 (2)"), (detail.Product, detail.SolderaArticleNumber));
+
+                // A board that is gone gives no detail.
+                device.Dispose();
+                Assert.Null(await board.ReadDecoderDetail("3").WaitAsync(System.TimeSpan.FromSeconds(10)));
             }
         }
     }

@@ -47,18 +47,21 @@ namespace PriteDor.Models.Implementions
                 {
                     // A throwaway locomotive built on the given data is only a vehicle for
                     // reaching the decoder's configuration variables.
-                    iCar car = new BrilaTor.Models.Cars.Locomotive(CommandStation, data, null);
-                    // The decoder's automatic-read flag is saved here and put back on both the
-                    // success and failure paths, so the caller's setting survives this call.
-                    var originalValue = car.Decoder.AutomaticReadConfigurationVariable;
-                    car.Decoder.AutomaticReadConfigurationVariable = true;
-                    // RailCom is switched off and power mode is set to 0 before any read, so every
-                    // read below runs with these station settings.
-                    CommandStation.IsUsingRailcom = false;
-                    ((iCommandStation)CommandStation).PowerMode = 0;
+                    iCar car = null;
+                    var originalValue = false;
 
                     try
                     {
+                        car = new BrilaTor.Models.Cars.Locomotive(CommandStation, data, null);
+                        // The decoder's automatic-read flag is saved here and put back on both the
+                        // success and failure paths, so the caller's setting survives this call.
+                        originalValue = car.Decoder.AutomaticReadConfigurationVariable;
+                        car.Decoder.AutomaticReadConfigurationVariable = true;
+                        // RailCom is switched off and power mode is set to 0 before any read, so every
+                        // read below runs with these station settings.
+                        CommandStation.IsUsingRailcom = false;
+                        ((iCommandStation)CommandStation).PowerMode = 0;
+
                         // A missing read gives 0 through GetValueOrDefault, so a silent decoder
                         // yields zeros rather than an error. Product bytes 261 to 264 are joined
                         // as two hex digits each, so bytes 1, 23, 0, 4 give "01170004". Serial
@@ -321,7 +324,8 @@ namespace PriteDor.Models.Implementions
                     }
                     catch (Exception)
                     {
-                        car.Decoder.AutomaticReadConfigurationVariable = originalValue;
+                        if (car != null)
+                            car.Decoder.AutomaticReadConfigurationVariable = originalValue;
                         // Even after a failure the flag is put back before completing, so the task
                         // always finishes and never stays pending.
                         response.SetResult(null);
