@@ -61,8 +61,16 @@ namespace PriteDor.Tests.DecoderClasses
             simple.OutsPhysical.Remove(eConnectorPhysical.AUX1);
             Assert.Equal((byte)0b1, decoder.Decoder.GetConfigurationVariable(0, 0, 35, eConfigurationVariableType.Byte).Value);
             simple.OutsPhysical.Add(eConnectorPhysical.AUX1);
+            // Each logical output is written back, whatever its place in the list (ABV2 takes the key's number in CV148).
+            simple.OutsLogical.Add(eConnectorLogical.Staging);
+            simple.OutsLogical.Add(eConnectorLogical.ABV2);
+            Assert.Equal((byte)1, decoder.Decoder.GetConfigurationVariable(0, 0, 148, eConfigurationVariableType.Byte).Value);
+            simple.OutsLogical.Remove(eConnectorLogical.ABV2);
+            simple.OutsLogical.Remove(eConnectorLogical.Staging);
 
             Assert.True(await decoder.ConvertSimpleMappingToComplexMapping());
+            // Keys without outputs get no mapping.
+            Assert.Equal(2, decoder.GetFunctionMappings().Count());
             await decoder.OnStoreChangesCommand();
 
             var again = Read(new SolderaSmartDecoder4_1(new Library.SolderaSmartDecoder4_1(new Locomotive(station, "3", null), model)));
@@ -79,6 +87,30 @@ namespace PriteDor.Tests.DecoderClasses
             again.RemoveFunctionMapping(mappings[1]);
             await again.OnStoreChangesCommand();
             Assert.Single(Read(new SolderaSmartDecoder4_1(new Library.SolderaSmartDecoder4_1(new Locomotive(station, "3", null), model))).GetFunctionMappings());
+        }
+
+        [Fact]
+        public void OutputsLeavingAMappingFreeTheirLocoProcessorLines()
+        {
+            var library = new Library.SolderaSmartDecoder4_1(new Locomotive(station, "3", null), model);
+            library.Connectors.Add(new BrilaTor.Models.Decoders.Connector(eConnectorPhysical.LocoA1, eConnectorType.Output, eConnectorState.Off));
+            library.Connectors.Add(new BrilaTor.Models.Decoders.Connector(eConnectorPhysical.LocoA2, eConnectorType.Output, eConnectorState.Off));
+            var decoder = Read(new SolderaSmartDecoder4_1(library));
+            decoder.IsComplexMappingEnabled = true;
+            var mapping = decoder.AddFunctionMapping();
+            mapping.Ons.Add(decoder.GetFunctionKey(3));
+            mapping.OutsPhysical.Add(eConnectorPhysical.LocoA1);
+            mapping.OutsPhysical.Add(eConnectorPhysical.LocoA2);
+            var lines = new[] { eConnectorPhysical.LocoA1, eConnectorPhysical.LocoA2 }.Select(output => (SolderaLocoProcessor.SolderaLocoProcessorFunctionMapping)decoder.LocoProcessor.GetFunctionMappingForConnector(output)).ToArray();
+            Assert.All(lines, line => Assert.True(line.IsUsed));
+
+            mapping.OutsPhysical.Remove(eConnectorPhysical.LocoA1);
+            Assert.Equal(new[] { false, true }, lines.Select(line => line.IsUsed));
+            // After a clear, the next change frees every line whose output has gone.
+            mapping.OutsPhysical.Add(eConnectorPhysical.LocoA1);
+            mapping.OutsPhysical.Clear();
+            mapping.OutsPhysical.Add(eConnectorPhysical.AUX1);
+            Assert.All(lines, line => Assert.False(line.IsUsed));
         }
 
         [Fact]

@@ -122,8 +122,8 @@ namespace PriteDor.Models.Implementions
                             if (car.Decoder.Address == 0)
                             {
                                 // A short address of zero is taken as "no decoder on the track".
-                                // The request ends with null here, and the power is not switched
-                                // off on this path.
+                                // The request ends with null here, with the power off.
+                                ((iCommandStation)this.CommandStation).PowerMode = (ushort)0;
                                 response.SetResult(null);
                                 return;
                             }
@@ -500,8 +500,9 @@ namespace PriteDor.Models.Implementions
                             {
                                 var mediumWaveDecoderModel = await DecoderModel.GetDecoderModel("A2000000", "24165000");
                                 // The product name of the add-on module is appended on a second
-                                // line.
-                                decoderDetail.Product = string.Format("{0}\n + {1}", decoderDetail.Product, mediumWaveDecoderModel.Name);
+                                // line, when the database knows it.
+                                if (mediumWaveDecoderModel != null)
+                                    decoderDetail.Product = string.Format("{0}\n + {1}", decoderDetail.Product, mediumWaveDecoderModel.Name);
                             }
                         }
 
@@ -553,7 +554,8 @@ namespace PriteDor.Models.Implementions
                         if (cv_susi_980 == 162)
                         {
                             var mediumWaveDecoderModel = await DecoderModel.GetDecoderModel("A2000000", "5049435F");
-                            decoderDetail.Product = string.Format("{0}\n + {1}", decoderDetail.Product, mediumWaveDecoderModel.Name);
+                            if (mediumWaveDecoderModel != null)
+                                decoderDetail.Product = string.Format("{0}\n + {1}", decoderDetail.Product, mediumWaveDecoderModel.Name);
                         }
 
                         if (!string.IsNullOrEmpty(decoderModel.FirmwareId))

@@ -371,10 +371,11 @@ namespace PriteDor.Models.Implementions
             for (byte f = 0; f < 29; f++)
             {
                 // A key gets one line when both directions hold the same outputs, and two lines
-                // otherwise. The check compares counts, then checks that every forward item is
-                // present in the backward list. Duplicates can therefore make two lists with
-                // different contents compare as equal.
-                var equal = dummies[f].ForwardsConnectorsLogical.Count == dummies[f].BackwardsConnectorsLogical.Count && dummies[f].ForwardsConnectorsPhysical.Count == dummies[f].BackwardsConnectorsPhysical.Count;
+                // otherwise; a key without outputs gets none. The check compares counts, then
+                // checks that every forward item is present in the backward list. Duplicates can
+                // therefore make two lists with different contents compare as equal.
+                var equal = dummies[f].ForwardsConnectorsLogical.Count == dummies[f].BackwardsConnectorsLogical.Count && dummies[f].ForwardsConnectorsPhysical.Count == dummies[f].BackwardsConnectorsPhysical.Count
+                    && dummies[f].ForwardsConnectorsLogical.Count + dummies[f].ForwardsConnectorsPhysical.Count > 0;
                 if (equal)
                 {
                     for (int i = 0; i < dummies[f].ForwardsConnectorsLogical.Count; i++)

@@ -77,7 +77,7 @@ namespace PriteDor.Models.Implementions
             {
                 var propertyHasChanged = false;
 
-                if (e.NewItems != null)
+                if (e.NewItems != null || e.OldItems != null)
                 {
                     var removeList = new List<SolderaLocoProcessorFunctionMapping>();
 
@@ -93,10 +93,6 @@ namespace PriteDor.Models.Implementions
                             removeList.Add(LocoMappingLines[i]);
 
                             propertyHasChanged = true;
-
-                            // The loop stops at the first stale line it finds, so each change
-                            // removes at most one co-processor line.
-                            break;
                         }
                     }
 
@@ -108,9 +104,9 @@ namespace PriteDor.Models.Implementions
                     }
 
                     // Replacement co-processor mappings are created only when the decoder reports
-                    // a co-processor; without one, the lines that no longer match an output are
-                    // removed and none take their place.
-                    if (Decoder.LocoProcessor.HasLocoProcessor)
+                    // a co-processor and outputs were added; otherwise the lines that no longer
+                    // match an output are removed and none take their place.
+                    if (Decoder.LocoProcessor.HasLocoProcessor && e.NewItems != null)
                     {
                         foreach (eConnectorName item in e.NewItems)
                         {
@@ -187,9 +183,11 @@ namespace PriteDor.Models.Implementions
                 {
                     FunctionComplexMappingLine.Clear();
 
-                    // Unlike the physical handler, this one raises no OnsCv or OffsCv change after
-                    // releasing the line.
                     FunctionComplexMappingLine = null;
+
+                    // As for the physical outputs, the CV numbers shown are refreshed.
+                    OnPropertyChanged(nameof(OnsCv));
+                    OnPropertyChanged(nameof(OffsCv));
                 }
 
                 OnPropertyChanged(nameof(OutsLogical));
