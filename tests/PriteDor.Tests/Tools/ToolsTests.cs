@@ -7,6 +7,7 @@ using Devices.SmartProgrammer;
 using PriteDor.Views.Common;
 using PriteDor.Views.Common.Information;
 using Xamarin.Forms;
+using Xamarin.Forms.Internals;
 using Xunit;
 using static PriteDor.Tests.Ui;
 
@@ -69,6 +70,24 @@ namespace PriteDor.Tests.Tools
             byte[] image = BrilaTor.Files.ZendalixFirmwareFile.Load(await row.Firmware.GetData()).FirmwareData;
             await Until(() => image.SequenceEqual(device.Decoder.Firmware ?? new byte[0]) && navigation.ModalStack.Count == 0, 30);
             Assert.Same(page, Top(app));
+            Assert.Equal(SmartProgrammerDevice.ModeOff, device.Mode);
+
+            // A SUSI module's update whose download fails ends in its error, with the HUD gone and the power off.
+            string alert = null;
+            MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (sender, args) => alert = args.Title);
+            var sound = page.ViewModel.FirmwareUpdates.First(r => r.Type == "SolderaSoundModul");
+            Assert.NotNull(sound.FirmwareVersion);
+            server.Stop();
+            device.IsTesterAttached = false;
+            sound.InstallUpdateCommand.Execute(null);
+            await Until(() => Top(app) is ConnectSolderaSmartProgrammerPage);
+            connect = (ConnectSolderaSmartProgrammerPage)Top(app);
+            await OnMain(() => { ((IPageController)connect).SendAppearing(); return true; });
+            await Until(() => connect.ViewModel.SolderaSmartProgrammers.Count == 1);
+            connect.ViewModel.ConnectCommand.Execute(connect.ViewModel.SolderaSmartProgrammers[0]);
+            await Until(() => alert != null, 30);
+            MessagingCenter.Unsubscribe<Page, AlertArguments>(this, Page.AlertSignalName);
+            Assert.Empty(Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack);
             Assert.Equal(SmartProgrammerDevice.ModeOff, device.Mode);
         }
 

@@ -169,6 +169,11 @@ namespace PriteDor.ViewModels.Common
                                     // This 5 s wait runs even after a successful write, before
                                     // rail power is switched off again.
                                     await Task.Delay(5000);
+                                }
+                                catch (Exception) { }
+                                // The rail leaves the boost mode after a failed download or call too.
+                                try
+                                {
                                     e.SolderaSmartProgrammer.CommandStation.Mode = CommandStations.SolderaSmartProgrammer.Enums.eSolderaSmartProgrammerPowerMode.Off;
                                 }
                                 catch (Exception) { }
@@ -279,14 +284,19 @@ namespace PriteDor.ViewModels.Common
                                     await Task.Delay(500);
                                     bytes = await Firmware.GetData();
                                     response = await e.SolderaSmartProgrammer.CommandStation.SusiUpdateFirmware(bytes, progressState);
-                                    e.SolderaSmartProgrammer.CommandStation.Mode = CommandStations.SolderaSmartProgrammer.Enums.eSolderaSmartProgrammerPowerMode.Off;
-                                    await Task.Delay(200);
-                                    Device.BeginInvokeOnMainThread(() =>
-                                    {
-                                        BrilaTor.Models.App.OnRemoveHud(this, new EventArgs());
-                                    });
                                 }
                                 catch (Exception) { }
+                                // The power goes off and the HUD goes after a failed download or call too.
+                                try
+                                {
+                                    e.SolderaSmartProgrammer.CommandStation.Mode = CommandStations.SolderaSmartProgrammer.Enums.eSolderaSmartProgrammerPowerMode.Off;
+                                    await Task.Delay(200);
+                                }
+                                catch (Exception) { }
+                                Device.BeginInvokeOnMainThread(() =>
+                                {
+                                    BrilaTor.Models.App.OnRemoveHud(this, new EventArgs());
+                                });
                                 await Task.Delay(300);
                                 if (!response)
                                 {
@@ -334,6 +344,11 @@ namespace PriteDor.ViewModels.Common
                                     e.SolderaSmartProgrammer.CommandStation.Mode = CommandStations.SolderaSmartProgrammer.Enums.eSolderaSmartProgrammerPowerMode.RailOperation;
                                     await Task.Delay(4000);
                                     response = await e.SolderaSmartProgrammer.CommandStation.UpdateRailUpdateDecoderFirmwareV1(firmwareFile.FirmwareData, progressState);
+                                }
+                                catch (Exception) { }
+                                // The rail goes off after a failed call too.
+                                try
+                                {
                                     e.SolderaSmartProgrammer.CommandStation.Mode = CommandStations.SolderaSmartProgrammer.Enums.eSolderaSmartProgrammerPowerMode.Off;
                                 }
                                 catch (Exception) { }
