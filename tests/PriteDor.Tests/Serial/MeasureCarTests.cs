@@ -40,5 +40,25 @@ namespace PriteDor.Tests.Serial
                 await car.Connection.Disconnect();
             }
         }
+
+        /// <summary>
+        /// A car whose line goes away (unplugged) is no longer taken for connected.
+        /// </summary>
+        [Fact]
+        public async Task MeasureCarIsNoLongerConnectedOnceItsLineIsGone()
+        {
+            SolderaSmartMeasureCarConnectionSerial connection;
+            using (MeasureCarDevice device = new MeasureCarDevice(400))
+            {
+                connection = new SolderaSmartMeasureCarConnectionSerial(device.PortName);
+                Assert.True(await connection.Connect());
+                Assert.True(connection.IsConnected);
+            }
+            for (int i = 0; i < 100 && connection.IsConnected; i++)
+            {
+                await Task.Delay(50);
+            }
+            Assert.False(connection.IsConnected);
+        }
     }
 }

@@ -33,61 +33,70 @@ namespace PriteDor.WPF.DependencyImplementation
 
         public CancellationTokenSource DataReaderCancellationTokenSource { get; set; }
 
+        /// <summary>
+        /// The result of the last Connect, which a Connect while the port is open or still opening
+        /// answers with.
+        /// </summary>
+        private Task<bool> connecting;
+
         public SerialPort SerialDevice { get; private set; }
 
         public bool IsConnected
         {
             get
             {
-                // Becomes true as soon as Connect creates the port object, which is before Open
-                // has succeeded.
-                return SerialDevice != null;
+                // True once Open has succeeded, until Disconnect or a lost line.
+                return SerialDevice?.IsOpen == true;
             }
         }
 
         /// <summary>
         /// Opens the port on its own thread, so the retries never block the caller. The result is
-        /// true once the port is open and reading, and false on any open error other than access
-        /// denied.
+        /// true once the port is open and reading, and false on any open error, on access denied
+        /// that lasts 5 s, or when Disconnect ends the attempt.
         /// </summary>
         public Task<bool> Connect()
         {
             TaskCompletionSource<bool> response = new TaskCompletionSource<bool>();
-            if (!IsConnected)
+            if (SerialDevice == null)
             {
+                connecting = response.Task;
                 new Thread(new ThreadStart(() =>
                 {
-                    SerialDevice = new SerialPort(Identifier, 250000, Parity.None, 8, StopBits.One);
+                    // Cancelation Token, made before the port, so Disconnect can end the attempt too
+                    CancellationTokenSource cancellation = DataReaderCancellationTokenSource = new CancellationTokenSource();
+                    SerialPort serialDevice = SerialDevice = new SerialPort(Identifier, 250000, Parity.None, 8, StopBits.One);
                     if (SerialDevice == null)
                     {
                         response.SetResult(false);
                         return;
                     }
-                    SerialDevice.Handshake = Handshake.RequestToSend;
-                    // Access denied is retried every 250 ms with no limit until the port opens.
-                    while (!SerialDevice.IsOpen)
+                    serialDevice.Handshake = Handshake.RequestToSend;
+                    // Access denied is retried every 250 ms for up to 5 s until the port opens; a
+                    // port that opens after Disconnect is closed again below.
+                    int retries = 20;
+                    while (!serialDevice.IsOpen || cancellation.IsCancellationRequested)
                     {
                         try
                         {
-                            SerialDevice.Open();
+                            cancellation.Token.ThrowIfCancellationRequested();
+                            serialDevice.Open();
                         }
-                        catch (UnauthorizedAccessException uae)
+                        catch (UnauthorizedAccessException uae) when (--retries > 0)
                         {
                             // Do Nothing, Retry, Something else is currently connecting
                             Thread.Sleep(250);
                         }
                         catch (Exception e)
                         {
-                            // Any other error ends the attempt and clears the port, so IsConnected
-                            // reads false again.
+                            // Any other error, the last retry or Disconnect ends the attempt and
+                            // clears the port, so IsConnected reads false again.
                             response.SetResult(false);
+                            serialDevice.Dispose();
                             SerialDevice = null;
                             return;
                         }
                     }
-
-                    // Cancelation Token
-                    DataReaderCancellationTokenSource = new CancellationTokenSource();
 
                     // Receive Data
                     Task.Run(new Action(() => { SerialReadData(); }));
@@ -99,7 +108,7 @@ namespace PriteDor.WPF.DependencyImplementation
             }
             else
             {
-                response.SetResult(true);
+                return connecting;
             }
             return response.Task;
         }
@@ -121,8 +130,13 @@ namespace PriteDor.WPF.DependencyImplementation
                 catch (Exception e)
                 {
                     // A read error, such as the port being disposed by Disconnect, is logged and
-                    // leaves len at 0. The check below then decides whether to stop.
+                    // leaves len at 0. The check below then decides whether to stop. A line lost
+                    // without Disconnect (the car unplugged) ends the connection the same way.
                     Debug.Print($"SerialDevice.Read Exception {e.ToString()}");
+                    if (!DataReaderCancellationTokenSource.IsCancellationRequested)
+                    {
+                        Disconnect();
+                    }
                 }
 
                 // Serial Port closed, stop thread
@@ -156,11 +170,11 @@ namespace PriteDor.WPF.DependencyImplementation
 
         /// <summary>
         /// Cancels first, so the reader leaves its loop when its blocked Read fails on the disposed
-        /// port. Always returns true.
+        /// port. A port still opening is given up. Always returns true.
         /// </summary>
         public async Task<bool> Disconnect()
         {
-            if (IsConnected)
+            if (SerialDevice != null)
             {
                 DataReaderCancellationTokenSource.Cancel();
                 SerialDevice.Dispose();
