@@ -21,6 +21,10 @@ namespace PriteDor.WPF.Models
 
         private CancellationTokenSource cts;
         /// <summary>
+        /// The discovery loop. Only one runs at a time.
+        /// </summary>
+        private Task discovery = Task.CompletedTask;
+        /// <summary>
         /// Maps a port name such as "COM3" to the type names of identifiers that already checked
         /// it. Each identifier type tests a port only once until the dictionary is cleared.
         /// </summary>
@@ -46,15 +50,23 @@ namespace PriteDor.WPF.Models
 
         public void Start()
         {
-            // Clearing makes every port eligible to be checked again by every identifier.
-            checkedDevices.Clear();
-            Task.Run(async () =>
+            // A new dictionary makes every port eligible to be checked again by every identifier.
+            // A loop that still runs takes it on its next pass, so no second loop is started.
+            checkedDevices = new Dictionary<string, List<string>>();
+            if (!discovery.IsCompleted && cts?.IsCancellationRequested == false)
             {
-                cts = new CancellationTokenSource();
-
+                return;
+            }
+            // Made before the loop runs, so that Stop right after Start finds it.
+            CancellationTokenSource running = cts = new CancellationTokenSource();
+            discovery = Task.Run(async () =>
+            {
                 // The loop ends on Stop or when App.AppRunning is cancelled.
-                while (!cts.IsCancellationRequested && !App.AppRunning.IsCancellationRequested)
+                while (!running.IsCancellationRequested && !App.AppRunning.IsCancellationRequested)
                 {
+                    // The pass keeps the dictionary it starts with; Start and Stop put a new one in
+                    // place instead of clearing it under the pass.
+                    var checkedDevices = this.checkedDevices;
                     // Takes the first COMn in the caption. For example, "USB Serial Device (COM5)"
                     // gives "COM5".
                     Regex regexFindPortName = new Regex(@"COM(\d+)", RegexOptions.IgnoreCase);
@@ -88,24 +100,27 @@ namespace PriteDor.WPF.Models
 
                                 for (int i = 0; i < SerialDeviceIdentifiers.Count; i++)
                                 {
+                                    // Held apart from its index, which shifts when an identifier
+                                    // before it is removed while CheckDevice is awaited.
+                                    ISerialDeviceIdentifier identifier = SerialDeviceIdentifiers[i];
                                     // Identifiers are told apart by type name, so two instances of
                                     // one type share a single checked entry.
-                                    if (!checkedDevices[portName.Value].Contains(SerialDeviceIdentifiers[i].GetType().ToString()))
+                                    if (!checkedDevices[portName.Value].Contains(identifier.GetType().ToString()))
                                     {
-                                        var result = await SerialDeviceIdentifiers[i].CheckDevice(device);
+                                        var result = await identifier.CheckDevice(device);
 
-                                        // The collection can shrink while CheckDevice is awaited.
-                                        // In that case the result is dropped and the port is not
-                                        // marked as checked.
-                                        if (SerialDeviceIdentifiers.Count > i)
+                                        // The identifier can be removed while CheckDevice is
+                                        // awaited. In that case the result is dropped and the port
+                                        // is not marked as checked.
+                                        if (SerialDeviceIdentifiers.Contains(identifier))
                                         {
                                             // Checked device, save in dictionary
-                                            checkedDevices[portName.Value].Add(SerialDeviceIdentifiers[i].GetType().ToString());
+                                            checkedDevices[portName.Value].Add(identifier.GetType().ToString());
 
                                             if (result)
                                             {
                                                 // Found device, call also the device
-                                                SerialDeviceIdentifiers[i].UseDevice(portName.Value);
+                                                identifier.UseDevice(portName.Value);
                                                 // The first identifier that claims a port gets it,
                                                 // and the rest are not asked in this pass.
                                                 break; 
@@ -119,8 +134,12 @@ namespace PriteDor.WPF.Models
                     await Task.Delay(1000);
                 }
 
-                // Cleared so that Stop finds nothing to cancel once the loop has ended.
-                cts = null;
+                // Cleared so that Stop finds nothing to cancel once the loop has ended, unless a
+                // later Start has put its own in place.
+                if (cts == running)
+                {
+                    cts = null;
+                }
             });
         }
 
@@ -130,7 +149,7 @@ namespace PriteDor.WPF.Models
         public void Stop()
         {
             // check discover task is still running and cancel then
-            checkedDevices.Clear();
+            checkedDevices = new Dictionary<string, List<string>>();
             if (cts != null)
             {
                 cts.Cancel();
