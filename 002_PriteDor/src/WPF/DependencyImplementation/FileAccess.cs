@@ -103,15 +103,26 @@ namespace PriteDor.WPF.DependencyImplementation
                     // exists.
                     openFileWindow.Loaded += async (s, e) =>
                     {
-                        if (openFileDialog.ShowDialog() == true)
+                        try
                         {
-                            using (FileStream fs = File.Open(openFileDialog.FileName, FileMode.Open))
+                            if (openFileDialog.ShowDialog() == true)
                             {
-                                // Reads the whole file into a single array sized to its length.
-                                data = new byte[fs.Length];
-                                await fs.ReadAsync(data, 0, (int)fs.Length);
+                                // Opened for reading only and shared, so a read-only file or one
+                                // open in another program is read too.
+                                using (FileStream fs = File.Open(openFileDialog.FileName, FileMode.Open, System.IO.FileAccess.Read, FileShare.ReadWrite))
+                                {
+                                    // Reads the whole file into a single array sized to its length.
+                                    data = new byte[fs.Length];
+                                    await fs.ReadAsync(data, 0, (int)fs.Length);
+                                }
                             }
                         }
+                        catch (Exception ex)
+                        {
+                            data = null;
+                        }
+                        // Closing the host window ends its ShowDialog below.
+                        openFileWindow.Close();
                     };
                     openFileWindow.ShowDialog();
                     openFileWindow.Close();
@@ -153,16 +164,26 @@ namespace PriteDor.WPF.DependencyImplementation
                     };
                     openFileWindow.Loaded += async (s, e) =>
                     {
-                        if (openFileDialog.ShowDialog() == true)
+                        try
                         {
-                            task.SetResult(File.Open(openFileDialog.FileName, FileMode.Open));
-                            if (options == FilePickerOptions.ProjectFileOpen)
-                                LocomotiveProgrammingFileManager.AddFile(openFileDialog.FileName);
+                            if (openFileDialog.ShowDialog() == true)
+                            {
+                                // Opened for reading only and shared, as in OpenFileAndGetData.
+                                task.SetResult(File.Open(openFileDialog.FileName, FileMode.Open, System.IO.FileAccess.Read, FileShare.ReadWrite));
+                                if (options == FilePickerOptions.ProjectFileOpen)
+                                    LocomotiveProgrammingFileManager.AddFile(openFileDialog.FileName);
+                            }
+                            else
+                            {
+                                task.SetResult(null);
+                            }
                         }
-                        else
+                        catch (Exception ex)
                         {
-                            task.SetResult(null);
+                            task.TrySetResult(null);
                         }
+                        // Closing the host window ends its ShowDialog below.
+                        openFileWindow.Close();
                     };
                     openFileWindow.ShowDialog();
                     openFileWindow.Close();
