@@ -66,21 +66,21 @@ namespace PriteDor.WPF.DependencyImplementation
             }
             string tmp_file1 = Path.GetTempFileName();
             string tmp_file2 = Path.GetTempFileName();
-            // The intermediate file assumes 48 kHz stereo 16-bit; the captured bytes are written
-            // into it unchanged.
-            using (WaveFileWriter waveWriter = new WaveFileWriter(tmp_file1, new WaveFormat(48000, 16, 2)))
+            WasapiCapture capture = new WasapiCapture(selectedDevice);
+            // The intermediate file takes the device's capture format (in shared mode its mix
+            // format, often 32-bit float); the captured bytes are written into it unchanged.
+            using (WaveFileWriter waveWriter = new WaveFileWriter(tmp_file1, capture.WaveFormat))
             {
-                WasapiCapture capture = new WasapiCapture(selectedDevice);
                 capture.DataAvailable += (object sender, WaveInEventArgs e) =>
                 {
                     if (waveWriter != null)
                     {
                         waveWriter.Write(e.Buffer, 0, e.BytesRecorded);
                         waveWriter.Flush();
-                        // maxLenght is compared against the 48 kHz stereo file, which holds 192000
-                        // bytes per second, so reaching the limit cancels the caller's token and
-                        // ends the wait below.
-                        if (waveWriter.Length >= maxLenght)
+                        // maxLenght counts bytes of 48 kHz stereo 16-bit audio, 192000 a second,
+                        // whatever the device's format, so reaching the limit cancels the caller's
+                        // token and ends the wait below.
+                        if (waveWriter.TotalTime.TotalSeconds * 192000 >= maxLenght)
                         {
                             cancellationTokenSource.Cancel();
                         }
@@ -102,7 +102,8 @@ namespace PriteDor.WPF.DependencyImplementation
             {
                 using (WaveFileReader reader = new WaveFileReader(tmp_file1))
                 {
-                    using (WaveFormatConversionStream conversionStream = new WaveFormatConversionStream(new WaveFormat(22050, 16, 1), reader))
+                    // The resampler also takes float input, which the ACM conversion does not.
+                    using (MediaFoundationResampler conversionStream = new MediaFoundationResampler(reader, new WaveFormat(22050, 16, 1)))
                     {
                         WaveFileWriter.CreateWaveFile(tmp_file2, conversionStream);
                         hasData = true;
