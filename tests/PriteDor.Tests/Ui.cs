@@ -64,5 +64,19 @@ namespace PriteDor.Tests
         }
 
         public static string[] Labels(Element element) => Views<Label>(element).Select(label => label.Text).ToArray();
+
+        /// <summary>
+        /// Whether the page's toolbar follows the shared toolbar list: an item put there for a
+        /// moment shows on the page.
+        /// </summary>
+        public static async Task<bool> FollowsToolbar(Page page)
+        {
+            var shared = PriteDor.ViewModels.ToolbarItemsViewModel.GetInstance().ToolbarItems;
+            var item = new ToolbarItem();
+            await OnMain(() => { shared.Add(item); return true; });
+            bool follows = await OnMain(() => page.ToolbarItems.Contains(item));
+            await OnMain(() => shared.Remove(item));
+            return follows;
+        }
     }
 }

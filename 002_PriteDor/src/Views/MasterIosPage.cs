@@ -30,7 +30,8 @@ namespace PriteDor.Views
                     // Each page is captured here so the handler copies the shared toolbar items
                     // only while that page is visible; a handler is added every time CurrentPage
                     // changes.
-                    toolbarItemsViewModel.ToolbarItems.CollectionChanged += (sender2, e2) =>
+                    // The copy runs on the main thread, since the list may change on another one.
+                    toolbarItemsViewModel.ToolbarItems.CollectionChanged += (sender2, e2) => Device.BeginInvokeOnMainThread(() =>
                     {
                         if (page2.IsVisible)
                         {
@@ -38,7 +39,7 @@ namespace PriteDor.Views
                             foreach (var item in toolbarItemsViewModel.ToolbarItems)
                                 page2.ToolbarItems.Add(item);
                         }
-                    };
+                    });
                     // Navigation is pushed after the handler is attached so toolbar changes made
                     // in the new page's OnAppearing are copied to it.
                     await Application.Current.MainPage.Navigation.PushAsync(page2);

@@ -25,7 +25,8 @@ namespace PriteDor.Views
             ToolbarItemInformation.Clicked += async (sender, e) => await Navigation.PushModalAsync(new Common.Information.InfoMasterDetailPage());
 
             var toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
-            toolbarItemsViewModel.ToolbarItems.CollectionChanged += (sender, e) =>
+            // The page follows the shared toolbar from appearing to disappearing.
+            toolbarItemsChanged = (sender, e) =>
             {
                 if (IsVisible)
                 {

@@ -42,6 +42,7 @@ namespace PriteDor.Views
         private ToolbarItem ToolbarItemSettings;
         private ToolbarItem ToolbarItemNotification;
         private ToolbarItem ToolbarItemInformation;
+        private NotifyCollectionChangedEventHandler toolbarItemsChanged;
         
         /// <summary>
         /// Leaving the page clears the dynamic buttons and removes this page's toolbar items from
@@ -50,10 +51,10 @@ namespace PriteDor.Views
         protected override void OnDisappearing()
         {
             ViewModel.IsLoaded = false;
-            // The tile handlers are detached here; OnAppearing attaches them again, together with
-            // the recent-files handler, which rebuilds its section on every change.
+            // The tile and recent-files handlers are detached here; OnAppearing attaches them again.
             ViewModel.CommandStations.CollectionChanged -= CommandStations_CollectionChanged;
             ViewModel.SmartMeasureCars.CollectionChanged -= SmartMeasureCars_CollectionChanged;
+            ViewModel.RecentlyUsedFiles.CollectionChanged -= RecentlyUsedFiles_CollectionChanged;
             WrapLayoutCreateProject.Children.Clear();
             CommandStations.Children.Clear();
 
@@ -63,6 +64,7 @@ namespace PriteDor.Views
             toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemSettings);
             toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemNotification);
             toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemInformation);
+            toolbarItemsViewModel.ToolbarItems.CollectionChanged -= toolbarItemsChanged;
             
             base.OnDisappearing();
         }
@@ -114,6 +116,7 @@ namespace PriteDor.Views
             ViewModel.RecentlyUsedFiles.CollectionChanged += RecentlyUsedFiles_CollectionChanged;
             
             ToolbarItemsViewModel toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
+            toolbarItemsViewModel.ToolbarItems.CollectionChanged += toolbarItemsChanged;
             toolbarItemsViewModel.ToolbarItems.Add(ToolbarItemSettings);
             toolbarItemsViewModel.ToolbarItems.Add(ToolbarItemNotification);
             toolbarItemsViewModel.ToolbarItems.Add(ToolbarItemInformation);
@@ -345,7 +348,7 @@ namespace PriteDor.Views
                                 {
                                     // A null stream means no file was picked, and then nothing
                                     // happens.
-                                    Stream stream = await fileAccess.OpenFileAndGetStream(FilePickerOptions.ProjectFileOpen);
+                                    using Stream stream = await fileAccess.OpenFileAndGetStream(FilePickerOptions.ProjectFileOpen);
                                     if (stream != null)
                                     {
                                         LocomotiveProgrammingFile locomotiveProgrammingFile = LocomotiveProgrammingFile.LoadFromSteam(stream);

@@ -69,6 +69,8 @@ namespace PriteDor.Tests.Functions
 
             var key = (IRailcomFunction)Reopen(project).GetFunctionKey(4);
             Assert.Equal(("Horn", eFunctionIcon.FunctionSound, true), (key.Name, key.FunctionRailComIcon, key.IsFunctionMoment));
+            await Disappear(detail);
+            Assert.False(await FollowsToolbar(detail));
         }
     }
 }

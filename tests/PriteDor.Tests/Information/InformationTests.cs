@@ -151,6 +151,11 @@ namespace PriteDor.Tests.Information
             // WiFi: a network without a name is refused; a named one is stored and shown on reopening.
             var wiFi = await Open<WiFiConfigurationPage>(again, "menu.wiFiConfiguration");
             Assert.Equal("Layout", wiFi.ViewModel.WiFiSsid);
+            // Shown again, it lists Store once; left, it no longer takes the shared toolbar's items.
+            await OnMain(() => { ((IPageController)wiFi).SendDisappearing(); ((IPageController)wiFi).SendAppearing(); return true; });
+            Assert.Single(wiFi.ToolbarItems, item => item == wiFi.ToolbarItemStoreConfiguration);
+            await OnMain(() => { ((IPageController)wiFi).SendDisappearing(); return true; });
+            Assert.False(await FollowsToolbar(wiFi));
             wiFi.ViewModel.WiFiSsid = string.Empty;
             await OnMain(() => Click(wiFi.ToolbarItemStoreConfiguration));
             Assert.Equal("Layout", device.Configuration["WiFiSsid"]);
@@ -287,6 +292,10 @@ namespace PriteDor.Tests.Information
             var power = (CommandStationProtocolConfigurationPage)Top(app);
             Assert.True(power.ViewModel.IsPowerVisible);
             Assert.False(power.ViewModel.IsProtocolsVisible);
+
+            // Left, the page no longer takes the shared toolbar's items.
+            await OnMain(() => { ((IPageController)page).SendDisappearing(); return true; });
+            Assert.False(await FollowsToolbar(page));
         }
 
         /// <summary>The page of the object's menu entry, as MasterPage opens it, shown.</summary>

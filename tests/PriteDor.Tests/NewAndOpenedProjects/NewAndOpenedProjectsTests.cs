@@ -104,6 +104,8 @@ namespace PriteDor.Tests.NewAndOpenedProjects
             var nmra = Assert.IsType<ProjectFile>(((MainPage)Top(app)).ViewModel.CurrentObject);
             Assert.Equal(eDecoderModel.NMRA_DCC, nmra.DecoderType);
             Assert.False(nmra.FileSaveState);
+            await OnMain(() => { ((IPageController)empty).SendDisappearing(); return true; });
+            Assert.False(await FollowsToolbar(empty));
         }
 
         [Fact]
@@ -202,6 +204,7 @@ namespace PriteDor.Tests.NewAndOpenedProjects
             await OnMain(() => { ((IPageController)page).SendDisappearing(); return true; });
             Assert.Null(vm.SmartProgrammer);
             Assert.DoesNotContain(page.ToolbarItemUpdate, ToolbarItemsViewModel.GetInstance().ToolbarItems);
+            Assert.False(await FollowsToolbar(page));
         }
 
         private static async Task<T> Show<T>(INavigation navigation, Func<T> create) where T : Page

@@ -68,6 +68,8 @@ namespace PriteDor.Tests.Start
             await Until(() => updating.ToolbarItems.Contains(updating.ToolbarItemNext));
             await OnMain(() => Click(updating.ToolbarItemNext));
             Assert.IsType<WelcomePage>(Top(app));
+            await OnMain(() => { ((IPageController)updating).SendDisappearing(); return true; });
+            Assert.False(await FollowsToolbar(updating));
             // The mode is the settings page's expert switch.
             new PriteDor.ViewModels.Common.SettingsViewModel().IsExpertMode = true;
             Assert.Equal(Enums.eUserInterfaceMode.Expert, Datastore.ApplicationUserInterfaceMode);

@@ -140,6 +140,7 @@ namespace PriteDor.Tests.Throttle
             var page = await OnMain(() => new ThrottleCarsPage());
             await Appear(page);
             Assert.False(page.ViewModel.HasCurrentCar);
+            var toolbar = PriteDor.ViewModels.ToolbarItemsViewModel.GetInstance().ToolbarItems;
 
             await OnMain(() => { ((IButtonController)Views<Button>(page).Single(button => button.Text == "BR 01")).SendClicked(); return true; });
             Assert.Equal("BR 01", page.ViewModel.CurrentCar.Name);
@@ -150,6 +151,10 @@ namespace PriteDor.Tests.Throttle
             await Until(() => device.Driven[3].Functions.Contains(2));
             Assert.Equal(20, device.Driven[3].Step);
             Assert.Contains(Views<Label>(page), label => label.Text == "20");
+
+            // No car chosen any more: no Edit.
+            await OnMain(() => page.ViewModel.CurrentCar = null);
+            Assert.DoesNotContain(page.ToolbarItemEdit, toolbar);
         }
 
         [Fact]
@@ -262,6 +267,7 @@ namespace PriteDor.Tests.Throttle
         [Fact]
         public async Task DecoderDetailsAreReadOnTheTrackAndCopied()
         {
+            device.Stored["car"] = new System.Collections.Generic.Dictionary<string, string> { { "c1", "{\"Name\":\"BR 01\",\"Address\":3}" } };
             DependencyService.Register<PriteDor.Interfaces.Common.IClipboard, Clipboard>();
             PriteDor.ViewModels.MasterViewModel.OpenObject = programmer;
             var page = await OnMain(() => new DecoderdetailsPage());
@@ -276,6 +282,14 @@ namespace PriteDor.Tests.Throttle
             Assert.Equal("SmartDecoder XP 5.1 PluX22", page.ViewModel.DecoderDetail.Product);
             await Click(page.ToolbarItemCopy);
             Assert.StartsWith("SmartDecoder XP 5.1 PluX22\n3\n", Clipboard.Text);
+
+            // Shown again, the details read can still be copied; a car picked and cleared stays chosen.
+            await OnMain(() => { ((IPageController)page).SendDisappearing(); return true; });
+            await Appear(page);
+            Assert.Contains(page.ToolbarItemCopy, toolbar);
+            await OnMain(() => Views<Picker>(page).Single().SelectedIndex = 0);
+            await OnMain(() => Views<Picker>(page).Single().SelectedIndex = -1);
+            Assert.Equal("BR 01", page.ViewModel.SelectedManagedCar.Name);
         }
 
         private static Task Click(ToolbarItem item) => OnMain(() => { ((IMenuItemController)item).Activate(); return true; });

@@ -106,5 +106,16 @@ namespace PriteDor.Tests.Tools
             vm.ProductionDateCV272 = cvs[3];
             Assert.Equal(date, vm.ProductionDateValue);
         }
+
+        [Fact]
+        public async Task InformationFollowsTheSharedToolbarOnlyWhileShown()
+        {
+            await OnMain(() => new App());
+            var info = await OnMain(() => new InfoMasterDetailPage());
+            await OnMain(() => { ((IPageController)info).SendAppearing(); return info.CurrentPage = new ToolsPage(); });
+            Assert.True(await FollowsToolbar(info));
+            await OnMain(() => { ((IPageController)info).SendDisappearing(); return true; });
+            Assert.False(await FollowsToolbar(info));
+        }
     }
 }

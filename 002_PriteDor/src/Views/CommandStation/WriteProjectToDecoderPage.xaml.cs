@@ -37,6 +37,8 @@ namespace PriteDor.Views.CommandStation
         /// </summary>
         public ToolbarItem ToolbarItemUpdate { get; private set; }
 
+        private System.Collections.Specialized.NotifyCollectionChangedEventHandler toolbarItemsChanged;
+
         /// <summary>
         /// Virtuelle Funktion: OnAppearing
         /// </summary>
@@ -48,6 +50,7 @@ namespace PriteDor.Views.CommandStation
             // The toolbar list is a shared singleton, so this page adds its items on show and must
             // remove them on hide.
             ToolbarItemsViewModel toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
+            toolbarItemsViewModel.ToolbarItems.CollectionChanged += toolbarItemsChanged;
 
             // Seite einblenden
             toolbarItemsViewModel.ToolbarItems.Add(ToolbarItemRefresh);
@@ -72,6 +75,7 @@ namespace PriteDor.Views.CommandStation
             // The update item is removed as well, because it may have been inserted while the page
             // was visible.
             toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemUpdate);
+            toolbarItemsViewModel.ToolbarItems.CollectionChanged -= toolbarItemsChanged;
 
             // Elternfunktion aufrufen
             base.OnDisappearing();
@@ -109,8 +113,8 @@ namespace PriteDor.Views.CommandStation
             ToolbarItemsViewModel toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
 
             // The page's own ToolbarItems mirror the shared list, but only while the page is
-            // visible, so hidden pages do not take another page's items.
-            toolbarItemsViewModel.ToolbarItems.CollectionChanged += (sender, e) =>
+            // shown (appearing to disappearing), so hidden pages do not take another page's items.
+            toolbarItemsChanged = (sender, e) =>
             {
                 if (IsVisible)
                 {

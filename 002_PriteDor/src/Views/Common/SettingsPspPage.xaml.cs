@@ -18,6 +18,7 @@ namespace PriteDor.Views.Common
         public ToolbarItem ToolbarItemWiFiSettings { get; private set; }
         public ToolbarItem ToolbarItemPowerSettings { get; private set; }
         public ToolbarItem ToolbarItemRefresh { get; private set; }
+        private NotifyCollectionChangedEventHandler toolbarItemsChanged;
 
 
 
@@ -34,6 +35,7 @@ namespace PriteDor.Views.Common
 
             // ToolbarItems
             ViewModels.ToolbarItemsViewModel toolbarItemsViewModel = ViewModels.ToolbarItemsViewModel.GetInstance();
+            toolbarItemsViewModel.ToolbarItems.CollectionChanged += toolbarItemsChanged;
             // Only Refresh is added here; the firmware, power and WiFi items are added by the
             // selection handler once a programmer is selected.
             toolbarItemsViewModel.ToolbarItems.Add(ToolbarItemRefresh);
@@ -59,6 +61,7 @@ namespace PriteDor.Views.Common
             toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemWiFiSettings);
             toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemPowerSettings);
             toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemRefresh);
+            toolbarItemsViewModel.ToolbarItems.CollectionChanged -= toolbarItemsChanged;
 
             base.OnDisappearing();
         }
@@ -79,9 +82,9 @@ namespace PriteDor.Views.Common
             // ToolbarItems
             ViewModels.ToolbarItemsViewModel toolbarItemsViewModel = ViewModels.ToolbarItemsViewModel.GetInstance();
 
-            // The page toolbar is rebuilt from the shared list on every change, but only while
-            // visible, so hidden pages do not take items meant for the visible one.
-            toolbarItemsViewModel.ToolbarItems.CollectionChanged += delegate (object sender, NotifyCollectionChangedEventArgs e) { if (this.IsVisible) { this.ToolbarItems.Clear(); foreach (ToolbarItem toolbarItem in toolbarItemsViewModel.ToolbarItems) { this.ToolbarItems.Add(toolbarItem); }; } };
+            // The page toolbar is rebuilt from the shared list on every change while the page is
+            // shown (appearing to disappearing), so hidden pages do not take the visible one's items.
+            toolbarItemsChanged = delegate (object sender, NotifyCollectionChangedEventArgs e) { if (this.IsVisible) { this.ToolbarItems.Clear(); foreach (ToolbarItem toolbarItem in toolbarItemsViewModel.ToolbarItems) { this.ToolbarItems.Add(toolbarItem); }; } };
 
             ToolbarItemFirmwareUpdate.Clicked += ToolbarItemFirmwareUpdate_Clicked;
             ToolbarItemWiFiSettings.Clicked += ToolbarItemWiFiSettings_Clicked;

@@ -15,6 +15,7 @@ namespace PriteDor.Views.Common
         public UpdatingDatabaseViewModel ViewModel { get; }
         public ToolbarItem ToolbarItemNext { get; private set; }
         public ToolbarItem ToolbarItemRefresh { get; private set; }
+        private System.Collections.Specialized.NotifyCollectionChangedEventHandler toolbarItemsChanged;
 
 
 
@@ -30,6 +31,7 @@ namespace PriteDor.Views.Common
         {
             base.OnAppearing();
 
+            ViewModels.ToolbarItemsViewModel.GetInstance().ToolbarItems.CollectionChanged += toolbarItemsChanged;
             ViewModel.IsLoaded = true;
 
             if (this.updateProcessCalled == false)
@@ -63,6 +65,7 @@ namespace PriteDor.Views.Common
             // Both items are taken out of the shared toolbar, so the next page does not show them.
             toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemNext);
             toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemRefresh);
+            toolbarItemsViewModel.ToolbarItems.CollectionChanged -= toolbarItemsChanged;
 
             ViewModel.IsLoaded = false;
 
@@ -86,8 +89,8 @@ namespace PriteDor.Views.Common
             ViewModels.ToolbarItemsViewModel toolbarItemsViewModel = ViewModels.ToolbarItemsViewModel.GetInstance();
 
             // Unlike the settings page, the rebuild is posted to the main thread, since the view
-            // model's changes may come from a worker thread.
-            toolbarItemsViewModel.ToolbarItems.CollectionChanged += delegate (System.Object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e) { if (this.IsVisible) { Device.BeginInvokeOnMainThread(async () => { this.ToolbarItems.Clear(); foreach (ToolbarItem toolbarItem in toolbarItemsViewModel.ToolbarItems) { this.ToolbarItems.Add(toolbarItem); }; }); }; };
+            // model's changes may come from a worker thread; it is kept while the page is shown.
+            toolbarItemsChanged = delegate (System.Object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e) { if (this.IsVisible) { Device.BeginInvokeOnMainThread(async () => { this.ToolbarItems.Clear(); foreach (ToolbarItem toolbarItem in toolbarItemsViewModel.ToolbarItems) { this.ToolbarItems.Add(toolbarItem); }; }); }; };
 
 
 

@@ -13,6 +13,7 @@ namespace PriteDor.Views.Create
     public partial class BeginWithEmptyPage : ContentPage
     {
         public ToolbarItem ToolbarItemGoToMainForm;
+        private System.Collections.Specialized.NotifyCollectionChangedEventHandler toolbarItemsChanged;
 
 #region ViewModel
         //non-persistent viewmodel; this page will always have new instance of viewmodel and all its properties
@@ -35,6 +36,7 @@ namespace PriteDor.Views.Create
             base.OnAppearing();
 
             ToolbarItemsViewModel toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
+            toolbarItemsViewModel.ToolbarItems.CollectionChanged += toolbarItemsChanged;
             toolbarItemsViewModel.ToolbarItems.Add(ToolbarItemGoToMainForm);
 
             ViewModel.IsLoaded = true;
@@ -46,6 +48,7 @@ namespace PriteDor.Views.Create
             // Only this page's own item is removed, leaving any other entries in the shared list
             // alone.
             toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemGoToMainForm);
+            toolbarItemsViewModel.ToolbarItems.CollectionChanged -= toolbarItemsChanged;
 
             base.OnDisappearing();
         }
@@ -58,9 +61,9 @@ namespace PriteDor.Views.Create
             InitializeComponent();
 
             ToolbarItemsViewModel toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
-            // Mirrors the shared toolbar list into this page while it is visible. Clearing and
-            // re-adding keeps the order identical to the shared list.
-            toolbarItemsViewModel.ToolbarItems.CollectionChanged += (sender, e) =>
+            // Mirrors the shared toolbar list into this page while it is shown (appearing to
+            // disappearing). Clearing and re-adding keeps the order identical to the shared list.
+            toolbarItemsChanged = (sender, e) =>
             {
                 if (this.IsVisible)
                 {

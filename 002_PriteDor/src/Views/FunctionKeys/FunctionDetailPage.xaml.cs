@@ -13,6 +13,7 @@ namespace PriteDor.Views.FunctionKeys
     public partial class FunctionDetailPage : ContentPage
     {
         public FunctionDetailViewModel ViewModel { get; private set; }
+        private System.Collections.Specialized.NotifyCollectionChangedEventHandler toolbarItemsChanged;
 
         public FunctionDetailPage(
             IFunctionKeys functionGeneral,
@@ -26,15 +27,13 @@ namespace PriteDor.Views.FunctionKeys
             {
                 ((App)Application.Current).OnWindowSizeChanged(Width, Height);
             };
-            // The shared toolbar items are copied once here, in the constructor, and the
-            // subscription below keeps them in sync.
+            // The shared toolbar items are copied here, and again on appearing, where the
+            // handler below starts to keep them in sync until the page disappears.
             var toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
             foreach (var item in toolbarItemsViewModel.ToolbarItems)
                 ToolbarItems.Add(item);
 
-            // This subscription is never removed, so it lives as long as the shared collection
-            // does.
-            toolbarItemsViewModel.ToolbarItems.CollectionChanged += (sender, e) =>
+            toolbarItemsChanged = (sender, e) =>
             {
                 // Only the visible page rebuilds its toolbar, leaving other pages' menus
                 // untouched.
@@ -51,12 +50,15 @@ namespace PriteDor.Views.FunctionKeys
         protected override void OnAppearing()
         {
             base.OnAppearing();
+            toolbarItemsChanged(this, null);
+            ToolbarItemsViewModel.GetInstance().ToolbarItems.CollectionChanged += toolbarItemsChanged;
             ViewModel.IsLoaded = true;
         }
 
         protected override void OnDisappearing()
         {
             ViewModel.IsLoaded = false;
+            ToolbarItemsViewModel.GetInstance().ToolbarItems.CollectionChanged -= toolbarItemsChanged;
             base.OnDisappearing();
         }
 

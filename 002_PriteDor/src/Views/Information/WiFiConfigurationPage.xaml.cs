@@ -16,20 +16,21 @@ namespace PriteDor.Views.Information
         /// appearing.
         /// </summary>
         public ToolbarItem ToolbarItemStoreConfiguration;
+        private System.Collections.Specialized.NotifyCollectionChangedEventHandler toolbarItemsChanged;
 
         /// <summary>
         /// Copies the shared toolbar list into this page and keeps it in step with later changes to
-        /// that list.
+        /// that list until the page disappears.
         /// </summary>
         public void InitToolbarMenu()
         {
             var toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
+            ToolbarItems.Clear();
             foreach (var item in toolbarItemsViewModel.ToolbarItems)
                 ToolbarItems.Add(item);
 
-            // A new handler is subscribed on every call; none is ever removed, so repeated calls
-            // stack handlers.
-            toolbarItemsViewModel.ToolbarItems.CollectionChanged += (sender, e) =>
+            // The one handler is subscribed here and removed in OnDisappearing.
+            toolbarItemsViewModel.ToolbarItems.CollectionChanged += toolbarItemsChanged = (sender, e) =>
             {
                 // Hidden pages skip the rebuild so they don't take over the visible page's
                 // toolbar.
@@ -62,6 +63,7 @@ namespace PriteDor.Views.Information
         {
             var toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
             toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemStoreConfiguration);
+            toolbarItemsViewModel.ToolbarItems.CollectionChanged -= toolbarItemsChanged;
             base.OnDisappearing();
         }
 

@@ -53,6 +53,8 @@ namespace PriteDor.Views.Throttle
             {
                 toolbarItemsViewModel.ToolbarItems.Add(ToolbarItemUpdate);
             }
+            if (ViewModel.HasDecoderDetails)
+                toolbarItemsViewModel.ToolbarItems.Add(ToolbarItemCopy);
 
             // The handler is attached after the initial toolbar build so later property changes
             // only adjust Update and Copy.
@@ -106,8 +108,8 @@ namespace PriteDor.Views.Throttle
 
         private void PickerCars_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            // SelectedIndex is -1 when nothing is picked, which passes this length check.
-            if(ViewModel.Cars.Length > ((Picker)sender).SelectedIndex)
+            // SelectedIndex is -1 when nothing is picked, which leaves the chosen car as it is.
+            if(ViewModel.Cars.Length > ((Picker)sender).SelectedIndex && ((Picker)sender).SelectedIndex >= 0)
             {
                 ViewModel.SelectedManagedCar = ViewModel.Cars[((Picker)sender).SelectedIndex];
             }

@@ -46,6 +46,7 @@ namespace PriteDor.Views.Throttle {
             toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemEdit);
             toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemAddLocomotive);
             toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemTrackPowerState);
+            ViewModel.Cars.CollectionChanged -= ViewModel_Cars_CollectionChanged;
 
             ViewModel.IsLoaded = false;
 
@@ -54,7 +55,7 @@ namespace PriteDor.Views.Throttle {
 
         /// <summary>
         /// Rebuilds every car button from the view model, then rebuilds them all again on each
-        /// later change to the list.
+        /// later change to the list while the page is shown.
         /// </summary>
         private void Cars_Init() {
             StackLayoutCars.Children.Clear();
@@ -62,14 +63,8 @@ namespace PriteDor.Views.Throttle {
                 AddCarButton(car);
             }
             
-            // A new anonymous handler is attached on every appearance and never removed, so after
-            // n appearances one change rebuilds the list n times.
-            ViewModel.Cars.CollectionChanged += delegate (object sender, NotifyCollectionChangedEventArgs e) {
-                StackLayoutCars.Children.Clear();
-                foreach (ThrottleCarsViewModel.CarButtonViewModel car in ViewModel.Cars) {
-                    AddCarButton(car);
-                }
-            };
+            // OnDisappearing detaches the handler again, so one change rebuilds the list once.
+            ViewModel.Cars.CollectionChanged += ViewModel_Cars_CollectionChanged;
         }
 
         /// <summary>
@@ -93,18 +88,18 @@ namespace PriteDor.Views.Throttle {
                     // Removing before the conditional add keeps Edit from being listed twice when
                     // CurrentCar changes more than once.
                     toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemEdit);
-                    if (ViewModel.CurrentObject != null) toolbarItemsViewModel.ToolbarItems.Add(ToolbarItemEdit);
+                    if (ViewModel.HasCurrentCar) toolbarItemsViewModel.ToolbarItems.Add(ToolbarItemEdit);
 
                     // The binding is detached while limits change, so the intermediate values are
                     // not written back to the car.
                     SliderCurrentCarSpeed.BindingContext = null;
+                    // Without a car the slider stays detached.
+                    if (ViewModel.CurrentCar == null) break;
                     SliderCurrentCarSpeed.BatchBegin();
                     // The slider value is reset to Minimum before Maximum changes, so a lower new
                     // maximum never sits below the old value; for example, an old value of 100
                     // with a new maximum of 28 is reset first, then set to the car's own speed.
                     SliderCurrentCarSpeed.Value = SliderCurrentCarSpeed.Minimum;
-                    // This dereferences CurrentCar, so a CurrentCar change to null reaches this
-                    // line with no check.
                     SliderCurrentCarSpeed.Maximum = ViewModel.CurrentCar.SpeedMaximum;
                     SliderCurrentCarSpeed.Value = ViewModel.CurrentCar.Speed;
                     SliderCurrentCarSpeed.BatchCommit();
@@ -139,7 +134,7 @@ namespace PriteDor.Views.Throttle {
         }
 
         /// <summary>
-        /// Does the same full rebuild as the handler attached in Cars_Init.
+        /// The full rebuild that Cars_Init attaches while the page is shown.
         /// </summary>
         private void ViewModel_Cars_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e) {
             StackLayoutCars.Children.Clear();

@@ -11,10 +11,12 @@ namespace PriteDor.Views.Common.Information
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class InfoMasterDetailPage : MasterDetailPage
     {
+        private System.Collections.Specialized.NotifyCollectionChangedEventHandler toolbarItemsChanged;
 
         /// <summary>
-        /// Setting this replaces the detail page, resyncs the toolbar on collection changes and
-        /// raises "CurrentPage" so the window title follows the new page.
+        /// Setting this replaces the detail page, resyncs the toolbar on collection changes (one
+        /// handler, for the page set last, while this page is shown) and raises "CurrentPage" so
+        /// the window title follows the new page.
         /// </summary>
         public Page CurrentPage
         {
@@ -27,9 +29,10 @@ namespace PriteDor.Views.Common.Information
                 {
                     var navPage = new NavigationPage(value);
                     var toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
-                    // Each set adds another handler to the shared collection and none is removed;
-                    // the IsVisible check keeps hidden pages from taking the items.
-                    toolbarItemsViewModel.ToolbarItems.CollectionChanged += (sender1, e1) =>
+                    // Each set replaces the handler of the page set before; the IsVisible check
+                    // keeps hidden pages from taking the items.
+                    toolbarItemsViewModel.ToolbarItems.CollectionChanged -= toolbarItemsChanged;
+                    toolbarItemsViewModel.ToolbarItems.CollectionChanged += toolbarItemsChanged = (sender1, e1) =>
                     {
                         if (navPage.IsVisible)
                         {
@@ -49,7 +52,8 @@ namespace PriteDor.Views.Common.Information
                     Detail = value;
                     var toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
                     // Outside Android the toolbar items go on this page, not on the detail page.
-                    toolbarItemsViewModel.ToolbarItems.CollectionChanged += (sender1, e1) =>
+                    toolbarItemsViewModel.ToolbarItems.CollectionChanged -= toolbarItemsChanged;
+                    toolbarItemsViewModel.ToolbarItems.CollectionChanged += toolbarItemsChanged = (sender1, e1) =>
                     {
                         if (IsVisible)
                         {
@@ -82,6 +86,19 @@ namespace PriteDor.Views.Common.Information
             MasterPage.ListView.ItemSelected += ListView_ItemSelected;
             PropertyChanged += ViewModel_PropertyChanged;
             CurrentPage = new AboutSolderaPage();
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            ToolbarItemsViewModel.GetInstance().ToolbarItems.CollectionChanged -= toolbarItemsChanged;
+            ToolbarItemsViewModel.GetInstance().ToolbarItems.CollectionChanged += toolbarItemsChanged;
+        }
+
+        protected override void OnDisappearing()
+        {
+            ToolbarItemsViewModel.GetInstance().ToolbarItems.CollectionChanged -= toolbarItemsChanged;
+            base.OnDisappearing();
         }
 
         private void MasterDetailPage_SizeChanged(object sender, EventArgs e)
@@ -121,8 +138,7 @@ namespace PriteDor.Views.Common.Information
                 bool isOpen = false;
                 try
                 {
-                    await Launcher.TryOpenAsync(new Uri(item.TargetLink));
-                    isOpen = true;
+                    isOpen = await Launcher.TryOpenAsync(new Uri(item.TargetLink));
                 }
                 catch (Exception ex)
                 {

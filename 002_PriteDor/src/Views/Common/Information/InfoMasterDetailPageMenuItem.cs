@@ -46,7 +46,7 @@ namespace PriteDor.Views.Common.Information
 
         public Color BackgroundColor
         {
-            get => IsActive ? (Color)Application.Current.Resources["LabelInactive"] : (Color)Application.Current.Resources["BackgroundPrimary"];
+            get => IsActive ? (Color)Application.Current.Resources["LabelActive"] : (Color)Application.Current.Resources["BackgroundPrimary"];
         }
 
         public bool IsChevronShown
