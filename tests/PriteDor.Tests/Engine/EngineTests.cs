@@ -17,6 +17,7 @@ using PriteDor.Views.Intellimatic;
 using PriteDor.Views.SolderaSmartMeasureCar;
 using PriteDor.WPF.DependencyImplementation;
 using Xamarin.Forms;
+using Xamarin.Forms.Internals;
 using Xunit;
 using static PriteDor.Tests.Ui;
 using Station = BrilaTor.Models.CommandStations.SolderaSmartProgrammer.SolderaSmartProgrammer;
@@ -202,8 +203,23 @@ namespace PriteDor.Tests.Engine
                     var toolbar = ToolbarItemsViewModel.GetInstance().ToolbarItems;
                     Assert.Contains(page.ToolbarItemStart, toolbar);
 
+                    // A top speed that is no whole number is refused before a run.
+                    string alert = null;
+                    MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (sender, args) => alert = args.Title);
+                    await OnMain(() => page.IsPlatformEnabled = true);
+                    page.ViewModel.EntrySpeedMax = "";
+                    await OnMain(() => Click(page.ToolbarItemStart));
+                    MessagingCenter.Unsubscribe<Page, AlertArguments>(this, Page.AlertSignalName);
+                    Assert.Equal("Top speed", alert);
+                    Assert.DoesNotContain(page.ToolbarItemStop, toolbar);
+                    page.ViewModel.EntrySpeedMax = "100";
+
+                    // The log is written on the main thread only.
+                    bool offMain = false;
+                    page.ViewModel.PropertyChanged += (sender, e) => offMain |= e.PropertyName == nameof(page.ViewModel.EditorLog) && Device.IsInvokeRequired;
                     await OnMain(() => Click(page.ToolbarItemStart));
                     await Until(() => page.ViewModel.EditorLog.Contains("Fertig"), 120);
+                    Assert.False(offMain);
                     var log = page.ViewModel.EditorLog;
                     Assert.Contains("Keine Bewegung", log);
                     Assert.InRange(Cv(2), 4, 5);
@@ -215,6 +231,19 @@ namespace PriteDor.Tests.Engine
                     Assert.Equal(SmartProgrammerDevice.ModeOff, device.Mode);
                     await Until(() => toolbar.Contains(page.ToolbarItemStart));
                     Assert.False(decoder.Decoder.AutomaticWriteConfigurationVariable);
+
+                    // Connect again during a run offers Start again, which starts no second run;
+                    // leaving the page ends the run, and Start does not come back elsewhere.
+                    await OnMain(() => Click(page.ToolbarItemStart));
+                    await OnMain(() => { ((IButtonController)Views<Button>(page).Single()).SendClicked(); return true; });
+                    await OnMain(() => Click(page.ToolbarItemStart));
+                    await OnMain(() => { ((IPageController)page).SendDisappearing(); return true; });
+                    await Until(() => page.ViewModel.EditorLog.Contains("Abbruch"));
+                    Assert.Equal(2, page.ViewModel.EditorLog.Split("Mindestgeschwindigkeit").Length - 1);
+                    await Until(() => !decoder.Decoder.AutomaticWriteConfigurationVariable);
+                    await Task.Delay(300);
+                    Assert.DoesNotContain(page.ToolbarItemStart, toolbar);
+                    Assert.Equal(SmartProgrammerDevice.ModeOff, device.Mode);
                     await page.ViewModel.SmartMeasureCar.Connection.Disconnect();
                 }
                 finally

@@ -1,4 +1,5 @@
 using BrilaTor.Models.Cars;
+using BrilaTor.Translation;
 using SolderaMeasureCar = BrilaTor.Models.Cars.SolderaMeasureCar;
 
 using PriteDor.ViewModels;
@@ -45,6 +46,9 @@ namespace PriteDor.Views.Engine
             tbivm.ToolbarItems.Remove(ToolbarItemStart);
             tbivm.ToolbarItems.Remove(ToolbarItemStop);
             tbivm.ToolbarItems.Remove(ToolbarItemMeasureCarSearch);
+            // Leaving the page ends a running calibration, so the loco is not driven on unseen.
+            cancellationTokenSource?.Cancel();
+            ViewModel.IsLoaded = false;
 
             base.OnDisappearing();
         }
@@ -71,6 +75,19 @@ namespace PriteDor.Views.Engine
         /// </summary>
         private void StartMeasurement()
         {
+            // One run at a time: a second one would share the token and the loco.
+            if (cancellationTokenSource != null)
+            {
+                return;
+            }
+            // The top speed is read here, so that a value that is no whole number is refused
+            // before the run starts.
+            if (!UInt32.TryParse(ViewModel.EntrySpeedMax, out UInt32 speedMax))
+            {
+                _ = DisplayAlert(Translation.GetTranslation("dialog.speedMaxInvalidTitle"), Translation.GetTranslation("dialog.speedMaxInvalidMessage"), Translation.GetTranslation("dialog.ok"));
+                return;
+            }
+
             // Toolbarbutton umstellen
             var tbivm = ToolbarItemsViewModel.GetInstance();
             tbivm.ToolbarItems.Remove(ToolbarItemStart);
@@ -100,7 +117,7 @@ namespace PriteDor.Views.Engine
                 byte VLimit = 63;                  // V1
 
                 // Sollgeschwindigkeit mit 10% Sicherheit
-                UInt32 Vsoll = (UInt32)Math.Ceiling((float)UInt32.Parse(ViewModel.EntrySpeedMax) * 1.1);
+                UInt32 Vsoll = (UInt32)Math.Ceiling((float)speedMax * 1.1);
                 // Minimum und Maximum
                 byte currentMin = 0;
                 // The top search range starts at VLimit (63); the start search also never raises
@@ -192,7 +209,7 @@ namespace PriteDor.Views.Engine
 
                     // Setup
                     (CurrentObject as Models.Implementions.BaseDecoder).Decoder.Car.CommandStation.PowerMode = 0;
-                    ViewModel.EditorLog += "Starte Messung:\n";
+                    Device.BeginInvokeOnMainThread(() => ViewModel.EditorLog += "Starte Messung:\n");
 
                     // Messungsablauf
                     UInt32 Vist = 0;
@@ -396,11 +413,11 @@ namespace PriteDor.Views.Engine
                 }
 
                 // Cleared on the worker thread, so Stop becomes a no-op once the run is over.
-                // Start is shown again on the UI thread.
+                // Start is shown again on the UI thread, while the page is shown.
                 cancellationTokenSource = null;
                 decoder.AutomaticWriteConfigurationVariable = writesDirectly;
                 // Toolbarbutton umstellen
-                Device.BeginInvokeOnMainThread(() => tbivm.ToolbarItems.Add(ToolbarItemStart));
+                Device.BeginInvokeOnMainThread(() => { if (ViewModel.IsLoaded) tbivm.ToolbarItems.Add(ToolbarItemStart); });
             }).Start();
         }
 
