@@ -106,15 +106,20 @@ namespace PriteDor.Tests.ManagedObjects
             await Shown();
 
             // Sensors (slot, sensor, inverted), locomotive and accessory (slot, address, inverted), the two states.
+            // The status button changes on the main thread only.
+            bool offMain = false;
+            page.ToolbarItemStatus.PropertyChanged += (sender, e) => offMain |= Device.IsInvokeRequired;
             await OnMain(() => Click(Shared, "Start"));
             await Until(() => page.ViewModel.IsRunning);
             var expected = new byte[] { 2, 1, 1, 0, 2, 5, 0, 1, 1, 0, 218, 1, 1, 1, 0, 12, 1, 2, 6, 1, 1, 1, 2, 1, 1, 6, 1, 1, 0, 2, 1, 0 };
             Assert.Equal(expected, device.RunningScenario);
             Assert.Equal(SmartProgrammerDevice.ModeRailOperation, device.Mode);
-            Assert.Equal("Stop", page.ToolbarItemStatus.Text);
+            await Until(() => page.ToolbarItemStatus.Text == "Stop");
             await OnMain(() => Click(Shared, "Stop"));
             await Until(() => !page.ViewModel.IsRunning);
             Assert.Null(device.RunningScenario);
+            await Until(() => page.ToolbarItemStatus.Text == "Start");
+            Assert.False(offMain);
         }
     }
 }

@@ -57,22 +57,26 @@ namespace PriteDor.Views.AutomaticMode
 
         /// <summary>
         /// Keeps the status button in step with IsRunning: while running it offers stop, otherwise
-        /// start. Ignored when there is no status button.
+        /// start. Ignored when there is no status button. The change may come from the worker of
+        /// the status button, so the button is changed on the main thread.
         /// </summary>
         private void ViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             if (e.PropertyName == "IsRunning" && ToolbarItemStatus != null)
             {
-                if (ViewModel.IsRunning)
+                Device.BeginInvokeOnMainThread(() =>
                 {
-                    ToolbarItemStatus.Text = Translation.GetTranslation("toolbar.stop", false);
-                    ToolbarItemStatus.IconImageSource = MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.AV, "stop", eIconColor.Black);
-                }
-                else
-                {
-                    ToolbarItemStatus.Text = Translation.GetTranslation("toolbar.start", false);
-                    ToolbarItemStatus.IconImageSource = MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.AV, "play_arrow", eIconColor.Black);
-                }
+                    if (ViewModel.IsRunning)
+                    {
+                        ToolbarItemStatus.Text = Translation.GetTranslation("toolbar.stop", false);
+                        ToolbarItemStatus.IconImageSource = MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.AV, "stop", eIconColor.Black);
+                    }
+                    else
+                    {
+                        ToolbarItemStatus.Text = Translation.GetTranslation("toolbar.start", false);
+                        ToolbarItemStatus.IconImageSource = MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.AV, "play_arrow", eIconColor.Black);
+                    }
+                });
             }
         }
     }
