@@ -82,8 +82,8 @@ namespace PriteDor.Views
                 }
 
                 // Power is stopped before disconnecting so the track is not left powered once the
-                // link is gone.
-                if (ViewModel.CurrentObject is BaseDecoder)
+                // link is gone; a decoder whose car has no station is skipped.
+                if (ViewModel.CurrentObject is BaseDecoder && (ViewModel.CurrentObject as BaseDecoder).Decoder.Car.CommandStation != null)
                 {
                     (ViewModel.CurrentObject as BaseDecoder).Decoder.Car.CommandStation.PowerMode = (ushort)PowerMode.Stop;
                     (ViewModel.CurrentObject as BaseDecoder).Decoder.Car.CommandStation.Disconnect();
@@ -146,10 +146,12 @@ namespace PriteDor.Views
             }
 
             // Navigation and removing the HUD must run on the main thread, and only after both
-            // prompts have been answered.
+            // prompts have been answered; the back handling then releases the connection as
+            // without changes.
             Device.BeginInvokeOnMainThread(async () =>
             {
                 BrilaTor.Models.App.OnRemoveHud(this, new EventArgs());
+                OnBackButtonPressed();
                 await Application.Current.MainPage.Navigation.PopAsync();
             });
         }

@@ -163,16 +163,19 @@ namespace PriteDor.Views {
 
             ContentPage page = null;
             System.Threading.CancellationTokenSource cts = new System.Threading.CancellationTokenSource();
-            // The worker marks only the chosen item active and builds the page; any exception
-            // leaves page null, so the current page stays unchanged. Cancel is the completion
-            // signal for the wait below.
+            // The worker marks only the chosen item active, on the main thread as the menu shows
+            // it, and builds the page; any exception leaves page null, so the current page stays
+            // unchanged. Cancel is the completion signal for the wait below.
             _ = System.Threading.Tasks.Task.Run(() =>
             {
-                foreach (object obj in ViewModel.LeftMenuItems)
+                Device.BeginInvokeOnMainThread(() =>
                 {
-                    if (obj is PriteDor.Models.LeftMenuItem)
-                        (obj as PriteDor.Models.LeftMenuItem).IsActive = (obj == item);
-                }
+                    foreach (object obj in ViewModel.LeftMenuItems)
+                    {
+                        if (obj is PriteDor.Models.LeftMenuItem)
+                            (obj as PriteDor.Models.LeftMenuItem).IsActive = (obj == item);
+                    }
+                });
 
                 try
                 {

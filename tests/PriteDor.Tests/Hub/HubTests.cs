@@ -88,6 +88,15 @@ namespace PriteDor.Tests.Hub
             Assert.Same(project, MasterViewModel.OpenObject);
             Assert.Equal(Menu.For(project).Count(e => e.Group == groups[0].Main), master.LeftMenuItems.Count);
             Assert.True(master.LeftMenuItems.Single(i => i.Destination == first.Page).IsActive);
+
+            // Another entry chosen in the menu becomes the active one, on the main thread only.
+            var menu = await OnMain(() => new MasterMenuPage(master));
+            var other = master.LeftMenuItems.First(i => i.Destination != first.Page && !i.IsExpert);
+            bool offMain = false;
+            other.PropertyChanged += (sender, e) => offMain |= Device.IsInvokeRequired;
+            await OnMain(() => menu.ItemsListView.SelectedItem = other);
+            await Until(() => other.IsActive && master.CurrentPage.GetType() == other.Destination);
+            Assert.False(offMain);
         }
 
         [Fact]
@@ -109,6 +118,32 @@ namespace PriteDor.Tests.Hub
             Assert.Equal(9, cv2);
             Assert.Equal(SmartProgrammerDevice.ModeOff, device.Mode);
             await station.Disconnect();
+        }
+
+        [Fact]
+        public async Task BackFromTheLastHubReleasesTheDecodersStationAlsoAfterItsPrompt()
+        {
+            var app = await OnMain(() => new App());
+            app.MainPage.IsPlatformEnabled = true;
+            // A decoder whose car has no station has none to release.
+            var alone = new SolderaSmartDecoderXP5_1(new BrilaTor.Models.Decoders.DecoderModels.SolderaSmartDecoderXP5_1(new BrilaTor.Models.Cars.Locomotive(null, "3", null), null)) { Decoder = { AutomaticWriteConfigurationVariable = true } };
+            var hub = await OnMain(() => new MainPage(alone));
+            await await OnMain(() => app.MainPage.Navigation.PushAsync(hub));
+            await OnMain(() => app.MainPage.SendBackButtonPressed());
+            await Until(() => Top(app) != hub);
+
+            // Changes waiting to be written are asked for first (not written here).
+            var station = new BrilaTor.Models.CommandStations.SolderaSmartProgrammer.SolderaSmartProgrammer(device.Address);
+            Assert.True(await station.Connect());
+            var decoder = new SolderaSmartDecoderXP5_1(new BrilaTor.Models.Decoders.DecoderModels.SolderaSmartDecoderXP5_1(new BrilaTor.Models.Cars.Locomotive(station, "3", null), null));
+            hub = await OnMain(() => new MainPage(decoder) { IsPlatformEnabled = true });
+            await await OnMain(() => app.MainPage.Navigation.PushAsync(hub));
+            decoder.EngineVoltageMinimum = 9;
+            await OnMain(() => station.PowerMode = 2);
+            Console.SetIn(new StringReader("n\n"));
+            await OnMain(() => app.MainPage.SendBackButtonPressed());
+            await Until(() => Top(app) != hub);
+            Assert.Equal(SmartProgrammerDevice.ModeOff, device.Mode);
         }
 
         private static string Translation(string key) => BrilaTor.Translation.Translation.GetTranslation(key);
