@@ -8,7 +8,7 @@ using BrilaTor.Models.Decoders;
 using BrilaTor.Translation;
 using PriteDor.ViewModels;
 using System;
-using System.Threading;
+using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -49,8 +49,8 @@ namespace PriteDor.Views
         }
 
         /// <summary>
-        /// Test routine: switches functions and drives the locomotive, blocking the UI thread with
-        /// Thread.Sleep for roughly 27 seconds in total (1 + 10 + 4 + 4 + 5 + dialogs).
+        /// Test routine: switches functions and drives the locomotive, waiting without blocking the
+        /// UI thread for roughly 27 seconds in total (1 + 10 + 4 + 4 + 5 + dialogs).
         /// </summary>
         private async void CommandStationButton_Clicked(object sender, CommandStationButtonClickedEventArgs e)
         {
@@ -70,32 +70,33 @@ namespace PriteDor.Views
             car.Decoder.Functions.Add(new BrilaTor.Models.Decoders.Function(car.Decoder, 0, new TranslationDictionary("Licht"), BrilaTor.Enums.RailCom.eFunctionIcon.FunctionSound, false, false)); ;
             car.Decoder.Functions.Add(new BrilaTor.Models.Decoders.Function(car.Decoder, 1, new TranslationDictionary("Licht1"), BrilaTor.Enums.RailCom.eFunctionIcon.FunctionLight, false, false)); ;
 
-            ConfigurationVariable configurationVariable = new ConfigurationVariable(new UnknowDecoder(car),1,null);
+            // The car's own decoder: a new one would replace it and drop the functions just added.
+            ConfigurationVariable configurationVariable = new ConfigurationVariable(car.Decoder,1,null);
 
             //Strom aktivieren
             e.CommandStation.PowerMode = (ushort)Models.PowerMode.ProgramMain;
 
             ////Licht einschalten
             car.GetFunction(0).State = true;
-            Thread.Sleep(1000);
+            await Task.Delay(1000);
             car.GetFunction(0).State = false;
 
             //Eigene Funktion testen
             for (int i = 0; i < 10; i++)
             {
                 car.GetFunction(1).State = !car.GetFunction(1).State;
-                Thread.Sleep(1000);
+                await Task.Delay(1000);
             }
             car.GetFunction(0).State = true;
 
             //Fahren
             car.Speed = new Speed(20, eDirections.Forward);
 
-            Thread.Sleep(4000);
+            await Task.Delay(4000);
             car.Stop();
-            Thread.Sleep(4000);
+            await Task.Delay(4000);
             car.Speed = new Speed(20, eDirections.Reverse);
-            Thread.Sleep(5000);
+            await Task.Delay(5000);
 
             //Strom deaktivieren
             e.CommandStation.PowerMode = (ushort)Models.PowerMode.Stop;

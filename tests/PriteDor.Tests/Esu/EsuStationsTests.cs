@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading.Tasks;
 using BrilaTor.EventArgs;
 using BrilaTor.Models.Abstracts;
 using BrilaTor.Models.CommandStations.Esu;
@@ -13,7 +14,10 @@ using Devices.EsuPlatform2;
 using Devices.NetworkDeviceConnector;
 using Devices.ProgrammerBoard;
 using PriteDor.ViewModels;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
 using Xunit;
+using static PriteDor.Tests.Ui;
 
 namespace PriteDor.Tests.Esu
 {
@@ -88,6 +92,28 @@ namespace PriteDor.Tests.Esu
                     NetworkDeviceConnectorClient.NetworkDeviceConnectorFound -= connectorFound;
                 }
             }
+        }
+
+        [Fact]
+        public async Task TheStationPagesTestRoutineLeavesTheScreenAnswering()
+        {
+            Forms.Init();
+            string alert = null;
+            MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (sender, args) => alert = args.Title);
+            using (var box = new EsuPlatform2Device("SmartBox").Start())
+            {
+                App.SetSetting("SolderaSmartBoxAddresses", box.Address);
+                var page = await OnMain(() => new PriteDor.Views.InitStationPage { IsPlatformEnabled = true });
+                await OnMain(() => { ((IPageController)page).SendAppearing(); return true; });
+                await Until(() => Views<Button>(page).Count > 1, 15);
+                _ = OnMain(() => { ((IButtonController)Views<Button>(page)[1]).SendClicked(); return true; });
+                // While the routine drives the loco, the screen still answers.
+                await Task.Delay(3000);
+                var answered = OnMain(() => true);
+                Assert.Same(answered, await Task.WhenAny(answered, Task.Delay(1000)));
+                await Until(() => alert == "Ende", 40);
+            }
+            MessagingCenter.Unsubscribe<Page, AlertArguments>(this, Page.AlertSignalName);
         }
     }
 }
