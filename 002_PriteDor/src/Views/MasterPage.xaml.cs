@@ -173,22 +173,25 @@ namespace PriteDor.Views
                 }
                 if (Detail != null)
                 {
-                    this.Title = Detail.Title;
+                    // The title is the content page's, also where Detail wraps it (Android).
+                    this.Title = ViewModel.CurrentPage.Title;
                     if (Device.RuntimePlatform == Device.UWP)
                     {
                         // On UWP the title shows only on the shell, so the Detail title is emptied
                         // after being copied to avoid showing it twice.
                         Detail.Title = string.Empty;
                     }
-                    if (Detail.BindingContext is BaseViewModel) // The DetailPage title can be dynamic, e.g. based on user setting. To avoid hard-coding the masterpage title, create a Binding here (but we can't do this in XAML, as the DetailPage only gets created from code)
+                    if (ViewModel.CurrentPage.BindingContext is BaseViewModel) // The DetailPage title can be dynamic, e.g. based on user setting. To avoid hard-coding the masterpage title, create a Binding here (but we can't do this in XAML, as the DetailPage only gets created from code)
                     {
-                        (Detail.BindingContext as BaseViewModel).PropertyChanged += (sender1, e1) =>
+                        (ViewModel.CurrentPage.BindingContext as BaseViewModel).PropertyChanged += (sender1, e1) =>
                         {
                             if (e1.PropertyName.Equals("Title"))
                             {
                                 Device.BeginInvokeOnMainThread(() =>
                                 {
-                                    this.Title = (Detail.BindingContext as BaseViewModel).Title;
+                                    // Only the page shown gives the title.
+                                    if (ViewModel.CurrentPage.BindingContext == sender1)
+                                        this.Title = (sender1 as BaseViewModel).Title;
                                 });
                             }
                         };

@@ -46,8 +46,8 @@ namespace PriteDor.Views.Common
                             Message = value.Message;
                             break;
                         // nameof(Progress) yields "Progress", which matches the event args'
-                        // property name. Percentage is only recomputed here, so it stays at its
-                        // reset text until the first progress change.
+                        // property name. Percentage is recomputed here and when the percentage
+                        // is switched on.
                         case nameof(Progress):
                             Progress = value.Progress.GetValueOrDefault();
                             // P0 multiplies by 100 and rounds to whole percent, so a progress of
@@ -96,11 +96,11 @@ namespace PriteDor.Views.Common
 
             set
             {
-                // The text is reset only when the percentage is switched on, not on repeated
-                // assignments of true.
+                // The text is set from the progress only when the percentage is switched on, not
+                // on repeated assignments of true.
                 if (HasPercentage != value)
                 {
-                    if (value) Percentage = "0 %";
+                    if (value) Percentage = String.Format("{0:P0}", Progress);
 
                     hasPercentage = value; OnPropertyChanged();
                 }

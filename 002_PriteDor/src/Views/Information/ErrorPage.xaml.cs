@@ -27,6 +27,8 @@ namespace PriteDor.Views.Information
         {
             // Removing before the base call mirrors OnAppearing, which adds after it.
             ToolbarItemsViewModel.GetInstance().ToolbarItems.Remove(ToolbarItemResetErrorLog);
+            // Shown again, the page reads the log again.
+            ViewModel.IsLoaded = false;
             base.OnDisappearing();
         }
         private void bri(Object sender, EventArgs e) =>
