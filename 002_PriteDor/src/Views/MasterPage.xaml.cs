@@ -63,6 +63,9 @@ namespace PriteDor.Views
             // again.
             IsPresented = true;
 
+            // Back from another object's hub (a decoder opened to edit, say), this menu's object is
+            // the open one again for the pages it builds.
+            MasterViewModel.OpenObject = ViewModel.CurrentObject;
             ViewModel.IsLoaded = true;
 
             if (Device.RuntimePlatform == Device.Android)

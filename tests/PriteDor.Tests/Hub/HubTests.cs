@@ -97,6 +97,12 @@ namespace PriteDor.Tests.Hub
             await OnMain(() => menu.ItemsListView.SelectedItem = other);
             await Until(() => other.IsActive && master.CurrentPage.GetType() == other.Destination);
             Assert.False(offMain);
+
+            // Back from another object's hub, the menu's object is the open one again.
+            var page = await OnMain(() => new MasterPage(master));
+            new MainViewModel(new ProjectFile(eDecoderModel.SolderaSmartDecoder4_1));
+            await OnMain(() => { ((IPageController)page).SendAppearing(); return true; });
+            Assert.Same(project, MasterViewModel.OpenObject);
         }
 
         [Fact]
