@@ -244,7 +244,7 @@ namespace PriteDor.Tests.Programmer
                 decoder.FirmwareVersion = "5.1.0";
                 Assert.False(await decoder.UpdateFirmware(progress));
                 Assert.Equal(eSolderaSmartProgrammerPowerMode.PowerOff, station.Mode);
-                Assert.True(decoder.AuroRefreshFunctionMappings);
+                Assert.True(decoder.AutoRefreshFunctionMappings);
             }
             finally
             {

@@ -65,7 +65,7 @@ namespace BrilaTor.Models.Abstracts
 
         public bool IsSupportingRailcom { get; set; }
 
-        public bool AuroRefreshFunctionMappings { get; set; }
+        public bool AutoRefreshFunctionMappings { get; set; }
 
         /// <summary>
         /// When set, reading a CV whose value is not known reads it from the decoder.

@@ -133,7 +133,7 @@ namespace BrilaTor.Models.Decoders.DecoderModels
                         if (new Version(this.FirmwareVersion) < new Version(this.availableFirmware.Version))
                         {
                             // Update with new firmware
-                            this.AuroRefreshFunctionMappings = false;
+                            this.AutoRefreshFunctionMappings = false;
 
                             try
                             {
@@ -199,7 +199,7 @@ namespace BrilaTor.Models.Decoders.DecoderModels
 
                                     if (!firmwareUpdateOk)
                                     {
-                                        this.AuroRefreshFunctionMappings = true;
+                                        this.AutoRefreshFunctionMappings = true;
                                         response.SetResult(false);
                                         return;
                                     }
@@ -208,14 +208,14 @@ namespace BrilaTor.Models.Decoders.DecoderModels
 
                                     // Clear current firmware version (will be loaded on demand later)
                                     this.FirmwareVersion = null;
-                                    this.AuroRefreshFunctionMappings = true;
+                                    this.AutoRefreshFunctionMappings = true;
 
                                     response.SetResult(true);
                                     return;
                                 }
                                 else
                                 {
-                                    this.AuroRefreshFunctionMappings = true;
+                                    this.AutoRefreshFunctionMappings = true;
                                     response.SetResult(false);
                                     return;
                                 }
@@ -223,7 +223,7 @@ namespace BrilaTor.Models.Decoders.DecoderModels
                             catch (Exception)
                             {
                                 // A failed download or programmer call ends the update as failed.
-                                this.AuroRefreshFunctionMappings = true;
+                                this.AutoRefreshFunctionMappings = true;
                                 response.SetResult(false);
                             }
                         }
