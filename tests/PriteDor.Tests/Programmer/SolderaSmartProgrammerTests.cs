@@ -169,9 +169,9 @@ namespace PriteDor.Tests.Programmer
             Assert.Empty(await station.GetStored("scenario"));
 
             var accessory = new SolderaSmartProgrammerAccessory(station, 12);
-            Assert.Throws<InvalidOperationException>(() => accessory.ToogleState());
+            Assert.Throws<InvalidOperationException>(() => accessory.ToggleState());
             station.Mode = eSolderaSmartProgrammerPowerMode.RailOperation;
-            Assert.Equal(1, accessory.ToogleState());
+            Assert.Equal(1, accessory.ToggleState());
             Assert.Equal(1, device.Accessories[12]);
 
             await station.StartAutomaticMode(new byte[] { 1, 2, 0xFF });

@@ -34,7 +34,7 @@ namespace BrilaTor.Models.Abstracts
         /// Switches to the state after the present one in PossibleStates, after the last back to the
         /// first, and returns it.
         /// </summary>
-        public virtual byte ToogleState()
+        public virtual byte ToggleState()
         {
             SwitchingBeginn?.Invoke(this, System.EventArgs.Empty);
 

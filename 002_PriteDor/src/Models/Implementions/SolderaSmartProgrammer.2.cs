@@ -518,7 +518,7 @@ namespace PriteDor.Models.Implementions
 
             public byte ToggleState()
             {
-                var ret = Accessory.ToogleState();
+                var ret = Accessory.ToggleState();
                 OnPropertyChanged(nameof(State));
                 return ret;
             }
