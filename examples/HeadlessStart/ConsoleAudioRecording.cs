@@ -23,18 +23,18 @@ namespace HeadlessStart
 
         public Task<string[]> GetRecordAudioDevices() => Task.FromResult(new[] { "Console" });
 
-        public async Task<byte[]> RecordAudioData(string device, CancellationTokenSource cancellationTokenSource, uint maxLenght)
+        public async Task<byte[]> RecordAudioData(string device, CancellationTokenSource cancellationTokenSource, uint maxLength)
         {
             return await ReadSamples(await AskPath($"Microphone {device}: the WAV file's path?"));
         }
 
-        public async Task<KeyValuePair<string, byte[]>?> OpenAudioFile(uint maxLenght)
+        public async Task<KeyValuePair<string, byte[]>?> OpenAudioFile(uint maxLength)
         {
             string path = await AskPath(Translation.GetTranslation("title.importAudioFile") + ": the WAV file's path?");
             byte[] samples = await ReadSamples(path);
             if (samples == null)
                 return null;
-            if (samples.Length > maxLenght)
+            if (samples.Length > maxLength)
             {
                 Device.BeginInvokeOnMainThread(() => Application.Current.MainPage.DisplayAlert(Translation.GetTranslation("dialog.soundToLongTitle"), Translation.GetTranslation("dialog.soundToLongMessage"), Translation.GetTranslation("dialog.ok")));
                 return null;

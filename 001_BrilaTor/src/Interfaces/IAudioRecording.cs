@@ -12,8 +12,8 @@ namespace BrilaTor.Interfaces
 
         Task<string[]> GetRecordAudioDevices();
 
-        Task<byte[]> RecordAudioData(string device, CancellationTokenSource cancellationTokenSource, uint maxLenght);
+        Task<byte[]> RecordAudioData(string device, CancellationTokenSource cancellationTokenSource, uint maxLength);
 
-        Task<KeyValuePair<string, byte[]>?> OpenAudioFile(uint maxLenght);
+        Task<KeyValuePair<string, byte[]>?> OpenAudioFile(uint maxLength);
     }
 }
