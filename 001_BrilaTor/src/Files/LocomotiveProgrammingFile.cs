@@ -44,7 +44,7 @@ namespace BrilaTor.Files
         /// <summary>
         /// Reads a file; null when the stream holds no project file.
         /// </summary>
-        public static LocomotiveProgrammingFile LoadFromSteam(Stream stream)
+        public static LocomotiveProgrammingFile LoadFromStream(Stream stream)
         {
             try
             {

@@ -351,7 +351,7 @@ namespace PriteDor.Views
                                     using Stream stream = await fileAccess.OpenFileAndGetStream(FilePickerOptions.ProjectFileOpen);
                                     if (stream != null)
                                     {
-                                        LocomotiveProgrammingFile locomotiveProgrammingFile = LocomotiveProgrammingFile.LoadFromSteam(stream);
+                                        LocomotiveProgrammingFile locomotiveProgrammingFile = LocomotiveProgrammingFile.LoadFromStream(stream);
                                         // The stream is disposed once loading returns, so the
                                         // loaded file must not depend on the stream afterwards. A
                                         // null result means the file could not be read, and no

@@ -157,7 +157,7 @@ namespace PriteDor.Tests.Engine
             Assert.Equal("Line 3: 77", programPage.ViewModel.Lines[2].Title);
             Assert.Equal((byte?)77, project.DecoderInternal.Decoder.GetConfigurationVariable(12, 0, 267, BrilaTor.Enums.eConfigurationVariableType.Byte).Value);
 
-            var reopened = new ProjectFile(BrilaTor.Files.LocomotiveProgrammingFile.LoadFromSteam(new MemoryStream(project.File.Save())));
+            var reopened = new ProjectFile(BrilaTor.Files.LocomotiveProgrammingFile.LoadFromStream(new MemoryStream(project.File.Save())));
             Assert.Equal(77, reopened.GetIntellimaticPrograms()[1].Lines[2].Value);
             Assert.Equal(0, reopened.GetIntellimaticPrograms()[1].Lines[1].Value);
         }

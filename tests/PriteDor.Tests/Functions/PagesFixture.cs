@@ -83,7 +83,7 @@ namespace PriteDor.Tests.Functions
         /// </summary>
         protected static ProjectFile Reopen(ProjectFile project)
         {
-            return new ProjectFile(LocomotiveProgrammingFile.LoadFromSteam(new MemoryStream(project.File.Save())));
+            return new ProjectFile(LocomotiveProgrammingFile.LoadFromStream(new MemoryStream(project.File.Save())));
         }
 
         /// <summary>

@@ -152,7 +152,7 @@ namespace PriteDor.Tests.NewAndOpenedProjects
             Assert.True(project.FileSaveState);
 
             // Opened again, the pages show the saved values and change nothing by showing them.
-            var opened = new ProjectFile(LocomotiveProgrammingFile.LoadFromSteam(new MemoryStream(SavedFile.Data)));
+            var opened = new ProjectFile(LocomotiveProgrammingFile.LoadFromStream(new MemoryStream(SavedFile.Data)));
             name = await OnMain(() => new NamePage(opened));
             address = await OnMain(() => new AddressPage(opened));
             symbol = await OnMain(() => new SymbolPage(opened));

@@ -86,7 +86,7 @@ namespace PriteDor.Tests.Project
             await project.OnFileSaveCommand();
             Assert.True(project.FileSaveState);
 
-            var opened = new ProjectFile(LocomotiveProgrammingFile.LoadFromSteam(new MemoryStream(SavedFile.Data)));
+            var opened = new ProjectFile(LocomotiveProgrammingFile.LoadFromStream(new MemoryStream(SavedFile.Data)));
 
             Assert.True(opened.FileSaveState);
             Assert.IsType<SolderaSmartDecoderXP5_1>(opened.DecoderInternal);
@@ -112,7 +112,7 @@ namespace PriteDor.Tests.Project
             Assert.Equal(new byte[] { 1, 2, 3 }, opened.GetSoundfiles().Single().Data);
             Assert.Equal("Horn", ((IFunctionKeys)opened.DecoderInternal).GetFunctionKey(4).Name);
 
-            Assert.Null(LocomotiveProgrammingFile.LoadFromSteam(new MemoryStream(Encoding.UTF8.GetBytes("no project"))));
+            Assert.Null(LocomotiveProgrammingFile.LoadFromStream(new MemoryStream(Encoding.UTF8.GetBytes("no project"))));
         }
     }
 }

@@ -83,7 +83,7 @@ namespace PriteDor.Tests.Sound
 
         private static ProjectFile SavedAndOpened(ProjectFile project)
         {
-            return Project(LocomotiveProgrammingFile.LoadFromSteam(new MemoryStream(project.File.Save())));
+            return Project(LocomotiveProgrammingFile.LoadFromStream(new MemoryStream(project.File.Save())));
         }
 
         private T OnStation<T>(T decoder) where T : BaseDecoder
