@@ -228,7 +228,7 @@ namespace PriteDor.Models.Implementions
                     Direction = eDirections.Up;
                 else if (index == 34)
                     Direction = eDirections.Down;
-                IniInitializeOuts();
+                InitializeOuts();
             }
 
             public ZendalixIntelliDrive Decoder { get; private set; }

@@ -48,7 +48,7 @@ namespace PriteDor.Models.Implementions
             /// write the half-built lists back into the values being read. They are reattached at
             /// the end.
             /// </summary>
-            void IniInitializeOuts()
+            void InitializeOuts()
             {
                 OutsLogical.CollectionChanged-= Outs_CollectionChanged;
                 OutsLogical.Clear();
@@ -185,7 +185,7 @@ namespace PriteDor.Models.Implementions
 
                         else if (entry.Equals(eConnectorPhysical.AUX2))
                         {
-                            // This is the reverse of the shift table in IniInitializeOuts. For
+                            // This is the reverse of the shift table in InitializeOuts. For
                             // example, AUX2 in shift mode sets the AUX0_FRONT value, not the AUX2
                             // value.
                             if (IsShiftMode)
@@ -316,7 +316,7 @@ namespace PriteDor.Models.Implementions
                     // Changing the mode changes how every flag is read, so the lists are rebuilt
                     // straight after the value is written.
                     IsShiftModeConfigurationVariable.Value = (byte)(value ? 1 : 0);
-                    IniInitializeOuts();
+                    InitializeOuts();
                 }
             }
             /// <summary>
@@ -360,7 +360,7 @@ namespace PriteDor.Models.Implementions
             public ConfigurationVariable[] DrivingCv => null;
             public bool HasDirection => true;
             /// <summary>
-            /// This covers every value that IniInitializeOuts reads and Outs_CollectionChanged
+            /// This covers every value that InitializeOuts reads and Outs_CollectionChanged
             /// writes. Keep it in step when an output is added.
             /// </summary>
             public ConfigurationVariable[] OutsCv =>
