@@ -363,8 +363,8 @@ namespace PriteDor.Models.Implementions
             // Lines that are not in use are left alone.
             for (byte i = 1; i <= 32; i++)
             {
-                var fmxdummy = new ZendalixIntelliDrive.ZendalixIntelliDriveFunctionComplexMappingLine(this, i);
-                if (fmxdummy.IsUsed) fmxdummy.Clear();
+                var line = new ZendalixIntelliDrive.ZendalixIntelliDriveFunctionComplexMappingLine(this, i);
+                if (line.IsUsed) line.Clear();
             }
 
             //add from dummy
@@ -394,14 +394,14 @@ namespace PriteDor.Models.Implementions
                 {
                     // Direction is not set here, so it keeps whatever default AddFunctionMapping
                     // gives. The name text comes from that default.
-                    var fmxdummy = AddFunctionMapping();
-                    fmxdummy.Ons.Add(GetFunctionKey(f));
-                    foreach (var off in dummies[f].FunctionKeysOff) fmxdummy.Offs.Add(GetFunctionKey(off));
+                    var functionMapping = AddFunctionMapping();
+                    functionMapping.Ons.Add(GetFunctionKey(f));
+                    foreach (var off in dummies[f].FunctionKeysOff) functionMapping.Offs.Add(GetFunctionKey(off));
                     // Logical and physical connector values are cast straight to eConnectorName,
                     // which relies on the enum numbers lining up.
-                    foreach (var item in dummies[f].ForwardsConnectorsLogical) fmxdummy.OutsLogical.Add((eConnectorName)item);
-                    foreach (var item in dummies[f].ForwardsConnectorsPhysical) fmxdummy.OutsPhysical.Add((eConnectorName)item);
-                    fmxdummy.Name = string.Format("F{0}: {1}", f, fmxdummy.Direction.ToString());
+                    foreach (var item in dummies[f].ForwardsConnectorsLogical) functionMapping.OutsLogical.Add((eConnectorName)item);
+                    foreach (var item in dummies[f].ForwardsConnectorsPhysical) functionMapping.OutsPhysical.Add((eConnectorName)item);
+                    functionMapping.Name = string.Format("F{0}: {1}", f, functionMapping.Direction.ToString());
                 }
                 else
                 {
@@ -409,25 +409,25 @@ namespace PriteDor.Models.Implementions
                     // therefore creates no lines at all.
                     if (dummies[f].ForwardsConnectorsLogical.Count > 0 || dummies[f].ForwardsConnectorsPhysical.Count > 0)
                     {
-                        var fmxdummy = AddFunctionMapping();
-                        fmxdummy.Direction = eDirections.Forwards;
-                        fmxdummy.Ons.Add(GetFunctionKey(f));
-                        foreach (var off in dummies[f].FunctionKeysOff) fmxdummy.Offs.Add(GetFunctionKey(off));
-                        fmxdummy.Direction = eDirections.Forwards;
-                        foreach (var item in dummies[f].ForwardsConnectorsLogical) fmxdummy.OutsLogical.Add((eConnectorName)item);
-                        foreach (var item in dummies[f].ForwardsConnectorsPhysical) fmxdummy.OutsPhysical.Add((eConnectorName)item);
-                        fmxdummy.Name = string.Format("F{0}: {1}", f, fmxdummy.Direction.ToString());
+                        var functionMapping = AddFunctionMapping();
+                        functionMapping.Direction = eDirections.Forwards;
+                        functionMapping.Ons.Add(GetFunctionKey(f));
+                        foreach (var off in dummies[f].FunctionKeysOff) functionMapping.Offs.Add(GetFunctionKey(off));
+                        functionMapping.Direction = eDirections.Forwards;
+                        foreach (var item in dummies[f].ForwardsConnectorsLogical) functionMapping.OutsLogical.Add((eConnectorName)item);
+                        foreach (var item in dummies[f].ForwardsConnectorsPhysical) functionMapping.OutsPhysical.Add((eConnectorName)item);
+                        functionMapping.Name = string.Format("F{0}: {1}", f, functionMapping.Direction.ToString());
                     }
                     if (dummies[f].BackwardsConnectorsLogical.Count > 0 || dummies[f].BackwardsConnectorsPhysical.Count > 0)
                     {
-                        var fmxdummy = AddFunctionMapping();
-                        fmxdummy.Direction = eDirections.Backwards;
-                        fmxdummy.Ons.Add(GetFunctionKey(f));
-                        foreach (var off in dummies[f].FunctionKeysOff) fmxdummy.Offs.Add(GetFunctionKey(off));
-                        fmxdummy.Direction = eDirections.Backwards;
-                        foreach (var item in dummies[f].BackwardsConnectorsLogical) fmxdummy.OutsLogical.Add((eConnectorName)item);
-                        foreach (var item in dummies[f].BackwardsConnectorsPhysical) fmxdummy.OutsPhysical.Add((eConnectorName)item);
-                        fmxdummy.Name = string.Format("F{0}: {1}", f, fmxdummy.Direction.ToString());
+                        var functionMapping = AddFunctionMapping();
+                        functionMapping.Direction = eDirections.Backwards;
+                        functionMapping.Ons.Add(GetFunctionKey(f));
+                        foreach (var off in dummies[f].FunctionKeysOff) functionMapping.Offs.Add(GetFunctionKey(off));
+                        functionMapping.Direction = eDirections.Backwards;
+                        foreach (var item in dummies[f].BackwardsConnectorsLogical) functionMapping.OutsLogical.Add((eConnectorName)item);
+                        foreach (var item in dummies[f].BackwardsConnectorsPhysical) functionMapping.OutsPhysical.Add((eConnectorName)item);
+                        functionMapping.Name = string.Format("F{0}: {1}", f, functionMapping.Direction.ToString());
                     }
                 }
             }
