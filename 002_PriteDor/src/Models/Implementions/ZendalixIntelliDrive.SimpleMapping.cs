@@ -419,9 +419,9 @@ namespace PriteDor.Models.Implementions
             /// <summary>
             /// Keeps a back reference to the owning mapping.
             /// </summary>
-            public ZendalixIntelliDriveFunctionMappingOutsPhysical(ZendalixIntelliDriveFunctionSimpleMapping ZendalixIntelliDriveFunctionSimpleMapping)
+            public ZendalixIntelliDriveFunctionMappingOutsPhysical(ZendalixIntelliDriveFunctionSimpleMapping functionSimpleMapping)
             {
-                FunctionSimpleMapping = ZendalixIntelliDriveFunctionSimpleMapping;
+                FunctionSimpleMapping = functionSimpleMapping;
             }
         }
     }
