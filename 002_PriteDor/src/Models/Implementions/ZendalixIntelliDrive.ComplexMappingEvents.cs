@@ -141,9 +141,7 @@ namespace PriteDor.Models.Implementions
                                 // key gets the VolumeControl logical output.
                                 if (((SolderaSmartDecoder4_1Sound)Decoder).FunctionKeyForVolumeControl.Number.Equals(Ons[0].Number))
                                 {
-                                    // The logical enum value is cast into the connector-name enum,
-                                    // so both enums must keep matching numeric values.
-                                    OutsLogical.Add((eConnectorName)eConnectorLogical.VolumeControl);
+                                    OutsLogical.Add(eConnectorLogical.VolumeControl);
                                 }
                             }
 
@@ -153,7 +151,7 @@ namespace PriteDor.Models.Implementions
                                 {
                                     // A key equal to the sound-fader key gets the Mute logical
                                     // output. One key can receive both outputs.
-                                    OutsLogical.Add((eConnectorName)eConnectorLogical.Mute);
+                                    OutsLogical.Add(eConnectorLogical.Mute);
                                 }
                             }
 

@@ -368,47 +368,46 @@ namespace PriteDor.Models.Implementions
                     Offs.Add(Decoder.GetFunctionKey(28));
                 }
 
-                // Physical outputs are stored as eConnectorName values cast from
-                // eConnectorPhysical. That makes the two enums' underlying numbers the link
-                // between them, so their values must stay in step.
+                // Physical outputs are stored as eConnectorName values, the base type of
+                // eConnectorPhysical.
                 if ((FunctionComplexMappingLine.OutAUX1ConfigurationVariable.Value ?? FunctionComplexMappingLine.OutAUX1ConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsPhysical.Add((eConnectorName)eConnectorPhysical.AUX1);
+                    OutsPhysical.Add(eConnectorPhysical.AUX1);
                 }
 
                 if ((FunctionComplexMappingLine.OutAUX2ConfigurationVariable.Value ?? FunctionComplexMappingLine.OutAUX2ConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsPhysical.Add((eConnectorName)eConnectorPhysical.AUX2);
+                    OutsPhysical.Add(eConnectorPhysical.AUX2);
                 }
 
                 if ((FunctionComplexMappingLine.OutAUX3ConfigurationVariable.Value ?? FunctionComplexMappingLine.OutAUX3ConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsPhysical.Add((eConnectorName)eConnectorPhysical.AUX3);
+                    OutsPhysical.Add(eConnectorPhysical.AUX3);
                 }
 
                 if ((FunctionComplexMappingLine.OutAUX4ConfigurationVariable.Value ?? FunctionComplexMappingLine.OutAUX4ConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsPhysical.Add((eConnectorName)eConnectorPhysical.AUX4);
+                    OutsPhysical.Add(eConnectorPhysical.AUX4);
                 }
 
                 if ((FunctionComplexMappingLine.OutAUX5ConfigurationVariable.Value ?? FunctionComplexMappingLine.OutAUX5ConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsPhysical.Add((eConnectorName)eConnectorPhysical.AUX5);
+                    OutsPhysical.Add(eConnectorPhysical.AUX5);
                 }
 
                 if ((FunctionComplexMappingLine.OutAUX6ConfigurationVariable.Value ?? FunctionComplexMappingLine.OutAUX6ConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsPhysical.Add((eConnectorName)eConnectorPhysical.AUX6);
+                    OutsPhysical.Add(eConnectorPhysical.AUX6);
                 }
 
                 if ((FunctionComplexMappingLine.OutAUX7ConfigurationVariable.Value ?? FunctionComplexMappingLine.OutAUX7ConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsPhysical.Add((eConnectorName)eConnectorPhysical.AUX7);
+                    OutsPhysical.Add(eConnectorPhysical.AUX7);
                 }
 
                 if ((FunctionComplexMappingLine.OutAUX8ConfigurationVariable.Value ?? FunctionComplexMappingLine.OutAUX8ConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsPhysical.Add((eConnectorName)eConnectorPhysical.AUX8);
+                    OutsPhysical.Add(eConnectorPhysical.AUX8);
                 }
 
                 // The two AUX0 ends, front and rear, each have their own flag and their own
@@ -416,52 +415,51 @@ namespace PriteDor.Models.Implementions
                 // through to OutsPhysical.
                 if ((FunctionComplexMappingLine.OutAUX0_FRONTConfigurationVariable.Value ?? FunctionComplexMappingLine.OutAUX0_FRONTConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsPhysical.Add((eConnectorName)eConnectorPhysical.AUX0_FRONT);
+                    OutsPhysical.Add(eConnectorPhysical.AUX0_FRONT);
                 }
 
                 if ((FunctionComplexMappingLine.OutAUX0_REARConfigurationVariable.Value ?? FunctionComplexMappingLine.OutAUX0_REARConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsPhysical.Add((eConnectorName)eConnectorPhysical.AUX0_REAR);
+                    OutsPhysical.Add(eConnectorPhysical.AUX0_REAR);
                 }
 
                 // The SUSI clock and data lines are driven as physical outputs in the same way as
                 // the AUX pins.
                 if ((FunctionComplexMappingLine.OutSUSICLKConfigurationVariable.Value ?? FunctionComplexMappingLine.OutSUSICLKConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsPhysical.Add((eConnectorName)eConnectorPhysical.SUSICLK);
+                    OutsPhysical.Add(eConnectorPhysical.SUSICLK);
                 }
 
                 if ((FunctionComplexMappingLine.OutSUSIDATAConfigurationVariable.Value ?? FunctionComplexMappingLine.OutSUSIDATAConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsPhysical.Add((eConnectorName)eConnectorPhysical.SUSIDATA);
+                    OutsPhysical.Add(eConnectorPhysical.SUSIDATA);
                 }
 
-                // Logical outputs are cast from eConnectorLogical into eConnectorName and kept in
-                // their own list, separate from the physical outputs. This cast also depends on
-                // the two enums keeping matching underlying values.
+                // Logical outputs are kept in their own list, separate from the physical
+                // outputs.
                 if ((FunctionComplexMappingLine.OutABV1ConfigurationVariable.Value ?? FunctionComplexMappingLine.OutABV1ConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsLogical.Add((eConnectorName)eConnectorLogical.ABV1);
+                    OutsLogical.Add(eConnectorLogical.ABV1);
                 }
 
                 if ((FunctionComplexMappingLine.OutABV2ConfigurationVariable.Value ?? FunctionComplexMappingLine.OutABV2ConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsLogical.Add((eConnectorName)eConnectorLogical.ABV2);
+                    OutsLogical.Add(eConnectorLogical.ABV2);
                 }
 
                 if ((FunctionComplexMappingLine.OutABV3ConfigurationVariable.Value ?? FunctionComplexMappingLine.OutABV3ConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsLogical.Add((eConnectorName)eConnectorLogical.ABV3);
+                    OutsLogical.Add(eConnectorLogical.ABV3);
                 }
 
                 if ((FunctionComplexMappingLine.OutStagingConfigurationVariable.Value ?? FunctionComplexMappingLine.OutStagingConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsLogical.Add((eConnectorName)eConnectorLogical.Staging);
+                    OutsLogical.Add(eConnectorLogical.Staging);
                 }
 
                 if ((FunctionComplexMappingLine.OutCROSSConfigurationVariable.Value ?? FunctionComplexMappingLine.OutCROSSConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsLogical.Add((eConnectorName)eConnectorLogical.CROSS);
+                    OutsLogical.Add(eConnectorLogical.CROSS);
                 }
 
                 // The _P2 variants of AUX0 to AUX7 are logical outputs, not physical ones, even
@@ -469,42 +467,42 @@ namespace PriteDor.Models.Implementions
                 // mix the two kinds of output.
                 if ((FunctionComplexMappingLine.OutAUX0_P2ConfigurationVariable.Value ?? FunctionComplexMappingLine.OutAUX0_P2ConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsLogical.Add((eConnectorName)eConnectorLogical.AUX0_P2);
+                    OutsLogical.Add(eConnectorLogical.AUX0_P2);
                 }
 
                 if ((FunctionComplexMappingLine.OutAUX1_P2ConfigurationVariable.Value ?? FunctionComplexMappingLine.OutAUX1_P2ConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsLogical.Add((eConnectorName)eConnectorLogical.AUX1_P2);
+                    OutsLogical.Add(eConnectorLogical.AUX1_P2);
                 }
 
                 if ((FunctionComplexMappingLine.OutAUX2_P2ConfigurationVariable.Value ?? FunctionComplexMappingLine.OutAUX2_P2ConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsLogical.Add((eConnectorName)eConnectorLogical.AUX2_P2);
+                    OutsLogical.Add(eConnectorLogical.AUX2_P2);
                 }
 
                 if ((FunctionComplexMappingLine.OutAUX3_P2ConfigurationVariable.Value ?? FunctionComplexMappingLine.OutAUX3_P2ConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsLogical.Add((eConnectorName)eConnectorLogical.AUX3_P2);
+                    OutsLogical.Add(eConnectorLogical.AUX3_P2);
                 }
 
                 if ((FunctionComplexMappingLine.OutAUX4_P2ConfigurationVariable.Value ?? FunctionComplexMappingLine.OutAUX4_P2ConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsLogical.Add((eConnectorName)eConnectorLogical.AUX4_P2);
+                    OutsLogical.Add(eConnectorLogical.AUX4_P2);
                 }
 
                 if ((FunctionComplexMappingLine.OutAUX5_P2ConfigurationVariable.Value ?? FunctionComplexMappingLine.OutAUX5_P2ConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsLogical.Add((eConnectorName)eConnectorLogical.AUX5_P2);
+                    OutsLogical.Add(eConnectorLogical.AUX5_P2);
                 }
 
                 if ((FunctionComplexMappingLine.OutAUX6_P2ConfigurationVariable.Value ?? FunctionComplexMappingLine.OutAUX6_P2ConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsLogical.Add((eConnectorName)eConnectorLogical.AUX6_P2);
+                    OutsLogical.Add(eConnectorLogical.AUX6_P2);
                 }
 
                 if ((FunctionComplexMappingLine.OutAUX7_P2ConfigurationVariable.Value ?? FunctionComplexMappingLine.OutAUX7_P2ConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsLogical.Add((eConnectorName)eConnectorLogical.AUX7_P2);
+                    OutsLogical.Add(eConnectorLogical.AUX7_P2);
                 }
 
                 // SUSIF22 to SUSIF28 are read after the logical block, but they are added to
@@ -512,37 +510,37 @@ namespace PriteDor.Models.Implementions
                 // physical list.
                 if ((FunctionComplexMappingLine.OutSUSIF22ConfigurationVariable.Value ?? FunctionComplexMappingLine.OutSUSIF22ConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsPhysical.Add((eConnectorName)eConnectorPhysical.SUSIF22);
+                    OutsPhysical.Add(eConnectorPhysical.SUSIF22);
                 }
 
                 if ((FunctionComplexMappingLine.OutSUSIF23ConfigurationVariable.Value ?? FunctionComplexMappingLine.OutSUSIF23ConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsPhysical.Add((eConnectorName)eConnectorPhysical.SUSIF23);
+                    OutsPhysical.Add(eConnectorPhysical.SUSIF23);
                 }
 
                 if ((FunctionComplexMappingLine.OutSUSIF24ConfigurationVariable.Value ?? FunctionComplexMappingLine.OutSUSIF24ConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsPhysical.Add((eConnectorName)eConnectorPhysical.SUSIF24);
+                    OutsPhysical.Add(eConnectorPhysical.SUSIF24);
                 }
 
                 if ((FunctionComplexMappingLine.OutSUSIF25ConfigurationVariable.Value ?? FunctionComplexMappingLine.OutSUSIF25ConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsPhysical.Add((eConnectorName)eConnectorPhysical.SUSIF25);
+                    OutsPhysical.Add(eConnectorPhysical.SUSIF25);
                 }
 
                 if ((FunctionComplexMappingLine.OutSUSIF26ConfigurationVariable.Value ?? FunctionComplexMappingLine.OutSUSIF26ConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsPhysical.Add((eConnectorName)eConnectorPhysical.SUSIF26);
+                    OutsPhysical.Add(eConnectorPhysical.SUSIF26);
                 }
 
                 if ((FunctionComplexMappingLine.OutSUSIF27ConfigurationVariable.Value ?? FunctionComplexMappingLine.OutSUSIF27ConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsPhysical.Add((eConnectorName)eConnectorPhysical.SUSIF27);
+                    OutsPhysical.Add(eConnectorPhysical.SUSIF27);
                 }
 
                 if ((FunctionComplexMappingLine.OutSUSIF28ConfigurationVariable.Value ?? FunctionComplexMappingLine.OutSUSIF28ConfigurationVariable.DefaultValue) == 1)
                 {
-                    OutsPhysical.Add((eConnectorName)eConnectorPhysical.SUSIF28);
+                    OutsPhysical.Add(eConnectorPhysical.SUSIF28);
                 }
             }
         }

@@ -397,10 +397,9 @@ namespace PriteDor.Models.Implementions
                     var functionMapping = AddFunctionMapping();
                     functionMapping.Ons.Add(GetFunctionKey(f));
                     foreach (var off in dummies[f].FunctionKeysOff) functionMapping.Offs.Add(GetFunctionKey(off));
-                    // Logical and physical connector values are cast straight to eConnectorName,
-                    // which relies on the enum numbers lining up.
-                    foreach (var item in dummies[f].ForwardsConnectorsLogical) functionMapping.OutsLogical.Add((eConnectorName)item);
-                    foreach (var item in dummies[f].ForwardsConnectorsPhysical) functionMapping.OutsPhysical.Add((eConnectorName)item);
+                    // Logical and physical connector values go into the outputs lists as they are.
+                    foreach (var item in dummies[f].ForwardsConnectorsLogical) functionMapping.OutsLogical.Add(item);
+                    foreach (var item in dummies[f].ForwardsConnectorsPhysical) functionMapping.OutsPhysical.Add(item);
                     functionMapping.Name = string.Format("F{0}: {1}", f, functionMapping.Direction.ToString());
                 }
                 else
@@ -414,8 +413,8 @@ namespace PriteDor.Models.Implementions
                         functionMapping.Ons.Add(GetFunctionKey(f));
                         foreach (var off in dummies[f].FunctionKeysOff) functionMapping.Offs.Add(GetFunctionKey(off));
                         functionMapping.Direction = eDirections.Forwards;
-                        foreach (var item in dummies[f].ForwardsConnectorsLogical) functionMapping.OutsLogical.Add((eConnectorName)item);
-                        foreach (var item in dummies[f].ForwardsConnectorsPhysical) functionMapping.OutsPhysical.Add((eConnectorName)item);
+                        foreach (var item in dummies[f].ForwardsConnectorsLogical) functionMapping.OutsLogical.Add(item);
+                        foreach (var item in dummies[f].ForwardsConnectorsPhysical) functionMapping.OutsPhysical.Add(item);
                         functionMapping.Name = string.Format("F{0}: {1}", f, functionMapping.Direction.ToString());
                     }
                     if (dummies[f].BackwardsConnectorsLogical.Count > 0 || dummies[f].BackwardsConnectorsPhysical.Count > 0)
@@ -425,8 +424,8 @@ namespace PriteDor.Models.Implementions
                         functionMapping.Ons.Add(GetFunctionKey(f));
                         foreach (var off in dummies[f].FunctionKeysOff) functionMapping.Offs.Add(GetFunctionKey(off));
                         functionMapping.Direction = eDirections.Backwards;
-                        foreach (var item in dummies[f].BackwardsConnectorsLogical) functionMapping.OutsLogical.Add((eConnectorName)item);
-                        foreach (var item in dummies[f].BackwardsConnectorsPhysical) functionMapping.OutsPhysical.Add((eConnectorName)item);
+                        foreach (var item in dummies[f].BackwardsConnectorsLogical) functionMapping.OutsLogical.Add(item);
+                        foreach (var item in dummies[f].BackwardsConnectorsPhysical) functionMapping.OutsPhysical.Add(item);
                         functionMapping.Name = string.Format("F{0}: {1}", f, functionMapping.Direction.ToString());
                     }
                 }

@@ -32,25 +32,25 @@ namespace PriteDor.Models.Implementions
                     // Each physical output has its own value: 1 when it is in OutsPhysical,
                     // otherwise 0. Every flag is rewritten on every change, so removing an output
                     // clears its bit.
-                    FunctionComplexMappingLine.OutAUX1ConfigurationVariable.Value = (byte)(OutsPhysical.Contains((eConnectorName)BrilaTor.Enums.eConnectorPhysical.AUX1) ? 1 : 0);
-                    FunctionComplexMappingLine.OutAUX2ConfigurationVariable.Value = (byte)(OutsPhysical.Contains((eConnectorName)BrilaTor.Enums.eConnectorPhysical.AUX2) ? 1 : 0);
-                    FunctionComplexMappingLine.OutAUX3ConfigurationVariable.Value = (byte)(OutsPhysical.Contains((eConnectorName)BrilaTor.Enums.eConnectorPhysical.AUX3) ? 1 : 0);
-                    FunctionComplexMappingLine.OutAUX4ConfigurationVariable.Value = (byte)(OutsPhysical.Contains((eConnectorName)BrilaTor.Enums.eConnectorPhysical.AUX4) ? 1 : 0);
-                    FunctionComplexMappingLine.OutAUX5ConfigurationVariable.Value = (byte)(OutsPhysical.Contains((eConnectorName)BrilaTor.Enums.eConnectorPhysical.AUX5) ? 1 : 0);
-                    FunctionComplexMappingLine.OutAUX6ConfigurationVariable.Value = (byte)(OutsPhysical.Contains((eConnectorName)BrilaTor.Enums.eConnectorPhysical.AUX6) ? 1 : 0);
-                    FunctionComplexMappingLine.OutAUX7ConfigurationVariable.Value = (byte)(OutsPhysical.Contains((eConnectorName)BrilaTor.Enums.eConnectorPhysical.AUX7) ? 1 : 0);
-                    FunctionComplexMappingLine.OutAUX8ConfigurationVariable.Value = (byte)(OutsPhysical.Contains((eConnectorName)BrilaTor.Enums.eConnectorPhysical.AUX8) ? 1 : 0);
-                    FunctionComplexMappingLine.OutAUX0_FRONTConfigurationVariable.Value = (byte)(OutsPhysical.Contains((eConnectorName)BrilaTor.Enums.eConnectorPhysical.AUX0_FRONT) ? 1 : 0);
-                    FunctionComplexMappingLine.OutAUX0_REARConfigurationVariable.Value = (byte)(OutsPhysical.Contains((eConnectorName)BrilaTor.Enums.eConnectorPhysical.AUX0_REAR) ? 1 : 0);
-                    FunctionComplexMappingLine.OutSUSICLKConfigurationVariable.Value = (byte)(OutsPhysical.Contains((eConnectorName)BrilaTor.Enums.eConnectorPhysical.SUSICLK) ? 1 : 0);
-                    FunctionComplexMappingLine.OutSUSIDATAConfigurationVariable.Value = (byte)(OutsPhysical.Contains((eConnectorName)BrilaTor.Enums.eConnectorPhysical.SUSIDATA) ? 1 : 0);
-                    FunctionComplexMappingLine.OutSUSIF22ConfigurationVariable.Value = (byte)(OutsPhysical.Contains((eConnectorName)BrilaTor.Enums.eConnectorPhysical.SUSIF22) ? 1 : 0);
-                    FunctionComplexMappingLine.OutSUSIF23ConfigurationVariable.Value = (byte)(OutsPhysical.Contains((eConnectorName)BrilaTor.Enums.eConnectorPhysical.SUSIF23) ? 1 : 0);
-                    FunctionComplexMappingLine.OutSUSIF24ConfigurationVariable.Value = (byte)(OutsPhysical.Contains((eConnectorName)BrilaTor.Enums.eConnectorPhysical.SUSIF24) ? 1 : 0);
-                    FunctionComplexMappingLine.OutSUSIF25ConfigurationVariable.Value = (byte)(OutsPhysical.Contains((eConnectorName)BrilaTor.Enums.eConnectorPhysical.SUSIF25) ? 1 : 0);
-                    FunctionComplexMappingLine.OutSUSIF26ConfigurationVariable.Value = (byte)(OutsPhysical.Contains((eConnectorName)BrilaTor.Enums.eConnectorPhysical.SUSIF26) ? 1 : 0);
-                    FunctionComplexMappingLine.OutSUSIF27ConfigurationVariable.Value = (byte)(OutsPhysical.Contains((eConnectorName)BrilaTor.Enums.eConnectorPhysical.SUSIF27) ? 1 : 0);
-                    FunctionComplexMappingLine.OutSUSIF28ConfigurationVariable.Value = (byte)(OutsPhysical.Contains((eConnectorName)BrilaTor.Enums.eConnectorPhysical.SUSIF28) ? 1 : 0);
+                    FunctionComplexMappingLine.OutAUX1ConfigurationVariable.Value = (byte)(OutsPhysical.Contains(BrilaTor.Enums.eConnectorPhysical.AUX1) ? 1 : 0);
+                    FunctionComplexMappingLine.OutAUX2ConfigurationVariable.Value = (byte)(OutsPhysical.Contains(BrilaTor.Enums.eConnectorPhysical.AUX2) ? 1 : 0);
+                    FunctionComplexMappingLine.OutAUX3ConfigurationVariable.Value = (byte)(OutsPhysical.Contains(BrilaTor.Enums.eConnectorPhysical.AUX3) ? 1 : 0);
+                    FunctionComplexMappingLine.OutAUX4ConfigurationVariable.Value = (byte)(OutsPhysical.Contains(BrilaTor.Enums.eConnectorPhysical.AUX4) ? 1 : 0);
+                    FunctionComplexMappingLine.OutAUX5ConfigurationVariable.Value = (byte)(OutsPhysical.Contains(BrilaTor.Enums.eConnectorPhysical.AUX5) ? 1 : 0);
+                    FunctionComplexMappingLine.OutAUX6ConfigurationVariable.Value = (byte)(OutsPhysical.Contains(BrilaTor.Enums.eConnectorPhysical.AUX6) ? 1 : 0);
+                    FunctionComplexMappingLine.OutAUX7ConfigurationVariable.Value = (byte)(OutsPhysical.Contains(BrilaTor.Enums.eConnectorPhysical.AUX7) ? 1 : 0);
+                    FunctionComplexMappingLine.OutAUX8ConfigurationVariable.Value = (byte)(OutsPhysical.Contains(BrilaTor.Enums.eConnectorPhysical.AUX8) ? 1 : 0);
+                    FunctionComplexMappingLine.OutAUX0_FRONTConfigurationVariable.Value = (byte)(OutsPhysical.Contains(BrilaTor.Enums.eConnectorPhysical.AUX0_FRONT) ? 1 : 0);
+                    FunctionComplexMappingLine.OutAUX0_REARConfigurationVariable.Value = (byte)(OutsPhysical.Contains(BrilaTor.Enums.eConnectorPhysical.AUX0_REAR) ? 1 : 0);
+                    FunctionComplexMappingLine.OutSUSICLKConfigurationVariable.Value = (byte)(OutsPhysical.Contains(BrilaTor.Enums.eConnectorPhysical.SUSICLK) ? 1 : 0);
+                    FunctionComplexMappingLine.OutSUSIDATAConfigurationVariable.Value = (byte)(OutsPhysical.Contains(BrilaTor.Enums.eConnectorPhysical.SUSIDATA) ? 1 : 0);
+                    FunctionComplexMappingLine.OutSUSIF22ConfigurationVariable.Value = (byte)(OutsPhysical.Contains(BrilaTor.Enums.eConnectorPhysical.SUSIF22) ? 1 : 0);
+                    FunctionComplexMappingLine.OutSUSIF23ConfigurationVariable.Value = (byte)(OutsPhysical.Contains(BrilaTor.Enums.eConnectorPhysical.SUSIF23) ? 1 : 0);
+                    FunctionComplexMappingLine.OutSUSIF24ConfigurationVariable.Value = (byte)(OutsPhysical.Contains(BrilaTor.Enums.eConnectorPhysical.SUSIF24) ? 1 : 0);
+                    FunctionComplexMappingLine.OutSUSIF25ConfigurationVariable.Value = (byte)(OutsPhysical.Contains(BrilaTor.Enums.eConnectorPhysical.SUSIF25) ? 1 : 0);
+                    FunctionComplexMappingLine.OutSUSIF26ConfigurationVariable.Value = (byte)(OutsPhysical.Contains(BrilaTor.Enums.eConnectorPhysical.SUSIF26) ? 1 : 0);
+                    FunctionComplexMappingLine.OutSUSIF27ConfigurationVariable.Value = (byte)(OutsPhysical.Contains(BrilaTor.Enums.eConnectorPhysical.SUSIF27) ? 1 : 0);
+                    FunctionComplexMappingLine.OutSUSIF28ConfigurationVariable.Value = (byte)(OutsPhysical.Contains(BrilaTor.Enums.eConnectorPhysical.SUSIF28) ? 1 : 0);
                 }
 
                 // A line that ends up with no output in use is cleared and released so it no
@@ -162,19 +162,19 @@ namespace PriteDor.Models.Implementions
 
                 if (FunctionComplexMappingLine != null)
                 {
-                    FunctionComplexMappingLine.OutABV1ConfigurationVariable.Value = (byte)(OutsLogical.Contains((eConnectorName)eConnectorLogical.ABV1) ? 1 : 0);
-                    FunctionComplexMappingLine.OutABV2ConfigurationVariable.Value = (byte)(OutsLogical.Contains((eConnectorName)eConnectorLogical.ABV2) ? 1 : 0);
-                    FunctionComplexMappingLine.OutABV3ConfigurationVariable.Value = (byte)(OutsLogical.Contains((eConnectorName)eConnectorLogical.ABV3) ? 1 : 0);
-                    FunctionComplexMappingLine.OutStagingConfigurationVariable.Value = (byte)(OutsLogical.Contains((eConnectorName)eConnectorLogical.Staging) ? 1 : 0);
-                    FunctionComplexMappingLine.OutCROSSConfigurationVariable.Value = (byte)(OutsLogical.Contains((eConnectorName)eConnectorLogical.CROSS) ? 1 : 0);
-                    FunctionComplexMappingLine.OutAUX0_P2ConfigurationVariable.Value = (byte)(OutsLogical.Contains((eConnectorName)eConnectorLogical.AUX0_P2) ? 1 : 0);
-                    FunctionComplexMappingLine.OutAUX1_P2ConfigurationVariable.Value = (byte)(OutsLogical.Contains((eConnectorName)eConnectorLogical.AUX1_P2) ? 1 : 0);
-                    FunctionComplexMappingLine.OutAUX2_P2ConfigurationVariable.Value = (byte)(OutsLogical.Contains((eConnectorName)eConnectorLogical.AUX2_P2) ? 1 : 0);
-                    FunctionComplexMappingLine.OutAUX3_P2ConfigurationVariable.Value = (byte)(OutsLogical.Contains((eConnectorName)eConnectorLogical.AUX3_P2) ? 1 : 0);
-                    FunctionComplexMappingLine.OutAUX4_P2ConfigurationVariable.Value = (byte)(OutsLogical.Contains((eConnectorName)eConnectorLogical.AUX4_P2) ? 1 : 0);
-                    FunctionComplexMappingLine.OutAUX5_P2ConfigurationVariable.Value = (byte)(OutsLogical.Contains((eConnectorName)eConnectorLogical.AUX5_P2) ? 1 : 0);
-                    FunctionComplexMappingLine.OutAUX6_P2ConfigurationVariable.Value = (byte)(OutsLogical.Contains((eConnectorName)eConnectorLogical.AUX6_P2) ? 1 : 0);
-                    FunctionComplexMappingLine.OutAUX7_P2ConfigurationVariable.Value = (byte)(OutsLogical.Contains((eConnectorName)eConnectorLogical.AUX7_P2) ? 1 : 0);
+                    FunctionComplexMappingLine.OutABV1ConfigurationVariable.Value = (byte)(OutsLogical.Contains(eConnectorLogical.ABV1) ? 1 : 0);
+                    FunctionComplexMappingLine.OutABV2ConfigurationVariable.Value = (byte)(OutsLogical.Contains(eConnectorLogical.ABV2) ? 1 : 0);
+                    FunctionComplexMappingLine.OutABV3ConfigurationVariable.Value = (byte)(OutsLogical.Contains(eConnectorLogical.ABV3) ? 1 : 0);
+                    FunctionComplexMappingLine.OutStagingConfigurationVariable.Value = (byte)(OutsLogical.Contains(eConnectorLogical.Staging) ? 1 : 0);
+                    FunctionComplexMappingLine.OutCROSSConfigurationVariable.Value = (byte)(OutsLogical.Contains(eConnectorLogical.CROSS) ? 1 : 0);
+                    FunctionComplexMappingLine.OutAUX0_P2ConfigurationVariable.Value = (byte)(OutsLogical.Contains(eConnectorLogical.AUX0_P2) ? 1 : 0);
+                    FunctionComplexMappingLine.OutAUX1_P2ConfigurationVariable.Value = (byte)(OutsLogical.Contains(eConnectorLogical.AUX1_P2) ? 1 : 0);
+                    FunctionComplexMappingLine.OutAUX2_P2ConfigurationVariable.Value = (byte)(OutsLogical.Contains(eConnectorLogical.AUX2_P2) ? 1 : 0);
+                    FunctionComplexMappingLine.OutAUX3_P2ConfigurationVariable.Value = (byte)(OutsLogical.Contains(eConnectorLogical.AUX3_P2) ? 1 : 0);
+                    FunctionComplexMappingLine.OutAUX4_P2ConfigurationVariable.Value = (byte)(OutsLogical.Contains(eConnectorLogical.AUX4_P2) ? 1 : 0);
+                    FunctionComplexMappingLine.OutAUX5_P2ConfigurationVariable.Value = (byte)(OutsLogical.Contains(eConnectorLogical.AUX5_P2) ? 1 : 0);
+                    FunctionComplexMappingLine.OutAUX6_P2ConfigurationVariable.Value = (byte)(OutsLogical.Contains(eConnectorLogical.AUX6_P2) ? 1 : 0);
+                    FunctionComplexMappingLine.OutAUX7_P2ConfigurationVariable.Value = (byte)(OutsLogical.Contains(eConnectorLogical.AUX7_P2) ? 1 : 0);
                 }
 
                 if (FunctionComplexMappingLine != null &&
@@ -201,7 +201,7 @@ namespace PriteDor.Models.Implementions
 
                 if (FunctionSoundMappingLine != null)
                 {
-                    if (OutsLogical.Contains((eConnectorName)eConnectorLogical.Mute))
+                    if (OutsLogical.Contains(eConnectorLogical.Mute))
                     {
                         // Only the first entry of Ons is written as the mute key. Ons must not be
                         // empty here, or the indexer throws.
@@ -218,7 +218,7 @@ namespace PriteDor.Models.Implementions
                         }
                     }
 
-                    if (OutsLogical.Contains((eConnectorName)eConnectorLogical.VolumeControl))
+                    if (OutsLogical.Contains(eConnectorLogical.VolumeControl))
                     {
                         FunctionSoundMappingLine.VolumeRegulationConfigurationVariable.Value = Ons[0].Number;
                     }
