@@ -51,165 +51,133 @@ namespace PriteDor.Models.Implementions
           {
             // A slot with no value of its own is compared by its default value. This way a slot
             // that was never changed still counts for the key its default names.
-            var num = Soundslot01ConfigurationVariable.Value;
-            if ((num ?? Soundslot01ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot01ConfigurationVariable.Value ?? Soundslot01ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               // The result holds new ConfigurationVariable objects built from each matching slot,
               // not the slot variables themselves.
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot01ConfigurationVariable, true));
             }
-            num = Soundslot02ConfigurationVariable.Value;
-            if ((num ?? Soundslot02ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot02ConfigurationVariable.Value ?? Soundslot02ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot02ConfigurationVariable, true));
             }
-            num = Soundslot03ConfigurationVariable.Value;
-            if ((num ?? Soundslot03ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot03ConfigurationVariable.Value ?? Soundslot03ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot03ConfigurationVariable, true));
             }
-            num = Soundslot04ConfigurationVariable.Value;
-            if ((num ?? Soundslot04ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot04ConfigurationVariable.Value ?? Soundslot04ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot04ConfigurationVariable, true));
             }
-            num = Soundslot05ConfigurationVariable.Value;
-            if ((num ?? Soundslot05ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot05ConfigurationVariable.Value ?? Soundslot05ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot05ConfigurationVariable, true));
             }
-            num = Soundslot06ConfigurationVariable.Value;
-            if ((num ?? Soundslot06ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot06ConfigurationVariable.Value ?? Soundslot06ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot06ConfigurationVariable, true));
             }
-            num = Soundslot07ConfigurationVariable.Value;
-            if ((num ?? Soundslot07ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot07ConfigurationVariable.Value ?? Soundslot07ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot07ConfigurationVariable, true));
             }
-            num = Soundslot08ConfigurationVariable.Value;
-            if ((num ?? Soundslot08ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot08ConfigurationVariable.Value ?? Soundslot08ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot08ConfigurationVariable, true));
             }
-            num = Soundslot09ConfigurationVariable.Value;
-            if ((num ?? Soundslot09ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot09ConfigurationVariable.Value ?? Soundslot09ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot09ConfigurationVariable, true));
             }
-            num = Soundslot10ConfigurationVariable.Value;
-            if ((num ?? Soundslot10ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot10ConfigurationVariable.Value ?? Soundslot10ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot10ConfigurationVariable, true));
             }
-            num = Soundslot11ConfigurationVariable.Value;
-            if ((num ?? Soundslot11ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot11ConfigurationVariable.Value ?? Soundslot11ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot11ConfigurationVariable, true));
             }
-            num = Soundslot12ConfigurationVariable.Value;
-            if ((num ?? Soundslot12ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot12ConfigurationVariable.Value ?? Soundslot12ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot12ConfigurationVariable, true));
             }
-            num = Soundslot13ConfigurationVariable.Value;
-            if ((num ?? Soundslot13ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot13ConfigurationVariable.Value ?? Soundslot13ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot13ConfigurationVariable, true));
             }
-            num = Soundslot14ConfigurationVariable.Value;
-            if ((num ?? Soundslot14ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot14ConfigurationVariable.Value ?? Soundslot14ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot14ConfigurationVariable, true));
             }
-            num = Soundslot15ConfigurationVariable.Value;
-            if ((num ?? Soundslot15ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot15ConfigurationVariable.Value ?? Soundslot15ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot15ConfigurationVariable, true));
             }
-            num = Soundslot16ConfigurationVariable.Value;
-            if ((num ?? Soundslot16ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot16ConfigurationVariable.Value ?? Soundslot16ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot16ConfigurationVariable, true));
             }
-            num = Soundslot17ConfigurationVariable.Value;
-            if ((num ?? Soundslot17ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot17ConfigurationVariable.Value ?? Soundslot17ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot17ConfigurationVariable, true));
             }
-            num = Soundslot18ConfigurationVariable.Value;
-            if ((num ?? Soundslot18ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot18ConfigurationVariable.Value ?? Soundslot18ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot18ConfigurationVariable, true));
             }
-            num = Soundslot19ConfigurationVariable.Value;
-            if ((num ?? Soundslot19ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot19ConfigurationVariable.Value ?? Soundslot19ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot19ConfigurationVariable, true));
             }
-            num = Soundslot20ConfigurationVariable.Value;
-            if ((num ?? Soundslot20ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot20ConfigurationVariable.Value ?? Soundslot20ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot20ConfigurationVariable, true));
             }
-            num = Soundslot21ConfigurationVariable.Value;
-            if ((num ?? Soundslot21ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot21ConfigurationVariable.Value ?? Soundslot21ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot21ConfigurationVariable, true));
             }
-            num = Soundslot22ConfigurationVariable.Value;
-            if ((num ?? Soundslot22ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot22ConfigurationVariable.Value ?? Soundslot22ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot22ConfigurationVariable, true));
             }
-            num = Soundslot23ConfigurationVariable.Value;
-            if ((num ?? Soundslot23ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot23ConfigurationVariable.Value ?? Soundslot23ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot23ConfigurationVariable, true));
             }
-            num = Soundslot24ConfigurationVariable.Value;
-            if ((num ?? Soundslot24ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot24ConfigurationVariable.Value ?? Soundslot24ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot24ConfigurationVariable, true));
             }
-            num = Soundslot25ConfigurationVariable.Value;
-            if ((num ?? Soundslot25ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot25ConfigurationVariable.Value ?? Soundslot25ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot25ConfigurationVariable, true));
             }
-            num = Soundslot26ConfigurationVariable.Value;
-            if ((num ?? Soundslot26ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot26ConfigurationVariable.Value ?? Soundslot26ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot26ConfigurationVariable, true));
             }
-            num = Soundslot27ConfigurationVariable.Value;
-            if ((num ?? Soundslot27ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot27ConfigurationVariable.Value ?? Soundslot27ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot27ConfigurationVariable, true));
             }
-            num = Soundslot28ConfigurationVariable.Value;
-            if ((num ?? Soundslot28ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot28ConfigurationVariable.Value ?? Soundslot28ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot28ConfigurationVariable, true));
             }
-            num = Soundslot29ConfigurationVariable.Value;
-            if ((num ?? Soundslot29ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot29ConfigurationVariable.Value ?? Soundslot29ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot29ConfigurationVariable, true));
             }
-            num = Soundslot30ConfigurationVariable.Value;
-            if ((num ?? Soundslot30ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot30ConfigurationVariable.Value ?? Soundslot30ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot30ConfigurationVariable, true));
             }
-            num = Soundslot31ConfigurationVariable.Value;
-            if ((num ?? Soundslot31ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot31ConfigurationVariable.Value ?? Soundslot31ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot31ConfigurationVariable, true));
             }
-            num = Soundslot32ConfigurationVariable.Value;
-            if ((num ?? Soundslot32ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
+            if ((Soundslot32ConfigurationVariable.Value ?? Soundslot32ConfigurationVariable.DefaultValue).Equals(FunctionKey.Number))
             {
               ansOutsSoundCv.Add(new ConfigurationVariable(Soundslot32ConfigurationVariable, true));
             }

@@ -297,8 +297,7 @@ namespace PriteDor.Models.Implementions
             {
                 get
                 {
-                    eConnectorName[] r = new eConnectorLogical[] { eConnectorLogical.ABV1, eConnectorLogical.ABV2, eConnectorLogical.ABV3, eConnectorLogical.Staging };
-                    return r;
+                    return new eConnectorLogical[] { eConnectorLogical.ABV1, eConnectorLogical.ABV2, eConnectorLogical.ABV3, eConnectorLogical.Staging };
                 }
             }
             /// <summary>
