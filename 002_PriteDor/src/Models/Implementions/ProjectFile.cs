@@ -1568,21 +1568,21 @@ namespace PriteDor.Models.Implementions
 
             // This runs after the flag reset, so inverted-key changes made here are not cleared by
             // it.
-            if (decoderInternal is BaseDecoder && (decoderInternal as BaseDecoder).LocoProcessor.HasLocoProcessor)
+            if (decoderInternal is BaseDecoder && decoderInternal.LocoProcessor.HasLocoProcessor)
             {
                 // Each inverted key is looked up by number among the decoder's function keys.
                 // Numbers the decoder lacks are skipped.
                 var ilk = LocoProcessorInvertedFunctionKeys;
                 if(ilk.Length != 0)
                 {
-                    var fks = (decoderInternal as BaseDecoder).GetFunctionKeys();
+                    var fks = decoderInternal.GetFunctionKeys();
                     for (int s = 0; s < ilk.Length; s++)
                     {
                         for (int fk = 0; fk < fks.Length; fk++)
                         {
                             if (fks[fk].Number == ilk[s].Key.Number)
                             {
-                                (decoderInternal as BaseDecoder).LocoProcessor.InvertedFunctionKeys.Add(new KeyValuePair<IFunctionKey, bool>(fks[fk], ilk[s].Value));
+                                decoderInternal.LocoProcessor.InvertedFunctionKeys.Add(new KeyValuePair<IFunctionKey, bool>(fks[fk], ilk[s].Value));
                                 break;
                             }
                         }
