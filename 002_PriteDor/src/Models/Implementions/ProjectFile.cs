@@ -1044,9 +1044,9 @@ namespace PriteDor.Models.Implementions
             {
                 IFunctionMapping[] functionMappings;
                 int i;
-                bool isA = false;
+                bool isMatch = false;
                 bool? dir;
-                bool? link;
+                bool? driving;
 
                 // This decoder has fixed mappings, one per output. Stored mappings are merged into
                 // them instead of replacing them.
@@ -1068,29 +1068,29 @@ namespace PriteDor.Models.Implementions
                         {                            
                             // Reset for each candidate, so a match on an earlier mapping does not
                             // carry over.
-                            isA = false;
+                            isMatch = false;
 
                             if (functionMappings[i].OutsPhysical != null && map.OutsPhysical.Count == 1)
                             {
                                 if (functionMappings[i].OutsPhysical[0] == map.OutsPhysical[0])
-                                    isA = true;
+                                    isMatch = true;
                             }
                             else if (functionMappings[i].OutsPhysical != null && map.OutsLogical.Count == 1)
                             {
                                 if (functionMappings[i].OutsPhysical[0] == map.OutsLogical[0])
-                                    isA = true;
+                                    isMatch = true;
                             }
                             else if (functionMappings[i].OutsLogical != null && map.OutsPhysical.Count == 1)
                             {
                                 if (functionMappings[i].OutsLogical[0] == map.OutsPhysical[0])
-                                    isA = true;
+                                    isMatch = true;
                             }
                             else if (functionMappings[i].OutsLogical != null && map.OutsLogical.Count == 1 && functionMappings[i].OutsLogical[0] == map.OutsLogical[0])
                             {
-                                isA = true;
+                                isMatch = true;
                             }
 
-                            if(isA == true)
+                            if(isMatch == true)
                             {
                                 // A fixed mapping with exactly one key has its default key removed
                                 // before the stored key is added. One with several keys keeps them
@@ -1175,9 +1175,9 @@ namespace PriteDor.Models.Implementions
 
                             if (fm.HasDriving == true)
                             {
-                                link = map.Driving;
-                                if (link != null)
-                                    fm.Driving = (bool)link == true;
+                                driving = map.Driving;
+                                if (driving != null)
+                                    fm.Driving = (bool)driving == true;
                             }
 
                             // The lists of allowed outputs. A stored output not in them is dropped
