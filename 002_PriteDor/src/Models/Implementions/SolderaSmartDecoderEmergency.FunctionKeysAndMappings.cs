@@ -80,7 +80,7 @@ namespace PriteDor.Models.Implementions
                 get
                 {
                     if (isFunctionInverseConfigurationVariable == null)
-                        isFunctionInverseConfigurationVariable = Function.Decoder.GetConfigurationVariable(1, 1, railCoimFunctionIndex, eConfigurationVariableType.Bit4, $"F{Function.Number} Inverse", "", 0);
+                        isFunctionInverseConfigurationVariable = Function.Decoder.GetConfigurationVariable(1, 1, railComFunctionIndex, eConfigurationVariableType.Bit4, $"F{Function.Number} Inverse", "", 0);
                     return isFunctionInverseConfigurationVariable;
                 }
             }

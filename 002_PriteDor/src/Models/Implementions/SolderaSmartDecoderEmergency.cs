@@ -650,10 +650,10 @@ namespace PriteDor.Models.Implementions
             #region Railcom
 
             /// <summary>
-            /// railCoimFunctionIndex is the first of the two RailCom CVs for this key. It holds the
+            /// railComFunctionIndex is the first of the two RailCom CVs for this key. It holds the
             /// category bits 5 and 6 and the moment bit 7. The icon CV sits at index + 1.
             /// </summary>
-            private ushort railCoimFunctionIndex;
+            private ushort railComFunctionIndex;
             private BrilaTor.Models.Decoders.ConfigurationVariable functionRailComType5ConfigurationVariable;
             private BrilaTor.Models.Decoders.ConfigurationVariable functionRailComType6ConfigurationVariable;
             private BrilaTor.Models.Decoders.ConfigurationVariable functionRailComIconConfigurationVariable;
@@ -680,7 +680,7 @@ namespace PriteDor.Models.Implementions
                 // Each function takes two CVs starting at 257. For example, F3 uses CV 263 for the
                 // flags and CV 264 for the icon. The leading arguments (1, 1) differ from the
                 // connector CVs (4, 0), although the numbers overlap.
-                railCoimFunctionIndex = (ushort)(257 + (function.Number * 2));
+                railComFunctionIndex = (ushort)(257 + (function.Number * 2));
                 // The key is renamed only while it still has the generic "F<n>" name and a
                 // specific icon is set, so a name the user entered is kept. Name here is this
                 // class's own property, which reads Function.Name.Translation first.
@@ -728,7 +728,7 @@ namespace PriteDor.Models.Implementions
                     {
 
                         // Bit 5 of the shared flags CV is the low bit of the RailCom category.
-                        functionRailComType5ConfigurationVariable = this.Function.Decoder.GetConfigurationVariable(1, 1, railCoimFunctionIndex, eConfigurationVariableType.Bit5, string.Format("RailCom Plus F{0}", Function.Number.ToString()), "Kategorie1", 0);
+                        functionRailComType5ConfigurationVariable = this.Function.Decoder.GetConfigurationVariable(1, 1, railComFunctionIndex, eConfigurationVariableType.Bit5, string.Format("RailCom Plus F{0}", Function.Number.ToString()), "Kategorie1", 0);
                     }
 
                     return functionRailComType5ConfigurationVariable;
@@ -743,7 +743,7 @@ namespace PriteDor.Models.Implementions
                     {
 
                         // Bit 6 of the same CV is the high bit of the category.
-                        functionRailComType6ConfigurationVariable = this.Function.Decoder.GetConfigurationVariable(1, 1, railCoimFunctionIndex, eConfigurationVariableType.Bit6, string.Format("RailCom Plus F{0}", Function.Number.ToString()), "Kategorie2", 0);
+                        functionRailComType6ConfigurationVariable = this.Function.Decoder.GetConfigurationVariable(1, 1, railComFunctionIndex, eConfigurationVariableType.Bit6, string.Format("RailCom Plus F{0}", Function.Number.ToString()), "Kategorie2", 0);
                     }
 
                     return functionRailComType6ConfigurationVariable;
@@ -811,7 +811,7 @@ namespace PriteDor.Models.Implementions
                     if (functionRailComIconConfigurationVariable == null)
                     {
                         // The icon byte sits directly after the flags CV of the same function.
-                        functionRailComIconConfigurationVariable = Function.Decoder.GetConfigurationVariable(1, 1, (ushort)(railCoimFunctionIndex + 1), eConfigurationVariableType.Byte, $"F{Function.Number.ToString()} Railcom Icon", "", 0);
+                        functionRailComIconConfigurationVariable = Function.Decoder.GetConfigurationVariable(1, 1, (ushort)(railComFunctionIndex + 1), eConfigurationVariableType.Byte, $"F{Function.Number.ToString()} Railcom Icon", "", 0);
                     }
 
                     return functionRailComIconConfigurationVariable;
@@ -863,7 +863,7 @@ namespace PriteDor.Models.Implementions
 
                         // Bit 7 of the same flags CV holds the momentary flag, next to the two
                         // category bits.
-                        isFunctionMomentConfigurationVariable = Function.Decoder.GetConfigurationVariable(1, 1, railCoimFunctionIndex, eConfigurationVariableType.Bit7, string.Format("F{0}RailCom Moment", Function.Number.ToString()), "", 0);
+                        isFunctionMomentConfigurationVariable = Function.Decoder.GetConfigurationVariable(1, 1, railComFunctionIndex, eConfigurationVariableType.Bit7, string.Format("F{0}RailCom Moment", Function.Number.ToString()), "", 0);
                     }
 
                     return isFunctionMomentConfigurationVariable;
