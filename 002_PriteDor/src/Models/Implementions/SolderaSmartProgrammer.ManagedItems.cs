@@ -134,8 +134,8 @@ namespace PriteDor.Models.Implementions
             private bool isMomentOriginal;
             private bool? isMoment;
 
-            private bool isIsInvertedOriginal;
-            private bool? isIsInverted;
+            private bool isInvertedOriginal;
+            private bool? isInverted;
 
             #endregion
 
@@ -159,7 +159,7 @@ namespace PriteDor.Models.Implementions
                 iconOriginal = iconIndex;
                 isActiveOriginal = isActive;
                 isMomentOriginal = isMoment;
-                isIsInvertedOriginal = isInverse;
+                isInvertedOriginal = isInverse;
             }
 
             public eFunctionIcon Icon
@@ -267,10 +267,10 @@ namespace PriteDor.Models.Implementions
 
             public bool IsInverted
             {
-                get => isIsInverted ?? isIsInvertedOriginal;
+                get => isInverted ?? isInvertedOriginal;
                 set
                 {
-                    isIsInverted = value;
+                    isInverted = value;
                     Car.ShowSaveIcon = true;
                 }
             }
@@ -279,9 +279,9 @@ namespace PriteDor.Models.Implementions
             {
                 get
                 {
-                    if (isIsInverted.HasValue)
+                    if (isInverted.HasValue)
                     {
-                        if (isIsInverted == isIsInvertedOriginal)
+                        if (isInverted == isInvertedOriginal)
                         {
                             return false;
                         }
@@ -329,7 +329,7 @@ namespace PriteDor.Models.Implementions
                     iconOriginal = Icon;
                     isActiveOriginal = IsActive;
                     isMomentOriginal = IsMoment;
-                    isIsInvertedOriginal = IsInverted;
+                    isInvertedOriginal = IsInverted;
                 }
             }
 
@@ -339,7 +339,7 @@ namespace PriteDor.Models.Implementions
                 icon = null;
                 isActive = null;
                 isMoment = null;
-                isIsInverted = null;
+                isInverted = null;
             }
 
             #endregion
