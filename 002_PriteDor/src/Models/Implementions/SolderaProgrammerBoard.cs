@@ -272,7 +272,7 @@ namespace PriteDor.Models.Implementions
 
                         // The build date is counted in seconds from 1 January 2000.
                         var dateTime = new DateTime(2000, 1, 1);
-                        string text = car.Decoder.GetConfigurationVariable(
+                        string cv272Hex = car.Decoder.GetConfigurationVariable(
                             0,
                             255,
                             272,
@@ -281,7 +281,7 @@ namespace PriteDor.Models.Implementions
                             null,
                             0
                         ).Value.GetValueOrDefault().ToString("X2");
-                        string text2 = car.Decoder.GetConfigurationVariable(
+                        string cv271Hex = car.Decoder.GetConfigurationVariable(
                             0,
                             255,
                             271,
@@ -290,7 +290,7 @@ namespace PriteDor.Models.Implementions
                             null,
                             0
                         ).Value.GetValueOrDefault().ToString("X2");
-                        string text3 = car.Decoder.GetConfigurationVariable(
+                        string cv270Hex = car.Decoder.GetConfigurationVariable(
                             0,
                             255,
                             270,
@@ -303,7 +303,7 @@ namespace PriteDor.Models.Implementions
                         // 32-bit count. For example 00 00 0E 10 is 3600 seconds, which is one hour
                         // past the start date. A count of 0x80000000 or more overflows int.Parse
                         // and ends in the null result.
-                        dateTime = dateTime.AddSeconds(int.Parse(text + text2 + text3 + car.Decoder
+                        dateTime = dateTime.AddSeconds(int.Parse(cv272Hex + cv271Hex + cv270Hex + car.Decoder
                                                                      .GetConfigurationVariable(
                                                                          0,
                                                                          255,
