@@ -32,47 +32,47 @@ namespace PriteDor.Models.Implementions
                     {
                         // The offsets run from 0 for AUX0_FRONT to 100 for AUX9. For example, AUX2
                         // gets offset 30, so its A effect is CV 287 and its B effect is CV 292.
-                        if (Name.Equals((eConnectorName)eConnectorPhysical.AUX0_FRONT))
+                        if (Name.Equals(eConnectorPhysical.AUX0_FRONT))
                         {
                             configurationVariableOffset = 0;
                         }
-                        else if (Name.Equals((eConnectorName)eConnectorPhysical.AUX0_REAR))
+                        else if (Name.Equals(eConnectorPhysical.AUX0_REAR))
                         {
                             configurationVariableOffset = 10;
                         }
-                        else if (Name.Equals((eConnectorName)eConnectorPhysical.AUX1))
+                        else if (Name.Equals(eConnectorPhysical.AUX1))
                         {
                             configurationVariableOffset = 20;
                         }
-                        else if (Name.Equals((eConnectorName)eConnectorPhysical.AUX2))
+                        else if (Name.Equals(eConnectorPhysical.AUX2))
                         {
                             configurationVariableOffset = 30;
                         }
-                        else if (Name.Equals((eConnectorName)eConnectorPhysical.AUX3))
+                        else if (Name.Equals(eConnectorPhysical.AUX3))
                         {
                             configurationVariableOffset = 40;
                         }
-                        else if (Name.Equals((eConnectorName)eConnectorPhysical.AUX4))
+                        else if (Name.Equals(eConnectorPhysical.AUX4))
                         {
                             configurationVariableOffset = 50;
                         }
-                        else if (Name.Equals((eConnectorName)eConnectorPhysical.AUX5))
+                        else if (Name.Equals(eConnectorPhysical.AUX5))
                         {
                             configurationVariableOffset = 60;
                         }
-                        else if (Name.Equals((eConnectorName)eConnectorPhysical.AUX6))
+                        else if (Name.Equals(eConnectorPhysical.AUX6))
                         {
                             configurationVariableOffset = 70;
                         }
-                        else if (Name.Equals((eConnectorName)eConnectorPhysical.AUX7))
+                        else if (Name.Equals(eConnectorPhysical.AUX7))
                         {
                             configurationVariableOffset = 80;
                         }                        
-                        else if (Name.Equals((eConnectorName)eConnectorPhysical.AUX8))
+                        else if (Name.Equals(eConnectorPhysical.AUX8))
                         {
                             configurationVariableOffset = 90;
                         }
-                        else if (Name.Equals((eConnectorName)eConnectorPhysical.AUX9))
+                        else if (Name.Equals(eConnectorPhysical.AUX9))
                         {
                             configurationVariableOffset = 100;
                         }
@@ -90,7 +90,7 @@ namespace PriteDor.Models.Implementions
                     {
                         // Channel A uses CVs 257 to 261 plus the connector offset. The numbering
                         // must stay contiguous with the B channel at 262 to 266.
-                        effectAConfigurationVariable = ((iDecoder)Decoder.Decoder).GetConfigurationVariable(4, 0, (ushort)(257 + ConfigurationVariableOffset), eConfigurationVariableType.Byte, Name.ToString(), "A Effect", 0);
+                        effectAConfigurationVariable = Decoder.Decoder.GetConfigurationVariable(4, 0, (ushort)(257 + ConfigurationVariableOffset), eConfigurationVariableType.Byte, Name.ToString(), "A Effect", 0);
                     }
 
                     return effectAConfigurationVariable;
@@ -103,7 +103,7 @@ namespace PriteDor.Models.Implementions
                 {
                     if (pwmAConfigurationVariable == null)
                     {
-                        pwmAConfigurationVariable = ((iDecoder)Decoder.Decoder).GetConfigurationVariable(4, 0, (ushort)(258 + ConfigurationVariableOffset), eConfigurationVariableType.Byte, Name.ToString(), "A PWM", 0);
+                        pwmAConfigurationVariable = Decoder.Decoder.GetConfigurationVariable(4, 0, (ushort)(258 + ConfigurationVariableOffset), eConfigurationVariableType.Byte, Name.ToString(), "A PWM", 0);
                     }
 
                     return pwmAConfigurationVariable;
@@ -116,7 +116,7 @@ namespace PriteDor.Models.Implementions
                 {
                     if (flagsAConfigurationVariable == null)
                     {
-                        flagsAConfigurationVariable = ((iDecoder)Decoder.Decoder).GetConfigurationVariable(4, 0, (ushort)(259 + ConfigurationVariableOffset), eConfigurationVariableType.Byte, Name.ToString(), "A Flags", 0);
+                        flagsAConfigurationVariable = Decoder.Decoder.GetConfigurationVariable(4, 0, (ushort)(259 + ConfigurationVariableOffset), eConfigurationVariableType.Byte, Name.ToString(), "A Flags", 0);
                     }
 
                     return flagsAConfigurationVariable;
@@ -129,7 +129,7 @@ namespace PriteDor.Models.Implementions
                 {
                     if (param1AConfigurationVariable == null)
                     {
-                        param1AConfigurationVariable = ((iDecoder)Decoder.Decoder).GetConfigurationVariable(4, 0, (ushort)(260 + ConfigurationVariableOffset), eConfigurationVariableType.Byte, Name.ToString(), "A Parameter 1", 0);
+                        param1AConfigurationVariable = Decoder.Decoder.GetConfigurationVariable(4, 0, (ushort)(260 + ConfigurationVariableOffset), eConfigurationVariableType.Byte, Name.ToString(), "A Parameter 1", 0);
                     }
 
                     return param1AConfigurationVariable;
@@ -142,7 +142,7 @@ namespace PriteDor.Models.Implementions
                 {
                     if (param2AConfigurationVariable == null)
                     {
-                        param2AConfigurationVariable = ((iDecoder)Decoder.Decoder).GetConfigurationVariable(4, 0, (ushort)(261 + ConfigurationVariableOffset), eConfigurationVariableType.Byte, Name.ToString(), "A Parameter 2", 0);
+                        param2AConfigurationVariable = Decoder.Decoder.GetConfigurationVariable(4, 0, (ushort)(261 + ConfigurationVariableOffset), eConfigurationVariableType.Byte, Name.ToString(), "A Parameter 2", 0);
                     }
 
                     return param2AConfigurationVariable;
@@ -156,7 +156,7 @@ namespace PriteDor.Models.Implementions
                     if (effectBConfigurationVariable == null)
                     {
                         // Channel B starts five CVs after channel A inside the same ten-CV block.
-                        effectBConfigurationVariable = ((iDecoder)Decoder.Decoder).GetConfigurationVariable(4, 0, (ushort)(262 + ConfigurationVariableOffset), eConfigurationVariableType.Byte, Name.ToString(), "B Effect", 0);
+                        effectBConfigurationVariable = Decoder.Decoder.GetConfigurationVariable(4, 0, (ushort)(262 + ConfigurationVariableOffset), eConfigurationVariableType.Byte, Name.ToString(), "B Effect", 0);
                     }
 
                     return effectBConfigurationVariable;
@@ -169,7 +169,7 @@ namespace PriteDor.Models.Implementions
                 {
                     if (pwmBConfigurationVariable == null)
                     {
-                        pwmBConfigurationVariable = ((iDecoder)Decoder.Decoder).GetConfigurationVariable(4, 0, (ushort)(263 + ConfigurationVariableOffset), eConfigurationVariableType.Byte, Name.ToString(), "B PWM", 0);
+                        pwmBConfigurationVariable = Decoder.Decoder.GetConfigurationVariable(4, 0, (ushort)(263 + ConfigurationVariableOffset), eConfigurationVariableType.Byte, Name.ToString(), "B PWM", 0);
                     }
 
                     return pwmBConfigurationVariable;
@@ -182,7 +182,7 @@ namespace PriteDor.Models.Implementions
                 {
                     if (flagsBConfigurationVariable == null)
                     {
-                        flagsBConfigurationVariable = ((iDecoder)Decoder.Decoder).GetConfigurationVariable(4, 0, (ushort)(264 + ConfigurationVariableOffset), eConfigurationVariableType.Byte, Name.ToString(), "B Flags", 0);
+                        flagsBConfigurationVariable = Decoder.Decoder.GetConfigurationVariable(4, 0, (ushort)(264 + ConfigurationVariableOffset), eConfigurationVariableType.Byte, Name.ToString(), "B Flags", 0);
                     }
 
                     return flagsBConfigurationVariable;
@@ -195,7 +195,7 @@ namespace PriteDor.Models.Implementions
                 {
                     if (param1BConfigurationVariable == null)
                     {
-                        param1BConfigurationVariable = ((iDecoder)Decoder.Decoder).GetConfigurationVariable(4, 0, (ushort)(265 + ConfigurationVariableOffset), eConfigurationVariableType.Byte, Name.ToString(), "B Parameter 1", 0);
+                        param1BConfigurationVariable = Decoder.Decoder.GetConfigurationVariable(4, 0, (ushort)(265 + ConfigurationVariableOffset), eConfigurationVariableType.Byte, Name.ToString(), "B Parameter 1", 0);
                     }
 
                     return param1BConfigurationVariable;
@@ -208,7 +208,7 @@ namespace PriteDor.Models.Implementions
                 {
                     if (param2BConfigurationVariable == null)
                     {
-                        param2BConfigurationVariable = ((iDecoder)Decoder.Decoder).GetConfigurationVariable(4, 0, (ushort)(266 + ConfigurationVariableOffset), eConfigurationVariableType.Byte, Name.ToString(), "B Parameter 2", 0);
+                        param2BConfigurationVariable = Decoder.Decoder.GetConfigurationVariable(4, 0, (ushort)(266 + ConfigurationVariableOffset), eConfigurationVariableType.Byte, Name.ToString(), "B Parameter 2", 0);
                     }
 
                     return param2BConfigurationVariable;
@@ -223,7 +223,7 @@ namespace PriteDor.Models.Implementions
                     {
                         // One CV, 47, is shared by all connectors. AUX4 uses bit value 4 and AUX5
                         // uses bit value 8, so writes must change only their own bit.
-                        couplingConfigurationVariable = ((iDecoder)Decoder.Decoder).GetConfigurationVariable(0, 0, 47, eConfigurationVariableType.Byte, "Coupling", "Parameters", 0);
+                        couplingConfigurationVariable = Decoder.Decoder.GetConfigurationVariable(0, 0, 47, eConfigurationVariableType.Byte, "Coupling", "Parameters", 0);
                     }
 
                     return couplingConfigurationVariable;
@@ -240,7 +240,7 @@ namespace PriteDor.Models.Implementions
             /// Only AUX4 and AUX5 have a bit in the coupling CV, so no other connector may offer
             /// the coupling role.
             /// </summary>
-            public override bool HasConnectorTypeCoupling { get { return Name.Equals((eConnectorName)eConnectorPhysical.AUX4) || Name.Equals((eConnectorName)eConnectorPhysical.AUX5); } }
+            public override bool HasConnectorTypeCoupling { get { return Name.Equals(eConnectorPhysical.AUX4) || Name.Equals(eConnectorPhysical.AUX5); } }
 
             public override bool HasConnectorTypeLight { get { return true; } }
 
@@ -288,12 +288,12 @@ namespace PriteDor.Models.Implementions
             {
                 get
                 {
-                    if (Name.Equals((eConnectorName)eConnectorPhysical.AUX4))
+                    if (Name.Equals(eConnectorPhysical.AUX4))
                     {
                         // Bit value 4 of CV 47 marks AUX4 as a coupler output.
                         return ((CouplingConfigurationVariable.Value ?? CouplingConfigurationVariable.DefaultValue) & 4) > 0;
                     }
-                    else if (Name.Equals((eConnectorName)eConnectorPhysical.AUX5))
+                    else if (Name.Equals(eConnectorPhysical.AUX5))
                     {
                         // Bit value 8 of CV 47 marks AUX5 as a coupler output.
                         return ((CouplingConfigurationVariable.Value ?? CouplingConfigurationVariable.DefaultValue) & 8) > 0;
@@ -310,12 +310,12 @@ namespace PriteDor.Models.Implementions
                 {
                     if (value == true)
                     {
-                        if (Name.Equals((eConnectorName)eConnectorPhysical.AUX4))
+                        if (Name.Equals(eConnectorPhysical.AUX4))
                         {
                             // OR keeps AUX5's bit and any other bits in CV 47 as they are.
                             CouplingConfigurationVariable.Value = (byte)((CouplingConfigurationVariable.Value ?? CouplingConfigurationVariable.DefaultValue) | 4);
                         }
-                        else if (Name.Equals((eConnectorName)eConnectorPhysical.AUX5))
+                        else if (Name.Equals(eConnectorPhysical.AUX5))
                         {
                             CouplingConfigurationVariable.Value = (byte)((CouplingConfigurationVariable.Value ?? CouplingConfigurationVariable.DefaultValue) | 8);
                         }
@@ -339,11 +339,11 @@ namespace PriteDor.Models.Implementions
             /// </summary>
             private void SetConnectorTypeCouplingOff()
             {
-                if (Name.Equals((eConnectorName)eConnectorPhysical.AUX4))
+                if (Name.Equals(eConnectorPhysical.AUX4))
                 {
                     CouplingConfigurationVariable.Value = (byte)((CouplingConfigurationVariable.Value ?? CouplingConfigurationVariable.DefaultValue) & 0xFB);
                 }
-                else if (Name.Equals((eConnectorName)eConnectorPhysical.AUX5))
+                else if (Name.Equals(eConnectorPhysical.AUX5))
                 {
                     CouplingConfigurationVariable.Value = (byte)((CouplingConfigurationVariable.Value ?? CouplingConfigurationVariable.DefaultValue) & 0xF7);
                 }
@@ -541,50 +541,50 @@ namespace PriteDor.Models.Implementions
                         // connector shares AUX0_FRONT's CV.
                         ushort cv = 180;
 
-                        if (Name.Equals((eConnectorName)eConnectorPhysical.AUX0_REAR))
+                        if (Name.Equals(eConnectorPhysical.AUX0_REAR))
                         {
                             cv = 181;
                         }
-                        else if (Name.Equals((eConnectorName)eConnectorPhysical.AUX1))
+                        else if (Name.Equals(eConnectorPhysical.AUX1))
                         {
                             cv = 182;
                         }
-                        else if (Name.Equals((eConnectorName)eConnectorPhysical.AUX2))
+                        else if (Name.Equals(eConnectorPhysical.AUX2))
                         {
                             cv = 183;
                         }
-                        else if (Name.Equals((eConnectorName)eConnectorPhysical.AUX3))
+                        else if (Name.Equals(eConnectorPhysical.AUX3))
                         {
                             cv = 184;
                         }
-                        else if (Name.Equals((eConnectorName)eConnectorPhysical.AUX4))
+                        else if (Name.Equals(eConnectorPhysical.AUX4))
                         {
                             cv = 185;
                         }
-                        else if (Name.Equals((eConnectorName)eConnectorPhysical.AUX5))
+                        else if (Name.Equals(eConnectorPhysical.AUX5))
                         {
                             cv = 186;
                         }
-                        else if (Name.Equals((eConnectorName)eConnectorPhysical.AUX6))
+                        else if (Name.Equals(eConnectorPhysical.AUX6))
                         {
                             cv = 187;
                         }
-                        else if (Name.Equals((eConnectorName)eConnectorPhysical.AUX7))
+                        else if (Name.Equals(eConnectorPhysical.AUX7))
                         {
                             cv = 188;
                         }
-                        else if (Name.Equals((eConnectorName)eConnectorPhysical.AUX8))
+                        else if (Name.Equals(eConnectorPhysical.AUX8))
                         {
                             cv = 189;
                         }
-                        else if (Name.Equals((eConnectorName)eConnectorPhysical.AUX9))
+                        else if (Name.Equals(eConnectorPhysical.AUX9))
                         {
                             cv = 190;
                         }
 
                         // The default auto-off value is 6. With the 0.5 multiplier, that shows as
                         // 3.
-                        autoOffTimeConfigurationVariable = ((iDecoder)Decoder.Decoder).GetConfigurationVariable(0, 0, (ushort)cv, eConfigurationVariableType.Byte, Name.ToString(), "Auto Off Time", 6);
+                        autoOffTimeConfigurationVariable = Decoder.Decoder.GetConfigurationVariable(0, 0, cv, eConfigurationVariableType.Byte, Name.ToString(), "Auto Off Time", 6);
                     }
 
                     return autoOffTimeConfigurationVariable;
@@ -686,7 +686,7 @@ namespace PriteDor.Models.Implementions
                 // class's own property, which reads Function.Name.Translation first.
                 if (Name.Equals(string.Format("F{0}", function.Number.ToString())))
                 {
-                    if (((IRailcomFunction)this).FunctionRailComIcon != eFunctionIcon.F)
+                    if (FunctionRailComIcon != eFunctionIcon.F)
                     {
                         Name = BrilaTor.Translation.Translation.GetTranslation($"eFunctionIconRailCom.{FunctionRailComIcon.ToString()}", false);
                     }
@@ -851,7 +851,7 @@ namespace PriteDor.Models.Implementions
                 // After resetting the CV, the icon is read back through the getter so
                 // Function.RailcomIcon matches the value now stored.
                 FunctionRailComIconConfigurationVariable.Value = (FunctionRailComIconConfigurationVariable.DefaultValue);
-                Function.RailcomIcon = ((IRailcomFunction)this).FunctionRailComIcon;
+                Function.RailcomIcon = FunctionRailComIcon;
             }
 
             private BrilaTor.Models.Decoders.ConfigurationVariable IsFunctionMomentConfigurationVariable
