@@ -31,7 +31,7 @@ namespace PriteDor.Models.Implementions
             // A change in locomotive speed raises SimulationSpeedCurrent so that bound views
             // refresh.
             Decoder = decoder;
-            ((iDecoder)Decoder).LocomotiveSpeedChanged += delegate { OnPropertyChanged("SimulationSpeedCurrent"); };
+            Decoder.LocomotiveSpeedChanged += delegate { OnPropertyChanged("SimulationSpeedCurrent"); };
         }
 
         internal override DecoderInformationDocument PreparePdfDocument()
@@ -47,7 +47,7 @@ namespace PriteDor.Models.Implementions
         /// decimal, so "0A..." gives "10". Text shorter than two characters or not in hex throws an
         /// exception.
         /// </summary>
-        public override string ManufacturerId => Convert.ToInt32(((iDecoder)Decoder).Model.Manufacturer.Substring(0, 2), 16).ToString();
+        public override string ManufacturerId => Convert.ToInt32(Decoder.Model.Manufacturer.Substring(0, 2), 16).ToString();
 
         public override string ManufacturerName => "SOLDERA Spielwaren GmbH, Germany";
     }
