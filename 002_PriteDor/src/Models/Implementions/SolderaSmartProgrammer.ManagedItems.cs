@@ -558,7 +558,7 @@ namespace PriteDor.Models.Implementions
                     // Sensor numbers in the event start at zero and Ids start at one, so event
                     // sensor 0 updates the sensor with Id 1. The sum is an int, so event sensor
                     // 255 gives 256 and matches no byte Id.
-                    if ((byte) e.Sensor + 1 == Id)
+                    if (e.Sensor + 1 == Id)
                     {
                         
                         liveState = e.State;

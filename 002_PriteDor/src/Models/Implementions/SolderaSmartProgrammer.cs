@@ -37,8 +37,8 @@ namespace PriteDor.Models.Implementions
             var launchTask = Task.Run(async () =>
             {
                 // create a generic car object
-                iCar car = new Locomotive((iCommandStation)this.CommandStation, data, null);
-                ((iCommandStation)this.CommandStation).Cars.Remove(car);
+                iCar car = new Locomotive(this.CommandStation, data, null);
+                this.CommandStation.Cars.Remove(car);
 
                 // Zero doubles as the "nothing read" marker. A decoder whose CV29 really is zero
                 // is read a second time on the programming track.
@@ -116,14 +116,14 @@ namespace PriteDor.Models.Implementions
                         if ((cv29 & 0x20) == 0x00)
                         {
                             // short address
-                            car.Decoder.Address = (ushort)car.Decoder.GetConfigurationVariable(0, 0, 1, eConfigurationVariableType.Address).Value.GetValueOrDefault();
+                            car.Decoder.Address = car.Decoder.GetConfigurationVariable(0, 0, 1, eConfigurationVariableType.Address).Value.GetValueOrDefault();
 
                             // if the address is 0, there is no decoder connected on the track
                             if (car.Decoder.Address == 0)
                             {
                                 // A short address of zero is taken as "no decoder on the track".
                                 // The request ends with null here, with the power off.
-                                ((iCommandStation)this.CommandStation).PowerMode = (ushort)0;
+                                this.CommandStation.PowerMode = (ushort)0;
                                 response.SetResult(null);
                                 return;
                             }
@@ -153,7 +153,7 @@ namespace PriteDor.Models.Implementions
                         // null. Keep this order on any new exit path.
                         if ((cancellationTokenSource != null) && cancellationTokenSource.IsCancellationRequested)
                         {
-                            ((iCommandStation)this.CommandStation).PowerMode = (ushort)0;
+                            this.CommandStation.PowerMode = (ushort)0;
                             response.SetResult(null);
                             return;
                         }
@@ -161,7 +161,7 @@ namespace PriteDor.Models.Implementions
 
                     if ((cancellationTokenSource != null) && cancellationTokenSource.IsCancellationRequested)
                     {
-                        ((iCommandStation)this.CommandStation).PowerMode = (ushort)0;
+                        this.CommandStation.PowerMode = (ushort)0;
                         response.SetResult(null);
                         return;
                     }
@@ -172,7 +172,7 @@ namespace PriteDor.Models.Implementions
 
                     if ((cancellationTokenSource != null) && cancellationTokenSource.IsCancellationRequested)
                     {
-                        ((iCommandStation)this.CommandStation).PowerMode = (ushort)0;
+                        this.CommandStation.PowerMode = (ushort)0;
                         response.SetResult(null);
                         return;
                     }
@@ -181,7 +181,7 @@ namespace PriteDor.Models.Implementions
 
                     if ((cancellationTokenSource != null) && cancellationTokenSource.IsCancellationRequested)
                     {
-                        ((iCommandStation)this.CommandStation).PowerMode = (ushort)0;
+                        this.CommandStation.PowerMode = (ushort)0;
                         response.SetResult(null);
                         return;
                     }
@@ -213,7 +213,7 @@ namespace PriteDor.Models.Implementions
                         // while the track is still powered.
                         response.SetResult(decoderDetail);
 
-                        ((iCommandStation)this.CommandStation).PowerMode = (ushort)0;
+                        this.CommandStation.PowerMode = (ushort)0;
 
                         return;
                     }
@@ -224,7 +224,7 @@ namespace PriteDor.Models.Implementions
 
                     if ((cancellationTokenSource != null) && cancellationTokenSource.IsCancellationRequested)
                     {
-                        ((iCommandStation)this.CommandStation).PowerMode = (ushort)0;
+                        this.CommandStation.PowerMode = (ushort)0;
                         response.SetResult(null);
                         return;
                     }
@@ -323,7 +323,7 @@ namespace PriteDor.Models.Implementions
 
                         if ((cancellationTokenSource != null) && cancellationTokenSource.IsCancellationRequested)
                         {
-                            ((iCommandStation)this.CommandStation).PowerMode = (ushort)0;
+                            this.CommandStation.PowerMode = (ushort)0;
                             response.SetResult(null);
                             return;
                         }
@@ -629,7 +629,7 @@ namespace PriteDor.Models.Implementions
                     date = date.AddSeconds(int.Parse(car.Decoder.GetConfigurationVariable((byte)0x00, (byte)0xFF, 272, eConfigurationVariableType.Byte).Value.GetValueOrDefault().ToString("X2") + car.Decoder.GetConfigurationVariable((byte)0x00, (byte)0xFF, 271, eConfigurationVariableType.Byte).Value.GetValueOrDefault().ToString("X2") + car.Decoder.GetConfigurationVariable((byte)0x00, (byte)0xFF, 270, eConfigurationVariableType.Byte).Value.GetValueOrDefault().ToString("X2") + car.Decoder.GetConfigurationVariable((byte)0x00, (byte)0xFF, 269, eConfigurationVariableType.Byte).Value.GetValueOrDefault().ToString("X2"), System.Globalization.NumberStyles.HexNumber));
                     decoderDetail.AssembledDate = date.ToLongDateString();
 
-                    ((iCommandStation)this.CommandStation).PowerMode = (ushort)0;
+                    this.CommandStation.PowerMode = (ushort)0;
 
                     // A short wait after the power is switched off, before the caller is resumed.
                     await Task.Delay(300);
@@ -638,7 +638,7 @@ namespace PriteDor.Models.Implementions
                 }
                 catch (Exception ex)
                 {
-                    ((iCommandStation)this.CommandStation).PowerMode = (ushort)0;
+                    this.CommandStation.PowerMode = (ushort)0;
 
                     // Any failure in the read ends with power off and a null result, never an
                     // exception to the caller.
