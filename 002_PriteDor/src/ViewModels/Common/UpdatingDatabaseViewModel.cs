@@ -22,7 +22,7 @@ namespace PriteDor.ViewModels.Common
         public UpdatingDatabaseViewModel()
         {
             Title = Translation.GetTranslation("title.updatingDatabase");
-            StartUpadateCommand = new Command(async () => await StartUpdate());
+            StartUpdateCommand = new Command(async () => await StartUpdate());
             progressState.PropertyChanged += (sender, e) =>
             {
                 Message = progressState.Message;
@@ -30,7 +30,7 @@ namespace PriteDor.ViewModels.Common
             };
         }
 
-        public ICommand StartUpadateCommand { get; }
+        public ICommand StartUpdateCommand { get; }
 
         public bool IsRunning { get => isRunning; private set => SetProperty(ref isRunning, value); }
 

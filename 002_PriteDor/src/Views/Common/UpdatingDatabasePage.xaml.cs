@@ -36,7 +36,7 @@ namespace PriteDor.Views.Common
 
             if (this.updateProcessCalled == false)
             {
-                this.ViewModel.StartUpadateCommand.Execute(null);
+                this.ViewModel.StartUpdateCommand.Execute(null);
             }
             else
             {
@@ -119,7 +119,7 @@ namespace PriteDor.Views.Common
 
             ToolbarItemRefresh.Clicked += delegate (object sender1, EventArgs e1)
             {
-                ViewModel.StartUpadateCommand.Execute(null);
+                ViewModel.StartUpdateCommand.Execute(null);
             };
 
 
