@@ -19,7 +19,7 @@ namespace PriteDor.ViewModels.CommandStation
         {
             SolderaSmartProgrammer = solderaSmartProgrammer;
             Title = Translation.GetTranslation("title.solderaSmartProgrammerWelcome");
-            DectectLocalWifiCommand = new Command(() => WiFiSsid = BrilaTor.Models.App.GetSetting("LocalWiFiSsid", WiFiSsid));
+            DetectLocalWifiCommand = new Command(() => WiFiSsid = BrilaTor.Models.App.GetSetting("LocalWiFiSsid", WiFiSsid));
             SkipCommand = new Command<Page>(GoToMainPage);
             ConnectToWiFiCommand = new Command<Page>(async page =>
             {
@@ -37,7 +37,7 @@ namespace PriteDor.ViewModels.CommandStation
 
         public SolderaSmartProgrammer SolderaSmartProgrammer { get; }
 
-        public ICommand DectectLocalWifiCommand { get; }
+        public ICommand DetectLocalWifiCommand { get; }
 
         public ICommand SkipCommand { get; }
 

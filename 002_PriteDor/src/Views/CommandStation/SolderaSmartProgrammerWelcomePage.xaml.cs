@@ -37,7 +37,7 @@ namespace PriteDor.Views.CommandStation
             toolbarItemsViewModel.ToolbarItems.Add(ToolbarItemConnect);
             // Wi-Fi detection runs every time the page appears, not only on first load, so
             // returning to the page rescans.
-            ViewModel.DectectLocalWifiCommand.Execute(this);
+            ViewModel.DetectLocalWifiCommand.Execute(this);
             ViewModel.IsLoaded = true;
         }
 
@@ -56,7 +56,7 @@ namespace PriteDor.Views.CommandStation
 
         private void ToolbarItemRefresh_Clicked(object sender1, EventArgs e1)
         {
-            ViewModel.DectectLocalWifiCommand.Execute(this);
+            ViewModel.DetectLocalWifiCommand.Execute(this);
         }
 
         private void ToolbarItemSkip_Clicked(object sender1, EventArgs e1)
