@@ -66,7 +66,7 @@ namespace PriteDor.Tests.Throttle
             Assert.Equal("SmartDecoder XP 5.1 PluX22", vm.DecoderName);
             Assert.Equal(32, vm.Functions.Count);
 
-            vm.ToogleTrackPowerState.Execute(null);
+            vm.ToggleTrackPowerState.Execute(null);
             Assert.True(vm.TrackPowerState);
             await OnMain(() => Views<Slider>(page).Single().Value = 40);
             vm.ToggleDirectionCommand.Execute(null);
@@ -145,7 +145,7 @@ namespace PriteDor.Tests.Throttle
             await OnMain(() => { ((IButtonController)Views<Button>(page).Single(button => button.Text == "BR 01")).SendClicked(); return true; });
             Assert.Equal("BR 01", page.ViewModel.CurrentCar.Name);
             Assert.Equal(new[] { "F0", "F2" }, Views<FunctionButtonControl>(page).Select(f => f.Children.OfType<Label>().Single().Text));
-            page.ViewModel.ToogleTrackPowerState.Execute(null);
+            page.ViewModel.ToggleTrackPowerState.Execute(null);
             await OnMain(() => Views<Slider>(page).Single().Value = 20);
             Switch(Views<FunctionButtonControl>(page).Last()).IsToggled = true;
             await Until(() => device.Driven[3].Functions.Contains(2));
@@ -167,7 +167,7 @@ namespace PriteDor.Tests.Throttle
             var page = await OnMain(() => new SignalTowerPage());
             await await OnMain(() => app.MainPage.Navigation.PushAsync(page));
             await Appear(page);
-            page.ViewModel.ToogleTrackPowerState.Execute(null);
+            page.ViewModel.ToggleTrackPowerState.Execute(null);
 
             await OnMain(() => { ((IButtonController)Views<Button>(page).Single(button => button.Text == "5")).SendClicked(); return true; });
             Assert.Equal(1, device.Accessories[5]);
@@ -185,7 +185,7 @@ namespace PriteDor.Tests.Throttle
                 app.MainPage.IsPlatformEnabled = true;
                 var page = await OnMain(() => new ThrottleLocomotivePage(programmer));
                 await Appear(page);
-                page.ViewModel.ToogleTrackPowerState.Execute(null);
+                page.ViewModel.ToggleTrackPowerState.Execute(null);
                 Assert.Equal(SmartProgrammerDevice.ModeRailOperation, device.Mode);
 
                 device.ShortCircuit();

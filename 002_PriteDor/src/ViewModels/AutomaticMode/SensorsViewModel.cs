@@ -17,7 +17,7 @@ namespace PriteDor.ViewModels.AutomaticMode
             Title = Translation.GetTranslation("menu.sensors");
             CommandStation = (ICommandStation)MasterViewModel.OpenObject;
             Sensors = ((IEquipmentSensors)CommandStation).GetEquipmentSensors().Select((sensor, index) => new SensorItem(sensor, index + 1)).ToArray();
-            ToogleTrackPowerState = new Command(() =>
+            ToggleTrackPowerState = new Command(() =>
             {
                 CommandStation.TrackPowerState = !CommandStation.TrackPowerState;
                 OnPropertyChanged(nameof(TrackPowerState));
@@ -30,7 +30,7 @@ namespace PriteDor.ViewModels.AutomaticMode
 
         public bool TrackPowerState => CommandStation.TrackPowerState;
 
-        public ICommand ToogleTrackPowerState { get; }
+        public ICommand ToggleTrackPowerState { get; }
 
         /// <summary>
         /// One sensor, numbered as the station counts them, with the state it reports.

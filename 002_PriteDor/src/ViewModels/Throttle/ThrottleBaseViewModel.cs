@@ -26,7 +26,7 @@ namespace PriteDor.ViewModels.Throttle
         public ThrottleBaseViewModel(object currentObject)
         {
             CurrentObject = currentObject;
-            ToogleTrackPowerState = new Command(() => TrackPowerState = !TrackPowerState);
+            ToggleTrackPowerState = new Command(() => TrackPowerState = !TrackPowerState);
             ToggleTesterNem651StateCommand = new Command(() => IsTesterNem651Enabled = !IsTesterNem651Enabled);
         }
 
@@ -37,7 +37,7 @@ namespace PriteDor.ViewModels.Throttle
         /// </summary>
         public bool HasTester => CurrentObject is SolderaSmartProgrammer programmer && programmer.CommandStation.AvailableExtensions.Contains(eSolderaSmartProgrammerExtensions.SolderaSmartTester);
 
-        public ICommand ToogleTrackPowerState { get; }
+        public ICommand ToggleTrackPowerState { get; }
 
         public ICommand ToggleTesterNem651StateCommand { get; }
 

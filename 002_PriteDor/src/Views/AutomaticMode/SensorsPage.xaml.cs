@@ -37,7 +37,7 @@ namespace PriteDor.Views.AutomaticMode {
 
         private void ToolbarItemTrackPowerState_Activated(object sender, System.EventArgs e)
         {
-            ViewModel.ToogleTrackPowerState.Execute(null);
+            ViewModel.ToggleTrackPowerState.Execute(null);
         }
 
         private void ViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)

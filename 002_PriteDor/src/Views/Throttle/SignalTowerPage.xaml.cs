@@ -176,7 +176,7 @@ namespace PriteDor.Views.Throttle
         private void ToolbarItemTrackPowerState_Clicked(object sender1, EventArgs e1)
         {
             //toggle powerstate
-            ViewModel.ToogleTrackPowerState.Execute(null);
+            ViewModel.ToggleTrackPowerState.Execute(null);
         }        
 
         private void ViewModel_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)

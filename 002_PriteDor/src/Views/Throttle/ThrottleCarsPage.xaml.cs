@@ -125,7 +125,7 @@ namespace PriteDor.Views.Throttle {
         }
 
         private void ToggleTrackPower_Clicked(object sender1, EventArgs e1) {
-            ViewModel.ToogleTrackPowerState.Execute(null);
+            ViewModel.ToggleTrackPowerState.Execute(null);
         }
 
         private async void ToolbarItemAddLocomotive_Clicked(object sender1, EventArgs e1) {

@@ -159,7 +159,7 @@ namespace PriteDor.Views.Throttle {
         }
 
         private void ToggleTrackPower_Clicked(object sender1, EventArgs e1) {
-            ViewModel.ToogleTrackPowerState.Execute(null);
+            ViewModel.ToggleTrackPowerState.Execute(null);
         }
 
         private void ToggleNem651TesterPowerState(object sender1, EventArgs e1) {
