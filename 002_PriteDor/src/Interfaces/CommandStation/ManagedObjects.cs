@@ -25,7 +25,7 @@ namespace PriteDor.Interfaces.CommandStation
         ushort Address { get; set; }
         bool IsAddressChanged { get; }
         byte ImageIndex { get; set; }
-        bool IsImageIndexsChanged { get; }
+        bool IsImageIndexChanged { get; }
         eEsuLocoType LocomotiveType { get; set; }
         bool IsLocomotiveTypeChanged { get; }
         bool ShowSaveIcon { get; set; }

@@ -45,7 +45,7 @@ namespace PriteDor.Models.Implementions
                         value = true;
                     }
 
-                    if (IsImageIndexsChanged)
+                    if (IsImageIndexChanged)
                     {
                         value = true;
                     }

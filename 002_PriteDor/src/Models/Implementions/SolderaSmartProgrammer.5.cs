@@ -82,7 +82,7 @@ namespace PriteDor.Models.Implementions
                 }
             }
 
-            public bool IsImageIndexsChanged => ImageIndex != imageIndexOriginal;
+            public bool IsImageIndexChanged => ImageIndex != imageIndexOriginal;
 
             public eEsuLocoType LocomotiveType
             {
