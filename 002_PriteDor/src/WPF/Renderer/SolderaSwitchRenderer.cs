@@ -33,13 +33,13 @@ namespace PriteDor.WPF.Renderer
                     Control.OnLabel = Translation.GetTranslation("label.on") + "  ";
                     Control.OffLabel = Translation.GetTranslation("label.off") + "  ";
 
-                    var ValourConverter = new System.Windows.Media.BrushConverter();
+                    var brushConverter = new System.Windows.Media.BrushConverter();
 
-                    Control.OnSwitchBrush = (System.Windows.Media.Brush)(ValourConverter.ConvertFromString("#f0f0f0"));
-                    Control.OffSwitchBrush = (System.Windows.Media.Brush)(ValourConverter.ConvertFromString("#999999"));
-                    Control.ThumbIndicatorBrush = (System.Windows.Media.Brush)(ValourConverter.ConvertFromString("#E3000F"));
+                    Control.OnSwitchBrush = (System.Windows.Media.Brush)(brushConverter.ConvertFromString("#f0f0f0"));
+                    Control.OffSwitchBrush = (System.Windows.Media.Brush)(brushConverter.ConvertFromString("#999999"));
+                    Control.ThumbIndicatorBrush = (System.Windows.Media.Brush)(brushConverter.ConvertFromString("#E3000F"));
 
-                    Control.Foreground = (System.Windows.Media.Brush)(ValourConverter.ConvertFromString("#f0f0f0"));
+                    Control.Foreground = (System.Windows.Media.Brush)(brushConverter.ConvertFromString("#f0f0f0"));
                 }
 
                 UpdateIsChecked();
