@@ -51,7 +51,7 @@ namespace PriteDor.WPF.DependencyImplementation
         /// Records from the capture device whose friendly name equals device until the token is
         /// cancelled, then returns only the PCM data chunk at 22050 Hz mono 16-bit, or null.
         /// </summary>
-        public async Task<byte[]> RecordAudioData(string device, CancellationTokenSource cancellationTokenSource, uint maxLenght)
+        public async Task<byte[]> RecordAudioData(string device, CancellationTokenSource cancellationTokenSource, uint maxLength)
         {
             MMDevice selectedDevice = null;
             MMDeviceEnumerator deviceEnumerator = new MMDeviceEnumerator();
@@ -77,10 +77,10 @@ namespace PriteDor.WPF.DependencyImplementation
                     {
                         waveWriter.Write(e.Buffer, 0, e.BytesRecorded);
                         waveWriter.Flush();
-                        // maxLenght counts bytes of 48 kHz stereo 16-bit audio, 192000 a second,
+                        // maxLength counts bytes of 48 kHz stereo 16-bit audio, 192000 a second,
                         // whatever the device's format, so reaching the limit cancels the caller's
                         // token and ends the wait below.
-                        if (waveWriter.TotalTime.TotalSeconds * 192000 >= maxLenght)
+                        if (waveWriter.TotalTime.TotalSeconds * 192000 >= maxLength)
                         {
                             cancellationTokenSource.Cancel();
                         }
@@ -134,7 +134,7 @@ namespace PriteDor.WPF.DependencyImplementation
             return null;
         }
 
-        public async Task<KeyValuePair<string, byte[]>?> OpenAudioFile(uint maxLenght)
+        public async Task<KeyValuePair<string, byte[]>?> OpenAudioFile(uint maxLength)
         {
             try
             {
@@ -157,7 +157,7 @@ namespace PriteDor.WPF.DependencyImplementation
                                     WaveFileWriter.CreateWaveFile(tmp_file1, wavStream);
                                 }
                             }
-                            byte[] wavData = await GetWav22050_16_1Data(tmp_file1, maxLenght);
+                            byte[] wavData = await GetWav22050_16_1Data(tmp_file1, maxLength);
                             if (wavData != null)
                             {
                                 return new KeyValuePair<string, byte[]>(Path.GetFileName(openFileDialog.FileName), wavData);
@@ -174,7 +174,7 @@ namespace PriteDor.WPF.DependencyImplementation
                     }
                     else if (openFileDialog.FileName.ToLower().EndsWith(".wav"))
                     {
-                        byte[] wavData = await GetWav22050_16_1Data(openFileDialog.FileName, maxLenght);
+                        byte[] wavData = await GetWav22050_16_1Data(openFileDialog.FileName, maxLength);
                         if (wavData != null)
                         {
                             return new KeyValuePair<string, byte[]>(Path.GetFileName(openFileDialog.FileName), wavData);
@@ -192,7 +192,7 @@ namespace PriteDor.WPF.DependencyImplementation
         /// Converts any WAV NAudio can read to 22050 Hz mono 16-bit and returns a rebuilt WAV file
         /// as bytes, or null on failure or when the data is too long.
         /// </summary>
-        private async Task<byte[]> GetWav22050_16_1Data(string sourceFileName, uint maxLenght)
+        private async Task<byte[]> GetWav22050_16_1Data(string sourceFileName, uint maxLength)
         {
             string tmp_file1 = Path.GetTempFileName();
             RiffWaveAudio wav_file = null;
@@ -230,10 +230,10 @@ namespace PriteDor.WPF.DependencyImplementation
                         // matches "data" exactly.
                         if (wav_file.Chunks[i].Header.ToUpper().Equals("DATA"))
                         {
-                            // maxLenght limits only the sample bytes, not the 44-byte header; an
+                            // maxLength limits only the sample bytes, not the 44-byte header; an
                             // oversized sound shows an alert and the method falls through to
                             // return null.
-                            if (wav_file.Chunks[i].Data.Length > maxLenght)
+                            if (wav_file.Chunks[i].Data.Length > maxLength)
                             {
                                 Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
                                 {

@@ -45,15 +45,15 @@ namespace PriteDor.WPF.DependencyImplementation
                             do
                             {
                                 byte[] incomeByteData = new byte[1];
-                                int incomeLenght = serialDevice.Read(incomeByteData, 0, incomeByteData.Length);
+                                int incomeLength = serialDevice.Read(incomeByteData, 0, incomeByteData.Length);
                                 if (dataReaderCancellationTokenSource.Token.IsCancellationRequested || serialDevice == null)
                                 {
                                     break;
                                 }
-                                if (incomeLenght > 0)
+                                if (incomeLength > 0)
                                 {
                                     byte[] message = null;
-                                    for (int i = 0; i < incomeLenght; i++)
+                                    for (int i = 0; i < incomeLength; i++)
                                     {
                                         // Byte 1 starts a new frame and drops any partial one;
                                         // byte 4 ends it; bytes before the first 1 are ignored.
@@ -83,8 +83,8 @@ namespace PriteDor.WPF.DependencyImplementation
                                                 // Bytes 4 and 5 are two ASCII hex digits giving a
                                                 // count; the frame must be 6 plus twice that long,
                                                 // e.g. "0A" gives 6 + 10 × 2 = 26 bytes.
-                                                int controlDataLenght = 6 + (int.Parse(string.Format("{0}{1}", Convert.ToChar(message[4]), Convert.ToChar(message[5])), NumberStyles.HexNumber) * 2);
-                                                if (message.Length == controlDataLenght)
+                                                int controlDataLength = 6 + (int.Parse(string.Format("{0}{1}", Convert.ToChar(message[4]), Convert.ToChar(message[5])), NumberStyles.HexNumber) * 2);
+                                                if (message.Length == controlDataLength)
                                                 {
                                                     // A valid frame replaces the buffer with the marker
                                                     // the loop and the final check look for.
@@ -96,7 +96,7 @@ namespace PriteDor.WPF.DependencyImplementation
                                     }
                                     // Raw bytes are also appended, so the marker sent as plain
                                     // ASCII text is accepted too.
-                                    receivedData += Encoding.ASCII.GetString(incomeByteData, 0, incomeLenght);
+                                    receivedData += Encoding.ASCII.GetString(incomeByteData, 0, incomeLength);
                                 }
                                 if (receivedData.Contains("|PBT|"))
                                 {
