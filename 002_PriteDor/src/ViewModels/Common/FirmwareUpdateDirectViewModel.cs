@@ -108,7 +108,7 @@ namespace PriteDor.ViewModels.Common
 
                             Device.BeginInvokeOnMainThread(async () =>
                             {
-                                await ((App)Application.Current).MainPage.Navigation.PopToRootAsync();
+                                await Application.Current.MainPage.Navigation.PopToRootAsync();
                             });
                             return;
                         }
@@ -142,7 +142,7 @@ namespace PriteDor.ViewModels.Common
                                 };
                                 Device.BeginInvokeOnMainThread(async () =>
                                 {
-                                    await ((App)Application.Current).MainPage.Navigation.PopAsync();
+                                    await Application.Current.MainPage.Navigation.PopAsync();
                                     await Task.Delay(300);
                                     BrilaTor.Models.App.OnShowHud(this, hudEventArgs);
                                 });
@@ -204,7 +204,7 @@ namespace PriteDor.ViewModels.Common
                             {
                                 Device.BeginInvokeOnMainThread(async () =>
                                 {
-                                    await ((App)Application.Current).MainPage.Navigation.PopAsync();
+                                    await Application.Current.MainPage.Navigation.PopAsync();
                                     await Task.Delay(300);
                                 });
 
@@ -322,7 +322,7 @@ namespace PriteDor.ViewModels.Common
                                 };
                                 Device.BeginInvokeOnMainThread(async () =>
                                 {
-                                    await ((App)Application.Current).MainPage.Navigation.PopAsync();
+                                    await Application.Current.MainPage.Navigation.PopAsync();
                                     await Task.Delay(300);
                                     BrilaTor.Models.App.OnShowHud(this, hudEventArgs);
                                 });
