@@ -192,7 +192,7 @@ namespace PriteDor.WPF.DependencyImplementation
         /// Converts any WAV NAudio can read to 22050 Hz mono 16-bit and returns a rebuilt WAV file
         /// as bytes, or null on failure or when the data is too long.
         /// </summary>
-        private async Task<byte[]> GetWav22050_16_1Data(string sourceFileName, uint maxLenght)
+        private async Task<byte[]> GetWav22050_16_1Data(string sourceFileName, uint maxLength)
         {
             string tmp_file1 = Path.GetTempFileName();
             RiffWaveAudio wav_file = null;
@@ -230,10 +230,10 @@ namespace PriteDor.WPF.DependencyImplementation
                         // matches "data" exactly.
                         if (wav_file.Chunks[i].Header.ToUpper().Equals("DATA"))
                         {
-                            // maxLenght limits only the sample bytes, not the 44-byte header; an
+                            // maxLength limits only the sample bytes, not the 44-byte header; an
                             // oversized sound shows an alert and the method falls through to
                             // return null.
-                            if (wav_file.Chunks[i].Data.Length > maxLenght)
+                            if (wav_file.Chunks[i].Data.Length > maxLength)
                             {
                                 Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
                                 {
