@@ -15,7 +15,7 @@ namespace PriteDor.Views.CV
             BindingContext = ViewModel = new ViewModels.CV.BasicConfigurationViewModel();
             InitializeComponent();
             ToolbarItemStoreConfiguration = new ToolbarItem { Text = ViewModel["Store"] };
-            ToolbarItemStoreConfiguration.Clicked += bum;
+            ToolbarItemStoreConfiguration.Clicked += ToolbarItemStoreConfiguration_Clicked;
 
             if (Device.RuntimePlatform == Device.Android)
                 NavigationPage.SetHasBackButton(this, false);
@@ -56,7 +56,7 @@ namespace PriteDor.Views.CV
             base.OnDisappearing();
         }
 
-        private void bum(object sender1, System.EventArgs e1)
+        private void ToolbarItemStoreConfiguration_Clicked(object sender1, System.EventArgs e1)
         {
             // Passes true to the store command; the meaning of the argument is up to the view
             // model.

@@ -17,9 +17,9 @@ namespace PriteDor.Views.CV
             BindingContext = ViewModel = new ViewModels.CV.ConfigurationVariableViewModel();
             InitializeComponent();
             ToolbarItemRead = new ToolbarItem { Text = ViewModel["Read"] };
-            ToolbarItemRead.Clicked += buz;
+            ToolbarItemRead.Clicked += ToolbarItemRead_Clicked;
             ToolbarItemWrite = new ToolbarItem { Text = ViewModel["Write"] };
-            ToolbarItemWrite.Clicked += bva;
+            ToolbarItemWrite.Clicked += ToolbarItemWrite_Clicked;
         }
 
         protected override void OnAppearing()
@@ -50,12 +50,12 @@ namespace PriteDor.Views.CV
             base.OnDisappearing();
         }
 
-        private void buz(object sender1, System.EventArgs e1)
+        private void ToolbarItemRead_Clicked(object sender1, System.EventArgs e1)
         {
             this.ViewModel.ReadCvCommand.Execute(null);
         }
 
-        private void bva(object sender1, System.EventArgs e1)
+        private void ToolbarItemWrite_Clicked(object sender1, System.EventArgs e1)
         {
             this.ViewModel.WriteCvCommand.Execute(null);
         }

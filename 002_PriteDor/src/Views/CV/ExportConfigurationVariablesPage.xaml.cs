@@ -13,7 +13,7 @@ namespace PriteDor.Views.CV
             BindingContext = ViewModel = new ViewModels.CV.ExportConfigurationVariablesViewModel();
             InitializeComponent();
             ExportToolbarItem = new Xamarin.Forms.ToolbarItem { Text = ViewModel["Export"] };
-            ExportToolbarItem.Clicked += bup;
+            ExportToolbarItem.Clicked += ExportToolbarItem_Clicked;
         }
 
         protected override void OnAppearing()
@@ -34,7 +34,7 @@ namespace PriteDor.Views.CV
             base.OnDisappearing();
         }
 
-        private void bup(object sender1, System.EventArgs e1)
+        private void ExportToolbarItem_Clicked(object sender1, System.EventArgs e1)
         {
             this.ViewModel.ExportCommand.Execute(null);
         }

@@ -16,9 +16,9 @@ namespace PriteDor.Views.CV
             BindingContext = ViewModel = new ViewModels.CV.ProjectConfigurationVariablesViewModel();
             InitializeComponent();
             ToolbarItemReadCvs = new ToolbarItem { Text = ViewModel["Read"] };
-            ToolbarItemReadCvs.Clicked += buq;
+            ToolbarItemReadCvs.Clicked += ToolbarItemReadCvs_Clicked;
             ToolbarItemWriteCvs = new ToolbarItem { Text = ViewModel["Write"] };
-            ToolbarItemWriteCvs.Clicked += bur;
+            ToolbarItemWriteCvs.Clicked += ToolbarItemWriteCvs_Clicked;
         }
 
         protected override void OnAppearing()
@@ -44,12 +44,12 @@ namespace PriteDor.Views.CV
             base.OnDisappearing();
         }
 
-        private void buq(object sender1, System.EventArgs e1)
+        private void ToolbarItemReadCvs_Clicked(object sender1, System.EventArgs e1)
         {
             this.ViewModel.ReadCVsCommand.Execute(null);
         }
 
-        private void bur(object sender1, System.EventArgs e1)
+        private void ToolbarItemWriteCvs_Clicked(object sender1, System.EventArgs e1)
         {
             ViewModel.WriteCVsCommand.Execute(null);
         }
