@@ -41,7 +41,7 @@ namespace PriteDor.Views.AutomaticMode
             base.OnDisappearing();
         }
 
-        private void ToolbarItemLoadScenario_Clicked(object sender1, EventArgs e1)
+        private void ToolbarItemLoadScenario_Clicked(object sender, EventArgs e)
         {
             ViewModel.LoadScenarioCommand.Execute(this);
         }
@@ -50,7 +50,7 @@ namespace PriteDor.Views.AutomaticMode
         /// async void because it is an event handler; the toggle runs on a worker thread, so
         /// PropertyChanged for IsRunning may be raised off the UI thread.
         /// </summary>
-        private async void ToolbarItemStatus_Clicked(object sender1, EventArgs e1)
+        private async void ToolbarItemStatus_Clicked(object sender, EventArgs e)
         {
             await Task.Run(() => ViewModel.IsRunning = !ViewModel.IsRunning);
         }

@@ -56,7 +56,7 @@ namespace PriteDor.Views.CV
             base.OnDisappearing();
         }
 
-        private void ToolbarItemStoreConfiguration_Clicked(object sender1, System.EventArgs e1)
+        private void ToolbarItemStoreConfiguration_Clicked(object sender, System.EventArgs e)
         {
             // Passes true to the store command; the meaning of the argument is up to the view
             // model.

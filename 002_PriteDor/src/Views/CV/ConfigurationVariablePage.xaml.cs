@@ -50,12 +50,12 @@ namespace PriteDor.Views.CV
             base.OnDisappearing();
         }
 
-        private void ToolbarItemRead_Clicked(object sender1, System.EventArgs e1)
+        private void ToolbarItemRead_Clicked(object sender, System.EventArgs e)
         {
             this.ViewModel.ReadCvCommand.Execute(null);
         }
 
-        private void ToolbarItemWrite_Clicked(object sender1, System.EventArgs e1)
+        private void ToolbarItemWrite_Clicked(object sender, System.EventArgs e)
         {
             this.ViewModel.WriteCvCommand.Execute(null);
         }

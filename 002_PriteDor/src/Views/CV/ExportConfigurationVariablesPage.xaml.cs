@@ -34,7 +34,7 @@ namespace PriteDor.Views.CV
             base.OnDisappearing();
         }
 
-        private void ExportToolbarItem_Clicked(object sender1, System.EventArgs e1)
+        private void ExportToolbarItem_Clicked(object sender, System.EventArgs e)
         {
             this.ViewModel.ExportCommand.Execute(null);
         }

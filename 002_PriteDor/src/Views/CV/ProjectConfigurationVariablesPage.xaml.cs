@@ -44,12 +44,12 @@ namespace PriteDor.Views.CV
             base.OnDisappearing();
         }
 
-        private void ToolbarItemReadCvs_Clicked(object sender1, System.EventArgs e1)
+        private void ToolbarItemReadCvs_Clicked(object sender, System.EventArgs e)
         {
             this.ViewModel.ReadCVsCommand.Execute(null);
         }
 
-        private void ToolbarItemWriteCvs_Clicked(object sender1, System.EventArgs e1)
+        private void ToolbarItemWriteCvs_Clicked(object sender, System.EventArgs e)
         {
             ViewModel.WriteCVsCommand.Execute(null);
         }

@@ -421,12 +421,12 @@ namespace PriteDor.Views.Engine
             }).Start();
         }
 
-        private void ToolbarItemStart_Clicked(object sender1, EventArgs e1)
+        private void ToolbarItemStart_Clicked(object sender, EventArgs e)
         {
             StartMeasurement();
         }
 
-        private void ToolbarItemStop_Clicked(object sender1, EventArgs e1)
+        private void ToolbarItemStop_Clicked(object sender, EventArgs e)
         {
             // Stop is hidden at once, and Start comes back only when the worker thread finishes
             // after seeing the cancel.

@@ -59,7 +59,7 @@ namespace PriteDor.Views.FunctionMapping
         /// <summary>
         /// Runs the delete command on a worker thread, away from the UI click handler.
         /// </summary>
-        private void ToolbarItem_Clicked(object sender1, EventArgs e1)
+        private void ToolbarItem_Clicked(object sender, EventArgs e)
         {
             new Command(async () =>
             {

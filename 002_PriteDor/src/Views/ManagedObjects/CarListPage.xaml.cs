@@ -57,12 +57,12 @@ namespace PriteDor.Views.ManagedObjects
             await this.Navigation.PushAsync(new CarItemPage(item));
             (sender as ListView).SelectedItem = null;
         }
-        private void ToolbarItemAddLocomotive_Clicked(object sender1, EventArgs e1)
+        private void ToolbarItemAddLocomotive_Clicked(object sender, EventArgs e)
         {
             this.ViewModel.AddLocomotiveCommand.Execute(null);
         }
 
-        private void ToolbarItemClearLocomotives_Clicked(object sender1, EventArgs e1)
+        private void ToolbarItemClearLocomotives_Clicked(object sender, EventArgs e)
         {
             this.ViewModel.ClearLocomotivesCommand.Execute(null);
         }

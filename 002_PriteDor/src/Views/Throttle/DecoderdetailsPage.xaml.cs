@@ -117,7 +117,7 @@ namespace PriteDor.Views.Throttle
 
         #region navigation bar buttons
 
-        private void ToolbarItemRead_Clicked(object sender1, EventArgs e1)
+        private void ToolbarItemRead_Clicked(object sender, EventArgs e)
         {
             // The HUD is removed right after Execute returns, so it covers only the synchronous
             // part of the read command.
@@ -129,22 +129,22 @@ namespace PriteDor.Views.Throttle
 
         }
 
-        private void ToolbarItemEdit_Clicked(object sender1, EventArgs e1)
+        private void ToolbarItemEdit_Clicked(object sender, EventArgs e)
         {
             ViewModel.EditDecoderCommand.Execute(null);
         }
 
-        private void ToolbarItemRefresh_Clicked(object sender1, EventArgs e1)
+        private void ToolbarItemRefresh_Clicked(object sender, EventArgs e)
         {
             ViewModel.ReadDecoderDetailsCommand.Execute(null);
         }
 
-        private void ToolbarItemCopy_Clicked(object sender1, EventArgs e1)
+        private void ToolbarItemCopy_Clicked(object sender, EventArgs e)
         {
             ViewModel.CopyDecoderDetailCommand.Execute(null);
         }
 
-        private void ToolbarItemUpdate_Clicked(object sender1, EventArgs e1)
+        private void ToolbarItemUpdate_Clicked(object sender, EventArgs e)
         {
             ViewModel.UpdateDecoderCommand.Execute(null);
         }

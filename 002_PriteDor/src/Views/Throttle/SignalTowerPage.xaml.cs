@@ -173,7 +173,7 @@ namespace PriteDor.Views.Throttle
         #region daten entfernen
 
 
-        private void ToolbarItemTrackPowerState_Clicked(object sender1, EventArgs e1)
+        private void ToolbarItemTrackPowerState_Clicked(object sender, EventArgs e)
         {
             //toggle powerstate
             ViewModel.ToogleTrackPowerState.Execute(null);
@@ -193,7 +193,7 @@ namespace PriteDor.Views.Throttle
             }
         }
 
-        private async void ToolbarItemAdd_Clicked(object sender1, EventArgs e1)
+        private async void ToolbarItemAdd_Clicked(object sender, EventArgs e)
         {
             // The page itself is passed as the command parameter.
             ViewModel.AddAccessoryCommand.Execute(this);

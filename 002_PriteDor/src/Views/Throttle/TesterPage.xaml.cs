@@ -423,7 +423,7 @@ namespace PriteDor.Views.Throttle
         /// Toggles track power on the command station. Turning power on also enables tester mode
         /// when the station implements ITester.
         /// </summary>
-        private void ToolbarItemTrackPowerState_Clicked(object sender1, EventArgs e1)
+        private void ToolbarItemTrackPowerState_Clicked(object sender, EventArgs e)
         {
             new Command(() =>
             {
@@ -446,7 +446,7 @@ namespace PriteDor.Views.Throttle
         /// With no known address the address is detected first. Once an address exists, the decoder
         /// itself is detected instead.
         /// </summary>
-        private void ToolbarItemDetect_Clicked(object sender1, EventArgs e1)
+        private void ToolbarItemDetect_Clicked(object sender, EventArgs e)
         {
             if (string.IsNullOrEmpty(ViewModel.CarAddress))
             {
@@ -458,12 +458,12 @@ namespace PriteDor.Views.Throttle
             }
         }
 
-        private void ToolbarItemEdit_Clicked(object sender1, EventArgs e1)
+        private void ToolbarItemEdit_Clicked(object sender, EventArgs e)
         {
             ViewModel.EditCurrentCarDecoderCommand.Execute(this);
         }
 
-        private void ToolbarItemNem651PowerState_Clicked(object sender1, EventArgs e1)
+        private void ToolbarItemNem651PowerState_Clicked(object sender, EventArgs e)
         {
             ViewModel.ToggleTesterNem651StateCommand.Execute(this);
         }

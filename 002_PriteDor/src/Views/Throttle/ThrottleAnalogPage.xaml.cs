@@ -110,14 +110,14 @@ namespace PriteDor.Views.Throttle {
             }
         }
 
-        private void ToggleAnalogTrackPowerState(object sender1, EventArgs e1) {
+        private void ToggleAnalogTrackPowerState(object sender, EventArgs e) {
             ViewModel.ToggleAnalogTrackStateCommand.Execute(this);
         }
 
         /// <summary>
         /// The page itself is passed as the command parameter.
         /// </summary>
-        private void ToggleNem651TesterPowerState(object sender1, EventArgs e1) {
+        private void ToggleNem651TesterPowerState(object sender, EventArgs e) {
             ViewModel.ToggleTesterNem651StateCommand.Execute(this);
         }
     }

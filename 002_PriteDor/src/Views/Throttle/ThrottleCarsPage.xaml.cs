@@ -120,15 +120,15 @@ namespace PriteDor.Views.Throttle {
             }
         }
 
-        private void ToolbarItemEdit_Clicked(object sender1, EventArgs e1) {
+        private void ToolbarItemEdit_Clicked(object sender, EventArgs e) {
             ViewModel.EditCurrentCarDecoderCommand.Execute(this);
         }
 
-        private void ToggleTrackPower_Clicked(object sender1, EventArgs e1) {
+        private void ToggleTrackPower_Clicked(object sender, EventArgs e) {
             ViewModel.ToogleTrackPowerState.Execute(null);
         }
 
-        private async void ToolbarItemAddLocomotive_Clicked(object sender1, EventArgs e1) {
+        private async void ToolbarItemAddLocomotive_Clicked(object sender, EventArgs e) {
             // Declared async but awaits nothing; it runs synchronously.
             ViewModel.AddLocomotiveCommand.Execute(this);
         }

@@ -141,28 +141,28 @@ namespace PriteDor.Views.Throttle {
             });
         }
 
-        private void ToolbarItemDetect_Clicked(object sender1, System.EventArgs e1) {
+        private void ToolbarItemDetect_Clicked(object sender, System.EventArgs e) {
             // With no address known, the address is detected first; otherwise the decoder at that
             // address is read.
             if (String.IsNullOrEmpty(ViewModel.CarAddress)) ViewModel.DetectLocoAddressCommand.Execute(null);
             else ViewModel.DetectLocoDecoderCommand.Execute(null);
         }
 
-        private void ToolbarItemRefresh_Clicked(object sender1, System.EventArgs e1) {
+        private void ToolbarItemRefresh_Clicked(object sender, System.EventArgs e) {
             ViewModel.DetectLocoAddressCommand.Execute(this);
         }
 
-        private void ToolbarItemEdit_Clicked(object sender1, System.EventArgs e1) {
+        private void ToolbarItemEdit_Clicked(object sender, System.EventArgs e) {
             ViewModel.EditCurrentCarDecoderCommand.Execute(this);
             // Set after the command runs, so the flag takes effect the next time the page appears.
             isAfterEdit = true;
         }
 
-        private void ToggleTrackPower_Clicked(object sender1, EventArgs e1) {
+        private void ToggleTrackPower_Clicked(object sender, EventArgs e) {
             ViewModel.ToogleTrackPowerState.Execute(null);
         }
 
-        private void ToggleNem651TesterPowerState(object sender1, EventArgs e1) {
+        private void ToggleNem651TesterPowerState(object sender, EventArgs e) {
             ViewModel.ToggleTesterNem651StateCommand.Execute(this);
         }
     }

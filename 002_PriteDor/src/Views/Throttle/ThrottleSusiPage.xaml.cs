@@ -94,7 +94,7 @@ namespace PriteDor.Views.Throttle {
         /// <summary>
         /// The page itself is passed as the command parameter, whichever toolbar item was tapped.
         /// </summary>
-        private void ToggleSusiPowerState(object sender1, EventArgs e1) {
+        private void ToggleSusiPowerState(object sender, EventArgs e) {
             ViewModel.ToggleSusiStateCommand.Execute(this);
         }
     }
