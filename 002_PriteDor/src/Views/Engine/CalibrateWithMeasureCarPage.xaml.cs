@@ -42,10 +42,10 @@ namespace PriteDor.Views.Engine
         protected override void OnDisappearing()
         {
             // Toolbaritems entfernen
-            var tbivm = ToolbarItemsViewModel.GetInstance();
-            tbivm.ToolbarItems.Remove(ToolbarItemStart);
-            tbivm.ToolbarItems.Remove(ToolbarItemStop);
-            tbivm.ToolbarItems.Remove(ToolbarItemMeasureCarSearch);
+            var toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
+            toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemStart);
+            toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemStop);
+            toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemMeasureCarSearch);
             // Leaving the page ends a running calibration, so the loco is not driven on unseen.
             cancellationTokenSource?.Cancel();
             ViewModel.IsLoaded = false;
@@ -89,9 +89,9 @@ namespace PriteDor.Views.Engine
             }
 
             // Toolbarbutton umstellen
-            var tbivm = ToolbarItemsViewModel.GetInstance();
-            tbivm.ToolbarItems.Remove(ToolbarItemStart);
-            tbivm.ToolbarItems.Add(ToolbarItemStop);
+            var toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
+            toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemStart);
+            toolbarItemsViewModel.ToolbarItems.Add(ToolbarItemStop);
 
             // A fresh token per run; the worker sets the field back to null when it finishes, so
             // Stop only cancels while a run is active.
@@ -417,7 +417,7 @@ namespace PriteDor.Views.Engine
                 cancellationTokenSource = null;
                 decoder.AutomaticWriteConfigurationVariable = writesDirectly;
                 // Toolbarbutton umstellen
-                Device.BeginInvokeOnMainThread(() => { if (ViewModel.IsLoaded) tbivm.ToolbarItems.Add(ToolbarItemStart); });
+                Device.BeginInvokeOnMainThread(() => { if (ViewModel.IsLoaded) toolbarItemsViewModel.ToolbarItems.Add(ToolbarItemStart); });
             }).Start();
         }
 
