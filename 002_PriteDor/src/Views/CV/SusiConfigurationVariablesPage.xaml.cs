@@ -80,11 +80,11 @@ namespace PriteDor.Views.CV
             // run it twice and so toggle SUSI power back.
             // The starting icon reflects the SUSI state at construction. Later changes are picked
             // up by ViewModel_PropertyChanged.
-            ToolbarItemsSusiPowerState = new Dictionary<object, ToolbarItem> { { 1, new ToolbarItem { Order = ToolbarItemOrder.Primary, Text = "Enable SUSI Power on Device", Command = ViewModel.ToggleSusiStateCommand, CommandParameter = this, IconImageSource = (Xamarin.Forms.ImageSource) MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.action, (ViewModel.IsSusiEnabled ? "flash_on" : "flash_off"), eIconColor.Gray) } } };
+            ToolbarItemsSusiPowerState = new Dictionary<object, ToolbarItem> { { 1, new ToolbarItem { Order = ToolbarItemOrder.Primary, Text = "Enable SUSI Power on Device", Command = ViewModel.ToggleSusiStateCommand, CommandParameter = this, IconImageSource = MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.action, (ViewModel.IsSusiEnabled ? "flash_on" : "flash_off"), eIconColor.Gray) } } };
 
-            ToolbarItemRead = new ToolbarItem { Order = ToolbarItemOrder.Primary, Text = "Read All CVs from Device", Command = this.ViewModel.ReadCvCommand, IconImageSource = (Xamarin.Forms.ImageSource)MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.action, "cloud_download", eIconColor.Gray) };
+            ToolbarItemRead = new ToolbarItem { Order = ToolbarItemOrder.Primary, Text = "Read All CVs from Device", Command = this.ViewModel.ReadCvCommand, IconImageSource = MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.action, "cloud_download", eIconColor.Gray) };
 
-            ToolbarItemWrite = new ToolbarItem { Order = ToolbarItemOrder.Primary, Text = "Write Changed CVs to Device", Command = this.ViewModel.WriteCvCommand, IconImageSource = (ImageSource)MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.action, "cloud_upload", eIconColor.Gray) };
+            ToolbarItemWrite = new ToolbarItem { Order = ToolbarItemOrder.Primary, Text = "Write Changed CVs to Device", Command = this.ViewModel.WriteCvCommand, IconImageSource = MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.action, "cloud_upload", eIconColor.Gray) };
 
             // The handler listens on CurrentObject, not on the view model itself, but reads the
             // view model's IsSusiEnabled to choose the icon.
@@ -101,7 +101,7 @@ namespace PriteDor.Views.CV
                 {
                     if (ToolbarItemsSusiPowerState.ContainsKey(1))
                     {
-                        (ToolbarItemsSusiPowerState[1] as MenuItem).IconImageSource = (ImageSource)MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.action, (ViewModel.IsSusiEnabled ? "flash_on" : "flash_off"), eIconColor.Gray);
+                        ToolbarItemsSusiPowerState[1].IconImageSource = MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.action, (ViewModel.IsSusiEnabled ? "flash_on" : "flash_off"), eIconColor.Gray);
                     }
                     else
                     {
@@ -114,16 +114,16 @@ namespace PriteDor.Views.CV
                             {
                                 if (selDev.Value.Key.Equals(key))
                                 {
-                                    (ToolbarItemsSusiPowerState[key] as MenuItem).IconImageSource = (ImageSource)MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.action, (ViewModel.IsSusiEnabled ? "flash_on" : "flash_off"), eIconColor.Gray);
+                                    ToolbarItemsSusiPowerState[key].IconImageSource = MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.action, (ViewModel.IsSusiEnabled ? "flash_on" : "flash_off"), eIconColor.Gray);
                                 }
                                 else
                                 {
-                                    (ToolbarItemsSusiPowerState[key] as MenuItem).IconImageSource = (ImageSource)MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.action, "flash_off", eIconColor.Gray);
+                                    ToolbarItemsSusiPowerState[key].IconImageSource = MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.action, "flash_off", eIconColor.Gray);
                                 }
                             }
                             else
                             {
-                                (ToolbarItemsSusiPowerState[key] as MenuItem).IconImageSource = (ImageSource)MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.action, "flash_off", eIconColor.Gray);
+                                ToolbarItemsSusiPowerState[key].IconImageSource = MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.action, "flash_off", eIconColor.Gray);
                             }
                         }
                     }

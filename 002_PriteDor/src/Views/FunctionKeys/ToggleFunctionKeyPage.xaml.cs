@@ -62,7 +62,7 @@ namespace PriteDor.Views.FunctionKeys
 					{
 						// Items are compared by reference, so exactly one toggle item, the
 						// selected one, ends up active.
-						toggleItem.IsActive = (object)item == e.SelectedItem;
+						toggleItem.IsActive = item == e.SelectedItem;
 					}
 				}
 

@@ -133,11 +133,11 @@ namespace PriteDor.Views.Throttle
                 var accessoryItemPage = new AccessoryItemPage(new ViewModels.ManagedObjects.AccessoryListViewModel.AccessoryItem(accessory.Accessory));
                 if (Application.Current.MainPage.Navigation.ModalStack.Count == 0)
                 {
-                    await ((App)Application.Current).MainPage.Navigation.PushAsync(accessoryItemPage);
+                    await Application.Current.MainPage.Navigation.PushAsync(accessoryItemPage);
                 }
                 else
                 {
-                    await ((App)Application.Current).MainPage.Navigation.PushModalAsync(new NavigationPage(accessoryItemPage));
+                    await Application.Current.MainPage.Navigation.PushModalAsync(new NavigationPage(accessoryItemPage));
                 }
             };
 
