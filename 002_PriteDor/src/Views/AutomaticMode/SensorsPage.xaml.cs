@@ -43,7 +43,6 @@ namespace PriteDor.Views.AutomaticMode {
         private void ViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
             => Device.BeginInvokeOnMainThread(() =>
             {
-                var collection = ToolbarItemsViewModel.GetInstance();
                 if (e.PropertyName == nameof(ViewModel.TrackPowerState) && ToolbarItemTrackPowerState != null)
                     Device.BeginInvokeOnMainThread(() =>
                     {
