@@ -47,7 +47,7 @@ namespace PriteDor.Views.Throttle
             // Power mode 2 is set while this page is visible and reset to 0 in OnDisappearing; the
             // two must stay paired.
             if (ViewModel.CurrentObject is SolderaSmartProgrammer)
-                (((SolderaSmartProgrammer)ViewModel.CurrentObject).CommandStation as iCommandStation).PowerMode = 2;
+                ((SolderaSmartProgrammer)ViewModel.CurrentObject).CommandStation.PowerMode = 2;
 
             if (ViewModel.DecoderUpdateAvailable)
             {
@@ -77,7 +77,7 @@ namespace PriteDor.Views.Throttle
             toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemCopy);
 
             if (ViewModel.CurrentObject is SolderaSmartProgrammer)
-                (((SolderaSmartProgrammer)ViewModel.CurrentObject).CommandStation as iCommandStation).PowerMode = 0;
+                ((SolderaSmartProgrammer)ViewModel.CurrentObject).CommandStation.PowerMode = 0;
 
             ViewModel.IsLoaded = false;
 
@@ -117,7 +117,7 @@ namespace PriteDor.Views.Throttle
 
         #region navigation bar buttons
 
-        private void ToolbarItemRead_Clicked(object sender1, EventArgs e1)
+        private void ToolbarItemRead_Clicked(object sender, EventArgs e)
         {
             // The HUD is removed right after Execute returns, so it covers only the synchronous
             // part of the read command.
@@ -129,22 +129,22 @@ namespace PriteDor.Views.Throttle
 
         }
 
-        private void ToolbarItemEdit_Clicked(object sender1, EventArgs e1)
+        private void ToolbarItemEdit_Clicked(object sender, EventArgs e)
         {
             ViewModel.EditDecoderCommand.Execute(null);
         }
 
-        private void ToolbarItemRefresh_Clicked(object sender1, EventArgs e1)
+        private void ToolbarItemRefresh_Clicked(object sender, EventArgs e)
         {
             ViewModel.ReadDecoderDetailsCommand.Execute(null);
         }
 
-        private void ToolbarItemCopy_Clicked(object sender1, EventArgs e1)
+        private void ToolbarItemCopy_Clicked(object sender, EventArgs e)
         {
             ViewModel.CopyDecoderDetailCommand.Execute(null);
         }
 
-        private void ToolbarItemUpdate_Clicked(object sender1, EventArgs e1)
+        private void ToolbarItemUpdate_Clicked(object sender, EventArgs e)
         {
             ViewModel.UpdateDecoderCommand.Execute(null);
         }

@@ -133,11 +133,11 @@ namespace PriteDor.Views.Throttle
                 var accessoryItemPage = new AccessoryItemPage(new ViewModels.ManagedObjects.AccessoryListViewModel.AccessoryItem(accessory.Accessory));
                 if (Application.Current.MainPage.Navigation.ModalStack.Count == 0)
                 {
-                    await ((App)Application.Current).MainPage.Navigation.PushAsync(accessoryItemPage);
+                    await Application.Current.MainPage.Navigation.PushAsync(accessoryItemPage);
                 }
                 else
                 {
-                    await ((App)Application.Current).MainPage.Navigation.PushModalAsync(new NavigationPage(accessoryItemPage));
+                    await Application.Current.MainPage.Navigation.PushModalAsync(new NavigationPage(accessoryItemPage));
                 }
             };
 
@@ -173,7 +173,7 @@ namespace PriteDor.Views.Throttle
         #region daten entfernen
 
 
-        private void ToolbarItemTrackPowerState_Clicked(object sender1, EventArgs e1)
+        private void ToolbarItemTrackPowerState_Clicked(object sender, EventArgs e)
         {
             //toggle powerstate
             ViewModel.ToggleTrackPowerState.Execute(null);
@@ -193,7 +193,7 @@ namespace PriteDor.Views.Throttle
             }
         }
 
-        private async void ToolbarItemAdd_Clicked(object sender1, EventArgs e1)
+        private async void ToolbarItemAdd_Clicked(object sender, EventArgs e)
         {
             // The page itself is passed as the command parameter.
             ViewModel.AddAccessoryCommand.Execute(this);
