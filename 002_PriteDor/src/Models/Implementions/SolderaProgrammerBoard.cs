@@ -60,7 +60,7 @@ namespace PriteDor.Models.Implementions
                         // RailCom is switched off and power mode is set to 0 before any read, so every
                         // read below runs with these station settings.
                         CommandStation.IsUsingRailcom = false;
-                        ((iCommandStation)CommandStation).PowerMode = 0;
+                        ((iCommandStation)CommandStation).PowerMode = (ushort)Models.PowerMode.Stop;
 
                         // A missing read gives 0 through GetValueOrDefault, so a silent decoder
                         // yields zeros rather than an error. Product bytes 261 to 264 are joined

@@ -127,7 +127,7 @@ namespace PriteDor.Views.Engine
 
                 // Lok Setup
                 // Fahrt fordernd für 14 und 28/128 Speedsteps
-                (CurrentObject as Models.Implementions.BaseDecoder).Decoder.Car.CommandStation.PowerMode = 2;
+                (CurrentObject as Models.Implementions.BaseDecoder).Decoder.Car.CommandStation.PowerMode = (ushort)Models.PowerMode.Normal;
                 ((CurrentObject as Models.Implementions.BaseDecoder).Decoder.Car as Locomotive).Speed = new Speed(0);
                 (CurrentObject as Interfaces.Project.Protocol.IDcc).IsSpeedSteps28Enabled = true;
                 (CurrentObject as Interfaces.Project.IEngineBase).SpeedStep1 = 0;
@@ -156,11 +156,11 @@ namespace PriteDor.Views.Engine
                     }
 
                     // Lok reset
-                    (CurrentObject as Models.Implementions.BaseDecoder).Decoder.Car.CommandStation.PowerMode = 0;
+                    (CurrentObject as Models.Implementions.BaseDecoder).Decoder.Car.CommandStation.PowerMode = (ushort)Models.PowerMode.Stop;
                     // The 15 s pause without power gives the decoder time to reset before speed is
                     // applied again.
                     Sleep(15000);
-                    (CurrentObject as Models.Implementions.BaseDecoder).Decoder.Car.CommandStation.PowerMode = 2;
+                    (CurrentObject as Models.Implementions.BaseDecoder).Decoder.Car.CommandStation.PowerMode = (ushort)Models.PowerMode.Normal;
                     ((CurrentObject as Models.Implementions.BaseDecoder).Decoder.Car as Locomotive).Speed = new Speed(1);
                     Sleep(10000);
 
@@ -208,7 +208,7 @@ namespace PriteDor.Views.Engine
                     start = ViewModel.SmartMeasureCar.Distance.GetValueOrDefault();
 
                     // Setup
-                    (CurrentObject as Models.Implementions.BaseDecoder).Decoder.Car.CommandStation.PowerMode = 0;
+                    (CurrentObject as Models.Implementions.BaseDecoder).Decoder.Car.CommandStation.PowerMode = (ushort)Models.PowerMode.Stop;
                     Device.BeginInvokeOnMainThread(() => ViewModel.EditorLog += "Starte Messung:\n");
 
                     // Messungsablauf
@@ -217,7 +217,7 @@ namespace PriteDor.Views.Engine
                     Sleep(15000);
 
                     // Messungsvorbereitung
-                    (CurrentObject as Models.Implementions.BaseDecoder).Decoder.Car.CommandStation.PowerMode = 2;
+                    (CurrentObject as Models.Implementions.BaseDecoder).Decoder.Car.CommandStation.PowerMode = (ushort)Models.PowerMode.Normal;
                     ((CurrentObject as Models.Implementions.BaseDecoder).Decoder.Car as Locomotive).Speed = new Speed((byte)(VLimit * 2));
 
                     // Histogram of the speed readings in whole units, taken at 10 samples per
@@ -334,7 +334,7 @@ namespace PriteDor.Views.Engine
                     }
 
                     // Setup
-                    (CurrentObject as Models.Implementions.BaseDecoder).Decoder.Car.CommandStation.PowerMode = 0;
+                    (CurrentObject as Models.Implementions.BaseDecoder).Decoder.Car.CommandStation.PowerMode = (ushort)Models.PowerMode.Stop;
 
                     // Messungsablauf
                     UInt32 Vist = 0;
@@ -342,7 +342,7 @@ namespace PriteDor.Views.Engine
                     Sleep(15000);
 
                     // Messungsvorbereitung
-                    (CurrentObject as Models.Implementions.BaseDecoder).Decoder.Car.CommandStation.PowerMode = 2;
+                    (CurrentObject as Models.Implementions.BaseDecoder).Decoder.Car.CommandStation.PowerMode = (ushort)Models.PowerMode.Normal;
                     ((CurrentObject as Models.Implementions.BaseDecoder).Decoder.Car as Locomotive).Speed = new Speed(63);
                     Dictionary<uint, uint> distinct = new Dictionary<uint, uint>();
                     for (int i = 0; i < 600; i++)
@@ -400,7 +400,7 @@ namespace PriteDor.Views.Engine
                 }
 
                 // Reset Lok
-                (CurrentObject as Models.Implementions.BaseDecoder).Decoder.Car.CommandStation.PowerMode = 0;
+                (CurrentObject as Models.Implementions.BaseDecoder).Decoder.Car.CommandStation.PowerMode = (ushort)Models.PowerMode.Stop;
 
 
                 if (cancellationTokenSource.IsCancellationRequested)

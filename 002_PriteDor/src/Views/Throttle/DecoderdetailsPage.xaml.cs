@@ -47,7 +47,7 @@ namespace PriteDor.Views.Throttle
             // Power mode 2 is set while this page is visible and reset to 0 in OnDisappearing; the
             // two must stay paired.
             if (ViewModel.CurrentObject is SolderaSmartProgrammer)
-                ((SolderaSmartProgrammer)ViewModel.CurrentObject).CommandStation.PowerMode = 2;
+                ((SolderaSmartProgrammer)ViewModel.CurrentObject).CommandStation.PowerMode = (ushort)Models.PowerMode.Normal;
 
             if (ViewModel.DecoderUpdateAvailable)
             {
@@ -77,7 +77,7 @@ namespace PriteDor.Views.Throttle
             toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemCopy);
 
             if (ViewModel.CurrentObject is SolderaSmartProgrammer)
-                ((SolderaSmartProgrammer)ViewModel.CurrentObject).CommandStation.PowerMode = 0;
+                ((SolderaSmartProgrammer)ViewModel.CurrentObject).CommandStation.PowerMode = (ushort)Models.PowerMode.Stop;
 
             ViewModel.IsLoaded = false;
 

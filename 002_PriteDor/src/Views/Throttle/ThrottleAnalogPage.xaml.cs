@@ -36,7 +36,7 @@ namespace PriteDor.Views.Throttle {
             toolbarItemsViewModel.ToolbarItems.Add(ToolbarItemTrackPowerState);
 
             // Set power mode to PROG
-            if (ViewModel.AnalogTrack is SolderaSmartProgrammer) ((SolderaSmartProgrammer)ViewModel.AnalogTrack).PowerMode = 0x01;
+            if (ViewModel.AnalogTrack is SolderaSmartProgrammer) ((SolderaSmartProgrammer)ViewModel.AnalogTrack).PowerMode = (ushort)Models.PowerMode.ProgramMain;
 
             // Stop when short circuit occurred
             (ViewModel.AnalogTrack as Interfaces.CommandStation.ICommandStation).ShortCircuitOccurred += CommandStation_ShortCircuitOccurred;
