@@ -11,8 +11,8 @@ namespace PriteDor.Views.Create
         {
             InitializeComponent();
             BindingContext = ViewModel = new AutomaticModeScenarioViewModel();
-            ToolbarItemRefesh = new ToolbarItem { Text = Translation.GetTranslation("toolbar.refresh") };
-            ToolbarItemRefesh.Clicked += bvc;
+            ToolbarItemRefresh = new ToolbarItem { Text = Translation.GetTranslation("toolbar.refresh") };
+            ToolbarItemRefresh.Clicked += bvc;
             ToolbarItemNext = new ToolbarItem { Text = Translation.GetTranslation("toolbar.next") };
             ToolbarItemNext.Clicked += bvd;
             SharedToolbar.Show(this);

@@ -10,7 +10,7 @@ namespace PriteDor.Views.Create
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AutomaticModeScenarioPage : ContentPage
     {
-        public ToolbarItem ToolbarItemRefesh;
+        public ToolbarItem ToolbarItemRefresh;
         public ToolbarItem ToolbarItemNext;
         public AutomaticModeScenarioViewModel ViewModel { get; private set; }
 
@@ -29,7 +29,7 @@ namespace PriteDor.Views.Create
 
             ToolbarItemsViewModel toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
 
-            toolbarItemsViewModel.ToolbarItems.Add(this.ToolbarItemRefesh);
+            toolbarItemsViewModel.ToolbarItems.Add(this.ToolbarItemRefresh);
 
             ViewModel.IsLoaded = true;
 
@@ -43,7 +43,7 @@ namespace PriteDor.Views.Create
         protected override void OnDisappearing()
         {
             ToolbarItemsViewModel toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
-            toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemRefesh);
+            toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemRefresh);
             // The next item is removed too, since a selection may have added it.
             toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemNext);
 
