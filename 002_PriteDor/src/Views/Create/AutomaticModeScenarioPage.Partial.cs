@@ -12,9 +12,9 @@ namespace PriteDor.Views.Create
             InitializeComponent();
             BindingContext = ViewModel = new AutomaticModeScenarioViewModel();
             ToolbarItemRefresh = new ToolbarItem { Text = Translation.GetTranslation("toolbar.refresh") };
-            ToolbarItemRefresh.Clicked += bvc;
+            ToolbarItemRefresh.Clicked += ToolbarItemRefresh_Clicked;
             ToolbarItemNext = new ToolbarItem { Text = Translation.GetTranslation("toolbar.next") };
-            ToolbarItemNext.Clicked += bvd;
+            ToolbarItemNext.Clicked += ToolbarItemNext_Clicked;
             SharedToolbar.Show(this);
         }
     }

@@ -70,17 +70,17 @@ namespace PriteDor.Views.Create
             }
         }
 
-        private void bvb(object sender, System.EventArgs e)
+        private void Page_SizeChanged(object sender, System.EventArgs e)
         {
             ((App)App.Current).OnWindowSizeChanged(this.Width, this.Height);
         }
 
-        private void bvc(object sender1, System.EventArgs e1)
+        private void ToolbarItemRefresh_Clicked(object sender1, System.EventArgs e1)
         {
             ViewModel.LoadScenariosCommand.Execute(null);
         }
 
-        private void bvd(object sender1, System.EventArgs e1)
+        private void ToolbarItemNext_Clicked(object sender1, System.EventArgs e1)
         {
             ViewModel.ContinueWithScenarioCommand.Execute(null);
         }
