@@ -11,7 +11,7 @@ namespace PriteDor.Views.Information
             InitializeComponent();
             BindingContext = ViewModel = new ErrorLogViewModel();
             ToolbarItemResetErrorLog = new ToolbarItem { Text = Translation.GetTranslation("toolbar.clearErrorLog") };
-            ToolbarItemResetErrorLog.Clicked += bri;
+            ToolbarItemResetErrorLog.Clicked += ToolbarItemResetErrorLog_Clicked;
         }
     }
 }

@@ -31,7 +31,7 @@ namespace PriteDor.Views.Information
             ViewModel.IsLoaded = false;
             base.OnDisappearing();
         }
-        private void bri(Object sender, EventArgs e) =>
+        private void ToolbarItemResetErrorLog_Clicked(Object sender, EventArgs e) =>
         new Command(async () =>
         {
             // Task.Run moves the clear onto a thread-pool thread so the UI thread is not held; the
