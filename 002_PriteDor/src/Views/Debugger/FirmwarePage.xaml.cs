@@ -21,14 +21,14 @@ namespace PriteDor.Views.Debugger
         /// </summary>
         private void CheckUpdateButton()
         {
-            var tbivm = ToolbarItemsViewModel.GetInstance();
+            var toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
 
-            tbivm.ToolbarItems.Remove(ToolbarInstallUpdate);
+            toolbarItemsViewModel.ToolbarItems.Remove(ToolbarInstallUpdate);
 
             // Throws when Firmware1AvailableVersion is null.
             if (!ViewModel.Firmware1AvailableVersion.Equals(ViewModel.Firmware1CurrentVersion))
             {
-                tbivm.ToolbarItems.Add(ToolbarInstallUpdate);
+                toolbarItemsViewModel.ToolbarItems.Add(ToolbarInstallUpdate);
             }
         }
 
@@ -42,10 +42,10 @@ namespace PriteDor.Views.Debugger
 
         protected override void OnDisappearing()
         {
-            var tbivm = ToolbarItemsViewModel.GetInstance();
+            var toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
 
-            tbivm.ToolbarItems.Remove(ToolbarCheckForUpdate);
-            tbivm.ToolbarItems.Remove(ToolbarInstallUpdate);
+            toolbarItemsViewModel.ToolbarItems.Remove(ToolbarCheckForUpdate);
+            toolbarItemsViewModel.ToolbarItems.Remove(ToolbarInstallUpdate);
             ViewModel.IsLoaded = false;
 
             base.OnDisappearing();
