@@ -58,12 +58,12 @@ namespace PriteDor.Views {
             base.OnDisappearing();
         }
 
-        async void ToolbarItemNotification_Clicked(object sender1, EventArgs e1)
+        async void ToolbarItemNotification_Clicked(object sender, EventArgs e)
         {
 			await Navigation.PushAsync(new PriteDor.Views.Common.NotificationPage());
         }
 
-        async void ToolbarItemSettings_Clicked(object sender1, EventArgs e1)
+        async void ToolbarItemSettings_Clicked(object sender, EventArgs e)
         {
 			await Navigation.PushAsync(new PriteDor.Views.Common.SettingsPage());
         }
@@ -72,7 +72,7 @@ namespace PriteDor.Views {
         /// Information opens modally here, which also keeps OnAppearing from re-adding toolbar
         /// items when it closes.
         /// </summary>
-        async void ToolbarItemInformation_Clicked(object sender1, EventArgs e1)
+        async void ToolbarItemInformation_Clicked(object sender, EventArgs e)
         {
 			await Navigation.PushModalAsync(new PriteDor.Views.Common.Information.InfoMasterDetailPage());
         }
@@ -81,12 +81,12 @@ namespace PriteDor.Views {
         /// Push variant of the information page, for layouts where it is shown within the
         /// navigation stack.
         /// </summary>
-        async void ToolbarItemInformationPad_Clicked(object sender1, EventArgs e1)
+        async void ToolbarItemInformationPad_Clicked(object sender, EventArgs e)
         {
 			await Navigation.PushAsync(new PriteDor.Views.Common.Information.InfoMasterDetailPage());
         }
 
-        void ToolbarItemApplicationMode_Clicked(object sender1, EventArgs e1)
+        void ToolbarItemApplicationMode_Clicked(object sender, EventArgs e)
         {
 			this.ViewModel.ToggleApplicationMode.Execute(null);
         }

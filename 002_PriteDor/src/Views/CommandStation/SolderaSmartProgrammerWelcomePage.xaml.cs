@@ -54,17 +54,17 @@ namespace PriteDor.Views.CommandStation
             base.OnDisappearing();
         }
 
-        private void ToolbarItemRefresh_Clicked(object sender1, EventArgs e1)
+        private void ToolbarItemRefresh_Clicked(object sender, EventArgs e)
         {
             ViewModel.DectectLocalWifiCommand.Execute(this);
         }
 
-        private void ToolbarItemSkip_Clicked(object sender1, EventArgs e1)
+        private void ToolbarItemSkip_Clicked(object sender, EventArgs e)
         {
             ViewModel.SkipCommand.Execute(this);
         }
 
-        private void ToolbarItemConnect_Clicked(object sender1, EventArgs e1)
+        private void ToolbarItemConnect_Clicked(object sender, EventArgs e)
         {
             ViewModel.ConnectToWiFiCommand.Execute(this);
         }

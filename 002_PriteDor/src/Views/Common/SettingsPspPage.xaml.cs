@@ -159,7 +159,7 @@ namespace PriteDor.Views.Common
 
 
 
-        void ToolbarItemRefresh_Clicked(System.Object sender1, EventArgs e1)
+        void ToolbarItemRefresh_Clicked(System.Object sender, EventArgs e)
         {
             ViewModel.RefreshListCommand.Execute(null);
         }
@@ -168,21 +168,21 @@ namespace PriteDor.Views.Common
 
 
 
-        void ToolbarItemFirmwareUpdate_Clicked(System.Object sender1, EventArgs e1)
+        void ToolbarItemFirmwareUpdate_Clicked(System.Object sender, EventArgs e)
         {
             ViewModel.SmartProgrammerUpdateFirmwareCommand.Execute(null);
         }
 
 
 
-        void ToolbarItemPowerSettings_Clicked(System.Object sender1, EventArgs e1)
+        void ToolbarItemPowerSettings_Clicked(System.Object sender, EventArgs e)
         {
             ViewModel.SmartProgrammerEditPowerCommand.Execute(null);
         }
 
 
 
-        void ToolbarItemWiFiSettings_Clicked(System.Object sender1, EventArgs e1)
+        void ToolbarItemWiFiSettings_Clicked(System.Object sender, EventArgs e)
         {
             ViewModel.SmartProgrammerEditWiFiCommand.Execute(null);
         }

@@ -40,7 +40,7 @@ namespace PriteDor.Views.Common
             base.OnDisappearing();
         }
 
-        private async void ToolbarItemPrint_Clicked(object sender1, EventArgs e1)
+        private async void ToolbarItemPrint_Clicked(object sender, EventArgs e)
         {
             Interfaces.Common.IPrint code = DependencyService.Get<Interfaces.Common.IPrint>();
             if (code != null)

@@ -75,12 +75,12 @@ namespace PriteDor.Views.Create
             ((App)App.Current).OnWindowSizeChanged(this.Width, this.Height);
         }
 
-        private void ToolbarItemRefresh_Clicked(object sender1, System.EventArgs e1)
+        private void ToolbarItemRefresh_Clicked(object sender, System.EventArgs e)
         {
             ViewModel.LoadScenariosCommand.Execute(null);
         }
 
-        private void ToolbarItemNext_Clicked(object sender1, System.EventArgs e1)
+        private void ToolbarItemNext_Clicked(object sender, System.EventArgs e)
         {
             ViewModel.ContinueWithScenarioCommand.Execute(null);
         }

@@ -51,9 +51,9 @@ namespace PriteDor.Views.Debugger
             base.OnDisappearing();
         }
 
-        private void ToolbarItemStart_Clicked(object sender1, System.EventArgs e1) => ViewModel.CheckForUpdateCommand.Execute(true);
+        private void ToolbarItemStart_Clicked(object sender, System.EventArgs e) => ViewModel.CheckForUpdateCommand.Execute(true);
 
-        private void ToolbarItemInstall_Clicked(object sender1, System.EventArgs e1) => ViewModel.InstallUpdateCommand.Execute(true);
+        private void ToolbarItemInstall_Clicked(object sender, System.EventArgs e) => ViewModel.InstallUpdateCommand.Execute(true);
 
         private void ViewModel_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {

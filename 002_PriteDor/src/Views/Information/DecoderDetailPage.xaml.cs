@@ -39,7 +39,7 @@ namespace PriteDor.Views.Information
             base.OnDisappearing();
         }
 
-        private void ToolbarItemUpdate_Clicked(object sender1, EventArgs e1)
+        private void ToolbarItemUpdate_Clicked(object sender, EventArgs e)
         {
             ViewModel.UpdateDecoderCommand.Execute(null);
         }

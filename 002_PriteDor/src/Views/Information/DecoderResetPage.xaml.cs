@@ -63,7 +63,7 @@ namespace PriteDor.Views.Information
             private set;
         }
 
-        private void ToolbarItem_Clicked_Write(object sender1, EventArgs e1)
+        private void ToolbarItem_Clicked_Write(object sender, EventArgs e)
         {
             ViewModel.ExecuteResetCommand.Execute(null);
         }
@@ -72,7 +72,7 @@ namespace PriteDor.Views.Information
         /// Despite the Read name, this handler overwrites the factory settings rather than running
         /// the reset.
         /// </summary>
-        private void ToolbarItem_Clicked_Read(object sender1, EventArgs e1)
+        private void ToolbarItem_Clicked_Read(object sender, EventArgs e)
         {
             ViewModel.OverwriteFactorySettingsCommand.Execute(null);
         }

@@ -67,7 +67,7 @@ namespace PriteDor.Views.Information
             base.OnDisappearing();
         }
 
-        private void ToolbarItem_Clicked(object sender1, System.EventArgs e1)
+        private void ToolbarItem_Clicked(object sender, System.EventArgs e)
         {
             // Passes true as the command parameter.
             ViewModel.StoreConfigurationCommand.Execute(true);
