@@ -13,11 +13,11 @@ namespace PriteDor.Views.Information
             InitializeComponent();
             BindingContext = ViewModel = new DecoderResetViewModel();
             ToolbarItemExecuteReset = new ToolbarItem { Text = Translation.GetTranslation("toolbar.reset"), IconImageSource = MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.Navigation, "replay", eIconColor.Grey) };
-            ToolbarItemExecuteReset.Clicked += ToolbarItem_Clicked_Write;
+            ToolbarItemExecuteReset.Clicked += ToolbarItemExecuteReset_Clicked;
             if (ViewModel.HasOverwriteFactorySettings)
             {
                 ToolbarItemOverwriteFactorySettings = new ToolbarItem { Text = Translation.GetTranslation("toolbar.overwriteFactorySettings") };
-                ToolbarItemOverwriteFactorySettings.Clicked += ToolbarItem_Clicked_Read;
+                ToolbarItemOverwriteFactorySettings.Clicked += ToolbarItemOverwriteFactorySettings_Clicked;
             }
             ViewModel.PropertyChanged += This_PropertyChanged;
         }

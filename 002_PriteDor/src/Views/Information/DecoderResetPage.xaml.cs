@@ -63,16 +63,15 @@ namespace PriteDor.Views.Information
             private set;
         }
 
-        private void ToolbarItem_Clicked_Write(object sender, EventArgs e)
+        private void ToolbarItemExecuteReset_Clicked(object sender, EventArgs e)
         {
             ViewModel.ExecuteResetCommand.Execute(null);
         }
 
         /// <summary>
-        /// Despite the Read name, this handler overwrites the factory settings rather than running
-        /// the reset.
+        /// This handler overwrites the factory settings rather than running the reset.
         /// </summary>
-        private void ToolbarItem_Clicked_Read(object sender, EventArgs e)
+        private void ToolbarItemOverwriteFactorySettings_Clicked(object sender, EventArgs e)
         {
             ViewModel.OverwriteFactorySettingsCommand.Execute(null);
         }
