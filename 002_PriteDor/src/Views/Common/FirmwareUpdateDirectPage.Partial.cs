@@ -10,8 +10,8 @@ namespace PriteDor.Views.Common
         {
             InitializeComponent();
             BindingContext = ViewModel = new FirmwareUpdateDirectViewModel();
-            ToolbarStartUpdate = new ToolbarItem { Text = BrilaTor.Translation.Translation.GetTranslation("toolbar.refresh") };
-            ToolbarStartUpdate.Clicked += ToolbarRefresh_Clicked;
+            ToolbarRefresh = new ToolbarItem { Text = BrilaTor.Translation.Translation.GetTranslation("toolbar.refresh") };
+            ToolbarRefresh.Clicked += ToolbarRefresh_Clicked;
 
             // The page shows the shared toolbar while it is visible.
             var toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();

@@ -10,7 +10,7 @@ namespace PriteDor.Views.Common
     public partial class FirmwareUpdateDirectPage : ContentPage
     {        
         public FirmwareUpdateDirectViewModel ViewModel { get; }
-        public ToolbarItem ToolbarStartUpdate { get; private set; }       
+        public ToolbarItem ToolbarRefresh { get; private set; }       
 
         protected override void OnAppearing()
         {
@@ -18,7 +18,7 @@ namespace PriteDor.Views.Common
             // The toolbar item lives in a shared singleton collection, so it is added when the
             // page appears and removed when it disappears. This keeps it from showing on other
             // pages or being added twice.
-            ToolbarItemsViewModel.GetInstance().ToolbarItems.Add(ToolbarStartUpdate);
+            ToolbarItemsViewModel.GetInstance().ToolbarItems.Add(ToolbarRefresh);
 
             ViewModel.IsLoaded = true;
         }
@@ -26,7 +26,7 @@ namespace PriteDor.Views.Common
         protected override void OnDisappearing()
         {
             ViewModel.IsLoaded = false;
-            ToolbarItemsViewModel.GetInstance().ToolbarItems.Remove(ToolbarStartUpdate);
+            ToolbarItemsViewModel.GetInstance().ToolbarItems.Remove(ToolbarRefresh);
                       
             base.OnDisappearing();
         }
