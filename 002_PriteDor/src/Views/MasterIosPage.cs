@@ -26,23 +26,23 @@ namespace PriteDor.Views
                     if (ViewModel.CurrentPage == null)
                         return;
 
-                    ContentPage page2 = ViewModel.CurrentPage;
+                    ContentPage page = ViewModel.CurrentPage;
                     // Each page is captured here so the handler copies the shared toolbar items
                     // only while that page is visible; a handler is added every time CurrentPage
                     // changes.
                     // The copy runs on the main thread, since the list may change on another one.
                     toolbarItemsViewModel.ToolbarItems.CollectionChanged += (sender2, e2) => Device.BeginInvokeOnMainThread(() =>
                     {
-                        if (page2.IsVisible)
+                        if (page.IsVisible)
                         {
-                            page2.ToolbarItems.Clear();
+                            page.ToolbarItems.Clear();
                             foreach (var item in toolbarItemsViewModel.ToolbarItems)
-                                page2.ToolbarItems.Add(item);
+                                page.ToolbarItems.Add(item);
                         }
                     });
                     // Navigation is pushed after the handler is attached so toolbar changes made
                     // in the new page's OnAppearing are copied to it.
-                    await Application.Current.MainPage.Navigation.PushAsync(page2);
+                    await Application.Current.MainPage.Navigation.PushAsync(page);
                 }
             };
         }

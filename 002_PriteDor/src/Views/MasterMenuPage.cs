@@ -170,10 +170,10 @@ namespace PriteDor.Views {
             {
                 Device.BeginInvokeOnMainThread(() =>
                 {
-                    foreach (object obj in ViewModel.LeftMenuItems)
+                    foreach (object menuItem in ViewModel.LeftMenuItems)
                     {
-                        if (obj is PriteDor.Models.LeftMenuItem)
-                            (obj as PriteDor.Models.LeftMenuItem).IsActive = (obj == item);
+                        if (menuItem is PriteDor.Models.LeftMenuItem)
+                            (menuItem as PriteDor.Models.LeftMenuItem).IsActive = (menuItem == item);
                     }
                 });
 
