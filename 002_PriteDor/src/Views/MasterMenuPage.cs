@@ -122,9 +122,9 @@ namespace PriteDor.Views {
                 page = new MasterPage(new ViewModels.MasterViewModel(ViewModel.CurrentObject, item.Main, item));
             });
 
-            var pages = ((Xamarin.Forms.NavigableElement)this).Navigation.NavigationStack;
-            ((Xamarin.Forms.NavigableElement)this).Navigation.InsertPageBefore(page, pages[pages.Count - 1]);
-            await ((Xamarin.Forms.NavigableElement)this).Navigation.PopAsync();
+            var pages = Navigation.NavigationStack;
+            Navigation.InsertPageBefore(page, pages[pages.Count - 1]);
+            await Navigation.PopAsync();
 
             BrilaTor.Models.App.OnRemoveHud(this, new System.EventArgs());
         }

@@ -75,7 +75,7 @@ namespace PriteDor.Views.Create
                 }
             };
 
-            ToolbarItemGoToMainForm = new ToolbarItem { Order = ToolbarItemOrder.Primary, Text = Translation.GetTranslation("toolbar.goToMainForm"), IconImageSource = (ImageSource) MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.navigation, "arrow_forward") };
+            ToolbarItemGoToMainForm = new ToolbarItem { Order = ToolbarItemOrder.Primary, Text = Translation.GetTranslation("toolbar.goToMainForm"), IconImageSource = MaterialDesignIcon.GetMaterialDesignIconPath(MaterialDesignIcon.MaterialDesignIconCategory.navigation, "arrow_forward") };
             ToolbarItemGoToMainForm.Clicked += (sender1, e1) => { this.ViewModel.GoToMainFormCommand.Execute(null); };
             // When size changes, cache the values in our application
             this.SizeChanged += (sender, e) => ((App)App.Current).OnWindowSizeChanged(this.Width, this.Height);
