@@ -28,10 +28,9 @@ namespace PriteDor.Views.Common
                     label.BindingContext = this.BindingContext;
                     label.Margin = new Thickness(0);
 
-                    var j1 = j;
                     // Each label's background binds to a view model property named from its cell,
                     // for example column 2, row 14 binds to "FieldC14".
-                    label.SetBinding(BackgroundColorProperty, string.Format("Field{0}{1}", (char)('A' + i), j1));
+                    label.SetBinding(BackgroundColorProperty, string.Format("Field{0}{1}", (char)('A' + i), j));
                     GameGrid.Children.Add(label, i, j);
                 }
             }
