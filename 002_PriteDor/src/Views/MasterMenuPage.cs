@@ -122,9 +122,9 @@ namespace PriteDor.Views {
                 page = new MasterPage(new ViewModels.MasterViewModel(ViewModel.CurrentObject, item.Main, item));
             });
 
-            var pages = ((Xamarin.Forms.NavigableElement)this).Navigation.NavigationStack;
-            ((Xamarin.Forms.NavigableElement)this).Navigation.InsertPageBefore(page, pages[pages.Count - 1]);
-            await ((Xamarin.Forms.NavigableElement)this).Navigation.PopAsync();
+            var pages = Navigation.NavigationStack;
+            Navigation.InsertPageBefore(page, pages[pages.Count - 1]);
+            await Navigation.PopAsync();
 
             BrilaTor.Models.App.OnRemoveHud(this, new System.EventArgs());
         }
@@ -170,10 +170,10 @@ namespace PriteDor.Views {
             {
                 Device.BeginInvokeOnMainThread(() =>
                 {
-                    foreach (object obj in ViewModel.LeftMenuItems)
+                    foreach (object menuItem in ViewModel.LeftMenuItems)
                     {
-                        if (obj is PriteDor.Models.LeftMenuItem)
-                            (obj as PriteDor.Models.LeftMenuItem).IsActive = (obj == item);
+                        if (menuItem is PriteDor.Models.LeftMenuItem)
+                            (menuItem as PriteDor.Models.LeftMenuItem).IsActive = (menuItem == item);
                     }
                 });
 

@@ -11,10 +11,10 @@ namespace PriteDor.Views.Create
         {
             InitializeComponent();
             BindingContext = ViewModel = new AutomaticModeScenarioViewModel();
-            ToolbarItemRefesh = new ToolbarItem { Text = Translation.GetTranslation("toolbar.refresh") };
-            ToolbarItemRefesh.Clicked += bvc;
+            ToolbarItemRefresh = new ToolbarItem { Text = Translation.GetTranslation("toolbar.refresh") };
+            ToolbarItemRefresh.Clicked += ToolbarItemRefresh_Clicked;
             ToolbarItemNext = new ToolbarItem { Text = Translation.GetTranslation("toolbar.next") };
-            ToolbarItemNext.Clicked += bvd;
+            ToolbarItemNext.Clicked += ToolbarItemNext_Clicked;
             SharedToolbar.Show(this);
         }
     }

@@ -10,7 +10,7 @@ namespace PriteDor.Views.Create
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AutomaticModeScenarioPage : ContentPage
     {
-        public ToolbarItem ToolbarItemRefesh;
+        public ToolbarItem ToolbarItemRefresh;
         public ToolbarItem ToolbarItemNext;
         public AutomaticModeScenarioViewModel ViewModel { get; private set; }
 
@@ -29,7 +29,7 @@ namespace PriteDor.Views.Create
 
             ToolbarItemsViewModel toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
 
-            toolbarItemsViewModel.ToolbarItems.Add(this.ToolbarItemRefesh);
+            toolbarItemsViewModel.ToolbarItems.Add(this.ToolbarItemRefresh);
 
             ViewModel.IsLoaded = true;
 
@@ -43,7 +43,7 @@ namespace PriteDor.Views.Create
         protected override void OnDisappearing()
         {
             ToolbarItemsViewModel toolbarItemsViewModel = ToolbarItemsViewModel.GetInstance();
-            toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemRefesh);
+            toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemRefresh);
             // The next item is removed too, since a selection may have added it.
             toolbarItemsViewModel.ToolbarItems.Remove(ToolbarItemNext);
 
@@ -70,17 +70,17 @@ namespace PriteDor.Views.Create
             }
         }
 
-        private void bvb(object sender, System.EventArgs e)
+        private void Page_SizeChanged(object sender, System.EventArgs e)
         {
             ((App)App.Current).OnWindowSizeChanged(this.Width, this.Height);
         }
 
-        private void bvc(object sender1, System.EventArgs e1)
+        private void ToolbarItemRefresh_Clicked(object sender, System.EventArgs e)
         {
             ViewModel.LoadScenariosCommand.Execute(null);
         }
 
-        private void bvd(object sender1, System.EventArgs e1)
+        private void ToolbarItemNext_Clicked(object sender, System.EventArgs e)
         {
             ViewModel.ContinueWithScenarioCommand.Execute(null);
         }
