@@ -123,7 +123,7 @@ namespace PriteDor.Models.Implementions
                             {
                                 // A short address of zero is taken as "no decoder on the track".
                                 // The request ends with null here, with the power off.
-                                this.CommandStation.PowerMode = (ushort)0;
+                                this.CommandStation.PowerMode = (ushort)Models.PowerMode.Stop;
                                 response.SetResult(null);
                                 return;
                             }
@@ -153,7 +153,7 @@ namespace PriteDor.Models.Implementions
                         // null. Keep this order on any new exit path.
                         if ((cancellationTokenSource != null) && cancellationTokenSource.IsCancellationRequested)
                         {
-                            this.CommandStation.PowerMode = (ushort)0;
+                            this.CommandStation.PowerMode = (ushort)Models.PowerMode.Stop;
                             response.SetResult(null);
                             return;
                         }
@@ -161,7 +161,7 @@ namespace PriteDor.Models.Implementions
 
                     if ((cancellationTokenSource != null) && cancellationTokenSource.IsCancellationRequested)
                     {
-                        this.CommandStation.PowerMode = (ushort)0;
+                        this.CommandStation.PowerMode = (ushort)Models.PowerMode.Stop;
                         response.SetResult(null);
                         return;
                     }
@@ -172,7 +172,7 @@ namespace PriteDor.Models.Implementions
 
                     if ((cancellationTokenSource != null) && cancellationTokenSource.IsCancellationRequested)
                     {
-                        this.CommandStation.PowerMode = (ushort)0;
+                        this.CommandStation.PowerMode = (ushort)Models.PowerMode.Stop;
                         response.SetResult(null);
                         return;
                     }
@@ -181,7 +181,7 @@ namespace PriteDor.Models.Implementions
 
                     if ((cancellationTokenSource != null) && cancellationTokenSource.IsCancellationRequested)
                     {
-                        this.CommandStation.PowerMode = (ushort)0;
+                        this.CommandStation.PowerMode = (ushort)Models.PowerMode.Stop;
                         response.SetResult(null);
                         return;
                     }
@@ -213,7 +213,7 @@ namespace PriteDor.Models.Implementions
                         // while the track is still powered.
                         response.SetResult(decoderDetail);
 
-                        this.CommandStation.PowerMode = (ushort)0;
+                        this.CommandStation.PowerMode = (ushort)Models.PowerMode.Stop;
 
                         return;
                     }
@@ -224,7 +224,7 @@ namespace PriteDor.Models.Implementions
 
                     if ((cancellationTokenSource != null) && cancellationTokenSource.IsCancellationRequested)
                     {
-                        this.CommandStation.PowerMode = (ushort)0;
+                        this.CommandStation.PowerMode = (ushort)Models.PowerMode.Stop;
                         response.SetResult(null);
                         return;
                     }
@@ -323,7 +323,7 @@ namespace PriteDor.Models.Implementions
 
                         if ((cancellationTokenSource != null) && cancellationTokenSource.IsCancellationRequested)
                         {
-                            this.CommandStation.PowerMode = (ushort)0;
+                            this.CommandStation.PowerMode = (ushort)Models.PowerMode.Stop;
                             response.SetResult(null);
                             return;
                         }
@@ -629,7 +629,7 @@ namespace PriteDor.Models.Implementions
                     date = date.AddSeconds(int.Parse(car.Decoder.GetConfigurationVariable((byte)0x00, (byte)0xFF, 272, eConfigurationVariableType.Byte).Value.GetValueOrDefault().ToString("X2") + car.Decoder.GetConfigurationVariable((byte)0x00, (byte)0xFF, 271, eConfigurationVariableType.Byte).Value.GetValueOrDefault().ToString("X2") + car.Decoder.GetConfigurationVariable((byte)0x00, (byte)0xFF, 270, eConfigurationVariableType.Byte).Value.GetValueOrDefault().ToString("X2") + car.Decoder.GetConfigurationVariable((byte)0x00, (byte)0xFF, 269, eConfigurationVariableType.Byte).Value.GetValueOrDefault().ToString("X2"), System.Globalization.NumberStyles.HexNumber));
                     decoderDetail.AssembledDate = date.ToLongDateString();
 
-                    this.CommandStation.PowerMode = (ushort)0;
+                    this.CommandStation.PowerMode = (ushort)Models.PowerMode.Stop;
 
                     // A short wait after the power is switched off, before the caller is resumed.
                     await Task.Delay(300);
@@ -638,7 +638,7 @@ namespace PriteDor.Models.Implementions
                 }
                 catch (Exception ex)
                 {
-                    this.CommandStation.PowerMode = (ushort)0;
+                    this.CommandStation.PowerMode = (ushort)Models.PowerMode.Stop;
 
                     // Any failure in the read ends with power off and a null result, never an
                     // exception to the caller.
